@@ -1,0 +1,11 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Ways a player signs in.
+    /// </summary>
+    public enum AuthenticationType
+    {
+        InstallId,
+        Facebook
+    }
+}

@@ -1,0 +1,12 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Zero, None, is the default.
+    /// </summary>
+    public enum BuffSubtype
+    {
+        None,
+        MysteryBox,
+        GuildBuff
+    }
+}

@@ -1,0 +1,12 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Phases a chain bonus moves through, in order.
+    /// </summary>
+    public enum ChainBonusStage
+    {
+        Matching,
+        ReadyForActivation,
+        Activated
+    }
+}

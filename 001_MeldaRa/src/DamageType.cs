@@ -1,0 +1,13 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Damage delivery forms.
+    /// </summary>
+    public enum DamageType
+    {
+        Heal,
+        DirectDamage,
+        DamageOverTime,
+        PbAoe,
+    }
+}

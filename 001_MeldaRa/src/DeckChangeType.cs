@@ -1,0 +1,12 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Kind of deck edit.
+    /// </summary>
+    public enum DeckChangeType
+    {
+        Card,
+        Name,
+        SetLeader
+    }
+}

@@ -1,0 +1,12 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Guild donation options.
+    /// </summary>
+    public enum DonationType
+    {
+        Free,
+        Gold100000,
+        Gem100
+    }
+}

@@ -1,0 +1,13 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// None is 0, the default.
+    /// </summary>
+    public enum EncounterCategory
+    {
+        None,
+        Guild,
+        Event,
+        Story
+    }
+}

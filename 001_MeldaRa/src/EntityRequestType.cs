@@ -1,0 +1,13 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Entity request operations.
+    /// </summary>
+    public enum EntityRequestType
+    {
+        GetEntityPool,
+        GetEntity,
+        EntityAction,
+        EntityEvent
+    }
+}

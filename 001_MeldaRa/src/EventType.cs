@@ -1,0 +1,11 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Event categories.
+    /// </summary>
+    public enum EventType
+    {
+        ErrorEvent,
+        Analytics
+    }
+}

@@ -1,0 +1,11 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Game outcome from the team's side.
+    /// </summary>
+    public enum GameEndStatus
+    {
+        TeamWon,
+        OpponentWon
+    }
+}

@@ -1,0 +1,14 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Install account commands.
+    /// </summary>
+    public enum GameInstallCommand
+    {
+        Create,
+        LinkAccount,
+        UnlinkAccount,
+        SetNickName,
+        GetLinkedAccount
+    }
+}

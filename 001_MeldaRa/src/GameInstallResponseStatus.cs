@@ -1,0 +1,15 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Success is 0; all other values are errors.
+    /// </summary>
+    public enum GameInstallResponseStatus
+    {
+        Success,
+        NickNameExists,
+        InvalidNickName,
+        AlreadyLinked,
+        LinkedAccountNotFound,
+        FacebookAuthFailed
+    }
+}

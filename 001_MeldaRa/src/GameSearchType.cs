@@ -1,0 +1,11 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// How a match search is made.
+    /// </summary>
+    public enum GameSearchType
+    {
+        Any,
+        GroupFinder
+    }
+}

@@ -1,0 +1,13 @@
+namespace MeldaRa
+{
+	/// <summary>
+	/// How a game was set up.
+	/// </summary>
+	public enum GameSubType
+	{
+		Public,
+		Invite,
+		Guild,
+		GuildScheduled
+	}
+}

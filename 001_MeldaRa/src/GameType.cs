@@ -1,0 +1,15 @@
+using System;
+
+namespace MeldaRa
+{
+	/// <summary>
+	/// None is 0, the default.
+	/// </summary>
+	[Serializable]
+	public enum GameType
+	{
+		None,
+		Pvp,
+		Pve
+	}
+}

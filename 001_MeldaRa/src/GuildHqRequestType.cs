@@ -1,0 +1,14 @@
+using System;
+
+namespace MeldaRa
+{
+    /// <summary>
+    /// Guild headquarters request kinds.
+    /// </summary>
+    [Serializable]
+    public enum GuildHqRequestType 
+    {
+        UpgradeFurniture,
+        QueryGuildHqData
+    }
+}

@@ -1,0 +1,12 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Whose guild members to query.
+    /// </summary>
+    public enum GuildMemberQueryType
+    {
+        None,
+        Mine,
+        Theirs
+    }
+}

@@ -1,0 +1,26 @@
+namespace MeldaRa
+{
+	/// <summary>
+	/// Guild request kinds. Values follow declaration order.
+	/// </summary>
+	public enum GuildRequestType
+	{
+		SetGuildInfo,
+		GetActiveGuilds,
+		GuildInfo,
+		JoinRequest,
+		Leave,
+		AcceptJoinRequest,
+		RemoveMember,
+		SetRank,
+		Create,
+        Donation,
+        GuildHq,
+        GetRivals,
+        GetHelpers,
+        GetMembers,
+        GetGuildHqData,
+        FindGuild,
+		GetTopRankedGuilds
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using MeldaRa;
+
+namespace MeldaRa.Iap {
+    [Serializable]
+    public enum IapPromotionalType {
+        Standard,
+        Promotional
+    }
+}

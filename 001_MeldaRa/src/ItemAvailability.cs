@@ -1,0 +1,15 @@
+namespace MeldaRa
+{
+	/// <summary>
+	/// Error is explicitly 2 and sits between the implicit and explicit values. Keep numbers
+	/// unique.
+	/// </summary>
+	public enum ItemAvailability
+	{
+		Available,
+		Unclaimed,
+        EventUnClaimed = 3,
+        IapUnclaimed = 4,
+        Error = 2
+    }
+}

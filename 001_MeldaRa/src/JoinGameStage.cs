@@ -1,0 +1,11 @@
+namespace MeldaRa
+{
+	/// <summary>
+	/// Join proceeds from queueing to joining.
+	/// </summary>
+	public enum JoinGameStage
+	{
+		Queue,
+		Join
+	}
+}

@@ -1,0 +1,17 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Lobby request kinds.
+    /// </summary>
+    public enum LobbyRequestType
+    {
+        GetLobbies,
+        CreateLobby,
+        JoinLobby,
+        LeaveLobby,
+        RequestMatch,
+        CancelRequestMatch,
+        SetDeck,
+        GetLobby,
+    }
+}

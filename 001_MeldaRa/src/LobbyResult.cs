@@ -1,0 +1,18 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Success is 0; MatchFound is also a non-error result.
+    /// </summary>
+    public enum LobbyResult
+    {
+        Success,
+        Error,
+        NotEnoughTickets,
+        LobbyFull,
+        AlreadyInLobby,
+        LobbyNotFound,
+        MatchAlreadyRequested,
+        MatchNotFound,
+		MatchFound
+    }
+}

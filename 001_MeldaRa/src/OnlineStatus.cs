@@ -1,0 +1,11 @@
+namespace MeldaRa
+{
+    /// <summary>
+    /// Player presence.
+    /// </summary>
+    public enum OnlineStatus
+    {
+        Online,
+        Offline
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace MeldaRa {
+	[Serializable]
+	public enum PurchaseLimitType {
+		None,
+		Daily,
+		Weekly
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MeldaRa {
+	[Serializable]
+	public enum PurchaseRewardType {
+		Card,
+        Item
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using MeldaRa;
+
+namespace MeldaRa {
+    [Serializable]
+    public enum ShopItemType {
+        GoldShop,
+        GuildMemberShop
+    }
+}

@@ -1,0 +1,946 @@
+using ProtoBuf;
+using ProtoBuf.Meta;
+using System.Collections.Generic;
+using System;
+using MeldaRa;
+public sealed partial class GameDataSerializer : TypeModel {
+#pragma warning disable CS1591, CS0612, CS3021, IDE1006
+    /// <summary>
+    /// Reads a bare enum message. The caller must already have consumed the field header, and only
+    /// the integer is read here. The result depends only on that integer: codes 0 to 7 map to the
+    /// same enum values, and anything else throws.
+    /// </summary>
+    static MeldaRa.GameFlowStatus Read(MeldaRa.GameFlowStatus value, global::ProtoBuf.ProtoReader source)
+    {
+        int i = source.ReadInt32();
+        if (i == 0)
+        {
+            return (MeldaRa.GameFlowStatus)0;
+        }
+        else if (i == 1)
+        {
+            return (MeldaRa.GameFlowStatus)1;
+        }
+        else if (i == 2)
+        {
+            return (MeldaRa.GameFlowStatus)2;
+        }
+        else if (i == 3)
+        {
+            return (MeldaRa.GameFlowStatus)3;
+        }
+        else if (i == 4)
+        {
+            return (MeldaRa.GameFlowStatus)4;
+        }
+        else if (i == 5)
+        {
+            return (MeldaRa.GameFlowStatus)5;
+        }
+        else if (i == 6)
+        {
+            return (MeldaRa.GameFlowStatus)6;
+        }
+        else if (i == 7)
+        {
+            return (MeldaRa.GameFlowStatus)7;
+        }
+        // Reached only for a code outside 0 to 7. The call throws, and the return below only
+        // satisfies the compiler.
+        source.ThrowEnumException(typeof(MeldaRa.GameFlowStatus), i);
+        return default(MeldaRa.GameFlowStatus);
+    }
+
+    static void Write(MeldaRa.JoinGameStage value, global::ProtoBuf.ProtoWriter sink) {
+        // A standalone enum is sent as a message with one varint field 1, tag byte (1 << 3) | 0 =
+        // 0x08, so code 3 encodes as 08 03. Unlike the lobby's enum fields, zero is still written
+        // here.
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
+        // Each branch maps a member to its own number. A new enum member needs a branch here and
+        // in the matching Read, or it throws on both sides.
+        if (value == (MeldaRa.JoinGameStage)0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+        }
+        else if (value == (MeldaRa.JoinGameStage)1)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+        }
+        else
+        {
+            // Values other than 0 and 1, including casts from arbitrary integers, throw instead of
+            // being sent.
+            global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
+        }
+    }
+
+    /// <summary>
+    /// Only codes 0 and 1 are accepted; any other code throws.
+    /// </summary>
+    static MeldaRa.JoinGameStage Read(MeldaRa.JoinGameStage value, global::ProtoBuf.ProtoReader source)
+    {
+        int i = source.ReadInt32();
+        if (i == 0)
+        {
+            return (MeldaRa.JoinGameStage)0;
+        }
+        else if (i == 1)
+        {
+            return (MeldaRa.JoinGameStage)1;
+        }
+        source.ThrowEnumException(typeof(MeldaRa.JoinGameStage), i);
+        return default(MeldaRa.JoinGameStage);
+    }
+
+    /// <summary>
+    /// Codes 0 to 4 are sent as field 1; any other value throws before a value is written.
+    /// </summary>
+    static void Write(MeldaRa.CardRequestType value, global::ProtoBuf.ProtoWriter sink) {
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
+        if (value == (MeldaRa.CardRequestType)0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+        }
+        else if (value == (MeldaRa.CardRequestType)1)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+        }
+        else if (value == (MeldaRa.CardRequestType)2)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+        }
+        else if (value == (MeldaRa.CardRequestType)3)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, sink);
+        }
+        else if (value == (MeldaRa.CardRequestType)4)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)4, sink);
+        }
+        else
+        {
+            global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
+        }
+    }
+
+    /// <summary>
+    /// Mirrors the writer above: codes 0 to 4 map to themselves, and anything else throws.
+    /// </summary>
+    static MeldaRa.CardRequestType Read(MeldaRa.CardRequestType value, global::ProtoBuf.ProtoReader source)
+    {
+        int i = source.ReadInt32();
+        if (i == 0)
+        {
+            return (MeldaRa.CardRequestType)0;
+        }
+        else if (i == 1)
+        {
+            return (MeldaRa.CardRequestType)1;
+        }
+        else if (i == 2)
+        {
+            return (MeldaRa.CardRequestType)2;
+        }
+        else if (i == 3)
+        {
+            return (MeldaRa.CardRequestType)3;
+        }
+        else if (i == 4)
+        {
+            return (MeldaRa.CardRequestType)4;
+        }
+        source.ThrowEnumException(typeof(MeldaRa.CardRequestType), i);
+        return default(MeldaRa.CardRequestType);
+    }
+
+    static void Write(global::MeldaRa.DeckUpdate obj, global::ProtoBuf.ProtoWriter dest)
+    {
+        // Only the exact type is accepted. This writer knows just the DeckUpdate fields, so a
+        // derived instance would lose its extra data; it is rejected instead.
+        if (obj.GetType() != typeof(global::MeldaRa.DeckUpdate)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.DeckUpdate), obj.GetType());
+        { // DeckData
+            global::MeldaRa.DeckData val = obj.DeckData;
+            if (val != null) {
+                ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
+                // The nested message is length-prefixed. Each StartSubItem must be closed by
+                // EndSubItem with its own token, innermost first, or the enclosing lengths come
+                // out wrong.
+                global::ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(val, dest);
+                Write(val, dest);
+                ProtoWriter.EndSubItem(token, dest);
+            }
+        }
+    }
+
+    static global::MeldaRa.DeckUpdate Read(global::MeldaRa.DeckUpdate obj, global::ProtoBuf.ProtoReader source) {
+        int num;
+        // ReadFieldHeader returns 0 at the end of the current message or sub-item, which ends the
+        // loop.
+        while((num = source.ReadFieldHeader()) > 0) {
+            switch (num) {
+                // The object is created lazily on the first field. A caller-supplied instance is
+                // filled in place, and only a missing one is allocated.
+                case 1: if(obj == null) {
+                    (obj) = new global::MeldaRa.DeckUpdate();
+                    global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                }
+                { // DeckData
+                    // The current DeckData is passed in, so a second field 1 merges into the same
+                    // instance instead of replacing it, as protobuf merge rules require.
+                    global::MeldaRa.DeckData obj0 = obj.DeckData;
+                    global::ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(source);
+                    global::MeldaRa.DeckData tmp = Read(obj0, source);
+                    ProtoReader.EndSubItem(token, source);
+                    global::MeldaRa.DeckData val = tmp;
+                    // A null result leaves the existing DeckData untouched.
+                    if (val != null) obj.DeckData = val;
+                }
+                break;
+                default:
+                    if(obj == null) {
+                        (obj) = new global::MeldaRa.DeckUpdate();
+                        global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                    }
+                    // Unknown field numbers are skipped, so a sender with extra fields stays
+                    // readable. Unknown enum codes, by contrast, throw.
+                    source.SkipField();
+                    break;
+            }
+        }
+        // A message with no fields still yields a non-null, freshly created instance.
+        if(obj == null) {
+            (obj) = new global::MeldaRa.DeckUpdate();
+            global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+        }
+        return obj;
+    }
+
+    /// <summary>
+    /// Codes 0 to 7 are sent as field 1; the list must match the Read below exactly.
+    /// </summary>
+    static void Write(MeldaRa.LobbyRequestType value, global::ProtoBuf.ProtoWriter sink) {
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
+        if (value == (MeldaRa.LobbyRequestType)0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+        }
+        else if (value == (MeldaRa.LobbyRequestType)1)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+        }
+        else if (value == (MeldaRa.LobbyRequestType)2)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+        }
+        else if (value == (MeldaRa.LobbyRequestType)3)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, sink);
+        }
+        else if (value == (MeldaRa.LobbyRequestType)4)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)4, sink);
+        }
+        else if (value == (MeldaRa.LobbyRequestType)5)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)5, sink);
+        }
+        else if (value == (MeldaRa.LobbyRequestType)6)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)6, sink);
+        }
+        else if (value == (MeldaRa.LobbyRequestType)7)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)7, sink);
+        }
+        else
+        {
+            global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
+        }
+    }
+
+    /// <summary>
+    /// Accepts codes 0 to 7, the same set the writer emits.
+    /// </summary>
+    static MeldaRa.LobbyRequestType Read(MeldaRa.LobbyRequestType value, global::ProtoBuf.ProtoReader source)
+    {
+        int i = source.ReadInt32();
+        if (i == 0)
+        {
+            return (MeldaRa.LobbyRequestType)0;
+        }
+        else if (i == 1)
+        {
+            return (MeldaRa.LobbyRequestType)1;
+        }
+        else if (i == 2)
+        {
+            return (MeldaRa.LobbyRequestType)2;
+        }
+        else if (i == 3)
+        {
+            return (MeldaRa.LobbyRequestType)3;
+        }
+        else if (i == 4)
+        {
+            return (MeldaRa.LobbyRequestType)4;
+        }
+        else if (i == 5)
+        {
+            return (MeldaRa.LobbyRequestType)5;
+        }
+        else if (i == 6)
+        {
+            return (MeldaRa.LobbyRequestType)6;
+        }
+        else if (i == 7)
+        {
+            return (MeldaRa.LobbyRequestType)7;
+        }
+        source.ThrowEnumException(typeof(MeldaRa.LobbyRequestType), i);
+        return default(MeldaRa.LobbyRequestType);
+    }
+
+    /// <summary>
+    /// Result codes 0 to 8 are sent as field 1; a value outside that range throws.
+    /// </summary>
+    static void Write(MeldaRa.LobbyResult value, global::ProtoBuf.ProtoWriter sink) {
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
+        if (value == (MeldaRa.LobbyResult)0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+        }
+        else if (value == (MeldaRa.LobbyResult)1)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+        }
+        else if (value == (MeldaRa.LobbyResult)2)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+        }
+        else if (value == (MeldaRa.LobbyResult)3)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, sink);
+        }
+        else if (value == (MeldaRa.LobbyResult)4)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)4, sink);
+        }
+        else if (value == (MeldaRa.LobbyResult)5)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)5, sink);
+        }
+        else if (value == (MeldaRa.LobbyResult)6)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)6, sink);
+        }
+        else if (value == (MeldaRa.LobbyResult)7)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)7, sink);
+        }
+        else if (value == (MeldaRa.LobbyResult)8)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)8, sink);
+        }
+        else
+        {
+            global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
+        }
+    }
+
+    /// <summary>
+    /// Accepts codes 0 to 8 and rejects the rest, matching the writer.
+    /// </summary>
+    static MeldaRa.LobbyResult Read(MeldaRa.LobbyResult value, global::ProtoBuf.ProtoReader source)
+    {
+        int i = source.ReadInt32();
+        if (i == 0)
+        {
+            return (MeldaRa.LobbyResult)0;
+        }
+        else if (i == 1)
+        {
+            return (MeldaRa.LobbyResult)1;
+        }
+        else if (i == 2)
+        {
+            return (MeldaRa.LobbyResult)2;
+        }
+        else if (i == 3)
+        {
+            return (MeldaRa.LobbyResult)3;
+        }
+        else if (i == 4)
+        {
+            return (MeldaRa.LobbyResult)4;
+        }
+        else if (i == 5)
+        {
+            return (MeldaRa.LobbyResult)5;
+        }
+        else if (i == 6)
+        {
+            return (MeldaRa.LobbyResult)6;
+        }
+        else if (i == 7)
+        {
+            return (MeldaRa.LobbyResult)7;
+        }
+        else if (i == 8)
+        {
+            return (MeldaRa.LobbyResult)8;
+        }
+        source.ThrowEnumException(typeof(MeldaRa.LobbyResult), i);
+        return default(MeldaRa.LobbyResult);
+    }
+
+    /// <summary>
+    /// Fields are written in ascending number order. Null references and zero values are left out.
+    /// </summary>
+    static void Write(global::MeldaRa.ClientGameLobby obj, global::ProtoBuf.ProtoWriter dest)
+    {
+        if (obj.GetType() != typeof(global::MeldaRa.ClientGameLobby)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.ClientGameLobby), obj.GetType());
+        { // Id
+            string val = obj.Id;
+            if (val != null) {
+                ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
+                ProtoWriter.WriteString(val, dest);
+            }
+        }
+        { // GameType
+            global::MeldaRa.GameType val = obj.GameType;
+            // A zero GameType is not written. A reader that sees no field 2 keeps whatever
+            // GameType the object already holds, so zero and absent look the same on the wire.
+            if (val != (global::MeldaRa.GameType)0) {
+                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
+                if (val == (MeldaRa.GameType)0)
+                {
+                    global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
+                }
+                else if (val == (MeldaRa.GameType)1)
+                {
+                    global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
+                }
+                else if (val == (MeldaRa.GameType)2)
+                {
+                    global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
+                }
+                else
+                {
+                    global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val);
+                }
+            }
+        }
+        { // GameSubType
+            global::MeldaRa.GameSubType val = obj.GameSubType;
+            // Same rule as GameType: zero is left off the wire, and codes other than 1 to 3 throw.
+            if (val != (global::MeldaRa.GameSubType)0) {
+                ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
+                if (val == (MeldaRa.GameSubType)0)
+                {
+                    global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
+                }
+                else if (val == (MeldaRa.GameSubType)1)
+                {
+                    global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
+                }
+                else if (val == (MeldaRa.GameSubType)2)
+                {
+                    global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
+                }
+                else if (val == (MeldaRa.GameSubType)3)
+                {
+                    global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
+                }
+                else
+                {
+                    global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val);
+                }
+            }
+        }
+        { // Members
+            List<global::MeldaRa.LobbyMember> lst = obj.Members;
+            // A null list and an empty list both produce no field-4 entries. The reader then
+            // leaves Members as it was, so the two cases cannot be told apart.
+            if(lst != null) {
+                using (List<global::MeldaRa.LobbyMember>.Enumerator en = lst.GetEnumerator()) {
+                    while(en.MoveNext()) {
+                        global::MeldaRa.LobbyMember val = en.Current;
+                        // Each member is written as its own repeated length-delimited field 4,
+                        // with tag byte (4 << 3) | 2 = 0x22, in list order. The reader keeps that
+                        // order.
+                        ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.String, dest);
+                        global::ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(val, dest);
+                        Write(val, dest);
+                        ProtoWriter.EndSubItem(token, dest);
+                    }
+                }
+            }
+        }
+        { // Owner
+            global::MeldaRa.GameInstall val = obj.Owner;
+            if (val != null) {
+                ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(val, dest);
+                Write(val, dest);
+                ProtoWriter.EndSubItem(token, dest);
+            }
+        }
+        { // GameId
+            long val = obj.GameId;
+            // A GameId of 0 is omitted. Other values go out as a varint field 6 with tag byte (6
+            // << 3) | 0 = 0x30. A negative id takes the full ten varint bytes.
+            if (val != default(long)) {
+                ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
+                ProtoWriter.WriteInt64(val, dest);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Fields may arrive in any order and more than once. Each case creates the lobby on demand
+    /// before filling it.
+    /// </summary>
+    static global::MeldaRa.ClientGameLobby Read(global::MeldaRa.ClientGameLobby obj, global::ProtoBuf.ProtoReader source) {
+        int num;
+        while((num = source.ReadFieldHeader()) > 0) {
+            switch (num) {
+                case 1: if(obj == null) {
+                    (obj) = new global::MeldaRa.ClientGameLobby();
+                    global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                }
+                { // Id
+                    // A repeated field 1 replaces the earlier Id, so the last one wins.
+                    string val = source.ReadString();
+                    if (val != null) obj.Id = val;
+                }
+                break;
+                case 2: if(obj == null) {
+                    (obj) = new global::MeldaRa.ClientGameLobby();
+                    global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                }
+                { // GameType
+                    int i = source.ReadInt32();
+                    global::MeldaRa.GameType tmp;
+                    if (i == 0)
+                    {
+                        tmp = (MeldaRa.GameType)0;
+                    }
+                    else if (i == 1)
+                    {
+                        tmp = (MeldaRa.GameType)1;
+                    }
+                    else if (i == 2)
+                    {
+                        tmp = (MeldaRa.GameType)2;
+                    }
+                    else
+                    {
+                        // A GameType code other than 0 to 2 throws, and the exception leaves the
+                        // read of the whole lobby.
+                        source.ThrowEnumException(typeof(MeldaRa.GameType), i);
+                        tmp = default(global::MeldaRa.GameType);
+                    }
+                    obj.GameType = tmp;
+                }
+                break;
+                case 3: if(obj == null) {
+                    (obj) = new global::MeldaRa.ClientGameLobby();
+                    global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                }
+                { // GameSubType
+                    int i = source.ReadInt32();
+                    global::MeldaRa.GameSubType tmp;
+                    if (i == 0)
+                    {
+                        tmp = (MeldaRa.GameSubType)0;
+                    }
+                    else if (i == 1)
+                    {
+                        tmp = (MeldaRa.GameSubType)1;
+                    }
+                    else if (i == 2)
+                    {
+                        tmp = (MeldaRa.GameSubType)2;
+                    }
+                    else if (i == 3)
+                    {
+                        tmp = (MeldaRa.GameSubType)3;
+                    }
+                    else
+                    {
+                        source.ThrowEnumException(typeof(MeldaRa.GameSubType), i);
+                        tmp = default(global::MeldaRa.GameSubType);
+                    }
+                    obj.GameSubType = tmp;
+                }
+                break;
+                case 4: if(obj == null) {
+                    (obj) = new global::MeldaRa.ClientGameLobby();
+                    global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                }
+                { // Members
+                    List<global::MeldaRa.LobbyMember> val = obj.Members, oldVal = val;
+                    if(val == null) val = new List<global::MeldaRa.LobbyMember>();
+                    // The field number is captured so the loop keeps consuming only consecutive
+                    // field-4 entries. Any other field ends the run and goes back to the outer
+                    // switch.
+                    var field = source.FieldNumber;
+                    do
+                    {
+                        List<global::MeldaRa.LobbyMember> next = val;
+                        global::ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(source);
+                        // Each member is read into a new instance rather than merged into an
+                        // existing one, so every field-4 entry adds exactly one list element.
+                        global::MeldaRa.LobbyMember tmp = Read(default(global::MeldaRa.LobbyMember), source);
+                        ProtoReader.EndSubItem(token, source);
+                        next.Add(tmp);
+                    } while (source.TryReadFieldHeader(field));
+                    // If the lobby already had a list, the members were appended to it in place,
+                    // so nothing is reassigned. Only a list created here is stored on the lobby.
+                    // Field-4 entries that arrive in separate runs therefore accumulate into one
+                    // list instead of replacing it.
+                    val = (object)oldVal == (object)val ? null : val;
+                    if(val != null) obj.Members = val;
+                }
+                break;
+                case 5: if(obj == null) {
+                    (obj) = new global::MeldaRa.ClientGameLobby();
+                    global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                }
+                { // Owner
+                    // Owner merges like DeckData: an existing instance is filled in place.
+                    global::MeldaRa.GameInstall obj0 = obj.Owner;
+                    global::ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(source);
+                    global::MeldaRa.GameInstall tmp = Read(obj0, source);
+                    ProtoReader.EndSubItem(token, source);
+                    global::MeldaRa.GameInstall val = tmp;
+                    if (val != null) obj.Owner = val;
+                }
+                break;
+                case 6: if(obj == null) {
+                    (obj) = new global::MeldaRa.ClientGameLobby();
+                    global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                }
+                { // GameId
+                    // Assigned unconditionally, so an explicit 0 on the wire overwrites an earlier
+                    // value.
+                    long val = source.ReadInt64();
+                    obj.GameId = val;
+                }
+                break;
+                default:
+                    if(obj == null) {
+                        (obj) = new global::MeldaRa.ClientGameLobby();
+                        global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                    }
+                    source.SkipField();
+                    break;
+            }
+        }
+        if(obj == null) {
+            (obj) = new global::MeldaRa.ClientGameLobby();
+            global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+        }
+        return obj;
+    }
+
+    /// <summary>
+    /// Only stages 0 to 2 are valid on the wire.
+    /// </summary>
+    static void Write(MeldaRa.ChainBonusStage value, global::ProtoBuf.ProtoWriter sink) {
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
+        if (value == (MeldaRa.ChainBonusStage)0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+        }
+        else if (value == (MeldaRa.ChainBonusStage)1)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+        }
+        else if (value == (MeldaRa.ChainBonusStage)2)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+        }
+        else
+        {
+            global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
+        }
+    }
+
+    /// <summary>
+    /// Accepts stages 0 to 2, the set the writer emits.
+    /// </summary>
+    static MeldaRa.ChainBonusStage Read(MeldaRa.ChainBonusStage value, global::ProtoBuf.ProtoReader source)
+    {
+        int i = source.ReadInt32();
+        if (i == 0)
+        {
+            return (MeldaRa.ChainBonusStage)0;
+        }
+        else if (i == 1)
+        {
+            return (MeldaRa.ChainBonusStage)1;
+        }
+        else if (i == 2)
+        {
+            return (MeldaRa.ChainBonusStage)2;
+        }
+        source.ThrowEnumException(typeof(MeldaRa.ChainBonusStage), i);
+        return default(MeldaRa.ChainBonusStage);
+    }
+
+    /// <summary>
+    /// Codes 0 to 6 are sent; any other value throws.
+    /// </summary>
+    static void Write(MeldaRa.CheatType value, global::ProtoBuf.ProtoWriter sink) {
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
+        if (value == (MeldaRa.CheatType)0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+        }
+        else if (value == (MeldaRa.CheatType)1)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+        }
+        else if (value == (MeldaRa.CheatType)2)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+        }
+        else if (value == (MeldaRa.CheatType)3)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, sink);
+        }
+        else if (value == (MeldaRa.CheatType)4)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)4, sink);
+        }
+        else if (value == (MeldaRa.CheatType)5)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)5, sink);
+        }
+        else if (value == (MeldaRa.CheatType)6)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)6, sink);
+        }
+        else
+        {
+            global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
+        }
+    }
+
+    /// <summary>
+    /// Accepts codes 0 to 6, mirroring the writer.
+    /// </summary>
+    static MeldaRa.CheatType Read(MeldaRa.CheatType value, global::ProtoBuf.ProtoReader source)
+    {
+        int i = source.ReadInt32();
+        if (i == 0)
+        {
+            return (MeldaRa.CheatType)0;
+        }
+        else if (i == 1)
+        {
+            return (MeldaRa.CheatType)1;
+        }
+        else if (i == 2)
+        {
+            return (MeldaRa.CheatType)2;
+        }
+        else if (i == 3)
+        {
+            return (MeldaRa.CheatType)3;
+        }
+        else if (i == 4)
+        {
+            return (MeldaRa.CheatType)4;
+        }
+        else if (i == 5)
+        {
+            return (MeldaRa.CheatType)5;
+        }
+        else if (i == 6)
+        {
+            return (MeldaRa.CheatType)6;
+        }
+        source.ThrowEnumException(typeof(MeldaRa.CheatType), i);
+        return default(MeldaRa.CheatType);
+    }
+
+    /// <summary>
+    /// Only codes 0 to 2 are valid.
+    /// </summary>
+    static void Write(MeldaRa.PlayerItemUpdateType value, global::ProtoBuf.ProtoWriter sink) {
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
+        if (value == (MeldaRa.PlayerItemUpdateType)0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+        }
+        else if (value == (MeldaRa.PlayerItemUpdateType)1)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+        }
+        else if (value == (MeldaRa.PlayerItemUpdateType)2)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+        }
+        else
+        {
+            global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
+        }
+    }
+
+    /// <summary>
+    /// Accepts codes 0 to 2, matching the writer.
+    /// </summary>
+    static MeldaRa.PlayerItemUpdateType Read(MeldaRa.PlayerItemUpdateType value, global::ProtoBuf.ProtoReader source)
+    {
+        int i = source.ReadInt32();
+        if (i == 0)
+        {
+            return (MeldaRa.PlayerItemUpdateType)0;
+        }
+        else if (i == 1)
+        {
+            return (MeldaRa.PlayerItemUpdateType)1;
+        }
+        else if (i == 2)
+        {
+            return (MeldaRa.PlayerItemUpdateType)2;
+        }
+        source.ThrowEnumException(typeof(MeldaRa.PlayerItemUpdateType), i);
+        return default(MeldaRa.PlayerItemUpdateType);
+    }
+
+    static void Write(global::MeldaRa.ChatMessage obj, global::ProtoBuf.ProtoWriter dest)
+    {
+        // Held to its exact type for the same reason as DeckUpdate.
+        if (obj.GetType() != typeof(global::MeldaRa.ChatMessage)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.ChatMessage), obj.GetType());
+        { // ChannelName
+            string val = obj.ChannelName;
+            if (val != null) {
+                ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
+                ProtoWriter.WriteString(val, dest);
+            }
+        }
+        { // PlayerMessage
+            // When PlayerMessage is null it is omitted, and the reader then keeps its current
+            // value.
+            global::MeldaRa.PlayerMessage val = obj.PlayerMessage;
+            if (val != null) {
+                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(val, dest);
+                Write(val, dest);
+                ProtoWriter.EndSubItem(token, dest);
+            }
+        }
+    }
+
+    static global::MeldaRa.ChatMessage Read(global::MeldaRa.ChatMessage obj, global::ProtoBuf.ProtoReader source) {
+        int num;
+        while((num = source.ReadFieldHeader()) > 0) {
+            switch (num) {
+                case 1: if(obj == null) {
+                    (obj) = new global::MeldaRa.ChatMessage();
+                    global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                }
+                { // ChannelName
+                    string val = source.ReadString();
+                    if (val != null) obj.ChannelName = val;
+                }
+                break;
+                case 2: if(obj == null) {
+                    (obj) = new global::MeldaRa.ChatMessage();
+                    global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                }
+                { // PlayerMessage
+                    // The existing PlayerMessage is passed in so a repeated field 2 merges into
+                    // it.
+                    global::MeldaRa.PlayerMessage obj0 = obj.PlayerMessage;
+                    global::ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(source);
+                    global::MeldaRa.PlayerMessage tmp = Read(obj0, source);
+                    ProtoReader.EndSubItem(token, source);
+                    global::MeldaRa.PlayerMessage val = tmp;
+                    if (val != null) obj.PlayerMessage = val;
+                }
+                break;
+                default:
+                    if(obj == null) {
+                        (obj) = new global::MeldaRa.ChatMessage();
+                        global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+                    }
+                    source.SkipField();
+                    break;
+            }
+        }
+        if(obj == null) {
+            (obj) = new global::MeldaRa.ChatMessage();
+            global::ProtoBuf.ProtoReader.NoteObject(obj, source);
+        }
+        return obj;
+    }
+
+    /// <summary>
+    /// Only codes 0 and 1 are sent; any other value throws.
+    /// </summary>
+    static void Write(MeldaRa.ChatHistoryRequestType value, global::ProtoBuf.ProtoWriter sink) {
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
+        if (value == (MeldaRa.ChatHistoryRequestType)0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+        }
+        else if (value == (MeldaRa.ChatHistoryRequestType)1)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+        }
+        else
+        {
+            global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
+        }
+    }
+
+    /// <summary>
+    /// Accepts codes 0 and 1 and rejects everything else.
+    /// </summary>
+    static MeldaRa.ChatHistoryRequestType Read(MeldaRa.ChatHistoryRequestType value, global::ProtoBuf.ProtoReader source)
+    {
+        int i = source.ReadInt32();
+        if (i == 0)
+        {
+            return (MeldaRa.ChatHistoryRequestType)0;
+        }
+        else if (i == 1)
+        {
+            return (MeldaRa.ChatHistoryRequestType)1;
+        }
+        source.ThrowEnumException(typeof(MeldaRa.ChatHistoryRequestType), i);
+        return default(MeldaRa.ChatHistoryRequestType);
+    }
+
+    /// <summary>
+    /// Codes 0 to 3 are sent as field 1; any other value throws.
+    /// </summary>
+    static void Write(MeldaRa.EntityRequestType value, global::ProtoBuf.ProtoWriter sink) {
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
+        if (value == (MeldaRa.EntityRequestType)0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+        }
+        else if (value == (MeldaRa.EntityRequestType)1)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+        }
+        else if (value == (MeldaRa.EntityRequestType)2)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+        }
+        else if (value == (MeldaRa.EntityRequestType)3)
+        {
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, sink);
+        }
+        else
+        {
+            global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
+        }
+    }
+#pragma warning restore CS1591, CS0612, CS3021, IDE1006
+}

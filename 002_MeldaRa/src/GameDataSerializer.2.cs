@@ -1,0 +1,901 @@
+        public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
+    {
+        /// <summary>
+        /// Reads a ChatHistory into obj, or into a new instance when obj is null, and returns it.
+        /// </summary>
+        private static global::MeldaRa.ChatHistory Read(global::MeldaRa.ChatHistory obj, global::ProtoBuf.ProtoReader source)
+        {
+            int num;
+            // ReadFieldHeader returns 0 at the end of the current message or sub-item, which ends
+            // the loop.
+            while ((num = source.ReadFieldHeader()) > 0)
+                switch (num)
+                {
+                    case 1:
+                        {
+                            // The instance is created lazily, so an object supplied by the caller
+                            // is filled in place. NoteObject registers a newly created one with
+                            // the reader before any field is set on it.
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.ChatHistory(), source);
+                            var tmp = source.ReadString();
+                            if (tmp != null) obj.Topic = tmp;
+                            break;
+                        }
+                    case 2:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.ChatHistory(), source);
+                            var tmp = obj.ChatMessages;
+                            global::MeldaRa.ChatMessage next;
+                            var oldTail = tmp;
+                            // The field number is captured so the loop above matches only further
+                            // field 2 headers.
+                            int field = source.FieldNumber;
+                            if (tmp == null) tmp = new global::System.Collections.Generic.List<global::MeldaRa.ChatMessage>();
+                            do
+                            {
+                                next = null;
+                                // Each entry is length-delimited. EndSubItem must follow the
+                                // nested read: it checks that the entry was consumed exactly and
+                                // restores the outer length limit.
+                                var tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
+                                // Passing null makes every entry a fresh ChatMessage, so no entry
+                                // is ever null and none shares state with an earlier one.
+                                next = Read((global::MeldaRa.ChatMessage)null, source);
+                                global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
+                                tmp.Add(next);
+                            } while (source.TryReadFieldHeader(field));
+                            // The list is assigned back only when it was created here. If the
+                            // object already held a list, entries were appended to it in place.
+                            // Merging into an existing ChatHistory therefore keeps its earlier
+                            // messages and adds the new ones after them, duplicates included.
+                            var newList = (object)oldTail == (object)tmp ? null : tmp;
+                            if (newList != null) obj.ChatMessages = newList;
+                            break;
+                        }
+                    default:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.ChatHistory(), source);
+                            // Unrecognised field numbers are skipped rather than rejected, so data
+                            // carrying extra fields still reads. The object is created first so
+                            // the result is never null.
+                            source.SkipField();
+                            break;
+                        }
+
+                }
+            // A message with no fields, including an empty buffer, still yields a new default
+            // instance rather than null.
+            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.ChatHistory(), source);
+            return obj;
+        }
+
+        /// <summary>
+        /// Writes the present fields in ascending number order and omits null references and zero
+        /// values.
+        /// </summary>
+        private static void Write(global::MeldaRa.ChatHistoryRequest obj, global::ProtoBuf.ProtoWriter dest)
+        {
+            // Only the exact type is accepted. A derived instance throws instead of being written
+            // with just the base fields.
+            if (((object)obj).GetType() != typeof(global::MeldaRa.ChatHistoryRequest)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.ChatHistoryRequest), (((object)obj)).GetType());
+            var tmp = (global::MeldaRa.ChatHistoryRequest)obj;
+            // An enum whose underlying value is zero is not written at all. On read the property
+            // then keeps whatever the constructor gave it. If that starting value is not zero, a
+            // round trip changes it.
+            if (tmp.ChatHistoryRequestType != default(global::MeldaRa.ChatHistoryRequestType))
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                // Wire numbers are fixed by these cases, not taken from the enum's underlying
+                // values. A member added to the enum without a case here throws on write.
+                switch (tmp.ChatHistoryRequestType)
+                {
+                    case global::MeldaRa.ChatHistoryRequestType.ChatHistoryRequestTypeUnknown:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                            break;
+                        }
+                    case global::MeldaRa.ChatHistoryRequestType.Add:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                            break;
+                        }
+                    default:
+                        {
+                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.ChatHistoryRequestType);
+                            break;
+                        }
+
+                }
+            }
+            int fieldValue = tmp.FetchCount;
+            // Zero is omitted. Values go out as varints after a one-byte header, (2 << 3) | 0 =
+            // 16. For example, 300 takes two bytes, while any negative value takes ten.
+            if ((fieldValue != default(int)))
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteInt32(fieldValue, dest);
+            }
+            // Null is omitted, but an empty string is still written as a zero-length field and
+            // reads back as empty, not null.
+            if (tmp.Topic != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(tmp.Topic, dest);
+            }
+            if (tmp.ChatMessage != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.String, dest);
+                // EndSubItem fills in the length prefix once the nested message is written. Every
+                // StartSubItem needs its matching EndSubItem, whatever the nested write does.
+                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(tmp.ChatMessage, dest);
+                Write(tmp.ChatMessage, dest);
+                global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
+            }
+        }
+
+        /// <summary>
+        /// Reads into obj, or into a new instance when obj is null. Fields absent from the data
+        /// keep their current values.
+        /// </summary>
+        private static global::MeldaRa.ChatHistoryRequest Read(global::MeldaRa.ChatHistoryRequest obj, global::ProtoBuf.ProtoReader source)
+        {
+            int num;
+            while ((num = source.ReadFieldHeader()) > 0)
+                switch (num)
+                {
+                    case 1:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.ChatHistoryRequest(), source);
+                            int value = source.ReadInt32();
+                            switch (value)
+                            {
+                                case 0:
+                                    {
+                                        obj.ChatHistoryRequestType = global::MeldaRa.ChatHistoryRequestType.ChatHistoryRequestTypeUnknown;
+                                        break;
+                                    }
+                                case 1:
+                                    {
+                                        obj.ChatHistoryRequestType = global::MeldaRa.ChatHistoryRequestType.Add;
+                                        break;
+                                    }
+                                default:
+                                    {
+                                        // Any number outside 0..1 throws, and the whole message
+                                        // fails to read. A new member needs its case added here
+                                        // before any sender uses it.
+                                        source.ThrowEnumException(typeof(global::MeldaRa.ChatHistoryRequestType), value);
+                                        break;
+                                    }
+
+                            }
+                            break;
+                        }
+                    case 2:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.ChatHistoryRequest(), source);
+                            var tmp = source.ReadInt32();
+                            obj.FetchCount = tmp;
+                            break;
+                        }
+                    case 3:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.ChatHistoryRequest(), source);
+                            var tmp = source.ReadString();
+                            // A present field always overwrites the property. An absent one is
+                            // never visited, so reading into a reused object keeps its earlier
+                            // string.
+                            if (tmp != null) obj.Topic = tmp;
+                            break;
+                        }
+                    case 4:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.ChatHistoryRequest(), source);
+                            var value = obj.ChatMessage;
+                            var tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
+                            // The existing nested object is passed in, so a repeated field 4
+                            // updates that object in place rather than replacing it.
+                            var tmp = Read(value, source);
+                            global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
+                            if (tmp != null) obj.ChatMessage = tmp;
+                            break;
+                        }
+                    default:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.ChatHistoryRequest(), source);
+                            source.SkipField();
+                            break;
+                        }
+
+                }
+            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.ChatHistoryRequest(), source);
+            return obj;
+        }
+
+        /// <summary>
+        /// Same scheme as the other message writers: null references and zero values are left out.
+        /// </summary>
+        private static void Write(global::MeldaRa.EntityRequest obj, global::ProtoBuf.ProtoWriter dest)
+        {
+            if (((object)obj).GetType() != typeof(global::MeldaRa.EntityRequest)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.EntityRequest), (((object)obj)).GetType());
+            var tmp = (global::MeldaRa.EntityRequest)obj;
+            // The wire numbers 0..3 here must match those in the EntityResponse writer and in both
+            // readers, because the two messages share one enum.
+            if (tmp.EntityRequestType != default(global::MeldaRa.EntityRequestType))
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                switch (tmp.EntityRequestType)
+                {
+                    case global::MeldaRa.EntityRequestType.EntityRequestTypeUnknown:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                            break;
+                        }
+                    case global::MeldaRa.EntityRequestType.Create:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                            break;
+                        }
+                    case global::MeldaRa.EntityRequestType.Acquire:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, (dest));
+                            break;
+                        }
+                    case global::MeldaRa.EntityRequestType.Release:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
+                            break;
+                        }
+                    default:
+                        {
+                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.EntityRequestType);
+                            break;
+                        }
+
+                }
+            }
+            int fieldValue = tmp.EntityId;
+            if ((fieldValue != default(int)))
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteInt32(fieldValue, dest);
+            }
+            if (tmp.OwnerId != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(tmp.OwnerId, dest);
+            }
+            if (tmp.EntityAction != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.String, dest);
+                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(tmp.EntityAction, dest);
+                Write(tmp.EntityAction, dest);
+                global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
+            }
+        }
+
+        private static global::MeldaRa.EntityRequest Read(global::MeldaRa.EntityRequest obj, global::ProtoBuf.ProtoReader source)
+        {
+            int num;
+            while ((num = source.ReadFieldHeader()) > 0)
+                switch (num)
+                {
+                    case 1:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityRequest(), source);
+                            int value = source.ReadInt32();
+                            switch (value)
+                            {
+                                case 0:
+                                    {
+                                        obj.EntityRequestType = global::MeldaRa.EntityRequestType.EntityRequestTypeUnknown;
+                                        break;
+                                    }
+                                case 1:
+                                    {
+                                        obj.EntityRequestType = global::MeldaRa.EntityRequestType.Create;
+                                        break;
+                                    }
+                                case 2:
+                                    {
+                                        obj.EntityRequestType = global::MeldaRa.EntityRequestType.Acquire;
+                                        break;
+                                    }
+                                case 3:
+                                    {
+                                        obj.EntityRequestType = global::MeldaRa.EntityRequestType.Release;
+                                        break;
+                                    }
+                                default:
+                                    {
+                                        // An unrecognised number throws, so a newer sender's
+                                        // request type fails the whole message instead of being
+                                        // dropped.
+                                        source.ThrowEnumException(typeof(global::MeldaRa.EntityRequestType), value);
+                                        break;
+                                    }
+
+                            }
+                            break;
+                        }
+                    case 2:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityRequest(), source);
+                            var tmp = source.ReadInt32();
+                            obj.EntityId = tmp;
+                            break;
+                        }
+                    case 3:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityRequest(), source);
+                            var tmp = source.ReadString();
+                            if (tmp != null) obj.OwnerId = tmp;
+                            break;
+                        }
+                    case 4:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityRequest(), source);
+                            var value = obj.EntityAction;
+                            var tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
+                            var tmp = Read(value, source);
+                            global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
+                            if (tmp != null) obj.EntityAction = tmp;
+                            break;
+                        }
+                    default:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityRequest(), source);
+                            source.SkipField();
+                            break;
+                        }
+
+                }
+            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityRequest(), source);
+            return obj;
+        }
+
+        private static void Write(global::MeldaRa.EntityResponse obj, global::ProtoBuf.ProtoWriter dest)
+        {
+            if (((object)obj).GetType() != typeof(global::MeldaRa.EntityResponse)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.EntityResponse), (((object)obj)).GetType());
+            var tmp = (global::MeldaRa.EntityResponse)obj;
+            if (tmp.EntityRequestType != default(global::MeldaRa.EntityRequestType))
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                // EntityResponse reuses the EntityRequestType numbering from EntityRequest. Keep
+                // all four switches in step, or a reply written here will not read back on the
+                // other side.
+                switch (tmp.EntityRequestType)
+                {
+                    case global::MeldaRa.EntityRequestType.EntityRequestTypeUnknown:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                            break;
+                        }
+                    case global::MeldaRa.EntityRequestType.Create:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                            break;
+                        }
+                    case global::MeldaRa.EntityRequestType.Acquire:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, (dest));
+                            break;
+                        }
+                    case global::MeldaRa.EntityRequestType.Release:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
+                            break;
+                        }
+                    default:
+                        {
+                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.EntityRequestType);
+                            break;
+                        }
+
+                }
+            }
+            // The nested pool and entity are written only when present. A null here leaves field 2
+            // absent, so the reader keeps its constructor value.
+            if (tmp.SharedEntityPool != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(tmp.SharedEntityPool, dest);
+                Write(tmp.SharedEntityPool, dest);
+                global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
+            }
+            if (tmp.SharedEntity != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
+                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(tmp.SharedEntity, dest);
+                Write(tmp.SharedEntity, dest);
+                global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
+            }
+            if (tmp.OwnerId != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(tmp.OwnerId, dest);
+            }
+            if (tmp.EntityAction != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.String, dest);
+                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(tmp.EntityAction, dest);
+                Write(tmp.EntityAction, dest);
+                global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
+            }
+        }
+
+        private static global::MeldaRa.EntityResponse Read(global::MeldaRa.EntityResponse obj, global::ProtoBuf.ProtoReader source)
+        {
+            int num;
+            while ((num = source.ReadFieldHeader()) > 0)
+                switch (num)
+                {
+                    case 1:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityResponse(), source);
+                            int value = source.ReadInt32();
+                            switch (value)
+                            {
+                                case 0:
+                                    {
+                                        obj.EntityRequestType = global::MeldaRa.EntityRequestType.EntityRequestTypeUnknown;
+                                        break;
+                                    }
+                                case 1:
+                                    {
+                                        obj.EntityRequestType = global::MeldaRa.EntityRequestType.Create;
+                                        break;
+                                    }
+                                case 2:
+                                    {
+                                        obj.EntityRequestType = global::MeldaRa.EntityRequestType.Acquire;
+                                        break;
+                                    }
+                                case 3:
+                                    {
+                                        obj.EntityRequestType = global::MeldaRa.EntityRequestType.Release;
+                                        break;
+                                    }
+                                default:
+                                    {
+                                        source.ThrowEnumException(typeof(global::MeldaRa.EntityRequestType), value);
+                                        break;
+                                    }
+
+                            }
+                            break;
+                        }
+                    case 2:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityResponse(), source);
+                            var value = obj.SharedEntityPool;
+                            var tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
+                            // The existing pool is passed in, so a second field 2 merges into it
+                            // instead of replacing it.
+                            var tmp = Read(value, source);
+                            global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
+                            if (tmp != null) obj.SharedEntityPool = tmp;
+                            break;
+                        }
+                    case 3:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityResponse(), source);
+                            var value = obj.SharedEntity;
+                            var tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
+                            var tmp = Read(value, source);
+                            global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
+                            if (tmp != null) obj.SharedEntity = tmp;
+                            break;
+                        }
+                    case 4:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityResponse(), source);
+                            var tmp = source.ReadString();
+                            if (tmp != null) obj.OwnerId = tmp;
+                            break;
+                        }
+                    case 5:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityResponse(), source);
+                            var value = obj.EntityAction;
+                            var tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
+                            var tmp = Read(value, source);
+                            global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
+                            if (tmp != null) obj.EntityAction = tmp;
+                            break;
+                        }
+                    default:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityResponse(), source);
+                            source.SkipField();
+                            break;
+                        }
+
+                }
+            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.EntityResponse(), source);
+            return obj;
+        }
+
+        /// <summary>
+        /// Unlike the message writers, this always writes field 1, even for the zero value. The
+        /// value is therefore always present on the wire.
+        /// </summary>
+        private static void Write(global::MeldaRa.AuthenticationType obj, global::ProtoBuf.ProtoWriter dest)
+        {
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            switch (obj)
+            {
+                case global::MeldaRa.AuthenticationType.AuthenticationTypeUnknown:
+                    {
+                        global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                        break;
+                    }
+                case global::MeldaRa.AuthenticationType.Ios:
+                    {
+                        global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                        break;
+                    }
+                default:
+                    {
+                        global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj);
+                        break;
+                    }
+
+            }
+        }
+
+        /// <summary>
+        /// Reads only the value, because the field header must already have been consumed by the
+        /// caller. Numbers other than 0 and 1 throw.
+        /// </summary>
+        private static global::MeldaRa.AuthenticationType Read(global::MeldaRa.AuthenticationType obj, global::ProtoBuf.ProtoReader source)
+        {
+            int value = source.ReadInt32();
+            switch (value)
+            {
+                case 0:
+                    {
+                        return global::MeldaRa.AuthenticationType.AuthenticationTypeUnknown;
+                    }
+                case 1:
+                    {
+                        return global::MeldaRa.AuthenticationType.Ios;
+                    }
+                default:
+                    {
+                        source.ThrowEnumException(typeof(global::MeldaRa.AuthenticationType), value);
+                        // ThrowEnumException throws, so this return only satisfies the compiler.
+                        return default(global::MeldaRa.AuthenticationType);
+                    }
+
+            }
+        }
+
+        /// <summary>
+        /// Field numbers jump from 3 to 6 and from 10 to 12. On read, data under 4, 5 or 11 falls
+        /// to the default branch and is skipped.
+        /// </summary>
+        private static void Write(global::MeldaRa.GameInstall obj, global::ProtoBuf.ProtoWriter dest)
+        {
+            if (((object)obj).GetType() != typeof(global::MeldaRa.GameInstall)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.GameInstall), (((object)obj)).GetType());
+            var tmp = (global::MeldaRa.GameInstall)obj;
+            if (tmp.Id != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(tmp.Id, dest);
+            }
+            if (tmp.Nickname != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(tmp.Nickname, dest);
+            }
+            if (tmp.PortraitId != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(tmp.PortraitId, dest);
+            }
+            // Level goes as a varint under header (6 << 3) | 0 = 48. For example, 150 encodes as
+            // the two bytes 0x96 0x01.
+            int fieldValue = tmp.Level;
+            if ((fieldValue != default(int)))
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteInt32(fieldValue, dest);
+            }
+            if (tmp.ShortId != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(tmp.ShortId, dest);
+            }
+            if (tmp.GuildId != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(tmp.GuildId, dest);
+            }
+            // Wire numbers: 0 GuildRankUnknown, 1 Leader, 2 Officer, 3 Member. Any other value
+            // throws on write.
+            if (tmp.GuildRank != default(global::MeldaRa.GuildRank))
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+                switch (tmp.GuildRank)
+                {
+                    case global::MeldaRa.GuildRank.GuildRankUnknown:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                            break;
+                        }
+                    case global::MeldaRa.GuildRank.Leader:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                            break;
+                        }
+                    case global::MeldaRa.GuildRank.Officer:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, (dest));
+                            break;
+                        }
+                    case global::MeldaRa.GuildRank.Member:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
+                            break;
+                        }
+                    default:
+                        {
+                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.GuildRank);
+                            break;
+                        }
+
+                }
+            }
+            if (tmp.LoggedInAt != null)
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(tmp.LoggedInAt, dest);
+            }
+            // Only two states are mapped, under header (12 << 3) | 0 = 96. Any other OnlineStatus
+            // value throws here.
+            if (tmp.OnlineStatus != default(global::MeldaRa.OnlineStatus))
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, dest);
+                switch (tmp.OnlineStatus)
+                {
+                    case global::MeldaRa.OnlineStatus.OnlineStatusUnknown:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                            break;
+                        }
+                    case global::MeldaRa.OnlineStatus.Online:
+                        {
+                            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                            break;
+                        }
+                    default:
+                        {
+                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.OnlineStatus);
+                            break;
+                        }
+
+                }
+            }
+            // False is omitted. True goes as header (13 << 3) | 0 = 104 followed by the single
+            // byte 1.
+            bool fieldValue2 = tmp.IsCurrent;
+            if ((fieldValue2 != default(bool)))
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteBoolean(fieldValue2, dest);
+            }
+            // Experience is a fixed 8-byte double, so a nonzero value always costs 9 bytes with
+            // its header, (14 << 3) | 1 = 113. NaN compares unequal to zero and is written.
+            // Negative zero compares equal to zero and is dropped.
+            double fieldValue0 = tmp.Experience;
+            if ((fieldValue0 != default(double)))
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Fixed64, dest);
+                global::ProtoBuf.ProtoWriter.WriteDouble(fieldValue0, dest);
+            }
+            // Varint under header (15 << 3) | 0 = 120. Ids up to 127 take one byte, while a
+            // negative id takes ten.
+            long fieldValue1 = tmp.CurrentGameId;
+            if ((fieldValue1 != default(long)))
+            {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteInt64(fieldValue1, dest);
+            }
+        }
+
+        /// <summary>
+        /// Reads into obj, or into a new instance when obj is null. Absent fields keep their
+        /// current values, and unknown numbers are skipped.
+        /// </summary>
+        private static global::MeldaRa.GameInstall Read(global::MeldaRa.GameInstall obj, global::ProtoBuf.ProtoReader source)
+        {
+            int num;
+            while ((num = source.ReadFieldHeader()) > 0)
+                switch (num)
+                {
+                    case 1:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            var tmp = source.ReadString();
+                            if (tmp != null) obj.Id = tmp;
+                            break;
+                        }
+                    case 2:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            var tmp = source.ReadString();
+                            if (tmp != null) obj.Nickname = tmp;
+                            break;
+                        }
+                    case 3:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            var tmp = source.ReadString();
+                            if (tmp != null) obj.PortraitId = tmp;
+                            break;
+                        }
+                    case 6:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            // A negative Level arrives as a ten-byte varint and is read back
+                            // whole.
+                            var tmp = source.ReadInt32();
+                            obj.Level = tmp;
+                            break;
+                        }
+                    case 7:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            var tmp = source.ReadString();
+                            if (tmp != null) obj.ShortId = tmp;
+                            break;
+                        }
+                    case 8:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            var tmp = source.ReadString();
+                            if (tmp != null) obj.GuildId = tmp;
+                            break;
+                        }
+                    case 9:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            int value = source.ReadInt32();
+                            switch (value)
+                            {
+                                case 0:
+                                    {
+                                        obj.GuildRank = global::MeldaRa.GuildRank.GuildRankUnknown;
+                                        break;
+                                    }
+                                case 1:
+                                    {
+                                        obj.GuildRank = global::MeldaRa.GuildRank.Leader;
+                                        break;
+                                    }
+                                case 2:
+                                    {
+                                        obj.GuildRank = global::MeldaRa.GuildRank.Officer;
+                                        break;
+                                    }
+                                case 3:
+                                    {
+                                        obj.GuildRank = global::MeldaRa.GuildRank.Member;
+                                        break;
+                                    }
+                                default:
+                                    {
+                                        // A rank number outside 0..3 throws, so the whole profile
+                                        // fails to read.
+                                        source.ThrowEnumException(typeof(global::MeldaRa.GuildRank), value);
+                                        break;
+                                    }
+
+                            }
+                            break;
+                        }
+                    case 10:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            var tmp = source.ReadString();
+                            if (tmp != null) obj.LoggedInAt = tmp;
+                            break;
+                        }
+                    case 12:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            int value = source.ReadInt32();
+                            switch (value)
+                            {
+                                case 0:
+                                    {
+                                        obj.OnlineStatus = global::MeldaRa.OnlineStatus.OnlineStatusUnknown;
+                                        break;
+                                    }
+                                case 1:
+                                    {
+                                        obj.OnlineStatus = global::MeldaRa.OnlineStatus.Online;
+                                        break;
+                                    }
+                                default:
+                                    {
+                                        // Only 0 and 1 are accepted. Any other status number
+                                        // throws.
+                                        source.ThrowEnumException(typeof(global::MeldaRa.OnlineStatus), value);
+                                        break;
+                                    }
+
+                            }
+                            break;
+                        }
+                    case 13:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            var tmp = source.ReadBoolean();
+                            obj.IsCurrent = tmp;
+                            break;
+                        }
+                    case 14:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            // Read as a fixed 8-byte double, matching the Fixed64 header the
+                            // writer uses for field 14.
+                            var tmp = source.ReadDouble();
+                            obj.Experience = tmp;
+                            break;
+                        }
+                    case 15:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            var tmp = source.ReadInt64();
+                            obj.CurrentGameId = tmp;
+                            break;
+                        }
+                    // Field numbers 4, 5 and 11, like any other unknown number, end up here and
+                    // are skipped.
+                    default:
+                        {
+                            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+                            source.SkipField();
+                            break;
+                        }
+
+                }
+            if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::MeldaRa.GameInstall(), source);
+            return obj;
+        }
+
+        /// <summary>
+        /// Always writes field 1, even for the zero value. Wire numbers 0..2 are fixed here, and
+        /// any other value throws.
+        /// </summary>
+        private static void Write(global::MeldaRa.AuthenticationResponse.FailureReason obj, global::ProtoBuf.ProtoWriter dest)
+        {
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            switch (obj)
+            {
+                case global::MeldaRa.AuthenticationResponse.FailureReason.AuthenticationFailureReasonUnknown:
+                    {
+                        global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                        break;
+                    }
+                case global::MeldaRa.AuthenticationResponse.FailureReason.NonceRejected:
+                    {
+                        global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                        break;
+                    }
+                case global::MeldaRa.AuthenticationResponse.FailureReason.AccountDetailsRejected:
+                    {
+                        global::ProtoBuf.ProtoWriter.WriteInt32((int)2, (dest));
+                        break;
+                    }
+                default:
+                    {
+                        global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj);
+                        break;
+                    }
+
+            }
+        }
+    }

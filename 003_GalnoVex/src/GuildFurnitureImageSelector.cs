@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty MonoBehaviour; exists so the view can attach it as a component.
+/// </summary>
+public class GuildFurnitureImageSelector : MonoBehaviour {
+}
