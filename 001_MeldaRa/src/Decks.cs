@@ -1,5 +1,4 @@
 using System;
-using FunRPG.Common;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -59,7 +59,7 @@ namespace MeldaRa
         {
             get
             {
-                return SystemClock.Instance.Now;
+                return SystemClock.Instance.GetCurrentInstant();
             }
         }
 
@@ -69,7 +69,7 @@ namespace MeldaRa
             {
                 // Ticks counted from the Unix epoch, divided by ticks per second. Example:
                 // 15,000,000 ticks gives 1 second, because the division rounds toward zero.
-                return this.Now.Ticks / NodaConstants.TicksPerSecond;
+                return this.Now.ToUnixTimeTicks() / NodaConstants.TicksPerSecond;
             }
         }
     }
@@ -109,7 +109,7 @@ namespace MeldaRa
         public FunTime(long ticks, DateTimeZone dateTimeZone = null)
         {
             SetTimeZone(dateTimeZone);
-            Now = new Instant(ticks);
+            Now = Instant.FromUnixTimeTicks(ticks);
             CurrentDateTime = Now.InZone(CurrentTimeZone);
         }
 
@@ -144,7 +144,7 @@ namespace MeldaRa
         {
             var localDateTime = CurrentDateTime.LocalDateTime;
 
-            if (localDateTime.IsoDayOfWeek == IsoDayOfWeek.Monday)
+            if (localDateTime.DayOfWeek == IsoDayOfWeek.Monday)
             {
                 return CurrentTimeZone.AtStartOfDay(localDateTime.Date).ToInstant();
             }
@@ -159,7 +159,7 @@ namespace MeldaRa
         {
             var localDateTime = CurrentDateTime.LocalDateTime;
 
-            if (localDateTime.IsoDayOfWeek == IsoDayOfWeek.Sunday)
+            if (localDateTime.DayOfWeek == IsoDayOfWeek.Sunday)
             {
                 return CurrentTimeZone.AtStartOfDay(localDateTime.Date).ToInstant();
             }

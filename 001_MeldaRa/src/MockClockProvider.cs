@@ -19,7 +19,7 @@ namespace MeldaRa
 		{
 			get
 			{
-				return SystemClock.Instance.Now.Plus (AdvanceDuration);
+				return SystemClock.Instance.GetCurrentInstant().Plus (AdvanceDuration);
 			}
 		}
 
@@ -28,7 +28,7 @@ namespace MeldaRa
 			get 
 			{
 				// Whole seconds since the Unix epoch; the division truncates sub-second ticks.
-				return Now.Ticks / NodaConstants.TicksPerSecond;
+				return Now.ToUnixTimeTicks() / NodaConstants.TicksPerSecond;
 			}
 		}
 	}

@@ -1,5 +1,4 @@
 using System;
-using MeldaRa.Util;
 using ProtoBuf;
 
 namespace MeldaRa.ClientModels {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using MeldaRa.TowerDefenseGame;
-using MeldaRa.TowerDefenseGame.Communication;
 
 namespace MeldaRa.ClientModels {
   /// <summary>

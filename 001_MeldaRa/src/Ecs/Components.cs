@@ -382,7 +382,7 @@ namespace MeldaRa.Ecs
         public bool IsNowWithinTimePeriod()
         {
             FunTime funTime = new FunTime();
-            return funTime.Now.Ticks > Start && funTime.Now.Ticks < End;
+            return funTime.Now.ToUnixTimeTicks() > Start && funTime.Now.ToUnixTimeTicks() < End;
         }
     }
 

@@ -1,5 +1,4 @@
 using System;
-using MeldaRa.TowerDefenseGame;
 using ProtoBuf;
 
 namespace MeldaRa.Quests

@@ -31,7 +31,7 @@ namespace MeldaRa.Quests
         /// </summary>
         QuestTree GetQuestTree()
         {
-            var tree = new QuestTree(StaticData.StoryEncounterDatas(), StaticData.Stories);
+            var tree = new QuestTree(StaticData.EncounterDatas, StaticData.Stories);
             tree.Create();
             tree.PlayerQuests = Quests;
             return tree;

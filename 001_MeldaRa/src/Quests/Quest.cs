@@ -221,19 +221,19 @@ namespace MeldaRa.Quests
         {
             switch (dow)
             {
-                case DayOfWeek.Sunday:
+                case System.DayOfWeek.Sunday:
                     return QuestDayOfWeek.Sunday;
-                case DayOfWeek.Monday:
+                case System.DayOfWeek.Monday:
                     return QuestDayOfWeek.Monday;
-                case DayOfWeek.Tuesday:
+                case System.DayOfWeek.Tuesday:
                     return QuestDayOfWeek.Tuesday;
-                case DayOfWeek.Wednesday:
+                case System.DayOfWeek.Wednesday:
                     return QuestDayOfWeek.Wednesday;
-                case DayOfWeek.Thursday:
+                case System.DayOfWeek.Thursday:
                     return QuestDayOfWeek.Thursday;
-                case DayOfWeek.Friday:
+                case System.DayOfWeek.Friday:
                     return QuestDayOfWeek.Friday;
-                case DayOfWeek.Saturday:
+                case System.DayOfWeek.Saturday:
                     return QuestDayOfWeek.Saturday;
                 default:
                     throw new ApplicationException("Invalid day of week");

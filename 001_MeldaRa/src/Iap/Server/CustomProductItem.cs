@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Item = MeldaRa.Items.Item;
+using Item = MeldaRa.Item;
 
 namespace MeldaRa.Iap.Server
 {

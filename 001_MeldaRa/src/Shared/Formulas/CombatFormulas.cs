@@ -1,4 +1,3 @@
-using MeldaRa.TowerDefenseGame;
 
 namespace MeldaRa.Shared.Formulas
 {
