@@ -18,8 +18,6 @@ namespace MeldaRa
 
         public IntRange(int start, int end)
         {
-            if (start > end)
-                throw new ArgumentException("start is greater than end");
             Start = start;
             End = end;
         }
