@@ -6,6 +6,8 @@ namespace MeldaRa
     public enum AuthenticationType
     {
         InstallId,
-        Facebook
+        Facebook,
+        AuthenticationTypeUnknown,
+        Ios
     }
 }

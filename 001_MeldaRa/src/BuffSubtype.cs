@@ -7,6 +7,9 @@ namespace MeldaRa
     {
         None,
         MysteryBox,
-        GuildBuff
+        GuildBuff,
+        N_A,
+        Shifter,
+        Mime
     }
 }

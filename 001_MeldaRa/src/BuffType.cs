@@ -18,5 +18,18 @@ namespace MeldaRa
         HealingIncreasePercent = 10,
         CardHpIncrease = 11,
         ExperienceGainIncreasePercent = 12,
+        N_A = 13,
+        Horizontal = 14,
+        Vertical = 15,
+        Cross = 16,
+        Area = 17,
+        Rainbow = 18,
+        RandomMatch = 19,
+        VerticalArea = 20,
+        HorizontalArea = 21,
+        FourSameRainbow = 22,
+        OneColorKind = 23,
+        CrossSwipe = 24,
+        SameColor = 25,
     }
 }

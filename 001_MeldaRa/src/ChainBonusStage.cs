@@ -7,6 +7,9 @@ namespace MeldaRa
     {
         Matching,
         ReadyForActivation,
-        Activated
+        Activated,
+        Assemble,
+        Match,
+        ChainBonus
     }
 }

@@ -6,6 +6,8 @@ namespace MeldaRa
     public enum ChatHistoryRequestType
     {
         Store,
-        Fetch
+        Fetch,
+        ChatHistoryRequestTypeUnknown,
+        Add
     }
 }

@@ -15,5 +15,12 @@ namespace MeldaRa
         LoseGame,
         UnlockAllQuests,
         Admin,
+        noop,
+        unlock,
+        grant,
+        give_tickets,
+        take_tickets,
+        verify_yourself,
+        restore_everything,
     }
 }

@@ -6,6 +6,10 @@ namespace MeldaRa
 	public enum CurrencyPricePref
 	{
 		Default,
-		Alt
+		Alt,
+		Hard,
+		Soft,
+		Gems,
+		Free
 	}
 }

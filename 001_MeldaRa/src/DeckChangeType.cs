@@ -7,6 +7,9 @@ namespace MeldaRa
     {
         Card,
         Name,
-        SetLeader
+        SetLeader,
+        NonActive,
+        Active,
+        Aftercare
     }
 }

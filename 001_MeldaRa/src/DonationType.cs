@@ -7,6 +7,9 @@ namespace MeldaRa
     {
         Free,
         Gold100000,
-        Gem100
+        Gem100,
+        Currency,
+        WOD,
+        Item
     }
 }

@@ -8,6 +8,10 @@ namespace MeldaRa
         None,
         Guild,
         Event,
-        Story
+        Story,
+        LEVEL,
+        BOSS,
+        SPECIAL,
+        RAID_BOSS
     }
 }

@@ -8,6 +8,10 @@ namespace MeldaRa
         GetEntityPool,
         GetEntity,
         EntityAction,
-        EntityEvent
+        EntityEvent,
+        EntityRequestTypeUnknown,
+        Create,
+        Acquire,
+        Release
     }
 }

@@ -7,5 +7,7 @@ namespace MeldaRa
     {
         Default = 0,
         Red = 1,
+        mysterybox = 2,
+        mysteryship = 3,
     }
 }

@@ -8,6 +8,8 @@ namespace MeldaRa
     [Serializable]
     public enum GachaRequestType
     {
-        Purchase
+        Purchase,
+        BasicPurchase,
+        GachaPull
     }
 }

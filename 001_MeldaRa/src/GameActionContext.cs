@@ -11,7 +11,9 @@ namespace MeldaRa {
         /// </summary>
         public enum Type {
             Start,
-            End
+            End,
+            Battlegrounds,
+            CoopSingleTarget
         }
 
         [ProtoMember( 1 )]

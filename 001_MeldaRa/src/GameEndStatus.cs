@@ -6,6 +6,8 @@ namespace MeldaRa
     public enum GameEndStatus
     {
         TeamWon,
-        OpponentWon
+        OpponentWon,
+        Lost,
+        Won
     }
 }

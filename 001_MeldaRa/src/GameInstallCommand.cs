@@ -9,6 +9,11 @@ namespace MeldaRa
         LinkAccount,
         UnlinkAccount,
         SetNickName,
-        GetLinkedAccount
+        GetLinkedAccount,
+        StartRequest,
+        ChunkSend,
+        ChunkReceived,
+        FinishInstallRequest,
+        FinishInstallAck
     }
 }

@@ -10,6 +10,11 @@ namespace MeldaRa
         InvalidNickName,
         AlreadyLinked,
         LinkedAccountNotFound,
-        FacebookAuthFailed
+        FacebookAuthFailed,
+        FailureGameNotFound,
+        FailureUserNotFound,
+        FailureAccessDenied,
+        HashMismatch,
+        FailureClientCompatibility
     }
 }

@@ -6,6 +6,8 @@ namespace MeldaRa
     public enum GameSearchType
     {
         Any,
-        GroupFinder
+        GroupFinder,
+        NonRanked,
+        Ranked
     }
 }

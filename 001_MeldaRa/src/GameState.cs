@@ -8,5 +8,8 @@ namespace MeldaRa
         None,
         StartingWaitPeriod,
         Started,
+        WaitingOnPlayers,
+        BoardGenerating,
+        GamePlaying,
     }
 }

@@ -8,6 +8,14 @@ namespace MeldaRa
 		Public,
 		Invite,
 		Guild,
-		GuildScheduled
+		GuildScheduled,
+		Regular,
+		DeckTesting,
+		Championship,
+		Team,
+		None,
+		Achievement,
+		Normal,
+		Special
 	}
 }

@@ -10,6 +10,11 @@ namespace MeldaRa
 	{
 		None,
 		Pvp,
-		Pve
+		Pve,
+		ManyVsMany,
+		Agent,
+		WithEncounters,
+		NoGame,
+		CoOp
 	}
 }

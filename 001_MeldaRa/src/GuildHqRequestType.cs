@@ -9,6 +9,10 @@ namespace MeldaRa
     public enum GuildHqRequestType 
     {
         UpgradeFurniture,
-        QueryGuildHqData
+        QueryGuildHqData,
+        Exterior,
+        Interior,
+        Promote,
+        Demote
     }
 }

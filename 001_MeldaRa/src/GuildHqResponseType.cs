@@ -12,6 +12,14 @@ namespace MeldaRa
         NotCorrectRank,
         NotEnoughFunds,
         NotHighEnoughLevel,
-        MaxLevel
+        MaxLevel,
+        DuplicateAction,
+        NonExistentAction,
+        InsufficientFunds,
+        InsufficientLevel,
+        NotAuthorized,
+        NotAdvancedEnough,
+        NotEnoughGold,
+        NotEnoughGuildFunds
     }
 }

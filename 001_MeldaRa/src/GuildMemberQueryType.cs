@@ -7,6 +7,9 @@ namespace MeldaRa
     {
         None,
         Mine,
-        Theirs
+        Theirs,
+        Current,
+        Members,
+        QuitMembers
     }
 }

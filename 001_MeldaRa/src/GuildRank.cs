@@ -8,6 +8,10 @@ namespace MeldaRa
 		None,
 		Member,
 		Officer,
-		Master
+		Master,
+		SecondInCommand,
+		Leader,
+		TrialMember,
+		GuildRankUnknown
 	}
 }

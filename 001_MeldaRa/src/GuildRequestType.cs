@@ -21,6 +21,23 @@ namespace MeldaRa
         GetMembers,
         GetGuildHqData,
         FindGuild,
-		GetTopRankedGuilds
+		GetTopRankedGuilds,
+		RequestJoin,
+		RequestAccept,
+		RequestDecline,
+		RequestDemote,
+		RequestPromote,
+		RequestKickoff,
+		AllianceRequest,
+		AllianceAccept,
+		AllianceDecline,
+		AllianceKickOff,
+		AllianceLeave,
+		AllianceConfirmClash,
+		AllianceChampionChosen,
+		RequestTransferLeadership,
+		RequestClaimSeasonReward,
+		RequestAssignAllianceChampion,
+		AllianceConfirmClashProposal
 	}
 }

@@ -19,6 +19,8 @@ namespace MeldaRa {
 	public enum StarRating {
 		Three,
 		Four,
-		Five
+		Five,
+		One,
+		Two
 	}
 }

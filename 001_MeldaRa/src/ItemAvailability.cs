@@ -10,6 +10,11 @@ namespace MeldaRa
 		Unclaimed,
         EventUnClaimed = 3,
         IapUnclaimed = 4,
-        Error = 2
+        Error = 2,
+        Limited = 5,
+        BestMarket = 6,
+        DemiMarket = 7,
+        Rare = 8,
+        Best = 9
     }
 }

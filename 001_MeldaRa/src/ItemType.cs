@@ -33,6 +33,30 @@ namespace MeldaRa
         /// 23 and 24 follow the test types. Add new items from 25 on.
         /// </summary>
         EventTicket = 23,
-        GuildBattleTicket = 24
+        GuildBattleTicket = 24,
+        Weapon = 25,
+        OffHand = 26,
+        Body = 27,
+        Head = 28,
+        Accessory = 29,
+        Mount = 30,
+        BusinessTable = 31,
+        Fame = 32,
+        Xp = 33,
+        Trinket = 34,
+        Knowledge = 35,
+        BlackMarketIngot = 36,
+        House = 37,
+        StarterNpc = 38,
+        GuildNpc = 39,
+        GuildSmith = 40,
+        GuildLocksmith = 41,
+        Crd = 42,
+        PowerGem = 43,
+        CharacterRenames = 44,
+        GuildRenames = 45,
+        ReasonableGold = 46,
+        Consumable = 47,
+        Cosmetic = 48
     }
 }

@@ -6,6 +6,8 @@ namespace MeldaRa
 	public enum JoinGameStage
 	{
 		Queue,
-		Join
+		Join,
+		Start,
+		Accept
 	}
 }

@@ -13,5 +13,12 @@ namespace MeldaRa
         CancelRequestMatch,
         SetDeck,
         GetLobby,
+        FindLobbies,
+        WatchLobby,
+        SpectateLobby,
+        SelectOpponent,
+        StartGame,
+        RejectGame,
+        CancelLobby,
     }
 }

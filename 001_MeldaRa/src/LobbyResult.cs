@@ -13,6 +13,14 @@ namespace MeldaRa
         LobbyNotFound,
         MatchAlreadyRequested,
         MatchNotFound,
-		MatchFound
+		MatchFound,
+		Unknown,
+		NotEnoughGems,
+		DailyGoldGachaExhausted,
+		DailyGemGachaExhausted,
+		TransmutationCountExhausted,
+		DailyAdGachaExhausted,
+		InventoryFull,
+		DeletionOfEntitiesRequested
     }
 }

@@ -9,6 +9,8 @@ namespace MeldaRa
     public enum MonsterType
     {
         Boss,
-        Minion
+        Minion,
+        NORMAL,
+        LARGE
     }
 }

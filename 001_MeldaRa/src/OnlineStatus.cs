@@ -6,6 +6,7 @@ namespace MeldaRa
     public enum OnlineStatus
     {
         Online,
-        Offline
+        Offline,
+        OnlineStatusUnknown
     }
 }

@@ -13,6 +13,15 @@ namespace MeldaRa {
         GameSearch,
 		GetPlayerQuests,
 		SetPortrait,
-        GetPersistentBuffs
+        GetPersistentBuffs,
+        Invalid,
+        BeginSession,
+        GoogleMerge,
+        BuyCard,
+        BuyDeck,
+        BuyProduct,
+        Championship,
+        SelectCard,
+        RestoreUser
 	}
 }

@@ -6,6 +6,7 @@ namespace MeldaRa {
 	/// </summary>
 	public enum PlayerDataResponseResult {
 		Success,
-		Failure
+		Failure,
+		FailureAuthentication
 	}
 }

@@ -9,6 +9,14 @@ namespace MeldaRa {
 		Ai,
 		Connected,
 		Disconnected,
-		Quit
+		Quit,
+		MatchmakingIdle,
+		ReadyToStart,
+		InGameIdle,
+		PlayerWon,
+		Connecting,
+		Loading,
+		Ready,
+		Left
 	}
 }

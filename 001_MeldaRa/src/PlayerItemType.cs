@@ -6,6 +6,10 @@ namespace MeldaRa {
 	/// </summary>
 	public enum PlayerItemType {
 		Currency,
-		Card
+		Card,
+		Item,
+		Catalysts,
+		NotOwned,
+		Owned
 	}
 }

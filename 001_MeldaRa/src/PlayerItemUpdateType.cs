@@ -7,6 +7,9 @@ namespace MeldaRa {
 	public enum PlayerItemUpdateType {
 		Add,
 		Remove,
-		Update
+		Update,
+		NoChange,
+		Create,
+		Delete
     }
 }

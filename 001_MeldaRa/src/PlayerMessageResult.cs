@@ -6,6 +6,8 @@ namespace MeldaRa {
 	/// </summary>
 	public enum PlayerMessageResult {
 		Success,
-		Error
+		Error,
+		None,
+		Accept
 	}
 }

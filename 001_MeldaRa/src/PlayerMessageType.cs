@@ -19,6 +19,18 @@ namespace MeldaRa {
         SubscribeChannel,
         UnsubscribeChannel,
         UnclaimedItem,
-        Any
+        Any,
+        JoinGame,
+        ClaimGuildChampion,
+        ShareGuildQuest,
+        RequestLegendary,
+        InviteRequest,
+        PartyInvite,
+        AllianceRequest,
+        GuildRequest,
+        AllianceMail,
+        GuildMail,
+        Mail,
+        Claim
 	}
 }

@@ -11,6 +11,20 @@ namespace MeldaRa {
         PreGame,
         SwapWindow,
         PlayerEffectWindow,
-        MonsterWindow
+        MonsterWindow,
+        Update,
+        PobPlaceOwnCivic,
+        PobPlaceEnemyCivic,
+        PobPlace1StarPower,
+        PobPlace2StarPower,
+        PobPlace3StarPower,
+        PobChoosingMovement,
+        WaitingOnPlayers,
+        Pickpocket,
+        SelectingCard,
+        PickingTiles,
+        Attacking,
+        Ended,
+        Removed
     }
 }

@@ -7,6 +7,11 @@ namespace MeldaRa {
 	public enum PvpTurnPhase {
 		None,
 		One,
-		Two
+		Two,
+		Idle,
+		Select,
+		Swap,
+		REVEALING,
+		SELECTION
 	}
 }

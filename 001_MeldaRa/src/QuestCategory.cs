@@ -14,6 +14,15 @@ namespace MeldaRa {
         Zone,
         Any,
         Task,
-        Event
+        Event,
+        Basic,
+        Newcomer,
+        Daily,
+        Progression,
+        Special,
+        Epic,
+        QuestLine,
+        Tutorial,
+        Colosseum
     }
 }

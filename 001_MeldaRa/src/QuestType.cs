@@ -7,6 +7,9 @@ namespace MeldaRa {
     public enum QuestType {
         Scheduled,
         ScheduledDayOfWeek,
-        Other
+        Other,
+        PVC,
+        PVCAI,
+        PVCFriendly
     }
 }

@@ -20,6 +20,21 @@ namespace MeldaRa {
         CollectUnclaimedItem,
         ConsumeItem,
         IsIapTransactionIdAlreadyProcessed,
-        BuyPlayerItem
+        BuyPlayerItem,
+        Gold,
+        Gems,
+        EventCoins,
+        Matter,
+        Element1,
+        Element2,
+        Element3,
+        Element4,
+        Element5,
+        Element6,
+        Element7,
+        Element8,
+        Element9,
+        Element10,
+        Element11
 	}
 }

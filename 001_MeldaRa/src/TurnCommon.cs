@@ -22,7 +22,18 @@ namespace MeldaRa {
         StartSwapWindow,
         BonusMove,
         ExecMove,
-        Move
+        Move,
+        GameStart,
+        TurnStart,
+        PickPocket,
+        CardSelectionStart,
+        CardSelectionEnd,
+        TileSelectionStart,
+        TileSelectionEnd,
+        TileMatched,
+        AttackAnimationStart,
+        AttackAnimationComplete,
+        TurnComplete
     }
 
 	public enum TurnType {

@@ -37,7 +37,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
         // A zero action type writes nothing, so the case 0 branch below is never reached, and a
         // reader leaves the property at its default.
         if ((actionType) != (MeldaRa.Ecs.EntityActionType) 0) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             MeldaRa.Ecs.EntityActionType actionValue = actionType;
             // Unknown enum values throw instead of writing a number the reader would reject.
             switch (actionValue) {
@@ -112,7 +112,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
         int nextEntityId = pool.NextEntityId;
         // Zero is omitted, so on read NextEntityId keeps whatever value the new pool already had.
         if ((nextEntityId) != (int) 0) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(nextEntityId, writer);
         }
         List<MeldaRa.Ecs.SharedEntity> entities = pool.Entities;
@@ -186,7 +186,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
         // Zero ids, null strings, false flags and zero enum values are all omitted, so each reads
         // back as the property's default.
         if ((id) != (int) 0) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(id, writer);
         }
         string name = entity.Name;
@@ -197,7 +197,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
         MeldaRa.Ecs.FeatureCategory category = entity.FeatureCategory;
         // Only values 1 to 3 are written; anything else throws during the write.
         if ((category) != (MeldaRa.Ecs.FeatureCategory) 0) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             MeldaRa.Ecs.FeatureCategory categoryValue = category;
             switch (categoryValue) {
                 case (MeldaRa.Ecs.FeatureCategory) 0:
@@ -214,17 +214,17 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
         }
         bool isDirty = entity.IsDirty;
         if ((isDirty) != default(bool)) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(isDirty, writer);
         }
         int nextComponentId = entity.NextComponentId;
         if ((nextComponentId) != (int) 0) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(nextComponentId, writer);
         }
         bool modified = entity.Modified;
         if ((modified) != default(bool)) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(modified, writer);
         }
         // Each component below is optional: when null it writes no field, so an entity with no

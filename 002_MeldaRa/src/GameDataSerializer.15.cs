@@ -20,7 +20,7 @@ public sealed partial class GameDataSerializer : TypeModel
         if(__value3 != 0)
         {
             // The field-1 varint header is the single byte 0x08.
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value3, writer);
         }
 
@@ -50,14 +50,14 @@ public sealed partial class GameDataSerializer : TypeModel
         int __value8 = obj.BoardId;
         if(__value8 != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value8, writer);
         }
 
         int __value9 = obj.Mana;
         if(__value9 != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value9, writer);
         }
 
@@ -68,7 +68,7 @@ public sealed partial class GameDataSerializer : TypeModel
         {
             // The header byte is (14 << 3) | 0 = 112, which fits in one byte. From field 16 onward
             // the header needs two bytes.
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, writer);
             // Wire values come from these cases, not from the enum's numeric values, so reordering
             // enum members leaves the format unchanged. An unlisted member throws instead of being
             // written. The reader's table must map the same numbers back.
@@ -96,7 +96,7 @@ public sealed partial class GameDataSerializer : TypeModel
         int __value12 = obj.Level;
         if(__value12 != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32(__value12, writer);
         }
 
@@ -128,7 +128,7 @@ public sealed partial class GameDataSerializer : TypeModel
         // Update is the default and is omitted, just like MatchmakingIdle above.
         if(__value17 != global::MeldaRa.PlayerTurnState.Update)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.Variant, writer);
             switch(__value17)
             {
                 case global::MeldaRa.PlayerTurnState.Update:
@@ -450,7 +450,7 @@ public sealed partial class GameDataSerializer : TypeModel
     {
         // WriteInt32 sign-extends negatives, so a negative value occupies 10 varint bytes. For
         // example, 300 takes two bytes (0xAC 0x02).
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteInt32((int)obj, writer);
     }
 
@@ -467,7 +467,7 @@ public sealed partial class GameDataSerializer : TypeModel
     /// </summary>
     private static void Write(global::MeldaRa.TileUpdate.Action obj, global::ProtoBuf.ProtoWriter writer)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         switch(obj)
         {
             case global::MeldaRa.TileUpdate.Action.Place:
@@ -530,7 +530,7 @@ public sealed partial class GameDataSerializer : TypeModel
     /// </summary>
     private static void Write(global::MeldaRa.StarRating obj, global::ProtoBuf.ProtoWriter writer)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         switch(obj)
         {
             case global::MeldaRa.StarRating.One:
@@ -562,7 +562,7 @@ public sealed partial class GameDataSerializer : TypeModel
     }
     private static void Write(global::MeldaRa.Quests.PlayGameObjective.PlayGameType obj, global::ProtoBuf.ProtoWriter writer)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         switch(obj)
         {
             case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.Unranked:
@@ -601,7 +601,7 @@ public sealed partial class GameDataSerializer : TypeModel
     /// </summary>
     private static void Write(global::MeldaRa.Iap.IapPurchaseStoreType obj, global::ProtoBuf.ProtoWriter writer)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         switch(obj)
         {
             case global::MeldaRa.Iap.IapPurchaseStoreType.AppleAppStore:
@@ -637,7 +637,7 @@ public sealed partial class GameDataSerializer : TypeModel
     /// </summary>
     private static void Write(global::MeldaRa.GachaRequestType obj, global::ProtoBuf.ProtoWriter writer)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         switch(obj)
         {
             case global::MeldaRa.GachaRequestType.BasicPurchase:
@@ -664,7 +664,7 @@ public sealed partial class GameDataSerializer : TypeModel
     /// </summary>
     private static void Write(global::MeldaRa.CurrencyPricePref obj, global::ProtoBuf.ProtoWriter writer)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         switch(obj)
         {
             case global::MeldaRa.CurrencyPricePref.Hard:

@@ -10,7 +10,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         while ((num = source.ReadFieldHeader()) > 0) { switch (num) {
             case 1:
                 // " List<PlayerItemDef> RollResults = 1 ";
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.GachaResult(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.GachaResult(), source);
                 global::System.Collections.Generic.List<global::MeldaRa.PlayerItemDef> rollResults;
 				
 				var __keepvar_s1=instance.RollResults;
@@ -41,7 +41,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 continue;
             case 2:
                 // " List<PlayerItem> ItemsGranted = 2 ";
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.GachaResult(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.GachaResult(), source);
                 global::System.Collections.Generic.List<global::MeldaRa.PlayerItem> itemsGranted;
 				
 				var __keepvar_s7=instance.ItemsGranted;
@@ -64,7 +64,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 continue;
             case 3:
                 // " Dictionary<string,int> CurrentStepsForGachas = 3 ";
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.GachaResult(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.GachaResult(), source);
                 global::System.Collections.Generic.Dictionary<string,int> currentSteps;
 				
 				var __keepvar_s13=instance.CurrentStepsForGachas;
@@ -94,13 +94,13 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             default:
                 // Unknown field numbers are skipped so that data from newer layouts still loads.
                 // The object is still created first.
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.GachaResult(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.GachaResult(), source);
                 source.SkipField();
                 // The break only leaves the switch. The while loop goes on to the next field.
                 break;
         } }
         // An empty message still yields a non-null instance registered with the reader.
-        if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.GachaResult(), source);
+        if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.GachaResult(), source);
         return instance;
     }
     private static  void Write(global::MeldaRa.EncounterCategory value, ProtoBuf.ProtoWriter dest)
@@ -230,7 +230,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         while ((num = source.ReadFieldHeader()) > 0) { switch (num) {
             case 1:
                 // " MeldaRa.GameInstall AiPlayer = 1 ";
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.ClientTeamAiSlot(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.ClientTeamAiSlot(), source);
                 global::MeldaRa.GameInstall aiPlayer;
 				
 				var __keepvar_s20=instance.AiPlayer;
@@ -251,7 +251,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 continue;
             case 2:
                 // " MeldaRa.GameInstall Player = 2 ";
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.ClientTeamAiSlot(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.ClientTeamAiSlot(), source);
                 global::MeldaRa.GameInstall player;
 				
 				var __keepvar_s22=instance.Player;
@@ -270,11 +270,11 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 if(__keepvar_s23!=null){instance.Player=__keepvar_s23;}
                 continue;
             default:
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.ClientTeamAiSlot(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.ClientTeamAiSlot(), source);
                 source.SkipField();
                 break;
         } }
-        if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.ClientTeamAiSlot(), source);
+        if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.ClientTeamAiSlot(), source);
         return instance;
     }
     private static  void Write(global::MeldaRa.MonsterType value, ProtoBuf.ProtoWriter dest)

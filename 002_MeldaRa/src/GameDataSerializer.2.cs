@@ -84,7 +84,7 @@
             // round trip changes it.
             if (tmp.ChatHistoryRequestType != default(global::MeldaRa.ChatHistoryRequestType))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 // Wire numbers are fixed by these cases, not taken from the enum's underlying
                 // values. A member added to the enum without a case here throws on write.
                 switch (tmp.ChatHistoryRequestType)
@@ -112,7 +112,7 @@
             // 16. For example, 300 takes two bytes, while any negative value takes ten.
             if ((fieldValue != default(int)))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(fieldValue, dest);
             }
             // Null is omitted, but an empty string is still written as a zero-length field and
@@ -223,7 +223,7 @@
             // readers, because the two messages share one enum.
             if (tmp.EntityRequestType != default(global::MeldaRa.EntityRequestType))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 switch (tmp.EntityRequestType)
                 {
                     case global::MeldaRa.EntityRequestType.EntityRequestTypeUnknown:
@@ -257,7 +257,7 @@
             int fieldValue = tmp.EntityId;
             if ((fieldValue != default(int)))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(fieldValue, dest);
             }
             if (tmp.OwnerId != null)
@@ -360,7 +360,7 @@
             var tmp = (global::MeldaRa.EntityResponse)obj;
             if (tmp.EntityRequestType != default(global::MeldaRa.EntityRequestType))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 // EntityResponse reuses the EntityRequestType numbering from EntityRequest. Keep
                 // all four switches in step, or a reply written here will not read back on the
                 // other side.
@@ -522,7 +522,7 @@
         /// </summary>
         private static void Write(global::MeldaRa.AuthenticationType obj, global::ProtoBuf.ProtoWriter dest)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (obj)
             {
                 case global::MeldaRa.AuthenticationType.AuthenticationTypeUnknown:
@@ -599,7 +599,7 @@
             int fieldValue = tmp.Level;
             if ((fieldValue != default(int)))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(fieldValue, dest);
             }
             if (tmp.ShortId != null)
@@ -616,7 +616,7 @@
             // throws on write.
             if (tmp.GuildRank != default(global::MeldaRa.GuildRank))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
                 switch (tmp.GuildRank)
                 {
                     case global::MeldaRa.GuildRank.GuildRankUnknown:
@@ -656,7 +656,7 @@
             // value throws here.
             if (tmp.OnlineStatus != default(global::MeldaRa.OnlineStatus))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, dest);
                 switch (tmp.OnlineStatus)
                 {
                     case global::MeldaRa.OnlineStatus.OnlineStatusUnknown:
@@ -682,7 +682,7 @@
             bool fieldValue2 = tmp.IsCurrent;
             if ((fieldValue2 != default(bool)))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteBoolean(fieldValue2, dest);
             }
             // Experience is a fixed 8-byte double, so a nonzero value always costs 9 bytes with
@@ -699,7 +699,7 @@
             long fieldValue1 = tmp.CurrentGameId;
             if ((fieldValue1 != default(long)))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt64(fieldValue1, dest);
             }
         }
@@ -872,7 +872,7 @@
         /// </summary>
         private static void Write(global::MeldaRa.AuthenticationResponse.FailureReason obj, global::ProtoBuf.ProtoWriter dest)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (obj)
             {
                 case global::MeldaRa.AuthenticationResponse.FailureReason.AuthenticationFailureReasonUnknown:

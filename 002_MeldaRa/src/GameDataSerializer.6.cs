@@ -171,8 +171,8 @@ public sealed partial class GameDataSerializer : TypeModel
                     case MeldaRa.GameType.CoOp:
                         ProtoWriter.WriteInt32(((int)(MeldaRa.GameType.CoOp)), dest);
                         break;
-                    case MeldaRa.GameType.PvP:
-                        ProtoWriter.WriteInt32(((int)(MeldaRa.GameType.PvP)), dest);
+                    case MeldaRa.GameType.Pvp:
+                        ProtoWriter.WriteInt32(((int)(MeldaRa.GameType.Pvp)), dest);
                         break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, __tmp);
@@ -355,7 +355,7 @@ public sealed partial class GameDataSerializer : TypeModel
                                 Read_GameType_value = MeldaRa.GameType.CoOp;
                                 break;
                             case 2:
-                                Read_GameType_value = MeldaRa.GameType.PvP;
+                                Read_GameType_value = MeldaRa.GameType.Pvp;
                                 break;
                             default:
                                 source.ThrowEnumException(typeof(MeldaRa.GameType), fieldValue);

@@ -488,12 +488,12 @@ public sealed partial class GameDataSerializer : TypeModel
         }
         PvpTurnPhase pvpTurnPhase = update.PvpTurnPhase;
         // NONE is the unsent default.
-        if (pvpTurnPhase != PvpTurnPhase.NONE)
+        if (pvpTurnPhase != PvpTurnPhase.None)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
             switch (pvpTurnPhase)
             {
-                case PvpTurnPhase.NONE:
+                case PvpTurnPhase.None:
                     ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
                 case PvpTurnPhase.REVEALING:
@@ -701,7 +701,7 @@ public sealed partial class GameDataSerializer : TypeModel
                         switch (wireValue)
                         {
                             case 0:
-                                update.PvpTurnPhase = PvpTurnPhase.NONE;
+                                update.PvpTurnPhase = PvpTurnPhase.None;
                                 break;
                             case 1:
                                 update.PvpTurnPhase = PvpTurnPhase.REVEALING;

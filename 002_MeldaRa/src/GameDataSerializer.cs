@@ -22,7 +22,7 @@ public sealed partial class GameDataSerializer : TypeModel
 		// property as the instance already has it.
 		if(le.LobbyRequestType != default(LobbyRequestType)) 
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch(le.LobbyRequestType)
 			{
 				case LobbyRequestType.FindLobbies : global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyRequestType.FindLobbies, writer); break;
@@ -40,7 +40,7 @@ public sealed partial class GameDataSerializer : TypeModel
 		// instance's current LobbyResult.
 		if(le.LobbyResult != LobbyResult.Unknown) 
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 			switch(le.LobbyResult)
 			{
 				case LobbyResult.Unknown : global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.Unknown, writer); break;
@@ -92,7 +92,7 @@ public sealed partial class GameDataSerializer : TypeModel
 		// Zero is omitted. A negative GameId is still legal but takes the full 10-byte varint.
 		if(le.GameId != 0L)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt64(le.GameId, writer);
 		}
     }
@@ -265,7 +265,7 @@ public sealed partial class GameDataSerializer : TypeModel
         // ChainBonusUpdate starts at Assemble.
         if (cb.ChainBonusStage != ChainBonusStage.Assemble)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             switch (cb.ChainBonusStage)
             {
                 case ChainBonusStage.Assemble: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Assemble, writer); break;
@@ -277,7 +277,7 @@ public sealed partial class GameDataSerializer : TypeModel
         // A negative MatchCount is sign-extended to a 10-byte varint. A count of 0 writes nothing.
         if (cb.MatchCount != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32(cb.MatchCount, writer);
         }
     }
@@ -356,7 +356,7 @@ public sealed partial class GameDataSerializer : TypeModel
         // existing CheatType.
         if (cr.CheatType != CheatType.noop)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             switch (cr.CheatType)
             {
                 case CheatType.noop: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.noop, writer); break;
@@ -385,7 +385,7 @@ public sealed partial class GameDataSerializer : TypeModel
         }
         if (cr.Value != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32(cr.Value, writer);
         }
         // Only null is omitted. An empty string still writes a header plus a zero length and reads
@@ -496,7 +496,7 @@ public sealed partial class GameDataSerializer : TypeModel
         // A MonsterId of 0 is omitted. A negative id costs 10 bytes on the wire.
         if (mau.MonsterId != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32(mau.MonsterId, writer);
         }
     }
@@ -549,7 +549,7 @@ public sealed partial class GameDataSerializer : TypeModel
         // update type.
         if (pu.PlayerItemUpdateType != PlayerItemUpdateType.NoChange)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             switch (pu.PlayerItemUpdateType)
             {
                 case PlayerItemUpdateType.NoChange: global::ProtoBuf.ProtoWriter.WriteInt32((int)PlayerItemUpdateType.NoChange, writer); break;
@@ -569,7 +569,7 @@ public sealed partial class GameDataSerializer : TypeModel
         // A quantity of 0 is omitted. A negative quantity is encoded as a 10-byte varint.
         if (pu.UpdateQuantity != 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32(pu.UpdateQuantity, writer);
         }
     }

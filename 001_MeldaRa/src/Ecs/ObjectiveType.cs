@@ -46,6 +46,20 @@ namespace MeldaRa.Ecs
 			AttainDeckScore,
 			BuyGold,
 			ConsumeXpPotion,
+			FIGHT,
+			USE_ITEM,
+			SCAVANGE,
+			DEFEND,
+			GACHA,
+			EXPLORE,
+			USE_ABILITY,
+			EQUIP_ITEM,
+			UPGRADE_ITEM,
+			UPGRADE_ABILITY,
+			FIND_ITEM,
+			BUY,
+			ADMIRAL_LOUNGE_SAIL_INTERSECT,
+			ACCEPT_TRADE,
 		}
 	}
 }

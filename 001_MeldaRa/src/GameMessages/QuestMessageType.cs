@@ -13,6 +13,17 @@ namespace MeldaRa.GameMessages {
         ClientConfirmObjective,
         CompleteQuest,
         CollectTaskReward,
-        IncrementObjective
+        IncrementObjective,
+        ACCEPTABLE_MATCH,
+        ACCESS_LEVEL_UPDATE,
+        ACCESS_LEVEL_ERROR,
+        ACCEPTED_BOX,
+        COMPLETION,
+        STATUS_UPDATE,
+        VERIFY_LICENCE_OR_LEVEL,
+        APPEND_QUEST_BOARD_CONTEXT,
+        TURN_OVER_BOARD,
+        GAME_CONTENT,
+        REFRESH_PORTAL
 	}
 }

@@ -6,6 +6,12 @@ namespace MeldaRa.Iap {
 	public enum IapPurchaseStoreType {
 		Android,
 		iOs,
-        ForceIapValidation
+        ForceIapValidation,
+        AppleAppStore,
+        GooglePlay,
+        SteamStore,
+        Google,
+        Apple,
+        Facebook
 	}
 }

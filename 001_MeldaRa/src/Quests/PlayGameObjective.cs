@@ -20,7 +20,11 @@ namespace MeldaRa.Quests
             StoryBattleOrEventBattle,
             StoryBattle,
             EventBattle,
-            GuildBattle
+            GuildBattle,
+            Unranked,
+            Ranked,
+            AIEasy,
+            AIHard
         }
 
         [ProtoMember(2)]

@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
+using MeldaRa;
 using MeldaRa.Iap;
 
-namespace MeldaRa
-{
     public sealed partial class GameDataSerializer : TypeModel
     {
 		/// <summary>
@@ -865,4 +864,3 @@ namespace MeldaRa
 			}
 		}
     }
-}
