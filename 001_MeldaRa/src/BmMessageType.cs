@@ -66,5 +66,7 @@ namespace MeldaRa
 
         EntityRequest      = 62,
         EntityResponse     = 63,
+        ActionContextEnd = 64,
+        BoardUpdate = 65,
     }
 }

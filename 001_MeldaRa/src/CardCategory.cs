@@ -11,6 +11,7 @@ namespace MeldaRa
     {
         None = 0,
         Basic = 1,
-        Event = 2
+        Event = 2,
+        Guild = 4
     }
 }

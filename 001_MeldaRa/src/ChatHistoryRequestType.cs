@@ -8,6 +8,7 @@ namespace MeldaRa
         Store,
         Fetch,
         ChatHistoryRequestTypeUnknown,
-        Add
+        Add,
+        GetChatHistory
     }
 }

@@ -22,5 +22,7 @@ namespace MeldaRa
         take_tickets,
         verify_yourself,
         restore_everything,
+        GetCard,
+        GetCards,
     }
 }

@@ -9,6 +9,7 @@ namespace MeldaRa
         Authenticated,
         Connected,
         LoadScene,
-        ScreenTransition
+        ScreenTransition,
+        ConnectEvent
     }
 }

@@ -14,6 +14,7 @@ namespace MeldaRa
         ChunkSend,
         ChunkReceived,
         FinishInstallRequest,
-        FinishInstallAck
+        FinishInstallAck,
+        AddNew
     }
 }

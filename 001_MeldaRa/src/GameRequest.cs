@@ -26,6 +26,14 @@ namespace MeldaRa
             OneColorKind,
             FourSameRainbow,
             RangedBuffActivation,
+            VerifyBoards,
+            SetTarget,
+            CloseEffectWindow,
+            CloseMonsterWindow,
+            QuitGame,
+            Swap,
+            DoSwap,
+            PlayExecutiveCard,
         }
 
         [ProtoMember(1)]

@@ -33,6 +33,8 @@ namespace MeldaRa
             UnauthorizedPlayerTrySwipe,
             SwapIdMismatch,
             InvalidBoardSetup,
+            Success,
+            LockSwapFail,
         }
 
         /// <summary>
@@ -93,6 +95,22 @@ namespace MeldaRa
             TileCreation,
             TileUpdate,
             GameEnded,
+            GameCreated,
+            Tutorial,
+            DeckUpdate,
+            TileMatched,
+            Join,
+            RoundStart,
+            ShuffleTiles,
+            LockSwap,
+            SwapTiles,
+            SwapSuccess,
+            GetSwapToken,
+            Tiles,
+            TurnOver,
+            Error,
+            CardPlayed,
+            ExecCardPlayError,
         }
 
         [ProtoMember(1)]

@@ -13,6 +13,7 @@ namespace MeldaRa
         Exterior,
         Interior,
         Promote,
-        Demote
+        Demote,
+        GetAll
     }
 }

@@ -10,6 +10,7 @@ namespace MeldaRa
         Theirs,
         Current,
         Members,
-        QuitMembers
+        QuitMembers,
+        AllMembers
     }
 }

@@ -38,6 +38,7 @@ namespace MeldaRa
 		RequestTransferLeadership,
 		RequestClaimSeasonReward,
 		RequestAssignAllianceChampion,
-		AllianceConfirmClashProposal
+		AllianceConfirmClashProposal,
+		FindByName
 	}
 }

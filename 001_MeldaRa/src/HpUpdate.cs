@@ -17,6 +17,7 @@ namespace MeldaRa
         {
             Player,
             GameEntity,
+            Team,
         }
 
         [ProtoMember(1)]

@@ -15,6 +15,7 @@ namespace MeldaRa
         BestMarket = 6,
         DemiMarket = 7,
         Rare = 8,
-        Best = 9
+        Best = 9,
+        Common = 10
     }
 }

@@ -57,6 +57,8 @@ namespace MeldaRa
         GuildRenames = 45,
         ReasonableGold = 46,
         Consumable = 47,
-        Cosmetic = 48
+        Cosmetic = 48,
+        GuildCoin = 49,
+        XpPotion = 50
     }
 }

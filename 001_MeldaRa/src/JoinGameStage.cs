@@ -8,6 +8,7 @@ namespace MeldaRa
 		Queue,
 		Join,
 		Start,
-		Accept
+		Accept,
+		Create
 	}
 }

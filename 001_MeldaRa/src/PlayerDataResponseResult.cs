@@ -7,6 +7,7 @@ namespace MeldaRa {
 	public enum PlayerDataResponseResult {
 		Success,
 		Failure,
-		FailureAuthentication
+		FailureAuthentication,
+		OK
 	}
 }

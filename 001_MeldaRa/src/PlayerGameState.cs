@@ -17,6 +17,7 @@ namespace MeldaRa {
 		Connecting,
 		Loading,
 		Ready,
-		Left
+		Left,
+		Join
 	}
 }

@@ -8,6 +8,7 @@ namespace MeldaRa {
 		OverPurchaseLimit,
 		ReceiptAlreadyProcessed,
 		ReceiptValidationFailed,
-		FailedLocalValidation
+		FailedLocalValidation,
+		OuterCrateSell
 	}
 }

@@ -26,6 +26,11 @@ namespace MeldaRa
             ForceBuff,
             ForceDebuff,
             ReviveTile,
+            Add,
+            ChangeBmType,
+            SetAsBasicTile,
+            SetAsSpecialTile,
+            SetBlind,
         }
 
         /// <summary>

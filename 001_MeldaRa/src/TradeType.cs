@@ -35,6 +35,8 @@ namespace MeldaRa {
         Element8,
         Element9,
         Element10,
-        Element11
+        Element11,
+        ClaimItem,
+        GoldBought
 	}
 }

@@ -33,7 +33,11 @@ namespace MeldaRa {
         TileMatched,
         AttackAnimationStart,
         AttackAnimationComplete,
-        TurnComplete
+        TurnComplete,
+        StartPlayerTurn,
+        EndPlayerTurn,
+        StartMonsterTurn,
+        EndMonsterTurn
     }
 
 	public enum TurnType {

@@ -147,6 +147,10 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                     case global::MeldaRa.PlayerItemType.Catalysts : 
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
                         break;
+                    case global::MeldaRa.PlayerItemType.Currency: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
+                    case global::MeldaRa.PlayerItemType.Card: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
+                    case global::MeldaRa.PlayerItemType.NotOwned: global::ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
+                    case global::MeldaRa.PlayerItemType.Owned: global::ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
                     default:
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, write_4);
                         break;
@@ -211,6 +215,10 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                     case 1 : 
                         pos_1 = global::MeldaRa.PlayerItemType.Catalysts;
                         break;
+                    case 2: pos_1 = global::MeldaRa.PlayerItemType.Currency; break;
+                    case 3: pos_1 = global::MeldaRa.PlayerItemType.Card; break;
+                    case 6: pos_1 = global::MeldaRa.PlayerItemType.NotOwned; break;
+                    case 7: pos_1 = global::MeldaRa.PlayerItemType.Owned; break;
                     default:
                         reader.ThrowEnumException(typeof(global::MeldaRa.PlayerItemType), tmp_1);
                         break;
@@ -389,6 +397,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case global::MeldaRa.GameActionContext.Type.CoopSingleTarget : 
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
                 break;
+            case global::MeldaRa.GameActionContext.Type.Start: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
+            case global::MeldaRa.GameActionContext.Type.End: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, write_1);
                 break;
@@ -409,6 +419,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 1 : 
                 pos_1 = global::MeldaRa.GameActionContext.Type.CoopSingleTarget;
                 break;
+            case 2: pos_1 = global::MeldaRa.GameActionContext.Type.Start; break;
+            case 3: pos_1 = global::MeldaRa.GameActionContext.Type.End; break;
             default:
                 // Only 0 and 1 are accepted; any other number throws.
                 reader.ThrowEnumException(typeof(global::MeldaRa.GameActionContext.Type), tmp_1);
@@ -464,6 +476,18 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case global::MeldaRa.PlayerMessageType.Claim : 
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)(12), writer);
                 break;
+            case global::MeldaRa.PlayerMessageType.AcceptFriendRequest: global::ProtoBuf.ProtoWriter.WriteInt32(14, writer); break;
+            case global::MeldaRa.PlayerMessageType.RemoveFriend: global::ProtoBuf.ProtoWriter.WriteInt32(15, writer); break;
+            case global::MeldaRa.PlayerMessageType.Notice: global::ProtoBuf.ProtoWriter.WriteInt32(16, writer); break;
+            case global::MeldaRa.PlayerMessageType.Chat: global::ProtoBuf.ProtoWriter.WriteInt32(17, writer); break;
+            case global::MeldaRa.PlayerMessageType.Private: global::ProtoBuf.ProtoWriter.WriteInt32(18, writer); break;
+            case global::MeldaRa.PlayerMessageType.GuildJoinRequest: global::ProtoBuf.ProtoWriter.WriteInt32(19, writer); break;
+            case global::MeldaRa.PlayerMessageType.GameInvite: global::ProtoBuf.ProtoWriter.WriteInt32(20, writer); break;
+            case global::MeldaRa.PlayerMessageType.GameMeta: global::ProtoBuf.ProtoWriter.WriteInt32(21, writer); break;
+            case global::MeldaRa.PlayerMessageType.SubscribeChannel: global::ProtoBuf.ProtoWriter.WriteInt32(22, writer); break;
+            case global::MeldaRa.PlayerMessageType.UnsubscribeChannel: global::ProtoBuf.ProtoWriter.WriteInt32(23, writer); break;
+            case global::MeldaRa.PlayerMessageType.UnclaimedItem: global::ProtoBuf.ProtoWriter.WriteInt32(24, writer); break;
+            case global::MeldaRa.PlayerMessageType.Any: global::ProtoBuf.ProtoWriter.WriteInt32(25, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, write_1);
                 break;
@@ -516,6 +540,18 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 12 : 
                 pos_1 = global::MeldaRa.PlayerMessageType.Claim;
                 break;
+            case 14: pos_1 = global::MeldaRa.PlayerMessageType.AcceptFriendRequest; break;
+            case 15: pos_1 = global::MeldaRa.PlayerMessageType.RemoveFriend; break;
+            case 16: pos_1 = global::MeldaRa.PlayerMessageType.Notice; break;
+            case 17: pos_1 = global::MeldaRa.PlayerMessageType.Chat; break;
+            case 18: pos_1 = global::MeldaRa.PlayerMessageType.Private; break;
+            case 19: pos_1 = global::MeldaRa.PlayerMessageType.GuildJoinRequest; break;
+            case 20: pos_1 = global::MeldaRa.PlayerMessageType.GameInvite; break;
+            case 21: pos_1 = global::MeldaRa.PlayerMessageType.GameMeta; break;
+            case 22: pos_1 = global::MeldaRa.PlayerMessageType.SubscribeChannel; break;
+            case 23: pos_1 = global::MeldaRa.PlayerMessageType.UnsubscribeChannel; break;
+            case 24: pos_1 = global::MeldaRa.PlayerMessageType.UnclaimedItem; break;
+            case 25: pos_1 = global::MeldaRa.PlayerMessageType.Any; break;
             default:
                 reader.ThrowEnumException(typeof(global::MeldaRa.PlayerMessageType), tmp_1);
                 break;
@@ -551,6 +587,9 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                     case global::MeldaRa.JoinGameStage.Accept : 
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
                         break;
+                    case global::MeldaRa.JoinGameStage.Queue: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
+                    case global::MeldaRa.JoinGameStage.Join: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
+                    case global::MeldaRa.JoinGameStage.Create: global::ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
                     default:
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, write_6);
                         break;
@@ -604,6 +643,9 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                         case 1 : 
                             pos_3 = global::MeldaRa.JoinGameStage.Accept;
                             break;
+                        case 2: pos_3 = global::MeldaRa.JoinGameStage.Queue; break;
+                        case 3: pos_3 = global::MeldaRa.JoinGameStage.Join; break;
+                        case 6: pos_3 = global::MeldaRa.JoinGameStage.Create; break;
                         default:
                             reader.ThrowEnumException(typeof(global::MeldaRa.JoinGameStage), tmp_3);
                             break;
@@ -645,6 +687,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case global::MeldaRa.PlayerMessageResult.Accept : 
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
                 break;
+            case global::MeldaRa.PlayerMessageResult.Success: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
+            case global::MeldaRa.PlayerMessageResult.Error: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, write_1);
                 break;
@@ -661,6 +705,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 1 : 
                 pos_1 = global::MeldaRa.PlayerMessageResult.Accept;
                 break;
+            case 2: pos_1 = global::MeldaRa.PlayerMessageResult.Success; break;
+            case 3: pos_1 = global::MeldaRa.PlayerMessageResult.Error; break;
             default:
                 reader.ThrowEnumException(typeof(global::MeldaRa.PlayerMessageResult), tmp_1);
                 break;
@@ -727,6 +773,24 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case global::MeldaRa.GuildRequestType.AllianceConfirmClashProposal : 
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)(16), writer);
                 break;
+            case global::MeldaRa.GuildRequestType.SetGuildInfo: global::ProtoBuf.ProtoWriter.WriteInt32(17, writer); break;
+            case global::MeldaRa.GuildRequestType.GetActiveGuilds: global::ProtoBuf.ProtoWriter.WriteInt32(18, writer); break;
+            case global::MeldaRa.GuildRequestType.GuildInfo: global::ProtoBuf.ProtoWriter.WriteInt32(19, writer); break;
+            case global::MeldaRa.GuildRequestType.JoinRequest: global::ProtoBuf.ProtoWriter.WriteInt32(20, writer); break;
+            case global::MeldaRa.GuildRequestType.Leave: global::ProtoBuf.ProtoWriter.WriteInt32(21, writer); break;
+            case global::MeldaRa.GuildRequestType.AcceptJoinRequest: global::ProtoBuf.ProtoWriter.WriteInt32(22, writer); break;
+            case global::MeldaRa.GuildRequestType.RemoveMember: global::ProtoBuf.ProtoWriter.WriteInt32(23, writer); break;
+            case global::MeldaRa.GuildRequestType.SetRank: global::ProtoBuf.ProtoWriter.WriteInt32(24, writer); break;
+            case global::MeldaRa.GuildRequestType.Create: global::ProtoBuf.ProtoWriter.WriteInt32(25, writer); break;
+            case global::MeldaRa.GuildRequestType.Donation: global::ProtoBuf.ProtoWriter.WriteInt32(26, writer); break;
+            case global::MeldaRa.GuildRequestType.GuildHq: global::ProtoBuf.ProtoWriter.WriteInt32(27, writer); break;
+            case global::MeldaRa.GuildRequestType.GetRivals: global::ProtoBuf.ProtoWriter.WriteInt32(28, writer); break;
+            case global::MeldaRa.GuildRequestType.GetHelpers: global::ProtoBuf.ProtoWriter.WriteInt32(29, writer); break;
+            case global::MeldaRa.GuildRequestType.GetMembers: global::ProtoBuf.ProtoWriter.WriteInt32(30, writer); break;
+            case global::MeldaRa.GuildRequestType.GetGuildHqData: global::ProtoBuf.ProtoWriter.WriteInt32(31, writer); break;
+            case global::MeldaRa.GuildRequestType.FindGuild: global::ProtoBuf.ProtoWriter.WriteInt32(32, writer); break;
+            case global::MeldaRa.GuildRequestType.GetTopRankedGuilds: global::ProtoBuf.ProtoWriter.WriteInt32(33, writer); break;
+            case global::MeldaRa.GuildRequestType.FindByName: global::ProtoBuf.ProtoWriter.WriteInt32(51, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, write_1);
                 break;
@@ -791,6 +855,24 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 16 : 
                 pos_1 = global::MeldaRa.GuildRequestType.AllianceConfirmClashProposal;
                 break;
+            case 17: pos_1 = global::MeldaRa.GuildRequestType.SetGuildInfo; break;
+            case 18: pos_1 = global::MeldaRa.GuildRequestType.GetActiveGuilds; break;
+            case 19: pos_1 = global::MeldaRa.GuildRequestType.GuildInfo; break;
+            case 20: pos_1 = global::MeldaRa.GuildRequestType.JoinRequest; break;
+            case 21: pos_1 = global::MeldaRa.GuildRequestType.Leave; break;
+            case 22: pos_1 = global::MeldaRa.GuildRequestType.AcceptJoinRequest; break;
+            case 23: pos_1 = global::MeldaRa.GuildRequestType.RemoveMember; break;
+            case 24: pos_1 = global::MeldaRa.GuildRequestType.SetRank; break;
+            case 25: pos_1 = global::MeldaRa.GuildRequestType.Create; break;
+            case 26: pos_1 = global::MeldaRa.GuildRequestType.Donation; break;
+            case 27: pos_1 = global::MeldaRa.GuildRequestType.GuildHq; break;
+            case 28: pos_1 = global::MeldaRa.GuildRequestType.GetRivals; break;
+            case 29: pos_1 = global::MeldaRa.GuildRequestType.GetHelpers; break;
+            case 30: pos_1 = global::MeldaRa.GuildRequestType.GetMembers; break;
+            case 31: pos_1 = global::MeldaRa.GuildRequestType.GetGuildHqData; break;
+            case 32: pos_1 = global::MeldaRa.GuildRequestType.FindGuild; break;
+            case 33: pos_1 = global::MeldaRa.GuildRequestType.GetTopRankedGuilds; break;
+            case 51: pos_1 = global::MeldaRa.GuildRequestType.FindByName; break;
             default:
                 reader.ThrowEnumException(typeof(global::MeldaRa.GuildRequestType), tmp_1);
                 break;
@@ -818,6 +900,10 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case global::MeldaRa.GuildRank.TrialMember : 
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)(3), writer);
                 break;
+            case global::MeldaRa.GuildRank.None: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
+            case global::MeldaRa.GuildRank.Officer: global::ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
+            case global::MeldaRa.GuildRank.Master: global::ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
+            case global::MeldaRa.GuildRank.GuildRankUnknown: global::ProtoBuf.ProtoWriter.WriteInt32(11, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, write_1);
                 break;
@@ -843,6 +929,10 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 3 : 
                 pos_1 = global::MeldaRa.GuildRank.TrialMember;
                 break;
+            case 4: pos_1 = global::MeldaRa.GuildRank.None; break;
+            case 6: pos_1 = global::MeldaRa.GuildRank.Officer; break;
+            case 7: pos_1 = global::MeldaRa.GuildRank.Master; break;
+            case 11: pos_1 = global::MeldaRa.GuildRank.GuildRankUnknown; break;
             default:
                 reader.ThrowEnumException(typeof(global::MeldaRa.GuildRank), tmp_1);
                 break;
@@ -867,6 +957,9 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case global::MeldaRa.DonationType.Item : 
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)(2), writer);
                 break;
+            case global::MeldaRa.DonationType.Free: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
+            case global::MeldaRa.DonationType.Gold100000: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
+            case global::MeldaRa.DonationType.Gem100: global::ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, write_1);
                 break;
@@ -889,6 +982,9 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 2 : 
                 pos_1 = global::MeldaRa.DonationType.Item;
                 break;
+            case 3: pos_1 = global::MeldaRa.DonationType.Free; break;
+            case 4: pos_1 = global::MeldaRa.DonationType.Gold100000; break;
+            case 5: pos_1 = global::MeldaRa.DonationType.Gem100; break;
             default:
                 reader.ThrowEnumException(typeof(global::MeldaRa.DonationType), tmp_1);
                 break;

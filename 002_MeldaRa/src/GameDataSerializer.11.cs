@@ -16,6 +16,11 @@ public sealed partial class GameDataSerializer : TypeModel {
       switch (requestType) {
         case GuildHqRequestType.Exterior: ProtoWriter.WriteInt32((int)GuildHqRequestType.Exterior, writer); break;
         case GuildHqRequestType.Interior: ProtoWriter.WriteInt32((int)GuildHqRequestType.Interior, writer); break;
+        case GuildHqRequestType.UpgradeFurniture: ProtoWriter.WriteInt32((int)GuildHqRequestType.UpgradeFurniture, writer); break;
+        case GuildHqRequestType.QueryGuildHqData: ProtoWriter.WriteInt32((int)GuildHqRequestType.QueryGuildHqData, writer); break;
+        case GuildHqRequestType.Promote: ProtoWriter.WriteInt32((int)GuildHqRequestType.Promote, writer); break;
+        case GuildHqRequestType.Demote: ProtoWriter.WriteInt32((int)GuildHqRequestType.Demote, writer); break;
+        case GuildHqRequestType.GetAll: ProtoWriter.WriteInt32((int)GuildHqRequestType.GetAll, writer); break;
         default: ProtoWriter.ThrowEnumException(writer, requestType); break; }}}
     { GuildHqFurnitureType furnitureType = obj.GuildHqFurnitureType;
       if (furnitureType!=default(GuildHqFurnitureType)){ ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
@@ -34,6 +39,33 @@ public sealed partial class GameDataSerializer : TypeModel {
         case GuildHqFurnitureType.Trophy: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Trophy, writer); break;
         case GuildHqFurnitureType.WeaponSibyl: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.WeaponSibyl, writer); break;
         case GuildHqFurnitureType.WoughfLumber: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.WoughfLumber, writer); break;
+        case GuildHqFurnitureType.FloorRug: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.FloorRug, writer); break;
+        case GuildHqFurnitureType.ConferenceTable: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.ConferenceTable, writer); break;
+        case GuildHqFurnitureType.BullitenBoard: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BullitenBoard, writer); break;
+        case GuildHqFurnitureType.Plant: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Plant, writer); break;
+        case GuildHqFurnitureType.Cabinet: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Cabinet, writer); break;
+        case GuildHqFurnitureType.Couch: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Couch, writer); break;
+        case GuildHqFurnitureType.Desk: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Desk, writer); break;
+        case GuildHqFurnitureType.HangingLamp: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.HangingLamp, writer); break;
+        case GuildHqFurnitureType.VendingMachine: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.VendingMachine, writer); break;
+        case GuildHqFurnitureType.Computer: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Computer, writer); break;
+        case GuildHqFurnitureType.Kitchen: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Kitchen, writer); break;
+        case GuildHqFurnitureType.TrashCans: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.TrashCans, writer); break;
+        case GuildHqFurnitureType.BambooGarden: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BambooGarden, writer); break;
+        case GuildHqFurnitureType.StarterNpc: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.StarterNpc, writer); break;
+        case GuildHqFurnitureType.ClassicGuildHq: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.ClassicGuildHq, writer); break;
+        case GuildHqFurnitureType.Chair: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Chair, writer); break;
+        case GuildHqFurnitureType.Table: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Table, writer); break;
+        case GuildHqFurnitureType.CrestFlag: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.CrestFlag, writer); break;
+        case GuildHqFurnitureType.Chest: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Chest, writer); break;
+        case GuildHqFurnitureType.GuildNpc: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.GuildNpc, writer); break;
+        case GuildHqFurnitureType.GuildFurnace: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.GuildFurnace, writer); break;
+        case GuildHqFurnitureType.WallLight: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.WallLight, writer); break;
+        case GuildHqFurnitureType.ColoredFlag: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.ColoredFlag, writer); break;
+        case GuildHqFurnitureType.GoldenFlag: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.GoldenFlag, writer); break;
+        case GuildHqFurnitureType.Carpet: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Carpet, writer); break;
+        case GuildHqFurnitureType.Table2: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Table2, writer); break;
+        case GuildHqFurnitureType.BannerFire: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BannerFire, writer); break;
         default: ProtoWriter.ThrowEnumException(writer, furnitureType); break; }}}
     { int furnitureId = obj.FurnitureId;
       if (furnitureId!=0){ ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer); ProtoWriter.WriteInt32(furnitureId, writer); }}
@@ -45,6 +77,11 @@ public sealed partial class GameDataSerializer : TypeModel {
     case 1: if(obj==null) ProtoReader.NoteObject(obj=new GuildHqRequest(),reader); { int value=reader.ReadInt32(); GuildHqRequestType requestType=default(GuildHqRequestType); switch (value) {
       case (int)GuildHqRequestType.Exterior: requestType=GuildHqRequestType.Exterior;break;
       case (int)GuildHqRequestType.Interior: requestType=GuildHqRequestType.Interior;break;
+      case (int)GuildHqRequestType.UpgradeFurniture: requestType = GuildHqRequestType.UpgradeFurniture; break;
+      case (int)GuildHqRequestType.QueryGuildHqData: requestType = GuildHqRequestType.QueryGuildHqData; break;
+      case (int)GuildHqRequestType.Promote: requestType = GuildHqRequestType.Promote; break;
+      case (int)GuildHqRequestType.Demote: requestType = GuildHqRequestType.Demote; break;
+      case (int)GuildHqRequestType.GetAll: requestType = GuildHqRequestType.GetAll; break;
       // An unknown number throws instead of being stored as a raw cast. Adding an enum member
       // therefore needs a case in both Write and Read, or the new value fails in one direction.
       default: reader.ThrowEnumException(typeof(GuildHqRequestType), value); break; } obj.GuildHqRequestType = requestType;} break;
@@ -63,6 +100,33 @@ public sealed partial class GameDataSerializer : TypeModel {
       case (int)GuildHqFurnitureType.Trophy: furnitureType=GuildHqFurnitureType.Trophy;break;
       case (int)GuildHqFurnitureType.WeaponSibyl: furnitureType=GuildHqFurnitureType.WeaponSibyl;break;
       case (int)GuildHqFurnitureType.WoughfLumber: furnitureType=GuildHqFurnitureType.WoughfLumber;break;
+      case (int)GuildHqFurnitureType.FloorRug: furnitureType = GuildHqFurnitureType.FloorRug; break;
+      case (int)GuildHqFurnitureType.ConferenceTable: furnitureType = GuildHqFurnitureType.ConferenceTable; break;
+      case (int)GuildHqFurnitureType.BullitenBoard: furnitureType = GuildHqFurnitureType.BullitenBoard; break;
+      case (int)GuildHqFurnitureType.Plant: furnitureType = GuildHqFurnitureType.Plant; break;
+      case (int)GuildHqFurnitureType.Cabinet: furnitureType = GuildHqFurnitureType.Cabinet; break;
+      case (int)GuildHqFurnitureType.Couch: furnitureType = GuildHqFurnitureType.Couch; break;
+      case (int)GuildHqFurnitureType.Desk: furnitureType = GuildHqFurnitureType.Desk; break;
+      case (int)GuildHqFurnitureType.HangingLamp: furnitureType = GuildHqFurnitureType.HangingLamp; break;
+      case (int)GuildHqFurnitureType.VendingMachine: furnitureType = GuildHqFurnitureType.VendingMachine; break;
+      case (int)GuildHqFurnitureType.Computer: furnitureType = GuildHqFurnitureType.Computer; break;
+      case (int)GuildHqFurnitureType.Kitchen: furnitureType = GuildHqFurnitureType.Kitchen; break;
+      case (int)GuildHqFurnitureType.TrashCans: furnitureType = GuildHqFurnitureType.TrashCans; break;
+      case (int)GuildHqFurnitureType.BambooGarden: furnitureType = GuildHqFurnitureType.BambooGarden; break;
+      case (int)GuildHqFurnitureType.StarterNpc: furnitureType = GuildHqFurnitureType.StarterNpc; break;
+      case (int)GuildHqFurnitureType.ClassicGuildHq: furnitureType = GuildHqFurnitureType.ClassicGuildHq; break;
+      case (int)GuildHqFurnitureType.Chair: furnitureType = GuildHqFurnitureType.Chair; break;
+      case (int)GuildHqFurnitureType.Table: furnitureType = GuildHqFurnitureType.Table; break;
+      case (int)GuildHqFurnitureType.CrestFlag: furnitureType = GuildHqFurnitureType.CrestFlag; break;
+      case (int)GuildHqFurnitureType.Chest: furnitureType = GuildHqFurnitureType.Chest; break;
+      case (int)GuildHqFurnitureType.GuildNpc: furnitureType = GuildHqFurnitureType.GuildNpc; break;
+      case (int)GuildHqFurnitureType.GuildFurnace: furnitureType = GuildHqFurnitureType.GuildFurnace; break;
+      case (int)GuildHqFurnitureType.WallLight: furnitureType = GuildHqFurnitureType.WallLight; break;
+      case (int)GuildHqFurnitureType.ColoredFlag: furnitureType = GuildHqFurnitureType.ColoredFlag; break;
+      case (int)GuildHqFurnitureType.GoldenFlag: furnitureType = GuildHqFurnitureType.GoldenFlag; break;
+      case (int)GuildHqFurnitureType.Carpet: furnitureType = GuildHqFurnitureType.Carpet; break;
+      case (int)GuildHqFurnitureType.Table2: furnitureType = GuildHqFurnitureType.Table2; break;
+      case (int)GuildHqFurnitureType.BannerFire: furnitureType = GuildHqFurnitureType.BannerFire; break;
       // Same rule as the request type. A furniture value missing from this switch throws on read,
       // even if Write accepts it.
       default: reader.ThrowEnumException(typeof(GuildHqFurnitureType), value); break; } obj.GuildHqFurnitureType = furnitureType;} break;
@@ -82,6 +146,10 @@ public sealed partial class GameDataSerializer : TypeModel {
     { case GuildMemberQueryType.Current: ProtoWriter.WriteInt32((int)GuildMemberQueryType.Current, writer); break;
       case GuildMemberQueryType.Members: ProtoWriter.WriteInt32((int)GuildMemberQueryType.Members, writer); break;
       case GuildMemberQueryType.QuitMembers: ProtoWriter.WriteInt32((int)GuildMemberQueryType.QuitMembers, writer); break;
+      case GuildMemberQueryType.None: ProtoWriter.WriteInt32((int)GuildMemberQueryType.None, writer); break;
+      case GuildMemberQueryType.Mine: ProtoWriter.WriteInt32((int)GuildMemberQueryType.Mine, writer); break;
+      case GuildMemberQueryType.Theirs: ProtoWriter.WriteInt32((int)GuildMemberQueryType.Theirs, writer); break;
+      case GuildMemberQueryType.AllMembers: ProtoWriter.WriteInt32((int)GuildMemberQueryType.AllMembers, writer); break;
       default: ProtoWriter.ThrowEnumException(writer, queryType); break; }
   }
   /// <summary>
@@ -93,6 +161,10 @@ public sealed partial class GameDataSerializer : TypeModel {
       case (int)GuildMemberQueryType.Current: result=GuildMemberQueryType.Current;break;
       case (int)GuildMemberQueryType.Members: result=GuildMemberQueryType.Members;break;
       case (int)GuildMemberQueryType.QuitMembers: result=GuildMemberQueryType.QuitMembers;break;
+      case (int)GuildMemberQueryType.None: result = GuildMemberQueryType.None; break;
+      case (int)GuildMemberQueryType.Mine: result = GuildMemberQueryType.Mine; break;
+      case (int)GuildMemberQueryType.Theirs: result = GuildMemberQueryType.Theirs; break;
+      case (int)GuildMemberQueryType.AllMembers: result = GuildMemberQueryType.AllMembers; break;
       default: reader.ThrowEnumException(typeof(GuildMemberQueryType), value); break; }
     return result;
   }
@@ -188,6 +260,14 @@ public sealed partial class GameDataSerializer : TypeModel {
         case GuildHqResponseType.NonExistentAction: ProtoWriter.WriteInt32((int)GuildHqResponseType.NonExistentAction, writer); break;
         case GuildHqResponseType.InsufficientFunds: ProtoWriter.WriteInt32((int)GuildHqResponseType.InsufficientFunds, writer); break;
         case GuildHqResponseType.InsufficientLevel: ProtoWriter.WriteInt32((int)GuildHqResponseType.InsufficientLevel, writer); break;
+        case GuildHqResponseType.NotCorrectRank: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotCorrectRank, writer); break;
+        case GuildHqResponseType.NotEnoughFunds: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotEnoughFunds, writer); break;
+        case GuildHqResponseType.NotHighEnoughLevel: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotHighEnoughLevel, writer); break;
+        case GuildHqResponseType.MaxLevel: ProtoWriter.WriteInt32((int)GuildHqResponseType.MaxLevel, writer); break;
+        case GuildHqResponseType.NotAuthorized: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotAuthorized, writer); break;
+        case GuildHqResponseType.NotAdvancedEnough: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotAdvancedEnough, writer); break;
+        case GuildHqResponseType.NotEnoughGold: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotEnoughGold, writer); break;
+        case GuildHqResponseType.NotEnoughGuildFunds: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotEnoughGuildFunds, writer); break;
         default: ProtoWriter.ThrowEnumException(writer, responseType); break; }}}
     { GuildHqData data = obj.GuildHqData;
       if (data!=null) { ProtoWriter.WriteFieldHeader(3, WireType.String, writer); SubItemToken token=ProtoWriter.StartSubItem(data, writer); Write(data, writer); ProtoWriter.EndSubItem(token, writer); }}
@@ -208,6 +288,14 @@ public sealed partial class GameDataSerializer : TypeModel {
       case (int)GuildHqResponseType.NonExistentAction: responseType=GuildHqResponseType.NonExistentAction;break;
       case (int)GuildHqResponseType.InsufficientFunds: responseType=GuildHqResponseType.InsufficientFunds;break;
       case (int)GuildHqResponseType.InsufficientLevel: responseType=GuildHqResponseType.InsufficientLevel;break;
+      case (int)GuildHqResponseType.NotCorrectRank: responseType = GuildHqResponseType.NotCorrectRank; break;
+      case (int)GuildHqResponseType.NotEnoughFunds: responseType = GuildHqResponseType.NotEnoughFunds; break;
+      case (int)GuildHqResponseType.NotHighEnoughLevel: responseType = GuildHqResponseType.NotHighEnoughLevel; break;
+      case (int)GuildHqResponseType.MaxLevel: responseType = GuildHqResponseType.MaxLevel; break;
+      case (int)GuildHqResponseType.NotAuthorized: responseType = GuildHqResponseType.NotAuthorized; break;
+      case (int)GuildHqResponseType.NotAdvancedEnough: responseType = GuildHqResponseType.NotAdvancedEnough; break;
+      case (int)GuildHqResponseType.NotEnoughGold: responseType = GuildHqResponseType.NotEnoughGold; break;
+      case (int)GuildHqResponseType.NotEnoughGuildFunds: responseType = GuildHqResponseType.NotEnoughGuildFunds; break;
       // responseType is declared outside the field loop. A repeated field 2 simply overwrites it,
       // and the last occurrence wins.
       default: reader.ThrowEnumException(typeof(GuildHqResponseType), value); break; } obj.GuildHqResponseType = responseType;} break;

@@ -66,6 +66,9 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
         }
+        else if (value == MeldaRa.JoinGameStage.Start) { global::ProtoBuf.ProtoWriter.WriteInt32(2, sink); }
+        else if (value == MeldaRa.JoinGameStage.Accept) { global::ProtoBuf.ProtoWriter.WriteInt32(3, sink); }
+        else if (value == MeldaRa.JoinGameStage.Create) { global::ProtoBuf.ProtoWriter.WriteInt32(4, sink); }
         else
         {
             // Values other than 0 and 1, including casts from arbitrary integers, throw instead of
@@ -88,6 +91,9 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             return (MeldaRa.JoinGameStage)1;
         }
+        if (i == 2) { return MeldaRa.JoinGameStage.Start; }
+        if (i == 3) { return MeldaRa.JoinGameStage.Accept; }
+        if (i == 4) { return MeldaRa.JoinGameStage.Create; }
         source.ThrowEnumException(typeof(MeldaRa.JoinGameStage), i);
         return default(MeldaRa.JoinGameStage);
     }
@@ -252,6 +258,13 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             global::ProtoBuf.ProtoWriter.WriteInt32((int)7, sink);
         }
+        else if (value == MeldaRa.LobbyRequestType.FindLobbies) { global::ProtoBuf.ProtoWriter.WriteInt32(8, sink); }
+        else if (value == MeldaRa.LobbyRequestType.WatchLobby) { global::ProtoBuf.ProtoWriter.WriteInt32(9, sink); }
+        else if (value == MeldaRa.LobbyRequestType.SpectateLobby) { global::ProtoBuf.ProtoWriter.WriteInt32(10, sink); }
+        else if (value == MeldaRa.LobbyRequestType.SelectOpponent) { global::ProtoBuf.ProtoWriter.WriteInt32(11, sink); }
+        else if (value == MeldaRa.LobbyRequestType.StartGame) { global::ProtoBuf.ProtoWriter.WriteInt32(12, sink); }
+        else if (value == MeldaRa.LobbyRequestType.RejectGame) { global::ProtoBuf.ProtoWriter.WriteInt32(13, sink); }
+        else if (value == MeldaRa.LobbyRequestType.CancelLobby) { global::ProtoBuf.ProtoWriter.WriteInt32(14, sink); }
         else
         {
             global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
@@ -296,6 +309,13 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             return (MeldaRa.LobbyRequestType)7;
         }
+        if (i == 8) { return MeldaRa.LobbyRequestType.FindLobbies; }
+        if (i == 9) { return MeldaRa.LobbyRequestType.WatchLobby; }
+        if (i == 10) { return MeldaRa.LobbyRequestType.SpectateLobby; }
+        if (i == 11) { return MeldaRa.LobbyRequestType.SelectOpponent; }
+        if (i == 12) { return MeldaRa.LobbyRequestType.StartGame; }
+        if (i == 13) { return MeldaRa.LobbyRequestType.RejectGame; }
+        if (i == 14) { return MeldaRa.LobbyRequestType.CancelLobby; }
         source.ThrowEnumException(typeof(MeldaRa.LobbyRequestType), i);
         return default(MeldaRa.LobbyRequestType);
     }
@@ -341,6 +361,14 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             global::ProtoBuf.ProtoWriter.WriteInt32((int)8, sink);
         }
+        else if (value == MeldaRa.LobbyResult.Unknown) { global::ProtoBuf.ProtoWriter.WriteInt32(9, sink); }
+        else if (value == MeldaRa.LobbyResult.NotEnoughGems) { global::ProtoBuf.ProtoWriter.WriteInt32(10, sink); }
+        else if (value == MeldaRa.LobbyResult.DailyGoldGachaExhausted) { global::ProtoBuf.ProtoWriter.WriteInt32(11, sink); }
+        else if (value == MeldaRa.LobbyResult.DailyGemGachaExhausted) { global::ProtoBuf.ProtoWriter.WriteInt32(12, sink); }
+        else if (value == MeldaRa.LobbyResult.TransmutationCountExhausted) { global::ProtoBuf.ProtoWriter.WriteInt32(13, sink); }
+        else if (value == MeldaRa.LobbyResult.DailyAdGachaExhausted) { global::ProtoBuf.ProtoWriter.WriteInt32(14, sink); }
+        else if (value == MeldaRa.LobbyResult.InventoryFull) { global::ProtoBuf.ProtoWriter.WriteInt32(15, sink); }
+        else if (value == MeldaRa.LobbyResult.DeletionOfEntitiesRequested) { global::ProtoBuf.ProtoWriter.WriteInt32(16, sink); }
         else
         {
             global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
@@ -389,6 +417,14 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             return (MeldaRa.LobbyResult)8;
         }
+        if (i == 9) { return MeldaRa.LobbyResult.Unknown; }
+        if (i == 10) { return MeldaRa.LobbyResult.NotEnoughGems; }
+        if (i == 11) { return MeldaRa.LobbyResult.DailyGoldGachaExhausted; }
+        if (i == 12) { return MeldaRa.LobbyResult.DailyGemGachaExhausted; }
+        if (i == 13) { return MeldaRa.LobbyResult.TransmutationCountExhausted; }
+        if (i == 14) { return MeldaRa.LobbyResult.DailyAdGachaExhausted; }
+        if (i == 15) { return MeldaRa.LobbyResult.InventoryFull; }
+        if (i == 16) { return MeldaRa.LobbyResult.DeletionOfEntitiesRequested; }
         source.ThrowEnumException(typeof(MeldaRa.LobbyResult), i);
         return default(MeldaRa.LobbyResult);
     }
@@ -424,6 +460,11 @@ public sealed partial class GameDataSerializer : TypeModel {
                 {
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                 }
+                else if (val == MeldaRa.GameType.ManyVsMany) { global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
+                else if (val == MeldaRa.GameType.Agent) { global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
+                else if (val == MeldaRa.GameType.WithEncounters) { global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+                else if (val == MeldaRa.GameType.NoGame) { global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+                else if (val == MeldaRa.GameType.CoOp) { global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
                 else
                 {
                     global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val);
@@ -451,6 +492,14 @@ public sealed partial class GameDataSerializer : TypeModel {
                 {
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
                 }
+                else if (val == MeldaRa.GameSubType.Regular) { global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
+                else if (val == MeldaRa.GameSubType.DeckTesting) { global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+                else if (val == MeldaRa.GameSubType.Championship) { global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+                else if (val == MeldaRa.GameSubType.Team) { global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
+                else if (val == MeldaRa.GameSubType.None) { global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); }
+                else if (val == MeldaRa.GameSubType.Achievement) { global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); }
+                else if (val == MeldaRa.GameSubType.Normal) { global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); }
+                else if (val == MeldaRa.GameSubType.Special) { global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); }
                 else
                 {
                     global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val);
@@ -533,6 +582,11 @@ public sealed partial class GameDataSerializer : TypeModel {
                     {
                         tmp = (MeldaRa.GameType)2;
                     }
+                    else if (i == 3) { tmp = MeldaRa.GameType.ManyVsMany; }
+                    else if (i == 4) { tmp = MeldaRa.GameType.Agent; }
+                    else if (i == 5) { tmp = MeldaRa.GameType.WithEncounters; }
+                    else if (i == 6) { tmp = MeldaRa.GameType.NoGame; }
+                    else if (i == 7) { tmp = MeldaRa.GameType.CoOp; }
                     else
                     {
                         // A GameType code other than 0 to 2 throws, and the exception leaves the
@@ -566,6 +620,14 @@ public sealed partial class GameDataSerializer : TypeModel {
                     {
                         tmp = (MeldaRa.GameSubType)3;
                     }
+                    else if (i == 4) { tmp = MeldaRa.GameSubType.Regular; }
+                    else if (i == 5) { tmp = MeldaRa.GameSubType.DeckTesting; }
+                    else if (i == 6) { tmp = MeldaRa.GameSubType.Championship; }
+                    else if (i == 7) { tmp = MeldaRa.GameSubType.Team; }
+                    else if (i == 8) { tmp = MeldaRa.GameSubType.None; }
+                    else if (i == 9) { tmp = MeldaRa.GameSubType.Achievement; }
+                    else if (i == 10) { tmp = MeldaRa.GameSubType.Normal; }
+                    else if (i == 11) { tmp = MeldaRa.GameSubType.Special; }
                     else
                     {
                         source.ThrowEnumException(typeof(MeldaRa.GameSubType), i);
@@ -661,6 +723,9 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
         }
+        else if (value == MeldaRa.ChainBonusStage.Assemble) { global::ProtoBuf.ProtoWriter.WriteInt32(3, sink); }
+        else if (value == MeldaRa.ChainBonusStage.Match) { global::ProtoBuf.ProtoWriter.WriteInt32(4, sink); }
+        else if (value == MeldaRa.ChainBonusStage.ChainBonus) { global::ProtoBuf.ProtoWriter.WriteInt32(5, sink); }
         else
         {
             global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
@@ -685,6 +750,9 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             return (MeldaRa.ChainBonusStage)2;
         }
+        if (i == 3) { return MeldaRa.ChainBonusStage.Assemble; }
+        if (i == 4) { return MeldaRa.ChainBonusStage.Match; }
+        if (i == 5) { return MeldaRa.ChainBonusStage.ChainBonus; }
         source.ThrowEnumException(typeof(MeldaRa.ChainBonusStage), i);
         return default(MeldaRa.ChainBonusStage);
     }
@@ -722,6 +790,15 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             global::ProtoBuf.ProtoWriter.WriteInt32((int)6, sink);
         }
+        else if (value == MeldaRa.CheatType.noop) { global::ProtoBuf.ProtoWriter.WriteInt32(7, sink); }
+        else if (value == MeldaRa.CheatType.unlock) { global::ProtoBuf.ProtoWriter.WriteInt32(8, sink); }
+        else if (value == MeldaRa.CheatType.grant) { global::ProtoBuf.ProtoWriter.WriteInt32(9, sink); }
+        else if (value == MeldaRa.CheatType.give_tickets) { global::ProtoBuf.ProtoWriter.WriteInt32(10, sink); }
+        else if (value == MeldaRa.CheatType.take_tickets) { global::ProtoBuf.ProtoWriter.WriteInt32(11, sink); }
+        else if (value == MeldaRa.CheatType.verify_yourself) { global::ProtoBuf.ProtoWriter.WriteInt32(12, sink); }
+        else if (value == MeldaRa.CheatType.restore_everything) { global::ProtoBuf.ProtoWriter.WriteInt32(13, sink); }
+        else if (value == MeldaRa.CheatType.GetCard) { global::ProtoBuf.ProtoWriter.WriteInt32(14, sink); }
+        else if (value == MeldaRa.CheatType.GetCards) { global::ProtoBuf.ProtoWriter.WriteInt32(15, sink); }
         else
         {
             global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
@@ -762,6 +839,15 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             return (MeldaRa.CheatType)6;
         }
+        if (i == 7) { return MeldaRa.CheatType.noop; }
+        if (i == 8) { return MeldaRa.CheatType.unlock; }
+        if (i == 9) { return MeldaRa.CheatType.grant; }
+        if (i == 10) { return MeldaRa.CheatType.give_tickets; }
+        if (i == 11) { return MeldaRa.CheatType.take_tickets; }
+        if (i == 12) { return MeldaRa.CheatType.verify_yourself; }
+        if (i == 13) { return MeldaRa.CheatType.restore_everything; }
+        if (i == 14) { return MeldaRa.CheatType.GetCard; }
+        if (i == 15) { return MeldaRa.CheatType.GetCards; }
         source.ThrowEnumException(typeof(MeldaRa.CheatType), i);
         return default(MeldaRa.CheatType);
     }
@@ -783,6 +869,9 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
         }
+        else if (value == MeldaRa.PlayerItemUpdateType.NoChange) { global::ProtoBuf.ProtoWriter.WriteInt32(3, sink); }
+        else if (value == MeldaRa.PlayerItemUpdateType.Create) { global::ProtoBuf.ProtoWriter.WriteInt32(4, sink); }
+        else if (value == MeldaRa.PlayerItemUpdateType.Delete) { global::ProtoBuf.ProtoWriter.WriteInt32(5, sink); }
         else
         {
             global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
@@ -807,6 +896,9 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             return (MeldaRa.PlayerItemUpdateType)2;
         }
+        if (i == 3) { return MeldaRa.PlayerItemUpdateType.NoChange; }
+        if (i == 4) { return MeldaRa.PlayerItemUpdateType.Create; }
+        if (i == 5) { return MeldaRa.PlayerItemUpdateType.Delete; }
         source.ThrowEnumException(typeof(MeldaRa.PlayerItemUpdateType), i);
         return default(MeldaRa.PlayerItemUpdateType);
     }
@@ -892,6 +984,9 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
         }
+        else if (value == MeldaRa.ChatHistoryRequestType.ChatHistoryRequestTypeUnknown) { global::ProtoBuf.ProtoWriter.WriteInt32(2, sink); }
+        else if (value == MeldaRa.ChatHistoryRequestType.Add) { global::ProtoBuf.ProtoWriter.WriteInt32(3, sink); }
+        else if (value == MeldaRa.ChatHistoryRequestType.GetChatHistory) { global::ProtoBuf.ProtoWriter.WriteInt32(4, sink); }
         else
         {
             global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
@@ -912,6 +1007,9 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             return (MeldaRa.ChatHistoryRequestType)1;
         }
+        if (i == 2) { return MeldaRa.ChatHistoryRequestType.ChatHistoryRequestTypeUnknown; }
+        if (i == 3) { return MeldaRa.ChatHistoryRequestType.Add; }
+        if (i == 4) { return MeldaRa.ChatHistoryRequestType.GetChatHistory; }
         source.ThrowEnumException(typeof(MeldaRa.ChatHistoryRequestType), i);
         return default(MeldaRa.ChatHistoryRequestType);
     }
@@ -937,6 +1035,10 @@ public sealed partial class GameDataSerializer : TypeModel {
         {
             global::ProtoBuf.ProtoWriter.WriteInt32((int)3, sink);
         }
+        else if (value == MeldaRa.EntityRequestType.EntityRequestTypeUnknown) { global::ProtoBuf.ProtoWriter.WriteInt32(4, sink); }
+        else if (value == MeldaRa.EntityRequestType.Create) { global::ProtoBuf.ProtoWriter.WriteInt32(5, sink); }
+        else if (value == MeldaRa.EntityRequestType.Acquire) { global::ProtoBuf.ProtoWriter.WriteInt32(6, sink); }
+        else if (value == MeldaRa.EntityRequestType.Release) { global::ProtoBuf.ProtoWriter.WriteInt32(7, sink); }
         else
         {
             global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);

@@ -23,6 +23,10 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
                 result = (MeldaRa.EntityRequestType) 2; break;
             case 3:
                 result = (MeldaRa.EntityRequestType) 3; break;
+            case 4: result = MeldaRa.EntityRequestType.EntityRequestTypeUnknown; break;
+            case 5: result = MeldaRa.EntityRequestType.Create; break;
+            case 6: result = MeldaRa.EntityRequestType.Acquire; break;
+            case 7: result = MeldaRa.EntityRequestType.Release; break;
             default:
                 reader.ThrowEnumException(typeof(MeldaRa.EntityRequestType), raw); break;
         }

@@ -113,6 +113,10 @@ public sealed partial class GameDataSerializer : TypeModel
                 ProtoWriter.WriteInt32((int)PlayerItemType.NotOwned, writer); break;
             case PlayerItemType.Owned:
                 ProtoWriter.WriteInt32((int)PlayerItemType.Owned, writer); break;
+            case PlayerItemType.Currency: ProtoWriter.WriteInt32((int)PlayerItemType.Currency, writer); break;
+            case PlayerItemType.Card: ProtoWriter.WriteInt32((int)PlayerItemType.Card, writer); break;
+            case PlayerItemType.Item: ProtoWriter.WriteInt32((int)PlayerItemType.Item, writer); break;
+            case PlayerItemType.Catalysts: ProtoWriter.WriteInt32((int)PlayerItemType.Catalysts, writer); break;
             default:
                 // A value with no named member throws instead of emitting a number the matching
                 // Read would reject.
@@ -131,6 +135,10 @@ public sealed partial class GameDataSerializer : TypeModel
                 result = PlayerItemType.NotOwned; break;
             case (int)PlayerItemType.Owned:
                 result = PlayerItemType.Owned; break;
+            case (int)PlayerItemType.Currency: result = PlayerItemType.Currency; break;
+            case (int)PlayerItemType.Card: result = PlayerItemType.Card; break;
+            case (int)PlayerItemType.Item: result = PlayerItemType.Item; break;
+            case (int)PlayerItemType.Catalysts: result = PlayerItemType.Catalysts; break;
             default:
                 // Throwing here keeps undefined numbers from reaching game logic as PlayerItemType
                 // values.
@@ -220,6 +228,11 @@ public sealed partial class GameDataSerializer : TypeModel
                 ProtoWriter.WriteInt32((int)GuildHqRequestType.Promote, writer); break;
             case GuildHqRequestType.Demote:
                 ProtoWriter.WriteInt32((int)GuildHqRequestType.Demote, writer); break;
+            case GuildHqRequestType.UpgradeFurniture: ProtoWriter.WriteInt32((int)GuildHqRequestType.UpgradeFurniture, writer); break;
+            case GuildHqRequestType.QueryGuildHqData: ProtoWriter.WriteInt32((int)GuildHqRequestType.QueryGuildHqData, writer); break;
+            case GuildHqRequestType.Exterior: ProtoWriter.WriteInt32((int)GuildHqRequestType.Exterior, writer); break;
+            case GuildHqRequestType.Interior: ProtoWriter.WriteInt32((int)GuildHqRequestType.Interior, writer); break;
+            case GuildHqRequestType.GetAll: ProtoWriter.WriteInt32((int)GuildHqRequestType.GetAll, writer); break;
             default:
                 ProtoWriter.ThrowEnumException(writer, obj); break;
         }
@@ -235,6 +248,11 @@ public sealed partial class GameDataSerializer : TypeModel
                 result = GuildHqRequestType.Promote; break;
             case (int)GuildHqRequestType.Demote:
                 result = GuildHqRequestType.Demote; break;
+            case (int)GuildHqRequestType.UpgradeFurniture: result = GuildHqRequestType.UpgradeFurniture; break;
+            case (int)GuildHqRequestType.QueryGuildHqData: result = GuildHqRequestType.QueryGuildHqData; break;
+            case (int)GuildHqRequestType.Exterior: result = GuildHqRequestType.Exterior; break;
+            case (int)GuildHqRequestType.Interior: result = GuildHqRequestType.Interior; break;
+            case (int)GuildHqRequestType.GetAll: result = GuildHqRequestType.GetAll; break;
             default:
                 reader.ThrowEnumException(typeof(GuildHqRequestType), value); break;
         }
@@ -276,6 +294,33 @@ public sealed partial class GameDataSerializer : TypeModel
                 ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Table2, writer); break;
             case GuildHqFurnitureType.BannerFire:
                 ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BannerFire, writer); break;
+            case GuildHqFurnitureType.FloorRug: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.FloorRug, writer); break;
+            case GuildHqFurnitureType.ConferenceTable: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.ConferenceTable, writer); break;
+            case GuildHqFurnitureType.BullitenBoard: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BullitenBoard, writer); break;
+            case GuildHqFurnitureType.Plant: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Plant, writer); break;
+            case GuildHqFurnitureType.Cabinet: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Cabinet, writer); break;
+            case GuildHqFurnitureType.Couch: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Couch, writer); break;
+            case GuildHqFurnitureType.Desk: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Desk, writer); break;
+            case GuildHqFurnitureType.HangingLamp: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.HangingLamp, writer); break;
+            case GuildHqFurnitureType.VendingMachine: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.VendingMachine, writer); break;
+            case GuildHqFurnitureType.Computer: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Computer, writer); break;
+            case GuildHqFurnitureType.Kitchen: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Kitchen, writer); break;
+            case GuildHqFurnitureType.TrashCans: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.TrashCans, writer); break;
+            case GuildHqFurnitureType.Fountain: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Fountain, writer); break;
+            case GuildHqFurnitureType.BambooGarden: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BambooGarden, writer); break;
+            case GuildHqFurnitureType.AncientArray: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.AncientArray, writer); break;
+            case GuildHqFurnitureType.AnnouncementBoard: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.AnnouncementBoard, writer); break;
+            case GuildHqFurnitureType.BossHall: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BossHall, writer); break;
+            case GuildHqFurnitureType.Castle: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Castle, writer); break;
+            case GuildHqFurnitureType.ClassInstructor: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.ClassInstructor, writer); break;
+            case GuildHqFurnitureType.ConferenceRoom: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.ConferenceRoom, writer); break;
+            case GuildHqFurnitureType.InteriorEnvironment: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.InteriorEnvironment, writer); break;
+            case GuildHqFurnitureType.MapBoard: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.MapBoard, writer); break;
+            case GuildHqFurnitureType.MasterMarkerStone: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.MasterMarkerStone, writer); break;
+            case GuildHqFurnitureType.MeetingTable: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.MeetingTable, writer); break;
+            case GuildHqFurnitureType.Trophy: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Trophy, writer); break;
+            case GuildHqFurnitureType.WeaponSibyl: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.WeaponSibyl, writer); break;
+            case GuildHqFurnitureType.WoughfLumber: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.WoughfLumber, writer); break;
             default:
                 ProtoWriter.ThrowEnumException(writer, obj); break;
         }
@@ -317,6 +362,33 @@ public sealed partial class GameDataSerializer : TypeModel
                 result = GuildHqFurnitureType.Table2; break;
             case (int)GuildHqFurnitureType.BannerFire:
                 result = GuildHqFurnitureType.BannerFire; break;
+            case (int)GuildHqFurnitureType.FloorRug: result = GuildHqFurnitureType.FloorRug; break;
+            case (int)GuildHqFurnitureType.ConferenceTable: result = GuildHqFurnitureType.ConferenceTable; break;
+            case (int)GuildHqFurnitureType.BullitenBoard: result = GuildHqFurnitureType.BullitenBoard; break;
+            case (int)GuildHqFurnitureType.Plant: result = GuildHqFurnitureType.Plant; break;
+            case (int)GuildHqFurnitureType.Cabinet: result = GuildHqFurnitureType.Cabinet; break;
+            case (int)GuildHqFurnitureType.Couch: result = GuildHqFurnitureType.Couch; break;
+            case (int)GuildHqFurnitureType.Desk: result = GuildHqFurnitureType.Desk; break;
+            case (int)GuildHqFurnitureType.HangingLamp: result = GuildHqFurnitureType.HangingLamp; break;
+            case (int)GuildHqFurnitureType.VendingMachine: result = GuildHqFurnitureType.VendingMachine; break;
+            case (int)GuildHqFurnitureType.Computer: result = GuildHqFurnitureType.Computer; break;
+            case (int)GuildHqFurnitureType.Kitchen: result = GuildHqFurnitureType.Kitchen; break;
+            case (int)GuildHqFurnitureType.TrashCans: result = GuildHqFurnitureType.TrashCans; break;
+            case (int)GuildHqFurnitureType.Fountain: result = GuildHqFurnitureType.Fountain; break;
+            case (int)GuildHqFurnitureType.BambooGarden: result = GuildHqFurnitureType.BambooGarden; break;
+            case (int)GuildHqFurnitureType.AncientArray: result = GuildHqFurnitureType.AncientArray; break;
+            case (int)GuildHqFurnitureType.AnnouncementBoard: result = GuildHqFurnitureType.AnnouncementBoard; break;
+            case (int)GuildHqFurnitureType.BossHall: result = GuildHqFurnitureType.BossHall; break;
+            case (int)GuildHqFurnitureType.Castle: result = GuildHqFurnitureType.Castle; break;
+            case (int)GuildHqFurnitureType.ClassInstructor: result = GuildHqFurnitureType.ClassInstructor; break;
+            case (int)GuildHqFurnitureType.ConferenceRoom: result = GuildHqFurnitureType.ConferenceRoom; break;
+            case (int)GuildHqFurnitureType.InteriorEnvironment: result = GuildHqFurnitureType.InteriorEnvironment; break;
+            case (int)GuildHqFurnitureType.MapBoard: result = GuildHqFurnitureType.MapBoard; break;
+            case (int)GuildHqFurnitureType.MasterMarkerStone: result = GuildHqFurnitureType.MasterMarkerStone; break;
+            case (int)GuildHqFurnitureType.MeetingTable: result = GuildHqFurnitureType.MeetingTable; break;
+            case (int)GuildHqFurnitureType.Trophy: result = GuildHqFurnitureType.Trophy; break;
+            case (int)GuildHqFurnitureType.WeaponSibyl: result = GuildHqFurnitureType.WeaponSibyl; break;
+            case (int)GuildHqFurnitureType.WoughfLumber: result = GuildHqFurnitureType.WoughfLumber; break;
             default:
                 reader.ThrowEnumException(typeof(GuildHqFurnitureType), value); break;
         }
@@ -339,6 +411,14 @@ public sealed partial class GameDataSerializer : TypeModel
                 ProtoWriter.WriteInt32((int)GuildHqResponseType.NotEnoughGuildFunds, writer); break;
             case GuildHqResponseType.Success:
                 ProtoWriter.WriteInt32((int)GuildHqResponseType.Success, writer); break;
+            case GuildHqResponseType.NotCorrectRank: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotCorrectRank, writer); break;
+            case GuildHqResponseType.NotEnoughFunds: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotEnoughFunds, writer); break;
+            case GuildHqResponseType.NotHighEnoughLevel: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotHighEnoughLevel, writer); break;
+            case GuildHqResponseType.MaxLevel: ProtoWriter.WriteInt32((int)GuildHqResponseType.MaxLevel, writer); break;
+            case GuildHqResponseType.DuplicateAction: ProtoWriter.WriteInt32((int)GuildHqResponseType.DuplicateAction, writer); break;
+            case GuildHqResponseType.NonExistentAction: ProtoWriter.WriteInt32((int)GuildHqResponseType.NonExistentAction, writer); break;
+            case GuildHqResponseType.InsufficientFunds: ProtoWriter.WriteInt32((int)GuildHqResponseType.InsufficientFunds, writer); break;
+            case GuildHqResponseType.InsufficientLevel: ProtoWriter.WriteInt32((int)GuildHqResponseType.InsufficientLevel, writer); break;
             default:
                 ProtoWriter.ThrowEnumException(writer, obj); break;
         }
@@ -360,6 +440,14 @@ public sealed partial class GameDataSerializer : TypeModel
                 result = GuildHqResponseType.NotEnoughGuildFunds; break;
             case (int)GuildHqResponseType.Success:
                 result = GuildHqResponseType.Success; break;
+            case (int)GuildHqResponseType.NotCorrectRank: result = GuildHqResponseType.NotCorrectRank; break;
+            case (int)GuildHqResponseType.NotEnoughFunds: result = GuildHqResponseType.NotEnoughFunds; break;
+            case (int)GuildHqResponseType.NotHighEnoughLevel: result = GuildHqResponseType.NotHighEnoughLevel; break;
+            case (int)GuildHqResponseType.MaxLevel: result = GuildHqResponseType.MaxLevel; break;
+            case (int)GuildHqResponseType.DuplicateAction: result = GuildHqResponseType.DuplicateAction; break;
+            case (int)GuildHqResponseType.NonExistentAction: result = GuildHqResponseType.NonExistentAction; break;
+            case (int)GuildHqResponseType.InsufficientFunds: result = GuildHqResponseType.InsufficientFunds; break;
+            case (int)GuildHqResponseType.InsufficientLevel: result = GuildHqResponseType.InsufficientLevel; break;
             default:
                 reader.ThrowEnumException(typeof(GuildHqResponseType), value); break;
         }
@@ -407,6 +495,33 @@ public sealed partial class GameDataSerializer : TypeModel
                     ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Table2, writer); break;
                 case GuildHqFurnitureType.BannerFire:
                     ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BannerFire, writer); break;
+                case GuildHqFurnitureType.FloorRug: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.FloorRug, writer); break;
+                case GuildHqFurnitureType.ConferenceTable: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.ConferenceTable, writer); break;
+                case GuildHqFurnitureType.BullitenBoard: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BullitenBoard, writer); break;
+                case GuildHqFurnitureType.Plant: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Plant, writer); break;
+                case GuildHqFurnitureType.Cabinet: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Cabinet, writer); break;
+                case GuildHqFurnitureType.Couch: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Couch, writer); break;
+                case GuildHqFurnitureType.Desk: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Desk, writer); break;
+                case GuildHqFurnitureType.HangingLamp: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.HangingLamp, writer); break;
+                case GuildHqFurnitureType.VendingMachine: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.VendingMachine, writer); break;
+                case GuildHqFurnitureType.Computer: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Computer, writer); break;
+                case GuildHqFurnitureType.Kitchen: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Kitchen, writer); break;
+                case GuildHqFurnitureType.TrashCans: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.TrashCans, writer); break;
+                case GuildHqFurnitureType.Fountain: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Fountain, writer); break;
+                case GuildHqFurnitureType.BambooGarden: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BambooGarden, writer); break;
+                case GuildHqFurnitureType.AncientArray: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.AncientArray, writer); break;
+                case GuildHqFurnitureType.AnnouncementBoard: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.AnnouncementBoard, writer); break;
+                case GuildHqFurnitureType.BossHall: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BossHall, writer); break;
+                case GuildHqFurnitureType.Castle: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Castle, writer); break;
+                case GuildHqFurnitureType.ClassInstructor: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.ClassInstructor, writer); break;
+                case GuildHqFurnitureType.ConferenceRoom: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.ConferenceRoom, writer); break;
+                case GuildHqFurnitureType.InteriorEnvironment: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.InteriorEnvironment, writer); break;
+                case GuildHqFurnitureType.MapBoard: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.MapBoard, writer); break;
+                case GuildHqFurnitureType.MasterMarkerStone: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.MasterMarkerStone, writer); break;
+                case GuildHqFurnitureType.MeetingTable: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.MeetingTable, writer); break;
+                case GuildHqFurnitureType.Trophy: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Trophy, writer); break;
+                case GuildHqFurnitureType.WeaponSibyl: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.WeaponSibyl, writer); break;
+                case GuildHqFurnitureType.WoughfLumber: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.WoughfLumber, writer); break;
                 default:
                     ProtoWriter.ThrowEnumException(writer, GuildHqFurnitureType); break;
             }
@@ -462,6 +577,33 @@ public sealed partial class GameDataSerializer : TypeModel
                         GuildHqFurnitureType = GuildHqFurnitureType.Table2; break;
                     case (int)GuildHqFurnitureType.BannerFire:
                         GuildHqFurnitureType = GuildHqFurnitureType.BannerFire; break;
+                    case (int)GuildHqFurnitureType.FloorRug: GuildHqFurnitureType = GuildHqFurnitureType.FloorRug; break;
+                    case (int)GuildHqFurnitureType.ConferenceTable: GuildHqFurnitureType = GuildHqFurnitureType.ConferenceTable; break;
+                    case (int)GuildHqFurnitureType.BullitenBoard: GuildHqFurnitureType = GuildHqFurnitureType.BullitenBoard; break;
+                    case (int)GuildHqFurnitureType.Plant: GuildHqFurnitureType = GuildHqFurnitureType.Plant; break;
+                    case (int)GuildHqFurnitureType.Cabinet: GuildHqFurnitureType = GuildHqFurnitureType.Cabinet; break;
+                    case (int)GuildHqFurnitureType.Couch: GuildHqFurnitureType = GuildHqFurnitureType.Couch; break;
+                    case (int)GuildHqFurnitureType.Desk: GuildHqFurnitureType = GuildHqFurnitureType.Desk; break;
+                    case (int)GuildHqFurnitureType.HangingLamp: GuildHqFurnitureType = GuildHqFurnitureType.HangingLamp; break;
+                    case (int)GuildHqFurnitureType.VendingMachine: GuildHqFurnitureType = GuildHqFurnitureType.VendingMachine; break;
+                    case (int)GuildHqFurnitureType.Computer: GuildHqFurnitureType = GuildHqFurnitureType.Computer; break;
+                    case (int)GuildHqFurnitureType.Kitchen: GuildHqFurnitureType = GuildHqFurnitureType.Kitchen; break;
+                    case (int)GuildHqFurnitureType.TrashCans: GuildHqFurnitureType = GuildHqFurnitureType.TrashCans; break;
+                    case (int)GuildHqFurnitureType.Fountain: GuildHqFurnitureType = GuildHqFurnitureType.Fountain; break;
+                    case (int)GuildHqFurnitureType.BambooGarden: GuildHqFurnitureType = GuildHqFurnitureType.BambooGarden; break;
+                    case (int)GuildHqFurnitureType.AncientArray: GuildHqFurnitureType = GuildHqFurnitureType.AncientArray; break;
+                    case (int)GuildHqFurnitureType.AnnouncementBoard: GuildHqFurnitureType = GuildHqFurnitureType.AnnouncementBoard; break;
+                    case (int)GuildHqFurnitureType.BossHall: GuildHqFurnitureType = GuildHqFurnitureType.BossHall; break;
+                    case (int)GuildHqFurnitureType.Castle: GuildHqFurnitureType = GuildHqFurnitureType.Castle; break;
+                    case (int)GuildHqFurnitureType.ClassInstructor: GuildHqFurnitureType = GuildHqFurnitureType.ClassInstructor; break;
+                    case (int)GuildHqFurnitureType.ConferenceRoom: GuildHqFurnitureType = GuildHqFurnitureType.ConferenceRoom; break;
+                    case (int)GuildHqFurnitureType.InteriorEnvironment: GuildHqFurnitureType = GuildHqFurnitureType.InteriorEnvironment; break;
+                    case (int)GuildHqFurnitureType.MapBoard: GuildHqFurnitureType = GuildHqFurnitureType.MapBoard; break;
+                    case (int)GuildHqFurnitureType.MasterMarkerStone: GuildHqFurnitureType = GuildHqFurnitureType.MasterMarkerStone; break;
+                    case (int)GuildHqFurnitureType.MeetingTable: GuildHqFurnitureType = GuildHqFurnitureType.MeetingTable; break;
+                    case (int)GuildHqFurnitureType.Trophy: GuildHqFurnitureType = GuildHqFurnitureType.Trophy; break;
+                    case (int)GuildHqFurnitureType.WeaponSibyl: GuildHqFurnitureType = GuildHqFurnitureType.WeaponSibyl; break;
+                    case (int)GuildHqFurnitureType.WoughfLumber: GuildHqFurnitureType = GuildHqFurnitureType.WoughfLumber; break;
                     default:
                         reader.ThrowEnumException(typeof(GuildHqFurnitureType), value); break;
                 }
@@ -543,6 +685,32 @@ public sealed partial class GameDataSerializer : TypeModel
                 ProtoWriter.WriteInt32((int)ItemType.Consumable, writer); break;
             case ItemType.Cosmetic:
                 ProtoWriter.WriteInt32((int)ItemType.Cosmetic, writer); break;
+            case ItemType.None: ProtoWriter.WriteInt32((int)ItemType.None, writer); break;
+            case ItemType.SummonTicket: ProtoWriter.WriteInt32((int)ItemType.SummonTicket, writer); break;
+            case ItemType.Gems: ProtoWriter.WriteInt32((int)ItemType.Gems, writer); break;
+            case ItemType.GuildSalary: ProtoWriter.WriteInt32((int)ItemType.GuildSalary, writer); break;
+            case ItemType.DonationTicket: ProtoWriter.WriteInt32((int)ItemType.DonationTicket, writer); break;
+            case ItemType.GuildFunds: ProtoWriter.WriteInt32((int)ItemType.GuildFunds, writer); break;
+            case ItemType.Medal: ProtoWriter.WriteInt32((int)ItemType.Medal, writer); break;
+            case ItemType.Plaque: ProtoWriter.WriteInt32((int)ItemType.Plaque, writer); break;
+            case ItemType.PlayerExperiencePotion30: ProtoWriter.WriteInt32((int)ItemType.PlayerExperiencePotion30, writer); break;
+            case ItemType.EventTicketPotion: ProtoWriter.WriteInt32((int)ItemType.EventTicketPotion, writer); break;
+            case ItemType.BundleOfGold: ProtoWriter.WriteInt32((int)ItemType.BundleOfGold, writer); break;
+            case ItemType.GuildPoints: ProtoWriter.WriteInt32((int)ItemType.GuildPoints, writer); break;
+            case ItemType.IapWelcomePack: ProtoWriter.WriteInt32((int)ItemType.IapWelcomePack, writer); break;
+            case ItemType.IapGrowthPack1: ProtoWriter.WriteInt32((int)ItemType.IapGrowthPack1, writer); break;
+            case ItemType.IapGrowthPack2: ProtoWriter.WriteInt32((int)ItemType.IapGrowthPack2, writer); break;
+            case ItemType.PlayerExperience: ProtoWriter.WriteInt32((int)ItemType.PlayerExperience, writer); break;
+            case ItemType.DynamicItemType: ProtoWriter.WriteInt32((int)ItemType.DynamicItemType, writer); break;
+            case ItemType.TestType1: ProtoWriter.WriteInt32((int)ItemType.TestType1, writer); break;
+            case ItemType.TestType2: ProtoWriter.WriteInt32((int)ItemType.TestType2, writer); break;
+            case ItemType.TestType3: ProtoWriter.WriteInt32((int)ItemType.TestType3, writer); break;
+            case ItemType.TestType4: ProtoWriter.WriteInt32((int)ItemType.TestType4, writer); break;
+            case ItemType.TestType5: ProtoWriter.WriteInt32((int)ItemType.TestType5, writer); break;
+            case ItemType.EventTicket: ProtoWriter.WriteInt32((int)ItemType.EventTicket, writer); break;
+            case ItemType.GuildBattleTicket: ProtoWriter.WriteInt32((int)ItemType.GuildBattleTicket, writer); break;
+            case ItemType.GuildCoin: ProtoWriter.WriteInt32((int)ItemType.GuildCoin, writer); break;
+            case ItemType.XpPotion: ProtoWriter.WriteInt32((int)ItemType.XpPotion, writer); break;
             default:
                 ProtoWriter.ThrowEnumException(writer, obj); break;
         }
@@ -605,6 +773,32 @@ public sealed partial class GameDataSerializer : TypeModel
                 result = ItemType.Consumable; break;
             case (int)ItemType.Cosmetic:
                 result = ItemType.Cosmetic; break;
+            case (int)ItemType.None: result = ItemType.None; break;
+            case (int)ItemType.SummonTicket: result = ItemType.SummonTicket; break;
+            case (int)ItemType.Gems: result = ItemType.Gems; break;
+            case (int)ItemType.GuildSalary: result = ItemType.GuildSalary; break;
+            case (int)ItemType.DonationTicket: result = ItemType.DonationTicket; break;
+            case (int)ItemType.GuildFunds: result = ItemType.GuildFunds; break;
+            case (int)ItemType.Medal: result = ItemType.Medal; break;
+            case (int)ItemType.Plaque: result = ItemType.Plaque; break;
+            case (int)ItemType.PlayerExperiencePotion30: result = ItemType.PlayerExperiencePotion30; break;
+            case (int)ItemType.EventTicketPotion: result = ItemType.EventTicketPotion; break;
+            case (int)ItemType.BundleOfGold: result = ItemType.BundleOfGold; break;
+            case (int)ItemType.GuildPoints: result = ItemType.GuildPoints; break;
+            case (int)ItemType.IapWelcomePack: result = ItemType.IapWelcomePack; break;
+            case (int)ItemType.IapGrowthPack1: result = ItemType.IapGrowthPack1; break;
+            case (int)ItemType.IapGrowthPack2: result = ItemType.IapGrowthPack2; break;
+            case (int)ItemType.PlayerExperience: result = ItemType.PlayerExperience; break;
+            case (int)ItemType.DynamicItemType: result = ItemType.DynamicItemType; break;
+            case (int)ItemType.TestType1: result = ItemType.TestType1; break;
+            case (int)ItemType.TestType2: result = ItemType.TestType2; break;
+            case (int)ItemType.TestType3: result = ItemType.TestType3; break;
+            case (int)ItemType.TestType4: result = ItemType.TestType4; break;
+            case (int)ItemType.TestType5: result = ItemType.TestType5; break;
+            case (int)ItemType.EventTicket: result = ItemType.EventTicket; break;
+            case (int)ItemType.GuildBattleTicket: result = ItemType.GuildBattleTicket; break;
+            case (int)ItemType.GuildCoin: result = ItemType.GuildCoin; break;
+            case (int)ItemType.XpPotion: result = ItemType.XpPotion; break;
             default:
                 reader.ThrowEnumException(typeof(ItemType), value); break;
         }

@@ -64,7 +64,7 @@ public sealed partial class GameDataSerializer : TypeModel
         // MatchmakingIdle is the default and is not sent, so a reader sees it only when the object
         // it merges into already holds that value.
         global::MeldaRa.PlayerGameState __value11 = obj.PlayerGameState;
-        if(__value11 != global::MeldaRa.PlayerGameState.MatchmakingIdle)
+        if(__value11 != global::MeldaRa.PlayerGameState.Ai)
         {
             // The header byte is (14 << 3) | 0 = 112, which fits in one byte. From field 16 onward
             // the header needs two bytes.
@@ -86,6 +86,15 @@ public sealed partial class GameDataSerializer : TypeModel
                 case global::MeldaRa.PlayerGameState.PlayerWon:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
                     break;
+                case global::MeldaRa.PlayerGameState.Ai: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
+                case global::MeldaRa.PlayerGameState.Connected: global::ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
+                case global::MeldaRa.PlayerGameState.Disconnected: global::ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
+                case global::MeldaRa.PlayerGameState.Quit: global::ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
+                case global::MeldaRa.PlayerGameState.Connecting: global::ProtoBuf.ProtoWriter.WriteInt32(12, writer); break;
+                case global::MeldaRa.PlayerGameState.Loading: global::ProtoBuf.ProtoWriter.WriteInt32(13, writer); break;
+                case global::MeldaRa.PlayerGameState.Ready: global::ProtoBuf.ProtoWriter.WriteInt32(14, writer); break;
+                case global::MeldaRa.PlayerGameState.Left: global::ProtoBuf.ProtoWriter.WriteInt32(15, writer); break;
+                case global::MeldaRa.PlayerGameState.Join: global::ProtoBuf.ProtoWriter.WriteInt32(16, writer); break;
                 default:
                     global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, __value11);
                     break;
@@ -126,7 +135,7 @@ public sealed partial class GameDataSerializer : TypeModel
 
         global::MeldaRa.PlayerTurnState __value17 = obj.PlayerTurnState;
         // Update is the default and is omitted, just like MatchmakingIdle above.
-        if(__value17 != global::MeldaRa.PlayerTurnState.Update)
+        if(__value17 != global::MeldaRa.PlayerTurnState.None)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.Variant, writer);
             switch(__value17)
@@ -152,6 +161,20 @@ public sealed partial class GameDataSerializer : TypeModel
                 case global::MeldaRa.PlayerTurnState.PobChoosingMovement:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)6, writer);
                     break;
+                case global::MeldaRa.PlayerTurnState.None: global::ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
+                case global::MeldaRa.PlayerTurnState.StartOfTurn: global::ProtoBuf.ProtoWriter.WriteInt32(8, writer); break;
+                case global::MeldaRa.PlayerTurnState.EndOfTurn: global::ProtoBuf.ProtoWriter.WriteInt32(9, writer); break;
+                case global::MeldaRa.PlayerTurnState.PreGame: global::ProtoBuf.ProtoWriter.WriteInt32(10, writer); break;
+                case global::MeldaRa.PlayerTurnState.SwapWindow: global::ProtoBuf.ProtoWriter.WriteInt32(11, writer); break;
+                case global::MeldaRa.PlayerTurnState.PlayerEffectWindow: global::ProtoBuf.ProtoWriter.WriteInt32(12, writer); break;
+                case global::MeldaRa.PlayerTurnState.MonsterWindow: global::ProtoBuf.ProtoWriter.WriteInt32(13, writer); break;
+                case global::MeldaRa.PlayerTurnState.WaitingOnPlayers: global::ProtoBuf.ProtoWriter.WriteInt32(21, writer); break;
+                case global::MeldaRa.PlayerTurnState.Pickpocket: global::ProtoBuf.ProtoWriter.WriteInt32(22, writer); break;
+                case global::MeldaRa.PlayerTurnState.SelectingCard: global::ProtoBuf.ProtoWriter.WriteInt32(23, writer); break;
+                case global::MeldaRa.PlayerTurnState.PickingTiles: global::ProtoBuf.ProtoWriter.WriteInt32(24, writer); break;
+                case global::MeldaRa.PlayerTurnState.Attacking: global::ProtoBuf.ProtoWriter.WriteInt32(25, writer); break;
+                case global::MeldaRa.PlayerTurnState.Ended: global::ProtoBuf.ProtoWriter.WriteInt32(26, writer); break;
+                case global::MeldaRa.PlayerTurnState.Removed: global::ProtoBuf.ProtoWriter.WriteInt32(27, writer); break;
                 default:
                     global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, __value17);
                     break;
@@ -266,6 +289,15 @@ public sealed partial class GameDataSerializer : TypeModel
                         case 1: __value19 = global::MeldaRa.PlayerGameState.ReadyToStart; break;
                         case 2: __value19 = global::MeldaRa.PlayerGameState.InGameIdle; break;
                         case 3: __value19 = global::MeldaRa.PlayerGameState.PlayerWon; break;
+                        case 4: __value19 = global::MeldaRa.PlayerGameState.Ai; break;
+                        case 5: __value19 = global::MeldaRa.PlayerGameState.Connected; break;
+                        case 6: __value19 = global::MeldaRa.PlayerGameState.Disconnected; break;
+                        case 7: __value19 = global::MeldaRa.PlayerGameState.Quit; break;
+                        case 12: __value19 = global::MeldaRa.PlayerGameState.Connecting; break;
+                        case 13: __value19 = global::MeldaRa.PlayerGameState.Loading; break;
+                        case 14: __value19 = global::MeldaRa.PlayerGameState.Ready; break;
+                        case 15: __value19 = global::MeldaRa.PlayerGameState.Left; break;
+                        case 16: __value19 = global::MeldaRa.PlayerGameState.Join; break;
                         // The value is rejected rather than stored when the number is outside
                         // 0..3.
                         default: reader.ThrowEnumException(typeof(global::MeldaRa.PlayerGameState), __value4); break;
@@ -329,6 +361,20 @@ public sealed partial class GameDataSerializer : TypeModel
                         case 4: __value20 = global::MeldaRa.PlayerTurnState.PobPlace2StarPower; break;
                         case 5: __value20 = global::MeldaRa.PlayerTurnState.PobPlace3StarPower; break;
                         case 6: __value20 = global::MeldaRa.PlayerTurnState.PobChoosingMovement; break;
+                        case 7: __value20 = global::MeldaRa.PlayerTurnState.None; break;
+                        case 8: __value20 = global::MeldaRa.PlayerTurnState.StartOfTurn; break;
+                        case 9: __value20 = global::MeldaRa.PlayerTurnState.EndOfTurn; break;
+                        case 10: __value20 = global::MeldaRa.PlayerTurnState.PreGame; break;
+                        case 11: __value20 = global::MeldaRa.PlayerTurnState.SwapWindow; break;
+                        case 12: __value20 = global::MeldaRa.PlayerTurnState.PlayerEffectWindow; break;
+                        case 13: __value20 = global::MeldaRa.PlayerTurnState.MonsterWindow; break;
+                        case 21: __value20 = global::MeldaRa.PlayerTurnState.WaitingOnPlayers; break;
+                        case 22: __value20 = global::MeldaRa.PlayerTurnState.Pickpocket; break;
+                        case 23: __value20 = global::MeldaRa.PlayerTurnState.SelectingCard; break;
+                        case 24: __value20 = global::MeldaRa.PlayerTurnState.PickingTiles; break;
+                        case 25: __value20 = global::MeldaRa.PlayerTurnState.Attacking; break;
+                        case 26: __value20 = global::MeldaRa.PlayerTurnState.Ended; break;
+                        case 27: __value20 = global::MeldaRa.PlayerTurnState.Removed; break;
                         // The accepted range is 0..6. Anything else throws before PlayerTurnState
                         // is assigned.
                         default: reader.ThrowEnumException(typeof(global::MeldaRa.PlayerTurnState), __value4); break;
@@ -497,6 +543,11 @@ public sealed partial class GameDataSerializer : TypeModel
             case global::MeldaRa.TileUpdate.Action.ReviveTile:
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)8, writer);
                 break;
+            case global::MeldaRa.TileUpdate.Action.Add: global::ProtoBuf.ProtoWriter.WriteInt32(18, writer); break;
+            case global::MeldaRa.TileUpdate.Action.ChangeBmType: global::ProtoBuf.ProtoWriter.WriteInt32(19, writer); break;
+            case global::MeldaRa.TileUpdate.Action.SetAsBasicTile: global::ProtoBuf.ProtoWriter.WriteInt32(20, writer); break;
+            case global::MeldaRa.TileUpdate.Action.SetAsSpecialTile: global::ProtoBuf.ProtoWriter.WriteInt32(21, writer); break;
+            case global::MeldaRa.TileUpdate.Action.SetBlind: global::ProtoBuf.ProtoWriter.WriteInt32(22, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
                 break;
@@ -521,6 +572,11 @@ public sealed partial class GameDataSerializer : TypeModel
             case 6: obj = global::MeldaRa.TileUpdate.Action.ForceBuff; break;
             case 7: obj = global::MeldaRa.TileUpdate.Action.ForceDebuff; break;
             case 8: obj = global::MeldaRa.TileUpdate.Action.ReviveTile; break;
+            case 18: obj = global::MeldaRa.TileUpdate.Action.Add; break;
+            case 19: obj = global::MeldaRa.TileUpdate.Action.ChangeBmType; break;
+            case 20: obj = global::MeldaRa.TileUpdate.Action.SetAsBasicTile; break;
+            case 21: obj = global::MeldaRa.TileUpdate.Action.SetAsSpecialTile; break;
+            case 22: obj = global::MeldaRa.TileUpdate.Action.SetBlind; break;
             default: reader.ThrowEnumException(typeof(global::MeldaRa.TileUpdate.Action), num); break;
         }
         return obj;
@@ -542,6 +598,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case global::MeldaRa.StarRating.Three:
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
                 break;
+            case global::MeldaRa.StarRating.Four: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
+            case global::MeldaRa.StarRating.Five: global::ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
                 break;
@@ -556,6 +614,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case 0: obj = global::MeldaRa.StarRating.One; break;
             case 1: obj = global::MeldaRa.StarRating.Two; break;
             case 2: obj = global::MeldaRa.StarRating.Three; break;
+            case 4: obj = global::MeldaRa.StarRating.Four; break;
+            case 5: obj = global::MeldaRa.StarRating.Five; break;
             default: reader.ThrowEnumException(typeof(global::MeldaRa.StarRating), num); break;
         }
         return obj;
@@ -577,6 +637,10 @@ public sealed partial class GameDataSerializer : TypeModel
             case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.AIHard:
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
                 break;
+            case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.StoryBattleOrEventBattle: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
+            case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.StoryBattle: global::ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
+            case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.EventBattle: global::ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
+            case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.GuildBattle: global::ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
                 break;
@@ -592,6 +656,10 @@ public sealed partial class GameDataSerializer : TypeModel
             case 1: obj = global::MeldaRa.Quests.PlayGameObjective.PlayGameType.Ranked; break;
             case 2: obj = global::MeldaRa.Quests.PlayGameObjective.PlayGameType.AIEasy; break;
             case 3: obj = global::MeldaRa.Quests.PlayGameObjective.PlayGameType.AIHard; break;
+            case 4: obj = global::MeldaRa.Quests.PlayGameObjective.PlayGameType.StoryBattleOrEventBattle; break;
+            case 5: obj = global::MeldaRa.Quests.PlayGameObjective.PlayGameType.StoryBattle; break;
+            case 6: obj = global::MeldaRa.Quests.PlayGameObjective.PlayGameType.EventBattle; break;
+            case 7: obj = global::MeldaRa.Quests.PlayGameObjective.PlayGameType.GuildBattle; break;
             default: reader.ThrowEnumException(typeof(global::MeldaRa.Quests.PlayGameObjective.PlayGameType), num); break;
         }
         return obj;
@@ -613,6 +681,13 @@ public sealed partial class GameDataSerializer : TypeModel
             case global::MeldaRa.Iap.IapPurchaseStoreType.SteamStore:
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
                 break;
+            case global::MeldaRa.Iap.IapPurchaseStoreType.Android: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
+            case global::MeldaRa.Iap.IapPurchaseStoreType.iOs: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
+            case global::MeldaRa.Iap.IapPurchaseStoreType.ForceIapValidation: global::ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
+            case global::MeldaRa.Iap.IapPurchaseStoreType.Google: global::ProtoBuf.ProtoWriter.WriteInt32(9, writer); break;
+            case global::MeldaRa.Iap.IapPurchaseStoreType.Apple: global::ProtoBuf.ProtoWriter.WriteInt32(10, writer); break;
+            case global::MeldaRa.Iap.IapPurchaseStoreType.Facebook: global::ProtoBuf.ProtoWriter.WriteInt32(11, writer); break;
+            case global::MeldaRa.Iap.IapPurchaseStoreType.Debug: global::ProtoBuf.ProtoWriter.WriteInt32(12, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
                 break;
@@ -627,6 +702,13 @@ public sealed partial class GameDataSerializer : TypeModel
             case 0: obj = global::MeldaRa.Iap.IapPurchaseStoreType.AppleAppStore; break;
             case 1: obj = global::MeldaRa.Iap.IapPurchaseStoreType.GooglePlay; break;
             case 2: obj = global::MeldaRa.Iap.IapPurchaseStoreType.SteamStore; break;
+            case 3: obj = global::MeldaRa.Iap.IapPurchaseStoreType.Android; break;
+            case 4: obj = global::MeldaRa.Iap.IapPurchaseStoreType.iOs; break;
+            case 5: obj = global::MeldaRa.Iap.IapPurchaseStoreType.ForceIapValidation; break;
+            case 9: obj = global::MeldaRa.Iap.IapPurchaseStoreType.Google; break;
+            case 10: obj = global::MeldaRa.Iap.IapPurchaseStoreType.Apple; break;
+            case 11: obj = global::MeldaRa.Iap.IapPurchaseStoreType.Facebook; break;
+            case 12: obj = global::MeldaRa.Iap.IapPurchaseStoreType.Debug; break;
             default: reader.ThrowEnumException(typeof(global::MeldaRa.Iap.IapPurchaseStoreType), num); break;
         }
         return obj;
@@ -643,6 +725,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case global::MeldaRa.GachaRequestType.BasicPurchase:
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
                 break;
+            case global::MeldaRa.GachaRequestType.Purchase: global::ProtoBuf.ProtoWriter.WriteInt32(1, writer); break;
+            case global::MeldaRa.GachaRequestType.GachaPull: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
                 break;
@@ -655,6 +739,8 @@ public sealed partial class GameDataSerializer : TypeModel
         switch(num)
         {
             case 0: obj = global::MeldaRa.GachaRequestType.BasicPurchase; break;
+            case 1: obj = global::MeldaRa.GachaRequestType.Purchase; break;
+            case 3: obj = global::MeldaRa.GachaRequestType.GachaPull; break;
             default: reader.ThrowEnumException(typeof(global::MeldaRa.GachaRequestType), num); break;
         }
         return obj;
@@ -673,6 +759,10 @@ public sealed partial class GameDataSerializer : TypeModel
             case global::MeldaRa.CurrencyPricePref.Soft:
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
                 break;
+            case global::MeldaRa.CurrencyPricePref.Default: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
+            case global::MeldaRa.CurrencyPricePref.Alt: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
+            case global::MeldaRa.CurrencyPricePref.Gems: global::ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
+            case global::MeldaRa.CurrencyPricePref.Free: global::ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
                 break;
@@ -686,6 +776,10 @@ public sealed partial class GameDataSerializer : TypeModel
         {
             case 0: obj = global::MeldaRa.CurrencyPricePref.Hard; break;
             case 1: obj = global::MeldaRa.CurrencyPricePref.Soft; break;
+            case 2: obj = global::MeldaRa.CurrencyPricePref.Default; break;
+            case 3: obj = global::MeldaRa.CurrencyPricePref.Alt; break;
+            case 6: obj = global::MeldaRa.CurrencyPricePref.Gems; break;
+            case 7: obj = global::MeldaRa.CurrencyPricePref.Free; break;
             default: reader.ThrowEnumException(typeof(global::MeldaRa.CurrencyPricePref), num); break;
         }
         return obj;

@@ -113,6 +113,10 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         else if(value==global::MeldaRa.EncounterCategory.BOSS){ ProtoBuf.ProtoWriter.WriteInt32(1,dest); }
         else if(value==global::MeldaRa.EncounterCategory.SPECIAL){ ProtoBuf.ProtoWriter.WriteInt32(2,dest); }
         else if(value==global::MeldaRa.EncounterCategory.RAID_BOSS){ ProtoBuf.ProtoWriter.WriteInt32(3,dest); }
+        else if (value == global::MeldaRa.EncounterCategory.None) { ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
+        else if (value == global::MeldaRa.EncounterCategory.Guild) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+        else if (value == global::MeldaRa.EncounterCategory.Event) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+        else if (value == global::MeldaRa.EncounterCategory.Story) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
         else { ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); }
     }
 
@@ -126,6 +130,10 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         else if(found==1){result=global::MeldaRa.EncounterCategory.BOSS;}
         else if(found==2){result=global::MeldaRa.EncounterCategory.SPECIAL;}
         else if(found==3){result=global::MeldaRa.EncounterCategory.RAID_BOSS;}
+        else if (found == 4) { result = global::MeldaRa.EncounterCategory.None; }
+        else if (found == 5) { result = global::MeldaRa.EncounterCategory.Guild; }
+        else if (found == 6) { result = global::MeldaRa.EncounterCategory.Event; }
+        else if (found == 7) { result = global::MeldaRa.EncounterCategory.Story; }
         else{source.ThrowEnumException(typeof(global::MeldaRa.EncounterCategory), found);}
         return result;
     }
@@ -148,6 +156,20 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         else if(value==global::MeldaRa.Ecs.ObjectiveType.Type.BUY){ ProtoBuf.ProtoWriter.WriteInt32(11,dest); }
         else if(value==global::MeldaRa.Ecs.ObjectiveType.Type.ADMIRAL_LOUNGE_SAIL_INTERSECT){ ProtoBuf.ProtoWriter.WriteInt32(12,dest); }
         else if(value==global::MeldaRa.Ecs.ObjectiveType.Type.ACCEPT_TRADE){ ProtoBuf.ProtoWriter.WriteInt32(13,dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.JoinStoryBattle) { ProtoBuf.ProtoWriter.WriteInt32(14, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.JoinEventBattle) { ProtoBuf.ProtoWriter.WriteInt32(15, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.JoinGuildBattle) { ProtoBuf.ProtoWriter.WriteInt32(16, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.JoinStoryOrEventBattle) { ProtoBuf.ProtoWriter.WriteInt32(17, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.WinStoryBattle) { ProtoBuf.ProtoWriter.WriteInt32(18, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.BuyGacha) { ProtoBuf.ProtoWriter.WriteInt32(19, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.LevelUpCard) { ProtoBuf.ProtoWriter.WriteInt32(20, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.UseGroupFinder) { ProtoBuf.ProtoWriter.WriteInt32(21, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.ClientAction) { ProtoBuf.ProtoWriter.WriteInt32(22, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.BuyFromGuildShop) { ProtoBuf.ProtoWriter.WriteInt32(23, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.EvolveCard) { ProtoBuf.ProtoWriter.WriteInt32(24, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.AttainDeckScore) { ProtoBuf.ProtoWriter.WriteInt32(25, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.BuyGold) { ProtoBuf.ProtoWriter.WriteInt32(26, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.ConsumeXpPotion) { ProtoBuf.ProtoWriter.WriteInt32(27, dest); }
         else { ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); }
     }
 
@@ -170,6 +192,20 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         else if(found==11){result=global::MeldaRa.Ecs.ObjectiveType.Type.BUY;}
         else if(found==12){result=global::MeldaRa.Ecs.ObjectiveType.Type.ADMIRAL_LOUNGE_SAIL_INTERSECT;}
         else if(found==13){result=global::MeldaRa.Ecs.ObjectiveType.Type.ACCEPT_TRADE;}
+        else if (found == 14) { result = global::MeldaRa.Ecs.ObjectiveType.Type.JoinStoryBattle; }
+        else if (found == 15) { result = global::MeldaRa.Ecs.ObjectiveType.Type.JoinEventBattle; }
+        else if (found == 16) { result = global::MeldaRa.Ecs.ObjectiveType.Type.JoinGuildBattle; }
+        else if (found == 17) { result = global::MeldaRa.Ecs.ObjectiveType.Type.JoinStoryOrEventBattle; }
+        else if (found == 18) { result = global::MeldaRa.Ecs.ObjectiveType.Type.WinStoryBattle; }
+        else if (found == 19) { result = global::MeldaRa.Ecs.ObjectiveType.Type.BuyGacha; }
+        else if (found == 20) { result = global::MeldaRa.Ecs.ObjectiveType.Type.LevelUpCard; }
+        else if (found == 21) { result = global::MeldaRa.Ecs.ObjectiveType.Type.UseGroupFinder; }
+        else if (found == 22) { result = global::MeldaRa.Ecs.ObjectiveType.Type.ClientAction; }
+        else if (found == 23) { result = global::MeldaRa.Ecs.ObjectiveType.Type.BuyFromGuildShop; }
+        else if (found == 24) { result = global::MeldaRa.Ecs.ObjectiveType.Type.EvolveCard; }
+        else if (found == 25) { result = global::MeldaRa.Ecs.ObjectiveType.Type.AttainDeckScore; }
+        else if (found == 26) { result = global::MeldaRa.Ecs.ObjectiveType.Type.BuyGold; }
+        else if (found == 27) { result = global::MeldaRa.Ecs.ObjectiveType.Type.ConsumeXpPotion; }
         else{source.ThrowEnumException(typeof(global::MeldaRa.Ecs.ObjectiveType.Type), found);}
         return result;
     }
@@ -179,6 +215,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         // Only 0 and 1 are valid on the wire. Anything else throws, both here and in Read.
         if(value==global::MeldaRa.GachaImage.mysterybox){ ProtoBuf.ProtoWriter.WriteInt32(0,dest); }
         else if(value==global::MeldaRa.GachaImage.mysteryship){ ProtoBuf.ProtoWriter.WriteInt32(1,dest); }
+        else if (value == global::MeldaRa.GachaImage.Default) { ProtoBuf.ProtoWriter.WriteInt32(2, dest); }
+        else if (value == global::MeldaRa.GachaImage.Red) { ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
         else { ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); }
     }
 
@@ -188,6 +226,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         int found=source.ReadInt32();
         if(found==0){result=global::MeldaRa.GachaImage.mysterybox;}
         else if(found==1){result=global::MeldaRa.GachaImage.mysteryship;}
+        else if (found == 2) { result = global::MeldaRa.GachaImage.Default; }
+        else if (found == 3) { result = global::MeldaRa.GachaImage.Red; }
         else{source.ThrowEnumException(typeof(global::MeldaRa.GachaImage), found);}
         return result;
     }
@@ -283,6 +323,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         // NORMAL is 0 and LARGE is 1 on the wire. Read uses the same mapping.
         if(value==global::MeldaRa.MonsterType.NORMAL){ ProtoBuf.ProtoWriter.WriteInt32(0,dest); }
         else if(value==global::MeldaRa.MonsterType.LARGE){ ProtoBuf.ProtoWriter.WriteInt32(1,dest); }
+        else if (value == global::MeldaRa.MonsterType.Boss) { ProtoBuf.ProtoWriter.WriteInt32(2, dest); }
+        else if (value == global::MeldaRa.MonsterType.Minion) { ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
         else { ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); }
     }
 
@@ -292,6 +334,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         int found=source.ReadInt32();
         if(found==0){result=global::MeldaRa.MonsterType.NORMAL;}
         else if(found==1){result=global::MeldaRa.MonsterType.LARGE;}
+        else if (found == 2) { result = global::MeldaRa.MonsterType.Boss; }
+        else if (found == 3) { result = global::MeldaRa.MonsterType.Minion; }
         else{source.ThrowEnumException(typeof(global::MeldaRa.MonsterType), found);}
         return result;
     }

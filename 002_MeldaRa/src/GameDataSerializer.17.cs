@@ -29,6 +29,13 @@ using MeldaRa.Iap;
 							{
 								// Any value outside the five named members throws here, so no
 								// number is written that the reader would reject.
+								if (itemAvailability == ItemAvailability.Available) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+								else if (itemAvailability == ItemAvailability.Unclaimed) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+								else if (itemAvailability == ItemAvailability.Error) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
+								else if (itemAvailability == ItemAvailability.EventUnClaimed) { ProtoBuf.ProtoWriter.WriteInt32(8, dest); }
+								else if (itemAvailability == ItemAvailability.IapUnclaimed) { ProtoBuf.ProtoWriter.WriteInt32(9, dest); }
+								else if (itemAvailability == ItemAvailability.Common) { ProtoBuf.ProtoWriter.WriteInt32(15, dest); }
+								else
 								ProtoWriter.ThrowEnumException(dest, value);
 							}
 							else
@@ -81,6 +88,12 @@ using MeldaRa.Iap;
 			case 4:
 				itemAvailability = ItemAvailability.Best;
 				break;
+			case 5: itemAvailability = ItemAvailability.Available; break;
+			case 6: itemAvailability = ItemAvailability.Unclaimed; break;
+			case 7: itemAvailability = ItemAvailability.Error; break;
+			case 8: itemAvailability = ItemAvailability.EventUnClaimed; break;
+			case 9: itemAvailability = ItemAvailability.IapUnclaimed; break;
+			case 15: itemAvailability = ItemAvailability.Common; break;
 			default:
 				// This throws, so the default assigned above is never returned for an unknown
 				// number.
@@ -144,6 +157,23 @@ using MeldaRa.Iap;
 			case TradeType.Element11:
 				ProtoWriter.WriteInt32(14, dest);
 				break;
+			case TradeType.GoldShop: ProtoWriter.WriteInt32(15, dest); break;
+			case TradeType.Sell: ProtoWriter.WriteInt32(16, dest); break;
+			case TradeType.Trade: ProtoWriter.WriteInt32(17, dest); break;
+			case TradeType.Gacha: ProtoWriter.WriteInt32(18, dest); break;
+			case TradeType.EvolveCard: ProtoWriter.WriteInt32(19, dest); break;
+			case TradeType.SellCard: ProtoWriter.WriteInt32(20, dest); break;
+			case TradeType.GuildMemberShop: ProtoWriter.WriteInt32(21, dest); break;
+			case TradeType.BuyGuildCard: ProtoWriter.WriteInt32(22, dest); break;
+			case TradeType.GuildDonation: ProtoWriter.WriteInt32(23, dest); break;
+			case TradeType.Uncategorized: ProtoWriter.WriteInt32(24, dest); break;
+			case TradeType.IapInvoice: ProtoWriter.WriteInt32(25, dest); break;
+			case TradeType.CollectUnclaimedItem: ProtoWriter.WriteInt32(26, dest); break;
+			case TradeType.ConsumeItem: ProtoWriter.WriteInt32(27, dest); break;
+			case TradeType.IsIapTransactionIdAlreadyProcessed: ProtoWriter.WriteInt32(28, dest); break;
+			case TradeType.BuyPlayerItem: ProtoWriter.WriteInt32(29, dest); break;
+			case TradeType.ClaimItem: ProtoWriter.WriteInt32(45, dest); break;
+			case TradeType.GoldBought: ProtoWriter.WriteInt32(46, dest); break;
 			default:
 				ProtoWriter.ThrowEnumException(dest, value);
 				break;
@@ -201,6 +231,23 @@ using MeldaRa.Iap;
 			case 14:
 				tradeType = TradeType.Element11;
 				break;
+			case 15: tradeType = TradeType.GoldShop; break;
+			case 16: tradeType = TradeType.Sell; break;
+			case 17: tradeType = TradeType.Trade; break;
+			case 18: tradeType = TradeType.Gacha; break;
+			case 19: tradeType = TradeType.EvolveCard; break;
+			case 20: tradeType = TradeType.SellCard; break;
+			case 21: tradeType = TradeType.GuildMemberShop; break;
+			case 22: tradeType = TradeType.BuyGuildCard; break;
+			case 23: tradeType = TradeType.GuildDonation; break;
+			case 24: tradeType = TradeType.Uncategorized; break;
+			case 25: tradeType = TradeType.IapInvoice; break;
+			case 26: tradeType = TradeType.CollectUnclaimedItem; break;
+			case 27: tradeType = TradeType.ConsumeItem; break;
+			case 28: tradeType = TradeType.IsIapTransactionIdAlreadyProcessed; break;
+			case 29: tradeType = TradeType.BuyPlayerItem; break;
+			case 45: tradeType = TradeType.ClaimItem; break;
+			case 46: tradeType = TradeType.GoldBought; break;
 			default:
 				source.ThrowEnumException(typeof(TradeType), wireValue);
 				break;
@@ -358,7 +405,7 @@ using MeldaRa.Iap;
 			IapPurchaseStoreType iapPurchaseStoreType = iapProductInvoice.IapPurchaseStoreType;
 			// Google maps to 0 and is never sent. On read, an absent field 2 leaves the property
 			// at the new object's initial value.
-			if (iapPurchaseStoreType != IapPurchaseStoreType.Google)
+			if (iapPurchaseStoreType != IapPurchaseStoreType.Android)
 			{
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				IapPurchaseStoreType iapPurchaseStoreType2 = iapPurchaseStoreType;
@@ -368,6 +415,14 @@ using MeldaRa.Iap;
 					{
 						if (iapPurchaseStoreType2 != IapPurchaseStoreType.Facebook)
 						{
+							if (iapPurchaseStoreType2 == IapPurchaseStoreType.Android) { ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.iOs) { ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.ForceIapValidation) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.AppleAppStore) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.GooglePlay) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.SteamStore) { ProtoBuf.ProtoWriter.WriteInt32(8, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.Debug) { ProtoBuf.ProtoWriter.WriteInt32(12, dest); }
+							else
 							ProtoWriter.ThrowEnumException(dest, iapPurchaseStoreType2);
 						}
 						else
@@ -513,6 +568,13 @@ using MeldaRa.Iap;
 						case 2:
 							iapPurchaseStoreType = IapPurchaseStoreType.Facebook;
 							break;
+						case 3: iapPurchaseStoreType = IapPurchaseStoreType.Android; break;
+						case 4: iapPurchaseStoreType = IapPurchaseStoreType.iOs; break;
+						case 5: iapPurchaseStoreType = IapPurchaseStoreType.ForceIapValidation; break;
+						case 6: iapPurchaseStoreType = IapPurchaseStoreType.AppleAppStore; break;
+						case 7: iapPurchaseStoreType = IapPurchaseStoreType.GooglePlay; break;
+						case 8: iapPurchaseStoreType = IapPurchaseStoreType.SteamStore; break;
+						case 12: iapPurchaseStoreType = IapPurchaseStoreType.Debug; break;
 						default:
 							// A store number outside 0–2 throws and fails the whole invoice.
 							source.ThrowEnumException(typeof(IapPurchaseStoreType), wireValue);
@@ -555,12 +617,15 @@ using MeldaRa.Iap;
 				TypeModel.ThrowUnexpectedSubtype(typeof(GachaRequest), gachaRequest.GetType());
 			}
 			GachaRequestType gachaRequestType = gachaRequest.GachaRequestType;
-			if (gachaRequestType != GachaRequestType.GachaPull)
+			if (gachaRequestType != GachaRequestType.Purchase)
 			{
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				GachaRequestType gachaRequestType2 = gachaRequestType;
 				if (gachaRequestType2 != GachaRequestType.GachaPull)
 				{
+					if (gachaRequestType2 == GachaRequestType.Purchase) { ProtoBuf.ProtoWriter.WriteInt32(1, dest); }
+					else if (gachaRequestType2 == GachaRequestType.BasicPurchase) { ProtoBuf.ProtoWriter.WriteInt32(2, dest); }
+					else
 					ProtoWriter.ThrowEnumException(dest, gachaRequestType2);
 				}
 				else
@@ -577,7 +642,7 @@ using MeldaRa.Iap;
 			// The wire mapping is Gems = 0 and Free = 1. Adding a preference needs a case here and
 			// in the reader.
 			CurrencyPricePref currencyPricePref = gachaRequest.CurrencyPricePref;
-			if (currencyPricePref != CurrencyPricePref.Gems)
+			if (currencyPricePref != CurrencyPricePref.Default)
 			{
 				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 				CurrencyPricePref currencyPricePref2 = currencyPricePref;
@@ -585,6 +650,11 @@ using MeldaRa.Iap;
 				{
 					if (currencyPricePref2 != CurrencyPricePref.Free)
 					{
+						if (currencyPricePref2 == CurrencyPricePref.Default) { ProtoBuf.ProtoWriter.WriteInt32(2, dest); }
+						else if (currencyPricePref2 == CurrencyPricePref.Alt) { ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
+						else if (currencyPricePref2 == CurrencyPricePref.Hard) { ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
+						else if (currencyPricePref2 == CurrencyPricePref.Soft) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+						else
 						ProtoWriter.ThrowEnumException(dest, currencyPricePref2);
 					}
 					else
@@ -634,6 +704,10 @@ using MeldaRa.Iap;
 							case 1:
 								currencyPricePref = CurrencyPricePref.Free;
 								break;
+							case 2: currencyPricePref = CurrencyPricePref.Default; break;
+							case 3: currencyPricePref = CurrencyPricePref.Alt; break;
+							case 4: currencyPricePref = CurrencyPricePref.Hard; break;
+							case 5: currencyPricePref = CurrencyPricePref.Soft; break;
 							default:
 								source.ThrowEnumException(typeof(CurrencyPricePref), wireValue);
 								break;
@@ -668,6 +742,8 @@ using MeldaRa.Iap;
 					case 0:
 						gachaRequestType = GachaRequestType.GachaPull;
 						break;
+					case 1: gachaRequestType = GachaRequestType.Purchase; break;
+					case 2: gachaRequestType = GachaRequestType.BasicPurchase; break;
 					default:
 						source.ThrowEnumException(typeof(GachaRequestType), wireValue);
 						break;
@@ -761,7 +837,7 @@ using MeldaRa.Iap;
 				ProtoWriter.WriteString(id, dest);
 			}
 			PlayerItemType playerItemType = playerItemDef.PlayerItemType;
-			if (playerItemType != PlayerItemType.Card)
+			if (playerItemType != PlayerItemType.Currency)
 			{
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				PlayerItemType playerItemType2 = playerItemType;
@@ -769,6 +845,11 @@ using MeldaRa.Iap;
 				{
 					if (playerItemType2 != PlayerItemType.Item)
 					{
+						if (playerItemType2 == PlayerItemType.Currency) { ProtoBuf.ProtoWriter.WriteInt32(2, dest); }
+						else if (playerItemType2 == PlayerItemType.Catalysts) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+						else if (playerItemType2 == PlayerItemType.NotOwned) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+						else if (playerItemType2 == PlayerItemType.Owned) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
+						else
 						ProtoWriter.ThrowEnumException(dest, playerItemType2);
 					}
 					else
@@ -793,6 +874,10 @@ using MeldaRa.Iap;
 				{
 					ProtoWriter.WriteInt32(itemTypeValue, dest);
 				}
+				else if (itemTypeValue > 24 && itemTypeValue <= (int)ItemType.XpPotion)
+				{
+					ProtoWriter.WriteInt32(itemTypeValue, dest);
+				}
 				else
 				{
 					ProtoWriter.ThrowEnumException(dest, itemType);
@@ -801,7 +886,7 @@ using MeldaRa.Iap;
 			// The mapping is the same as the standalone ItemAvailability writer, but here it is
 			// carried in field 4. Limited (0) is omitted.
 			ItemAvailability itemAvailability = playerItemDef.ItemAvailability;
-			if (itemAvailability != ItemAvailability.Limited)
+			if (itemAvailability != ItemAvailability.Available)
 			{
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 				ItemAvailability itemAvailability2 = itemAvailability;
@@ -815,6 +900,13 @@ using MeldaRa.Iap;
 							{
 								if (itemAvailability2 != ItemAvailability.Best)
 								{
+									if (itemAvailability2 == ItemAvailability.Available) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+									else if (itemAvailability2 == ItemAvailability.Unclaimed) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+									else if (itemAvailability2 == ItemAvailability.Error) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
+									else if (itemAvailability2 == ItemAvailability.EventUnClaimed) { ProtoBuf.ProtoWriter.WriteInt32(8, dest); }
+									else if (itemAvailability2 == ItemAvailability.IapUnclaimed) { ProtoBuf.ProtoWriter.WriteInt32(9, dest); }
+									else if (itemAvailability2 == ItemAvailability.Common) { ProtoBuf.ProtoWriter.WriteInt32(15, dest); }
+									else
 									ProtoWriter.ThrowEnumException(dest, itemAvailability2);
 								}
 								else

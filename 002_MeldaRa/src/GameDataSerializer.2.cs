@@ -99,6 +99,9 @@
                             global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
                             break;
                         }
+                    case global::MeldaRa.ChatHistoryRequestType.Store: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                    case global::MeldaRa.ChatHistoryRequestType.Fetch: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                    case global::MeldaRa.ChatHistoryRequestType.GetChatHistory: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
                     default:
                         {
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.ChatHistoryRequestType);
@@ -159,6 +162,9 @@
                                         obj.ChatHistoryRequestType = global::MeldaRa.ChatHistoryRequestType.Add;
                                         break;
                                     }
+                                case 2: obj.ChatHistoryRequestType = global::MeldaRa.ChatHistoryRequestType.Store; break;
+                                case 3: obj.ChatHistoryRequestType = global::MeldaRa.ChatHistoryRequestType.Fetch; break;
+                                case 6: obj.ChatHistoryRequestType = global::MeldaRa.ChatHistoryRequestType.GetChatHistory; break;
                                 default:
                                     {
                                         // Any number outside 0..1 throws, and the whole message
@@ -246,6 +252,10 @@
                             global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
                             break;
                         }
+                    case global::MeldaRa.EntityRequestType.GetEntityPool: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                    case global::MeldaRa.EntityRequestType.GetEntity: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                    case global::MeldaRa.EntityRequestType.EntityAction: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                    case global::MeldaRa.EntityRequestType.EntityEvent: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
                     default:
                         {
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.EntityRequestType);
@@ -306,6 +316,10 @@
                                         obj.EntityRequestType = global::MeldaRa.EntityRequestType.Release;
                                         break;
                                     }
+                                case 4: obj.EntityRequestType = global::MeldaRa.EntityRequestType.GetEntityPool; break;
+                                case 5: obj.EntityRequestType = global::MeldaRa.EntityRequestType.GetEntity; break;
+                                case 6: obj.EntityRequestType = global::MeldaRa.EntityRequestType.EntityAction; break;
+                                case 7: obj.EntityRequestType = global::MeldaRa.EntityRequestType.EntityEvent; break;
                                 default:
                                     {
                                         // An unrecognised number throws, so a newer sender's
@@ -386,6 +400,10 @@
                             global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
                             break;
                         }
+                    case global::MeldaRa.EntityRequestType.GetEntityPool: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                    case global::MeldaRa.EntityRequestType.GetEntity: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                    case global::MeldaRa.EntityRequestType.EntityAction: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                    case global::MeldaRa.EntityRequestType.EntityEvent: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
                     default:
                         {
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.EntityRequestType);
@@ -456,6 +474,10 @@
                                         obj.EntityRequestType = global::MeldaRa.EntityRequestType.Release;
                                         break;
                                     }
+                                case 4: obj.EntityRequestType = global::MeldaRa.EntityRequestType.GetEntityPool; break;
+                                case 5: obj.EntityRequestType = global::MeldaRa.EntityRequestType.GetEntity; break;
+                                case 6: obj.EntityRequestType = global::MeldaRa.EntityRequestType.EntityAction; break;
+                                case 7: obj.EntityRequestType = global::MeldaRa.EntityRequestType.EntityEvent; break;
                                 default:
                                     {
                                         source.ThrowEnumException(typeof(global::MeldaRa.EntityRequestType), value);
@@ -535,6 +557,8 @@
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
                         break;
                     }
+                case global::MeldaRa.AuthenticationType.InstallId: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case global::MeldaRa.AuthenticationType.Facebook: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
                 default:
                     {
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj);
@@ -561,6 +585,8 @@
                     {
                         return global::MeldaRa.AuthenticationType.Ios;
                     }
+                case 2: return global::MeldaRa.AuthenticationType.InstallId;
+                case 3: return global::MeldaRa.AuthenticationType.Facebook;
                 default:
                     {
                         source.ThrowEnumException(typeof(global::MeldaRa.AuthenticationType), value);
@@ -639,6 +665,10 @@
                             global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
                             break;
                         }
+                    case global::MeldaRa.GuildRank.None: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                    case global::MeldaRa.GuildRank.Master: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+                    case global::MeldaRa.GuildRank.SecondInCommand: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+                    case global::MeldaRa.GuildRank.TrialMember: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
                     default:
                         {
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.GuildRank);
@@ -669,6 +699,7 @@
                             global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
                             break;
                         }
+                    case global::MeldaRa.OnlineStatus.Offline: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
                     default:
                         {
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.OnlineStatus);
@@ -784,6 +815,10 @@
                                         obj.GuildRank = global::MeldaRa.GuildRank.Member;
                                         break;
                                     }
+                                case 4: obj.GuildRank = global::MeldaRa.GuildRank.None; break;
+                                case 7: obj.GuildRank = global::MeldaRa.GuildRank.Master; break;
+                                case 8: obj.GuildRank = global::MeldaRa.GuildRank.SecondInCommand; break;
+                                case 10: obj.GuildRank = global::MeldaRa.GuildRank.TrialMember; break;
                                 default:
                                     {
                                         // A rank number outside 0..3 throws, so the whole profile
@@ -818,6 +853,7 @@
                                         obj.OnlineStatus = global::MeldaRa.OnlineStatus.Online;
                                         break;
                                     }
+                                case 3: obj.OnlineStatus = global::MeldaRa.OnlineStatus.Offline; break;
                                 default:
                                     {
                                         // Only 0 and 1 are accepted. Any other status number
@@ -890,6 +926,9 @@
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)2, (dest));
                         break;
                     }
+                case global::MeldaRa.AuthenticationResponse.FailureReason.NotExisting: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case global::MeldaRa.AuthenticationResponse.FailureReason.AccessDenied: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                case global::MeldaRa.AuthenticationResponse.FailureReason.Banned: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
                 default:
                     {
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj);

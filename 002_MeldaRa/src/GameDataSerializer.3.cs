@@ -15,9 +15,12 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         int number = source.ReadInt32();
         switch (number)
 	    {
-            case 0: return global::MeldaRa.AuthenticationResponse.FailureReason.NotExisting;
-            case 1: return global::MeldaRa.AuthenticationResponse.FailureReason.AccessDenied;
-            case 2: return global::MeldaRa.AuthenticationResponse.FailureReason.Banned;
+            case (int)global::MeldaRa.AuthenticationResponse.FailureReason.NotExisting: return global::MeldaRa.AuthenticationResponse.FailureReason.NotExisting;
+            case (int)global::MeldaRa.AuthenticationResponse.FailureReason.AccessDenied: return global::MeldaRa.AuthenticationResponse.FailureReason.AccessDenied;
+            case (int)global::MeldaRa.AuthenticationResponse.FailureReason.Banned: return global::MeldaRa.AuthenticationResponse.FailureReason.Banned;
+            case (int)global::MeldaRa.AuthenticationResponse.FailureReason.AuthenticationFailureReasonUnknown: return global::MeldaRa.AuthenticationResponse.FailureReason.AuthenticationFailureReasonUnknown;
+            case (int)global::MeldaRa.AuthenticationResponse.FailureReason.NonceRejected: return global::MeldaRa.AuthenticationResponse.FailureReason.NonceRejected;
+            case (int)global::MeldaRa.AuthenticationResponse.FailureReason.AccountDetailsRejected: return global::MeldaRa.AuthenticationResponse.FailureReason.AccountDetailsRejected;
             default:
                 source.ThrowEnumException(typeof(global::MeldaRa.AuthenticationResponse.FailureReason), number);
                 // This return only satisfies the compiler; ThrowEnumException throws.
@@ -74,6 +77,12 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case global::MeldaRa.GameInstallCommand.ChunkReceived: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
             case global::MeldaRa.GameInstallCommand.FinishInstallRequest: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
             case global::MeldaRa.GameInstallCommand.FinishInstallAck: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+            case global::MeldaRa.GameInstallCommand.Create: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+            case global::MeldaRa.GameInstallCommand.LinkAccount: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+            case global::MeldaRa.GameInstallCommand.UnlinkAccount: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+            case global::MeldaRa.GameInstallCommand.SetNickName: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+            case global::MeldaRa.GameInstallCommand.GetLinkedAccount: global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
+            case global::MeldaRa.GameInstallCommand.AddNew: global::ProtoBuf.ProtoWriter.WriteInt32(15, dest); break;
             default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
         }
     }
@@ -93,6 +102,12 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 2: return global::MeldaRa.GameInstallCommand.ChunkReceived;
             case 3: return global::MeldaRa.GameInstallCommand.FinishInstallRequest;
             case 4: return global::MeldaRa.GameInstallCommand.FinishInstallAck;
+            case 5: return global::MeldaRa.GameInstallCommand.Create;
+            case 6: return global::MeldaRa.GameInstallCommand.LinkAccount;
+            case 7: return global::MeldaRa.GameInstallCommand.UnlinkAccount;
+            case 8: return global::MeldaRa.GameInstallCommand.SetNickName;
+            case 9: return global::MeldaRa.GameInstallCommand.GetLinkedAccount;
+            case 15: return global::MeldaRa.GameInstallCommand.AddNew;
             default:
                 source.ThrowEnumException(typeof(global::MeldaRa.GameInstallCommand), number);
                 return default(global::MeldaRa.GameInstallCommand);
@@ -115,6 +130,11 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case global::MeldaRa.GameInstallResponseStatus.FailureAccessDenied: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
             case global::MeldaRa.GameInstallResponseStatus.HashMismatch: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
             case global::MeldaRa.GameInstallResponseStatus.FailureClientCompatibility: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+            case global::MeldaRa.GameInstallResponseStatus.NickNameExists: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+            case global::MeldaRa.GameInstallResponseStatus.InvalidNickName: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+            case global::MeldaRa.GameInstallResponseStatus.AlreadyLinked: global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
+            case global::MeldaRa.GameInstallResponseStatus.LinkedAccountNotFound: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
+            case global::MeldaRa.GameInstallResponseStatus.FacebookAuthFailed: global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
             default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
         }
     }
@@ -131,6 +151,11 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 3: return global::MeldaRa.GameInstallResponseStatus.FailureAccessDenied;
             case 4: return global::MeldaRa.GameInstallResponseStatus.HashMismatch;
             case 5: return global::MeldaRa.GameInstallResponseStatus.FailureClientCompatibility;
+            case 7: return global::MeldaRa.GameInstallResponseStatus.NickNameExists;
+            case 8: return global::MeldaRa.GameInstallResponseStatus.InvalidNickName;
+            case 9: return global::MeldaRa.GameInstallResponseStatus.AlreadyLinked;
+            case 10: return global::MeldaRa.GameInstallResponseStatus.LinkedAccountNotFound;
+            case 11: return global::MeldaRa.GameInstallResponseStatus.FacebookAuthFailed;
             default:
                 source.ThrowEnumException(typeof(global::MeldaRa.GameInstallResponseStatus), number);
                 return default(global::MeldaRa.GameInstallResponseStatus);
@@ -156,6 +181,15 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case global::MeldaRa.PlayerDataRequestType.Championship: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
             case global::MeldaRa.PlayerDataRequestType.SelectCard: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
             case global::MeldaRa.PlayerDataRequestType.RestoreUser: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+            case global::MeldaRa.PlayerDataRequestType.GetPlayerData: global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
+            case global::MeldaRa.PlayerDataRequestType.GetFriends: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
+            case global::MeldaRa.PlayerDataRequestType.GetMessages: global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
+            case global::MeldaRa.PlayerDataRequestType.GetGuildMessages: global::ProtoBuf.ProtoWriter.WriteInt32(12, dest); break;
+            case global::MeldaRa.PlayerDataRequestType.PlayerSearch: global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
+            case global::MeldaRa.PlayerDataRequestType.GameSearch: global::ProtoBuf.ProtoWriter.WriteInt32(14, dest); break;
+            case global::MeldaRa.PlayerDataRequestType.GetPlayerQuests: global::ProtoBuf.ProtoWriter.WriteInt32(15, dest); break;
+            case global::MeldaRa.PlayerDataRequestType.SetPortrait: global::ProtoBuf.ProtoWriter.WriteInt32(16, dest); break;
+            case global::MeldaRa.PlayerDataRequestType.GetPersistentBuffs: global::ProtoBuf.ProtoWriter.WriteInt32(17, dest); break;
             default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
         }
     }
@@ -178,6 +212,15 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 6: return global::MeldaRa.PlayerDataRequestType.Championship;
             case 7: return global::MeldaRa.PlayerDataRequestType.SelectCard;
             case 8: return global::MeldaRa.PlayerDataRequestType.RestoreUser;
+            case 9: return global::MeldaRa.PlayerDataRequestType.GetPlayerData;
+            case 10: return global::MeldaRa.PlayerDataRequestType.GetFriends;
+            case 11: return global::MeldaRa.PlayerDataRequestType.GetMessages;
+            case 12: return global::MeldaRa.PlayerDataRequestType.GetGuildMessages;
+            case 13: return global::MeldaRa.PlayerDataRequestType.PlayerSearch;
+            case 14: return global::MeldaRa.PlayerDataRequestType.GameSearch;
+            case 15: return global::MeldaRa.PlayerDataRequestType.GetPlayerQuests;
+            case 16: return global::MeldaRa.PlayerDataRequestType.SetPortrait;
+            case 17: return global::MeldaRa.PlayerDataRequestType.GetPersistentBuffs;
             default:
                 source.ThrowEnumException(typeof(global::MeldaRa.PlayerDataRequestType), number);
                 return default(global::MeldaRa.PlayerDataRequestType);
@@ -296,7 +339,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         global::MeldaRa.DeckChangeType deckChangeType = value.DeckChangeType;
         // NonActive (0) is the default and is omitted. A reader starting from a fresh instance
         // relies on the property's own default for this case.
-        if(deckChangeType != global::MeldaRa.DeckChangeType.NonActive)
+        if(deckChangeType != global::MeldaRa.DeckChangeType.Card)
         {
             ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             switch(deckChangeType)
@@ -304,6 +347,9 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 case global::MeldaRa.DeckChangeType.NonActive: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
                 case global::MeldaRa.DeckChangeType.Active: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
                 case global::MeldaRa.DeckChangeType.Aftercare: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case global::MeldaRa.DeckChangeType.Card: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case global::MeldaRa.DeckChangeType.Name: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                case global::MeldaRa.DeckChangeType.SetLeader: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, deckChangeType); break;
             }
         }
@@ -342,6 +388,9 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                     case 0: deckChangeType = global::MeldaRa.DeckChangeType.NonActive; break;
                     case 1: deckChangeType = global::MeldaRa.DeckChangeType.Active; break;
                     case 2: deckChangeType = global::MeldaRa.DeckChangeType.Aftercare; break;
+                    case 3: deckChangeType = global::MeldaRa.DeckChangeType.Card; break;
+                    case 4: deckChangeType = global::MeldaRa.DeckChangeType.Name; break;
+                    case 5: deckChangeType = global::MeldaRa.DeckChangeType.SetLeader; break;
                     default: source.ThrowEnumException(typeof(global::MeldaRa.DeckChangeType), deckChangeNumber); break;
                 }
                 value.DeckChangeType = deckChangeType;
@@ -362,7 +411,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         global::MeldaRa.GameType gameType = value.GameType;
         // ManyVsMany (0) is not written. On read, the property stays at whatever the instance
         // already holds.
-        if(gameType != global::MeldaRa.GameType.ManyVsMany)
+        if(gameType != global::MeldaRa.GameType.None)
         {
             ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch(gameType)
@@ -370,6 +419,11 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 case global::MeldaRa.GameType.ManyVsMany: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
                 case global::MeldaRa.GameType.Agent: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
                 case global::MeldaRa.GameType.WithEncounters: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case global::MeldaRa.GameType.None: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case global::MeldaRa.GameType.Pvp: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                case global::MeldaRa.GameType.Pve: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                case global::MeldaRa.GameType.NoGame: global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
+                case global::MeldaRa.GameType.CoOp: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, gameType); break;
             }
         }
@@ -407,19 +461,29 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                         case global::MeldaRa.GameSubType.DeckTesting: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
                         case global::MeldaRa.GameSubType.Championship: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
                         case global::MeldaRa.GameSubType.Team: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                        case global::MeldaRa.GameSubType.Public: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                        case global::MeldaRa.GameSubType.Invite: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                        case global::MeldaRa.GameSubType.Guild: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                        case global::MeldaRa.GameSubType.GuildScheduled: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+                        case global::MeldaRa.GameSubType.None: global::ProtoBuf.ProtoWriter.WriteInt32(12, dest); break;
+                        case global::MeldaRa.GameSubType.Achievement: global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
+                        case global::MeldaRa.GameSubType.Normal: global::ProtoBuf.ProtoWriter.WriteInt32(14, dest); break;
+                        case global::MeldaRa.GameSubType.Special: global::ProtoBuf.ProtoWriter.WriteInt32(15, dest); break;
                         default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, item); break;
                     }
                 } while (subTypeEnumerator.MoveNext());
         }
         global::MeldaRa.GameSearchType gameSearchType = value.GameSearchType;
         // NonRanked (0) is omitted, like the other default enum values.
-        if(gameSearchType != global::MeldaRa.GameSearchType.NonRanked)
+        if(gameSearchType != global::MeldaRa.GameSearchType.Any)
         {
             ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             switch(gameSearchType)
             {
                 case global::MeldaRa.GameSearchType.NonRanked: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
                 case global::MeldaRa.GameSearchType.Ranked: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case global::MeldaRa.GameSearchType.Any: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case global::MeldaRa.GameSearchType.GroupFinder: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, gameSearchType); break;
             }
         }
@@ -446,6 +510,11 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                     case 0: gameType = global::MeldaRa.GameType.ManyVsMany; break;
                     case 1: gameType = global::MeldaRa.GameType.Agent; break;
                     case 2: gameType = global::MeldaRa.GameType.WithEncounters; break;
+                    case 3: gameType = global::MeldaRa.GameType.None; break;
+                    case 4: gameType = global::MeldaRa.GameType.Pvp; break;
+                    case 5: gameType = global::MeldaRa.GameType.Pve; break;
+                    case 9: gameType = global::MeldaRa.GameType.NoGame; break;
+                    case 10: gameType = global::MeldaRa.GameType.CoOp; break;
                     default: source.ThrowEnumException(typeof(global::MeldaRa.GameType), gameTypeNumber); break;
                 }
                 value.GameType = gameType;
@@ -494,6 +563,14 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                             case 1: subTypes.Add(global::MeldaRa.GameSubType.DeckTesting); break;
                             case 2: subTypes.Add(global::MeldaRa.GameSubType.Championship); break;
                             case 3: subTypes.Add(global::MeldaRa.GameSubType.Team); break;
+                            case 4: subTypes.Add(global::MeldaRa.GameSubType.Public); break;
+                            case 5: subTypes.Add(global::MeldaRa.GameSubType.Invite); break;
+                            case 6: subTypes.Add(global::MeldaRa.GameSubType.Guild); break;
+                            case 7: subTypes.Add(global::MeldaRa.GameSubType.GuildScheduled); break;
+                            case 12: subTypes.Add(global::MeldaRa.GameSubType.None); break;
+                            case 13: subTypes.Add(global::MeldaRa.GameSubType.Achievement); break;
+                            case 14: subTypes.Add(global::MeldaRa.GameSubType.Normal); break;
+                            case 15: subTypes.Add(global::MeldaRa.GameSubType.Special); break;
                             default: source.ThrowEnumException(typeof(global::MeldaRa.GameSubType), subTypeNumber); subTypes.Add(gameSubType); break;
                         }
                     } while (source.TryReadFieldHeader(subTypeFieldNumber));
@@ -511,6 +588,14 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                             case 1: subTypes.Add(global::MeldaRa.GameSubType.DeckTesting); break;
                             case 2: subTypes.Add(global::MeldaRa.GameSubType.Championship); break;
                             case 3: subTypes.Add(global::MeldaRa.GameSubType.Team); break;
+                            case 4: subTypes.Add(global::MeldaRa.GameSubType.Public); break;
+                            case 5: subTypes.Add(global::MeldaRa.GameSubType.Invite); break;
+                            case 6: subTypes.Add(global::MeldaRa.GameSubType.Guild); break;
+                            case 7: subTypes.Add(global::MeldaRa.GameSubType.GuildScheduled); break;
+                            case 12: subTypes.Add(global::MeldaRa.GameSubType.None); break;
+                            case 13: subTypes.Add(global::MeldaRa.GameSubType.Achievement); break;
+                            case 14: subTypes.Add(global::MeldaRa.GameSubType.Normal); break;
+                            case 15: subTypes.Add(global::MeldaRa.GameSubType.Special); break;
                             default: source.ThrowEnumException(typeof(global::MeldaRa.GameSubType), subTypeNumber); subTypes.Add(gameSubType); break;
                         }
                     }
@@ -530,6 +615,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
 	            {
                     case 0: gameSearchType = global::MeldaRa.GameSearchType.NonRanked; break;
                     case 1: gameSearchType = global::MeldaRa.GameSearchType.Ranked; break;
+                    case 2: gameSearchType = global::MeldaRa.GameSearchType.Any; break;
+                    case 3: gameSearchType = global::MeldaRa.GameSearchType.GroupFinder; break;
                     default: source.ThrowEnumException(typeof(global::MeldaRa.GameSearchType), searchTypeNumber); break;
                 }
                 value.GameSearchType = gameSearchType;
@@ -554,6 +641,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         {
             case global::MeldaRa.PlayerDataResponseResult.Success: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
             case global::MeldaRa.PlayerDataResponseResult.FailureAuthentication: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+            case global::MeldaRa.PlayerDataResponseResult.Failure: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+            case global::MeldaRa.PlayerDataResponseResult.OK: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
             default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
         }
     }
@@ -569,6 +658,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
 	    {
             case 0: return global::MeldaRa.PlayerDataResponseResult.Success;
             case 1: return global::MeldaRa.PlayerDataResponseResult.FailureAuthentication;
+            case 3: return global::MeldaRa.PlayerDataResponseResult.Failure;
+            case 5: return global::MeldaRa.PlayerDataResponseResult.OK;
             default:
                 source.ThrowEnumException(typeof(global::MeldaRa.PlayerDataResponseResult), number);
                 return default(global::MeldaRa.PlayerDataResponseResult);

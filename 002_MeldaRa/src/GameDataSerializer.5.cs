@@ -15,7 +15,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
             MeldaRa.BuffType EnumValue = instance.BuffType;
             // N_A is never sent. A receiver that gets no field 1 keeps whatever BuffType it
             // already holds.
-            if ((EnumValue != MeldaRa.BuffType.N_A)) {
+            if ((EnumValue != MeldaRa.BuffType.None)) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 MeldaRa.BuffType Type = EnumValue;
                 // Each enum member maps to an explicit wire number, so the wire number does not
@@ -72,6 +72,19 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                                 if ((Type == MeldaRa.BuffType.SameColor)) {
                                                                     ProtoBuf.ProtoWriter.WriteInt32(12, dest);
                                                                 }
+                                                                else if (Type == MeldaRa.BuffType.None) { ProtoBuf.ProtoWriter.WriteInt32(13, dest); }
+                                                                else if (Type == MeldaRa.BuffType.Strike) { ProtoBuf.ProtoWriter.WriteInt32(14, dest); }
+                                                                else if (Type == MeldaRa.BuffType.Poison) { ProtoBuf.ProtoWriter.WriteInt32(15, dest); }
+                                                                else if (Type == MeldaRa.BuffType.Attack) { ProtoBuf.ProtoWriter.WriteInt32(16, dest); }
+                                                                else if (Type == MeldaRa.BuffType.Protect) { ProtoBuf.ProtoWriter.WriteInt32(17, dest); }
+                                                                else if (Type == MeldaRa.BuffType.DamageIncreasePercent) { ProtoBuf.ProtoWriter.WriteInt32(18, dest); }
+                                                                else if (Type == MeldaRa.BuffType.Critical) { ProtoBuf.ProtoWriter.WriteInt32(19, dest); }
+                                                                else if (Type == MeldaRa.BuffType.ChainBonus) { ProtoBuf.ProtoWriter.WriteInt32(20, dest); }
+                                                                else if (Type == MeldaRa.BuffType.DamageDecreasePercent) { ProtoBuf.ProtoWriter.WriteInt32(21, dest); }
+                                                                else if (Type == MeldaRa.BuffType.BonusSwap) { ProtoBuf.ProtoWriter.WriteInt32(22, dest); }
+                                                                else if (Type == MeldaRa.BuffType.HealingIncreasePercent) { ProtoBuf.ProtoWriter.WriteInt32(23, dest); }
+                                                                else if (Type == MeldaRa.BuffType.CardHpIncrease) { ProtoBuf.ProtoWriter.WriteInt32(24, dest); }
+                                                                else if (Type == MeldaRa.BuffType.ExperienceGainIncreasePercent) { ProtoBuf.ProtoWriter.WriteInt32(25, dest); }
                                                                 else {
                                                                     // Any value outside the listed members throws,
                                                                     // including an integer cast to BuffType that names
@@ -132,7 +145,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
             }
             MeldaRa.BuffSubtype subtype = instance.BuffSubType;
             // Only N_A, Shifter (1) and Mime (2) are valid subtypes, and N_A is never sent.
-            if ((subtype != MeldaRa.BuffSubtype.N_A)) {
+            if ((subtype != MeldaRa.BuffSubtype.None)) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, dest);
                 MeldaRa.BuffSubtype SubtypeValue = subtype;
                 if ((SubtypeValue == MeldaRa.BuffSubtype.N_A)) {
@@ -146,6 +159,9 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                         if ((SubtypeValue == MeldaRa.BuffSubtype.Mime)) {
                             ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         }
+                        else if (SubtypeValue == MeldaRa.BuffSubtype.None) { ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
+                        else if (SubtypeValue == MeldaRa.BuffSubtype.MysteryBox) { ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
+                        else if (SubtypeValue == MeldaRa.BuffSubtype.GuildBuff) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
                         else {
                             // A subtype outside the three listed members throws.
                             ProtoBuf.ProtoWriter.ThrowEnumException(dest, SubtypeValue);
@@ -258,6 +274,19 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                                     if ((num == 12)) {
                                                                         ValueOrDefault = MeldaRa.BuffType.SameColor;
                                                                     }
+                                                                    else if (num == 13) { ValueOrDefault = MeldaRa.BuffType.None; }
+                                                                    else if (num == 14) { ValueOrDefault = MeldaRa.BuffType.Strike; }
+                                                                    else if (num == 15) { ValueOrDefault = MeldaRa.BuffType.Poison; }
+                                                                    else if (num == 16) { ValueOrDefault = MeldaRa.BuffType.Attack; }
+                                                                    else if (num == 17) { ValueOrDefault = MeldaRa.BuffType.Protect; }
+                                                                    else if (num == 18) { ValueOrDefault = MeldaRa.BuffType.DamageIncreasePercent; }
+                                                                    else if (num == 19) { ValueOrDefault = MeldaRa.BuffType.Critical; }
+                                                                    else if (num == 20) { ValueOrDefault = MeldaRa.BuffType.ChainBonus; }
+                                                                    else if (num == 21) { ValueOrDefault = MeldaRa.BuffType.DamageDecreasePercent; }
+                                                                    else if (num == 22) { ValueOrDefault = MeldaRa.BuffType.BonusSwap; }
+                                                                    else if (num == 23) { ValueOrDefault = MeldaRa.BuffType.HealingIncreasePercent; }
+                                                                    else if (num == 24) { ValueOrDefault = MeldaRa.BuffType.CardHpIncrease; }
+                                                                    else if (num == 25) { ValueOrDefault = MeldaRa.BuffType.ExperienceGainIncreasePercent; }
                                                                     else {
                                                                         // This throws with any earlier fields already
                                                                         // applied. If the caller passed in an instance, it
@@ -363,6 +392,9 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                             if ((num == 2)) {
                                 SubtypeValue = MeldaRa.BuffSubtype.Mime;
                             }
+                            else if (num == 3) { SubtypeValue = MeldaRa.BuffSubtype.None; }
+                            else if (num == 4) { SubtypeValue = MeldaRa.BuffSubtype.MysteryBox; }
+                            else if (num == 5) { SubtypeValue = MeldaRa.BuffSubtype.GuildBuff; }
                             else {
                                 // A subtype number other than 0, 1 or 2 throws, leaving the
                                 // earlier fields already applied.
@@ -486,6 +518,14 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                 if ((Type == MeldaRa.GameRequest.RequestType.RangedBuffActivation)) {
                                                     ProtoBuf.ProtoWriter.WriteInt32(9, dest);
                                                 }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.VerifyBoards) { ProtoBuf.ProtoWriter.WriteInt32(20, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.SetTarget) { ProtoBuf.ProtoWriter.WriteInt32(21, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.CloseEffectWindow) { ProtoBuf.ProtoWriter.WriteInt32(22, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.CloseMonsterWindow) { ProtoBuf.ProtoWriter.WriteInt32(23, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.QuitGame) { ProtoBuf.ProtoWriter.WriteInt32(24, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.Swap) { ProtoBuf.ProtoWriter.WriteInt32(25, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.DoSwap) { ProtoBuf.ProtoWriter.WriteInt32(26, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.PlayExecutiveCard) { ProtoBuf.ProtoWriter.WriteInt32(27, dest); }
                                                 else {
                                                     // Any value outside Regular through
                                                     // RangedBuffActivation throws, including undefined
@@ -552,6 +592,14 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                 if ((num == 9)) {
                                                     ValueOrDefault = MeldaRa.GameRequest.RequestType.RangedBuffActivation;
                                                 }
+                                                else if (num == 20) { ValueOrDefault = MeldaRa.GameRequest.RequestType.VerifyBoards; }
+                                                else if (num == 21) { ValueOrDefault = MeldaRa.GameRequest.RequestType.SetTarget; }
+                                                else if (num == 22) { ValueOrDefault = MeldaRa.GameRequest.RequestType.CloseEffectWindow; }
+                                                else if (num == 23) { ValueOrDefault = MeldaRa.GameRequest.RequestType.CloseMonsterWindow; }
+                                                else if (num == 24) { ValueOrDefault = MeldaRa.GameRequest.RequestType.QuitGame; }
+                                                else if (num == 25) { ValueOrDefault = MeldaRa.GameRequest.RequestType.Swap; }
+                                                else if (num == 26) { ValueOrDefault = MeldaRa.GameRequest.RequestType.DoSwap; }
+                                                else if (num == 27) { ValueOrDefault = MeldaRa.GameRequest.RequestType.PlayExecutiveCard; }
                                                 else {
                                                     // Numbers outside 0 to 9 throw rather than producing
                                                     // an undefined RequestType.
@@ -782,6 +830,8 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                                         if ((Type == MeldaRa.GameResponse.Result.InvalidBoardSetup)) {
                                                                             ProtoBuf.ProtoWriter.WriteInt32(15, dest);
                                                                         }
+                                                                        else if (Type == MeldaRa.GameResponse.Result.Success) { ProtoBuf.ProtoWriter.WriteInt32(32, dest); }
+                                                                        else if (Type == MeldaRa.GameResponse.Result.LockSwapFail) { ProtoBuf.ProtoWriter.WriteInt32(33, dest); }
                                                                         else {
                                                                             // Any Result value without a listed wire number
                                                                             // throws.
@@ -877,6 +927,8 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                                         if ((num == 15)) {
                                                                             ValueOrDefault = MeldaRa.GameResponse.Result.InvalidBoardSetup;
                                                                         }
+                                                                        else if (num == 32) { ValueOrDefault = MeldaRa.GameResponse.Result.Success; }
+                                                                        else if (num == 33) { ValueOrDefault = MeldaRa.GameResponse.Result.LockSwapFail; }
                                                                         else {
                                                                             // An unknown result code throws instead of mapping
                                                                             // to Error or any other member.
@@ -1017,6 +1069,48 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                                                                                 if ((Type == MeldaRa.GameResponse.ResponseType.GoldUnlocked)) {
                                                                                                                     ProtoBuf.ProtoWriter.WriteInt32(25, dest);
                                                                                                                 }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.Nothing) { ProtoBuf.ProtoWriter.WriteInt32(26, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.ScoreUpdate) { ProtoBuf.ProtoWriter.WriteInt32(27, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.PlayerListUpdate) { ProtoBuf.ProtoWriter.WriteInt32(28, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.ScoreboardUpdate) { ProtoBuf.ProtoWriter.WriteInt32(29, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.PartyInvitation) { ProtoBuf.ProtoWriter.WriteInt32(30, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.InvitationAcceptChange) { ProtoBuf.ProtoWriter.WriteInt32(31, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.PartyPlayerListUpdate) { ProtoBuf.ProtoWriter.WriteInt32(32, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.FriendRequest) { ProtoBuf.ProtoWriter.WriteInt32(33, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.FriendChange) { ProtoBuf.ProtoWriter.WriteInt32(34, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.PrivateMessagePacket) { ProtoBuf.ProtoWriter.WriteInt32(35, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.HealthUpdate) { ProtoBuf.ProtoWriter.WriteInt32(36, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.Chat) { ProtoBuf.ProtoWriter.WriteInt32(37, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.ChannelList) { ProtoBuf.ProtoWriter.WriteInt32(38, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.ChatError) { ProtoBuf.ProtoWriter.WriteInt32(39, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.ChatChannelSuccess) { ProtoBuf.ProtoWriter.WriteInt32(40, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.ActiveGameData) { ProtoBuf.ProtoWriter.WriteInt32(41, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.MatchFound) { ProtoBuf.ProtoWriter.WriteInt32(42, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.SelectTurnStart) { ProtoBuf.ProtoWriter.WriteInt32(43, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.SwapTurnStart) { ProtoBuf.ProtoWriter.WriteInt32(44, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.SwapResult) { ProtoBuf.ProtoWriter.WriteInt32(45, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.TilesMatched) { ProtoBuf.ProtoWriter.WriteInt32(46, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.TileRemovalUpdate) { ProtoBuf.ProtoWriter.WriteInt32(47, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.TurnEnd) { ProtoBuf.ProtoWriter.WriteInt32(48, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.TileCreation) { ProtoBuf.ProtoWriter.WriteInt32(49, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.TileUpdate) { ProtoBuf.ProtoWriter.WriteInt32(50, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.GameEnded) { ProtoBuf.ProtoWriter.WriteInt32(51, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.GameCreated) { ProtoBuf.ProtoWriter.WriteInt32(52, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.Tutorial) { ProtoBuf.ProtoWriter.WriteInt32(53, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.DeckUpdate) { ProtoBuf.ProtoWriter.WriteInt32(54, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.TileMatched) { ProtoBuf.ProtoWriter.WriteInt32(55, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.Join) { ProtoBuf.ProtoWriter.WriteInt32(56, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.RoundStart) { ProtoBuf.ProtoWriter.WriteInt32(57, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.ShuffleTiles) { ProtoBuf.ProtoWriter.WriteInt32(58, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.LockSwap) { ProtoBuf.ProtoWriter.WriteInt32(59, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.SwapTiles) { ProtoBuf.ProtoWriter.WriteInt32(60, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.SwapSuccess) { ProtoBuf.ProtoWriter.WriteInt32(61, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.GetSwapToken) { ProtoBuf.ProtoWriter.WriteInt32(62, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.Tiles) { ProtoBuf.ProtoWriter.WriteInt32(63, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.TurnOver) { ProtoBuf.ProtoWriter.WriteInt32(64, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.Error) { ProtoBuf.ProtoWriter.WriteInt32(65, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.CardPlayed) { ProtoBuf.ProtoWriter.WriteInt32(66, dest); }
+                                                                                                                else if (Type == MeldaRa.GameResponse.ResponseType.ExecCardPlayError) { ProtoBuf.ProtoWriter.WriteInt32(67, dest); }
                                                                                                                 else {
                                                                                                                     // Any ResponseType value without a listed wire
                                                                                                                     // number throws.

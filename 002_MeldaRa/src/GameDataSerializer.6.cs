@@ -20,84 +20,126 @@ public sealed partial class GameDataSerializer : TypeModel
         int fieldValue = source.ReadInt32();
         switch (fieldValue)
         {
-            case 0:
+            case (int)MeldaRa.GameResponse.ResponseType.Nothing:
                 result = MeldaRa.GameResponse.ResponseType.Nothing;
                 break;
-            case 1:
+            case (int)MeldaRa.GameResponse.ResponseType.ScoreUpdate:
                 result = MeldaRa.GameResponse.ResponseType.ScoreUpdate;
                 break;
-            case 2:
+            case (int)MeldaRa.GameResponse.ResponseType.PlayerListUpdate:
                 result = MeldaRa.GameResponse.ResponseType.PlayerListUpdate;
                 break;
-            case 3:
+            case (int)MeldaRa.GameResponse.ResponseType.ScoreboardUpdate:
                 result = MeldaRa.GameResponse.ResponseType.ScoreboardUpdate;
                 break;
-            case 4:
+            case (int)MeldaRa.GameResponse.ResponseType.PartyInvitation:
                 result = MeldaRa.GameResponse.ResponseType.PartyInvitation;
                 break;
-            case 5:
+            case (int)MeldaRa.GameResponse.ResponseType.InvitationAcceptChange:
                 result = MeldaRa.GameResponse.ResponseType.InvitationAcceptChange;
                 break;
-            case 6:
+            case (int)MeldaRa.GameResponse.ResponseType.PartyPlayerListUpdate:
                 result = MeldaRa.GameResponse.ResponseType.PartyPlayerListUpdate;
                 break;
-            case 7:
+            case (int)MeldaRa.GameResponse.ResponseType.FriendRequest:
                 result = MeldaRa.GameResponse.ResponseType.FriendRequest;
                 break;
-            case 8:
+            case (int)MeldaRa.GameResponse.ResponseType.FriendChange:
                 result = MeldaRa.GameResponse.ResponseType.FriendChange;
                 break;
-            case 9:
+            case (int)MeldaRa.GameResponse.ResponseType.PrivateMessagePacket:
                 result = MeldaRa.GameResponse.ResponseType.PrivateMessagePacket;
                 break;
-            case 10:
+            case (int)MeldaRa.GameResponse.ResponseType.HealthUpdate:
                 result = MeldaRa.GameResponse.ResponseType.HealthUpdate;
                 break;
-            case 11:
+            case (int)MeldaRa.GameResponse.ResponseType.Chat:
                 result = MeldaRa.GameResponse.ResponseType.Chat;
                 break;
-            case 12:
+            case (int)MeldaRa.GameResponse.ResponseType.ChannelList:
                 result = MeldaRa.GameResponse.ResponseType.ChannelList;
                 break;
-            case 13:
+            case (int)MeldaRa.GameResponse.ResponseType.ChatError:
                 result = MeldaRa.GameResponse.ResponseType.ChatError;
                 break;
-            case 14:
+            case (int)MeldaRa.GameResponse.ResponseType.ChatChannelSuccess:
                 result = MeldaRa.GameResponse.ResponseType.ChatChannelSuccess;
                 break;
-            case 15:
+            case (int)MeldaRa.GameResponse.ResponseType.ActiveGameData:
                 result = MeldaRa.GameResponse.ResponseType.ActiveGameData;
                 break;
-            case 16:
+            case (int)MeldaRa.GameResponse.ResponseType.MatchFound:
                 result = MeldaRa.GameResponse.ResponseType.MatchFound;
                 break;
-            case 17:
+            case (int)MeldaRa.GameResponse.ResponseType.SelectTurnStart:
                 result = MeldaRa.GameResponse.ResponseType.SelectTurnStart;
                 break;
-            case 18:
+            case (int)MeldaRa.GameResponse.ResponseType.SwapTurnStart:
                 result = MeldaRa.GameResponse.ResponseType.SwapTurnStart;
                 break;
-            case 19:
+            case (int)MeldaRa.GameResponse.ResponseType.SwapResult:
                 result = MeldaRa.GameResponse.ResponseType.SwapResult;
                 break;
-            case 20:
+            case (int)MeldaRa.GameResponse.ResponseType.TilesMatched:
                 result = MeldaRa.GameResponse.ResponseType.TilesMatched;
                 break;
-            case 21:
+            case (int)MeldaRa.GameResponse.ResponseType.TileRemovalUpdate:
                 result = MeldaRa.GameResponse.ResponseType.TileRemovalUpdate;
                 break;
-            case 22:
+            case (int)MeldaRa.GameResponse.ResponseType.TurnEnd:
                 result = MeldaRa.GameResponse.ResponseType.TurnEnd;
                 break;
-            case 23:
+            case (int)MeldaRa.GameResponse.ResponseType.TileCreation:
                 result = MeldaRa.GameResponse.ResponseType.TileCreation;
                 break;
-            case 24:
+            case (int)MeldaRa.GameResponse.ResponseType.TileUpdate:
                 result = MeldaRa.GameResponse.ResponseType.TileUpdate;
                 break;
-            case 25:
+            case (int)MeldaRa.GameResponse.ResponseType.GameEnded:
                 result = MeldaRa.GameResponse.ResponseType.GameEnded;
                 break;
+            case (int)MeldaRa.GameResponse.ResponseType.Regular: result = MeldaRa.GameResponse.ResponseType.Regular; break;
+            case (int)MeldaRa.GameResponse.ResponseType.Shuffle: result = MeldaRa.GameResponse.ResponseType.Shuffle; break;
+            case (int)MeldaRa.GameResponse.ResponseType.EndGame: result = MeldaRa.GameResponse.ResponseType.EndGame; break;
+            case (int)MeldaRa.GameResponse.ResponseType.NextBoard: result = MeldaRa.GameResponse.ResponseType.NextBoard; break;
+            case (int)MeldaRa.GameResponse.ResponseType.BonusLevel: result = MeldaRa.GameResponse.ResponseType.BonusLevel; break;
+            case (int)MeldaRa.GameResponse.ResponseType.MatchBonusLevelPiece: result = MeldaRa.GameResponse.ResponseType.MatchBonusLevelPiece; break;
+            case (int)MeldaRa.GameResponse.ResponseType.InvalidBonusLevel: result = MeldaRa.GameResponse.ResponseType.InvalidBonusLevel; break;
+            case (int)MeldaRa.GameResponse.ResponseType.BonusLevelFailed: result = MeldaRa.GameResponse.ResponseType.BonusLevelFailed; break;
+            case (int)MeldaRa.GameResponse.ResponseType.BonusLevelSucceed: result = MeldaRa.GameResponse.ResponseType.BonusLevelSucceed; break;
+            case (int)MeldaRa.GameResponse.ResponseType.NextBonusLevel: result = MeldaRa.GameResponse.ResponseType.NextBonusLevel; break;
+            case (int)MeldaRa.GameResponse.ResponseType.BuffTriggered: result = MeldaRa.GameResponse.ResponseType.BuffTriggered; break;
+            case (int)MeldaRa.GameResponse.ResponseType.BoardRestore: result = MeldaRa.GameResponse.ResponseType.BoardRestore; break;
+            case (int)MeldaRa.GameResponse.ResponseType.SpawnHorizontalBuff: result = MeldaRa.GameResponse.ResponseType.SpawnHorizontalBuff; break;
+            case (int)MeldaRa.GameResponse.ResponseType.SpawnVerticalBuff: result = MeldaRa.GameResponse.ResponseType.SpawnVerticalBuff; break;
+            case (int)MeldaRa.GameResponse.ResponseType.SpawnCrossBuff: result = MeldaRa.GameResponse.ResponseType.SpawnCrossBuff; break;
+            case (int)MeldaRa.GameResponse.ResponseType.SpawnRainbowPiece: result = MeldaRa.GameResponse.ResponseType.SpawnRainbowPiece; break;
+            case (int)MeldaRa.GameResponse.ResponseType.SameColor: result = MeldaRa.GameResponse.ResponseType.SameColor; break;
+            case (int)MeldaRa.GameResponse.ResponseType.CrossSwipe: result = MeldaRa.GameResponse.ResponseType.CrossSwipe; break;
+            case (int)MeldaRa.GameResponse.ResponseType.OneColorKind: result = MeldaRa.GameResponse.ResponseType.OneColorKind; break;
+            case (int)MeldaRa.GameResponse.ResponseType.FourSameRainbow: result = MeldaRa.GameResponse.ResponseType.FourSameRainbow; break;
+            case (int)MeldaRa.GameResponse.ResponseType.RangedBuffActivation: result = MeldaRa.GameResponse.ResponseType.RangedBuffActivation; break;
+            case (int)MeldaRa.GameResponse.ResponseType.BuffPowerUpdated: result = MeldaRa.GameResponse.ResponseType.BuffPowerUpdated; break;
+            case (int)MeldaRa.GameResponse.ResponseType.BuffRemoved: result = MeldaRa.GameResponse.ResponseType.BuffRemoved; break;
+            case (int)MeldaRa.GameResponse.ResponseType.BuffPresent: result = MeldaRa.GameResponse.ResponseType.BuffPresent; break;
+            case (int)MeldaRa.GameResponse.ResponseType.GoldUnlock: result = MeldaRa.GameResponse.ResponseType.GoldUnlock; break;
+            case (int)MeldaRa.GameResponse.ResponseType.GoldUnlocked: result = MeldaRa.GameResponse.ResponseType.GoldUnlocked; break;
+            case (int)MeldaRa.GameResponse.ResponseType.GameCreated: result = MeldaRa.GameResponse.ResponseType.GameCreated; break;
+            case (int)MeldaRa.GameResponse.ResponseType.Tutorial: result = MeldaRa.GameResponse.ResponseType.Tutorial; break;
+            case (int)MeldaRa.GameResponse.ResponseType.DeckUpdate: result = MeldaRa.GameResponse.ResponseType.DeckUpdate; break;
+            case (int)MeldaRa.GameResponse.ResponseType.TileMatched: result = MeldaRa.GameResponse.ResponseType.TileMatched; break;
+            case (int)MeldaRa.GameResponse.ResponseType.Join: result = MeldaRa.GameResponse.ResponseType.Join; break;
+            case (int)MeldaRa.GameResponse.ResponseType.RoundStart: result = MeldaRa.GameResponse.ResponseType.RoundStart; break;
+            case (int)MeldaRa.GameResponse.ResponseType.ShuffleTiles: result = MeldaRa.GameResponse.ResponseType.ShuffleTiles; break;
+            case (int)MeldaRa.GameResponse.ResponseType.LockSwap: result = MeldaRa.GameResponse.ResponseType.LockSwap; break;
+            case (int)MeldaRa.GameResponse.ResponseType.SwapTiles: result = MeldaRa.GameResponse.ResponseType.SwapTiles; break;
+            case (int)MeldaRa.GameResponse.ResponseType.SwapSuccess: result = MeldaRa.GameResponse.ResponseType.SwapSuccess; break;
+            case (int)MeldaRa.GameResponse.ResponseType.GetSwapToken: result = MeldaRa.GameResponse.ResponseType.GetSwapToken; break;
+            case (int)MeldaRa.GameResponse.ResponseType.Tiles: result = MeldaRa.GameResponse.ResponseType.Tiles; break;
+            case (int)MeldaRa.GameResponse.ResponseType.TurnOver: result = MeldaRa.GameResponse.ResponseType.TurnOver; break;
+            case (int)MeldaRa.GameResponse.ResponseType.Error: result = MeldaRa.GameResponse.ResponseType.Error; break;
+            case (int)MeldaRa.GameResponse.ResponseType.CardPlayed: result = MeldaRa.GameResponse.ResponseType.CardPlayed; break;
+            case (int)MeldaRa.GameResponse.ResponseType.ExecCardPlayError: result = MeldaRa.GameResponse.ResponseType.ExecCardPlayError; break;
             // Any number outside 0 to 25 throws instead of being skipped, so a sender with a newer
             // message kind fails the whole read. A new member needs its own case here, with the
             // same number the writer uses.
@@ -157,7 +199,7 @@ public sealed partial class GameDataSerializer : TypeModel
             __tmp = obj.GameType;
             // NoGame is the omitted default, so the NoGame case in the switch below can never run
             // from here.
-            if ((__tmp != MeldaRa.GameType.NoGame))
+            if ((__tmp != MeldaRa.GameType.None))
             {
                 ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
                 // The writer sends each member's numeric value, and the reader maps 0, 1 and 2
@@ -174,6 +216,11 @@ public sealed partial class GameDataSerializer : TypeModel
                     case MeldaRa.GameType.Pvp:
                         ProtoWriter.WriteInt32(((int)(MeldaRa.GameType.Pvp)), dest);
                         break;
+                    case MeldaRa.GameType.None: ProtoWriter.WriteInt32((int)MeldaRa.GameType.None, dest); break;
+                    case MeldaRa.GameType.Pve: ProtoWriter.WriteInt32((int)MeldaRa.GameType.Pve, dest); break;
+                    case MeldaRa.GameType.ManyVsMany: ProtoWriter.WriteInt32((int)MeldaRa.GameType.ManyVsMany, dest); break;
+                    case MeldaRa.GameType.Agent: ProtoWriter.WriteInt32((int)MeldaRa.GameType.Agent, dest); break;
+                    case MeldaRa.GameType.WithEncounters: ProtoWriter.WriteInt32((int)MeldaRa.GameType.WithEncounters, dest); break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, __tmp);
                         break;
@@ -274,7 +321,7 @@ public sealed partial class GameDataSerializer : TypeModel
             __tmp = obj.GameSubType;
             // None is the omitted default. Wire values 0 to 3 must match the reader's switch for
             // field 10.
-            if ((__tmp != MeldaRa.GameSubType.None))
+            if ((__tmp != MeldaRa.GameSubType.Public))
             {
                 ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
                 switch (__tmp)
@@ -291,6 +338,14 @@ public sealed partial class GameDataSerializer : TypeModel
                     case MeldaRa.GameSubType.Special:
                         ProtoWriter.WriteInt32(((int)(MeldaRa.GameSubType.Special)), dest);
                         break;
+                    case MeldaRa.GameSubType.Public: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.Public, dest); break;
+                    case MeldaRa.GameSubType.Invite: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.Invite, dest); break;
+                    case MeldaRa.GameSubType.Guild: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.Guild, dest); break;
+                    case MeldaRa.GameSubType.GuildScheduled: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.GuildScheduled, dest); break;
+                    case MeldaRa.GameSubType.Regular: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.Regular, dest); break;
+                    case MeldaRa.GameSubType.DeckTesting: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.DeckTesting, dest); break;
+                    case MeldaRa.GameSubType.Championship: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.Championship, dest); break;
+                    case MeldaRa.GameSubType.Team: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.Team, dest); break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, __tmp);
                         break;
@@ -348,15 +403,20 @@ public sealed partial class GameDataSerializer : TypeModel
                         int fieldValue = source.ReadInt32();
                         switch (fieldValue)
                         {
-                            case 0:
+                            case (int)MeldaRa.GameType.NoGame:
                                 Read_GameType_value = MeldaRa.GameType.NoGame;
                                 break;
-                            case 1:
+                            case (int)MeldaRa.GameType.CoOp:
                                 Read_GameType_value = MeldaRa.GameType.CoOp;
                                 break;
-                            case 2:
+                            case (int)MeldaRa.GameType.Pvp:
                                 Read_GameType_value = MeldaRa.GameType.Pvp;
                                 break;
+                            case (int)MeldaRa.GameType.None: Read_GameType_value = MeldaRa.GameType.None; break;
+                            case (int)MeldaRa.GameType.Pve: Read_GameType_value = MeldaRa.GameType.Pve; break;
+                            case (int)MeldaRa.GameType.ManyVsMany: Read_GameType_value = MeldaRa.GameType.ManyVsMany; break;
+                            case (int)MeldaRa.GameType.Agent: Read_GameType_value = MeldaRa.GameType.Agent; break;
+                            case (int)MeldaRa.GameType.WithEncounters: Read_GameType_value = MeldaRa.GameType.WithEncounters; break;
                             default:
                                 source.ThrowEnumException(typeof(MeldaRa.GameType), fieldValue);
                                 break;
@@ -451,18 +511,26 @@ public sealed partial class GameDataSerializer : TypeModel
                         int fieldValue = source.ReadInt32();
                         switch (fieldValue)
                         {
-                            case 0:
+                            case (int)MeldaRa.GameSubType.None:
                                 Read_GameSubType_value = MeldaRa.GameSubType.None;
                                 break;
-                            case 1:
+                            case (int)MeldaRa.GameSubType.Achievement:
                                 Read_GameSubType_value = MeldaRa.GameSubType.Achievement;
                                 break;
-                            case 2:
+                            case (int)MeldaRa.GameSubType.Normal:
                                 Read_GameSubType_value = MeldaRa.GameSubType.Normal;
                                 break;
-                            case 3:
+                            case (int)MeldaRa.GameSubType.Special:
                                 Read_GameSubType_value = MeldaRa.GameSubType.Special;
                                 break;
+                            case (int)MeldaRa.GameSubType.Public: Read_GameSubType_value = MeldaRa.GameSubType.Public; break;
+                            case (int)MeldaRa.GameSubType.Invite: Read_GameSubType_value = MeldaRa.GameSubType.Invite; break;
+                            case (int)MeldaRa.GameSubType.Guild: Read_GameSubType_value = MeldaRa.GameSubType.Guild; break;
+                            case (int)MeldaRa.GameSubType.GuildScheduled: Read_GameSubType_value = MeldaRa.GameSubType.GuildScheduled; break;
+                            case (int)MeldaRa.GameSubType.Regular: Read_GameSubType_value = MeldaRa.GameSubType.Regular; break;
+                            case (int)MeldaRa.GameSubType.DeckTesting: Read_GameSubType_value = MeldaRa.GameSubType.DeckTesting; break;
+                            case (int)MeldaRa.GameSubType.Championship: Read_GameSubType_value = MeldaRa.GameSubType.Championship; break;
+                            case (int)MeldaRa.GameSubType.Team: Read_GameSubType_value = MeldaRa.GameSubType.Team; break;
                             default:
                                 source.ThrowEnumException(typeof(MeldaRa.GameSubType), fieldValue);
                                 break;
@@ -553,7 +621,7 @@ public sealed partial class GameDataSerializer : TypeModel
             __tmp = obj.PvpTurnPhase;
             // Idle is the omitted default. Wire values 0 to 2 must match the reader's switch for
             // field 5.
-            if ((__tmp != MeldaRa.PvpTurnPhase.Idle))
+            if ((__tmp != MeldaRa.PvpTurnPhase.None))
             {
                 ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
                 switch (__tmp)
@@ -567,6 +635,11 @@ public sealed partial class GameDataSerializer : TypeModel
                     case MeldaRa.PvpTurnPhase.Swap:
                         ProtoWriter.WriteInt32(((int)(MeldaRa.PvpTurnPhase.Swap)), dest);
                         break;
+                    case MeldaRa.PvpTurnPhase.None: ProtoWriter.WriteInt32((int)MeldaRa.PvpTurnPhase.None, dest); break;
+                    case MeldaRa.PvpTurnPhase.One: ProtoWriter.WriteInt32((int)MeldaRa.PvpTurnPhase.One, dest); break;
+                    case MeldaRa.PvpTurnPhase.Two: ProtoWriter.WriteInt32((int)MeldaRa.PvpTurnPhase.Two, dest); break;
+                    case MeldaRa.PvpTurnPhase.REVEALING: ProtoWriter.WriteInt32((int)MeldaRa.PvpTurnPhase.REVEALING, dest); break;
+                    case MeldaRa.PvpTurnPhase.SELECTION: ProtoWriter.WriteInt32((int)MeldaRa.PvpTurnPhase.SELECTION, dest); break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, __tmp);
                         break;
@@ -646,15 +719,20 @@ public sealed partial class GameDataSerializer : TypeModel
                         int fieldValue = source.ReadInt32();
                         switch (fieldValue)
                         {
-                            case 0:
+                            case (int)MeldaRa.PvpTurnPhase.Idle:
                                 Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.Idle;
                                 break;
-                            case 1:
+                            case (int)MeldaRa.PvpTurnPhase.Select:
                                 Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.Select;
                                 break;
-                            case 2:
+                            case (int)MeldaRa.PvpTurnPhase.Swap:
                                 Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.Swap;
                                 break;
+                            case (int)MeldaRa.PvpTurnPhase.None: Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.None; break;
+                            case (int)MeldaRa.PvpTurnPhase.One: Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.One; break;
+                            case (int)MeldaRa.PvpTurnPhase.Two: Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.Two; break;
+                            case (int)MeldaRa.PvpTurnPhase.REVEALING: Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.REVEALING; break;
+                            case (int)MeldaRa.PvpTurnPhase.SELECTION: Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.SELECTION; break;
                             default:
                                 // An unknown phase number throws rather than being ignored.
                                 source.ThrowEnumException(typeof(MeldaRa.PvpTurnPhase), fieldValue);
@@ -877,6 +955,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case MeldaRa.GameEndStatus.Won:
                 ProtoWriter.WriteInt32(((int)(MeldaRa.GameEndStatus.Won)), dest);
                 break;
+            case MeldaRa.GameEndStatus.TeamWon: ProtoWriter.WriteInt32((int)MeldaRa.GameEndStatus.TeamWon, dest); break;
+            case MeldaRa.GameEndStatus.OpponentWon: ProtoWriter.WriteInt32((int)MeldaRa.GameEndStatus.OpponentWon, dest); break;
             default:
                 ProtoWriter.ThrowEnumException(dest, obj);
                 break;
@@ -894,12 +974,14 @@ public sealed partial class GameDataSerializer : TypeModel
         int fieldValue = source.ReadInt32();
         switch (fieldValue)
         {
-            case 0:
+            case (int)MeldaRa.GameEndStatus.Lost:
                 result = MeldaRa.GameEndStatus.Lost;
                 break;
-            case 1:
+            case (int)MeldaRa.GameEndStatus.Won:
                 result = MeldaRa.GameEndStatus.Won;
                 break;
+            case (int)MeldaRa.GameEndStatus.TeamWon: result = MeldaRa.GameEndStatus.TeamWon; break;
+            case (int)MeldaRa.GameEndStatus.OpponentWon: result = MeldaRa.GameEndStatus.OpponentWon; break;
             default:
                 source.ThrowEnumException(typeof(MeldaRa.GameEndStatus), fieldValue);
                 break;

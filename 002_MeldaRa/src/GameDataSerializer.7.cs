@@ -24,6 +24,9 @@ public sealed partial class GameDataSerializer : TypeModel
             case GameState.GamePlaying:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
+            case GameState.None: ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
+            case GameState.StartingWaitPeriod: ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
+            case GameState.Started: ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
             default:
                 ProtoBuf.ProtoWriter.ThrowEnumException(writer, value);
                 break;
@@ -49,6 +52,9 @@ public sealed partial class GameDataSerializer : TypeModel
             case 2:
                 result = GameState.GamePlaying;
                 break;
+            case 3: result = GameState.None; break;
+            case 4: result = GameState.StartingWaitPeriod; break;
+            case 5: result = GameState.Started; break;
             default:
                 reader.ThrowEnumException(typeof(GameState), wireValue);
                 break;
@@ -323,6 +329,15 @@ public sealed partial class GameDataSerializer : TypeModel
             case PlayerGameState.Left:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
+            case PlayerGameState.Ai: ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
+            case PlayerGameState.Connected: ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
+            case PlayerGameState.Disconnected: ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
+            case PlayerGameState.Quit: ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
+            case PlayerGameState.MatchmakingIdle: ProtoBuf.ProtoWriter.WriteInt32(8, writer); break;
+            case PlayerGameState.ReadyToStart: ProtoBuf.ProtoWriter.WriteInt32(9, writer); break;
+            case PlayerGameState.InGameIdle: ProtoBuf.ProtoWriter.WriteInt32(10, writer); break;
+            case PlayerGameState.PlayerWon: ProtoBuf.ProtoWriter.WriteInt32(11, writer); break;
+            case PlayerGameState.Join: ProtoBuf.ProtoWriter.WriteInt32(16, writer); break;
             default:
                 ProtoBuf.ProtoWriter.ThrowEnumException(writer, value);
                 break;
@@ -349,6 +364,15 @@ public sealed partial class GameDataSerializer : TypeModel
             case 3:
                 result = PlayerGameState.Left;
                 break;
+            case 4: result = PlayerGameState.Ai; break;
+            case 5: result = PlayerGameState.Connected; break;
+            case 6: result = PlayerGameState.Disconnected; break;
+            case 7: result = PlayerGameState.Quit; break;
+            case 8: result = PlayerGameState.MatchmakingIdle; break;
+            case 9: result = PlayerGameState.ReadyToStart; break;
+            case 10: result = PlayerGameState.InGameIdle; break;
+            case 11: result = PlayerGameState.PlayerWon; break;
+            case 16: result = PlayerGameState.Join; break;
             default:
                 reader.ThrowEnumException(typeof(PlayerGameState), wireValue);
                 break;
@@ -401,7 +425,7 @@ public sealed partial class GameDataSerializer : TypeModel
         PlayerTurnState playerTurnState = update.PlayerTurnState;
         // WaitingOnPlayers is not sent. A reader merging into an existing TurnUpdate keeps
         // whatever PlayerTurnState that object already held.
-        if (playerTurnState != PlayerTurnState.WaitingOnPlayers)
+        if (playerTurnState != PlayerTurnState.None)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
             // Members map explicitly to 0–6. A value outside them throws after the header has been
@@ -429,6 +453,20 @@ public sealed partial class GameDataSerializer : TypeModel
                 case PlayerTurnState.Removed:
                     ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                     break;
+                case PlayerTurnState.None: ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
+                case PlayerTurnState.StartOfTurn: ProtoBuf.ProtoWriter.WriteInt32(8, writer); break;
+                case PlayerTurnState.EndOfTurn: ProtoBuf.ProtoWriter.WriteInt32(9, writer); break;
+                case PlayerTurnState.PreGame: ProtoBuf.ProtoWriter.WriteInt32(10, writer); break;
+                case PlayerTurnState.SwapWindow: ProtoBuf.ProtoWriter.WriteInt32(11, writer); break;
+                case PlayerTurnState.PlayerEffectWindow: ProtoBuf.ProtoWriter.WriteInt32(12, writer); break;
+                case PlayerTurnState.MonsterWindow: ProtoBuf.ProtoWriter.WriteInt32(13, writer); break;
+                case PlayerTurnState.Update: ProtoBuf.ProtoWriter.WriteInt32(14, writer); break;
+                case PlayerTurnState.PobPlaceOwnCivic: ProtoBuf.ProtoWriter.WriteInt32(15, writer); break;
+                case PlayerTurnState.PobPlaceEnemyCivic: ProtoBuf.ProtoWriter.WriteInt32(16, writer); break;
+                case PlayerTurnState.PobPlace1StarPower: ProtoBuf.ProtoWriter.WriteInt32(17, writer); break;
+                case PlayerTurnState.PobPlace2StarPower: ProtoBuf.ProtoWriter.WriteInt32(18, writer); break;
+                case PlayerTurnState.PobPlace3StarPower: ProtoBuf.ProtoWriter.WriteInt32(19, writer); break;
+                case PlayerTurnState.PobChoosingMovement: ProtoBuf.ProtoWriter.WriteInt32(20, writer); break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(writer, playerTurnState);
                     break;
@@ -437,7 +475,7 @@ public sealed partial class GameDataSerializer : TypeModel
         TurnStateTrigger turnStateTrigger = update.TurnStateTrigger;
         // GameStart is treated as the unsent default here, in the same way as WaitingOnPlayers
         // above.
-        if (turnStateTrigger != TurnStateTrigger.GameStart)
+        if (turnStateTrigger != TurnStateTrigger.None)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
             switch (turnStateTrigger)
@@ -475,6 +513,21 @@ public sealed partial class GameDataSerializer : TypeModel
                 case TurnStateTrigger.TurnComplete:
                     ProtoBuf.ProtoWriter.WriteInt32(10, writer);
                     break;
+                case TurnStateTrigger.None: ProtoBuf.ProtoWriter.WriteInt32(11, writer); break;
+                case TurnStateTrigger.StartTurn: ProtoBuf.ProtoWriter.WriteInt32(12, writer); break;
+                case TurnStateTrigger.EndTurn: ProtoBuf.ProtoWriter.WriteInt32(13, writer); break;
+                case TurnStateTrigger.StartPreGame: ProtoBuf.ProtoWriter.WriteInt32(14, writer); break;
+                case TurnStateTrigger.StartMonsterWindow: ProtoBuf.ProtoWriter.WriteInt32(15, writer); break;
+                case TurnStateTrigger.EndMonsterActions: ProtoBuf.ProtoWriter.WriteInt32(16, writer); break;
+                case TurnStateTrigger.StartPlayerEffectWindow: ProtoBuf.ProtoWriter.WriteInt32(17, writer); break;
+                case TurnStateTrigger.StartSwapWindow: ProtoBuf.ProtoWriter.WriteInt32(18, writer); break;
+                case TurnStateTrigger.BonusMove: ProtoBuf.ProtoWriter.WriteInt32(19, writer); break;
+                case TurnStateTrigger.ExecMove: ProtoBuf.ProtoWriter.WriteInt32(20, writer); break;
+                case TurnStateTrigger.Move: ProtoBuf.ProtoWriter.WriteInt32(21, writer); break;
+                case TurnStateTrigger.StartPlayerTurn: ProtoBuf.ProtoWriter.WriteInt32(33, writer); break;
+                case TurnStateTrigger.EndPlayerTurn: ProtoBuf.ProtoWriter.WriteInt32(34, writer); break;
+                case TurnStateTrigger.StartMonsterTurn: ProtoBuf.ProtoWriter.WriteInt32(35, writer); break;
+                case TurnStateTrigger.EndMonsterTurn: ProtoBuf.ProtoWriter.WriteInt32(36, writer); break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(writer, turnStateTrigger);
                     break;
@@ -502,6 +555,11 @@ public sealed partial class GameDataSerializer : TypeModel
                 case PvpTurnPhase.SELECTION:
                     ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
+                case PvpTurnPhase.One: ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
+                case PvpTurnPhase.Two: ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
+                case PvpTurnPhase.Idle: ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
+                case PvpTurnPhase.Select: ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
+                case PvpTurnPhase.Swap: ProtoBuf.ProtoWriter.WriteInt32(8, writer); break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(writer, pvpTurnPhase);
                     break;
@@ -619,6 +677,20 @@ public sealed partial class GameDataSerializer : TypeModel
                             case 6:
                                 update.PlayerTurnState = PlayerTurnState.Removed;
                                 break;
+                            case 7: update.PlayerTurnState = PlayerTurnState.None; break;
+                            case 8: update.PlayerTurnState = PlayerTurnState.StartOfTurn; break;
+                            case 9: update.PlayerTurnState = PlayerTurnState.EndOfTurn; break;
+                            case 10: update.PlayerTurnState = PlayerTurnState.PreGame; break;
+                            case 11: update.PlayerTurnState = PlayerTurnState.SwapWindow; break;
+                            case 12: update.PlayerTurnState = PlayerTurnState.PlayerEffectWindow; break;
+                            case 13: update.PlayerTurnState = PlayerTurnState.MonsterWindow; break;
+                            case 14: update.PlayerTurnState = PlayerTurnState.Update; break;
+                            case 15: update.PlayerTurnState = PlayerTurnState.PobPlaceOwnCivic; break;
+                            case 16: update.PlayerTurnState = PlayerTurnState.PobPlaceEnemyCivic; break;
+                            case 17: update.PlayerTurnState = PlayerTurnState.PobPlace1StarPower; break;
+                            case 18: update.PlayerTurnState = PlayerTurnState.PobPlace2StarPower; break;
+                            case 19: update.PlayerTurnState = PlayerTurnState.PobPlace3StarPower; break;
+                            case 20: update.PlayerTurnState = PlayerTurnState.PobChoosingMovement; break;
                             default:
                                 reader.ThrowEnumException(typeof(PlayerTurnState), wireValue);
                                 break;
@@ -670,6 +742,21 @@ public sealed partial class GameDataSerializer : TypeModel
                             case 10:
                                 update.TurnStateTrigger = TurnStateTrigger.TurnComplete;
                                 break;
+                            case 11: update.TurnStateTrigger = TurnStateTrigger.None; break;
+                            case 12: update.TurnStateTrigger = TurnStateTrigger.StartTurn; break;
+                            case 13: update.TurnStateTrigger = TurnStateTrigger.EndTurn; break;
+                            case 14: update.TurnStateTrigger = TurnStateTrigger.StartPreGame; break;
+                            case 15: update.TurnStateTrigger = TurnStateTrigger.StartMonsterWindow; break;
+                            case 16: update.TurnStateTrigger = TurnStateTrigger.EndMonsterActions; break;
+                            case 17: update.TurnStateTrigger = TurnStateTrigger.StartPlayerEffectWindow; break;
+                            case 18: update.TurnStateTrigger = TurnStateTrigger.StartSwapWindow; break;
+                            case 19: update.TurnStateTrigger = TurnStateTrigger.BonusMove; break;
+                            case 20: update.TurnStateTrigger = TurnStateTrigger.ExecMove; break;
+                            case 21: update.TurnStateTrigger = TurnStateTrigger.Move; break;
+                            case 33: update.TurnStateTrigger = TurnStateTrigger.StartPlayerTurn; break;
+                            case 34: update.TurnStateTrigger = TurnStateTrigger.EndPlayerTurn; break;
+                            case 35: update.TurnStateTrigger = TurnStateTrigger.StartMonsterTurn; break;
+                            case 36: update.TurnStateTrigger = TurnStateTrigger.EndMonsterTurn; break;
                             default:
                                 reader.ThrowEnumException(typeof(TurnStateTrigger), wireValue);
                                 break;
@@ -709,6 +796,11 @@ public sealed partial class GameDataSerializer : TypeModel
                             case 2:
                                 update.PvpTurnPhase = PvpTurnPhase.SELECTION;
                                 break;
+                            case 4: update.PvpTurnPhase = PvpTurnPhase.One; break;
+                            case 5: update.PvpTurnPhase = PvpTurnPhase.Two; break;
+                            case 6: update.PvpTurnPhase = PvpTurnPhase.Idle; break;
+                            case 7: update.PvpTurnPhase = PvpTurnPhase.Select; break;
+                            case 8: update.PvpTurnPhase = PvpTurnPhase.Swap; break;
                             default:
                                 reader.ThrowEnumException(typeof(PvpTurnPhase), wireValue);
                                 break;
@@ -772,6 +864,7 @@ public sealed partial class GameDataSerializer : TypeModel
                 case HpUpdate.Type.GameEntity:
                     ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
+                case HpUpdate.Type.Team: ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(writer, entityType);
                     break;
@@ -834,6 +927,7 @@ public sealed partial class GameDataSerializer : TypeModel
                             case 1:
                                 update.type = HpUpdate.Type.GameEntity;
                                 break;
+                            case 4: update.type = HpUpdate.Type.Team; break;
                             default:
                                 reader.ThrowEnumException(typeof(HpUpdate.Type), wireValue);
                                 break;

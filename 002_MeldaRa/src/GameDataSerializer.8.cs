@@ -206,6 +206,18 @@ public sealed partial class GameDataSerializer : TypeModel
             case QuestMessageType.REFRESH_PORTAL:
                 ProtoWriter.WriteInt32((int)questMessageType, dest);
                 break;
+            case QuestMessageType.CurrencyObjective: ProtoWriter.WriteInt32(11, dest); break;
+            case QuestMessageType.KillObjective: ProtoWriter.WriteInt32(12, dest); break;
+            case QuestMessageType.MatchObjective: ProtoWriter.WriteInt32(13, dest); break;
+            case QuestMessageType.GamesWonObjective: ProtoWriter.WriteInt32(14, dest); break;
+            case QuestMessageType.QuestCompleted: ProtoWriter.WriteInt32(15, dest); break;
+            case QuestMessageType.QuestList: ProtoWriter.WriteInt32(16, dest); break;
+            case QuestMessageType.QuestUpdated: ProtoWriter.WriteInt32(17, dest); break;
+            case QuestMessageType.ClientConfirmObjective: ProtoWriter.WriteInt32(18, dest); break;
+            case QuestMessageType.CompleteQuest: ProtoWriter.WriteInt32(19, dest); break;
+            case QuestMessageType.CollectTaskReward: ProtoWriter.WriteInt32(20, dest); break;
+            case QuestMessageType.IncrementObjective: ProtoWriter.WriteInt32(21, dest); break;
+            case QuestMessageType.GetPlayerQuests: ProtoWriter.WriteInt32(33, dest); break;
             default:
                 ProtoWriter.ThrowEnumException(dest, questMessageType);
                 break;
@@ -242,6 +254,18 @@ public sealed partial class GameDataSerializer : TypeModel
                 return QuestMessageType.GAME_CONTENT;
             case 10:
                 return QuestMessageType.REFRESH_PORTAL;
+            case 11: return QuestMessageType.CurrencyObjective;
+            case 12: return QuestMessageType.KillObjective;
+            case 13: return QuestMessageType.MatchObjective;
+            case 14: return QuestMessageType.GamesWonObjective;
+            case 15: return QuestMessageType.QuestCompleted;
+            case 16: return QuestMessageType.QuestList;
+            case 17: return QuestMessageType.QuestUpdated;
+            case 18: return QuestMessageType.ClientConfirmObjective;
+            case 19: return QuestMessageType.CompleteQuest;
+            case 20: return QuestMessageType.CollectTaskReward;
+            case 21: return QuestMessageType.IncrementObjective;
+            case 33: return QuestMessageType.GetPlayerQuests;
             default:
                 source.ThrowEnumException(typeof(QuestMessageType), value);
                 // ThrowEnumException throws, so this return exists only because the compiler needs

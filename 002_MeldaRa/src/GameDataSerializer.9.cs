@@ -20,7 +20,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		FunEnums.QuestType questType = (FunEnums.QuestType) instance.questType;
 		// PVC is encoded as 0, which is the protobuf default, so field 1 is omitted entirely for
 		// PVC. The reader must fall back to PVC when field 1 is missing.
-		if(questType != MeldaRa.QuestType.PVC)
+		if(questType != MeldaRa.QuestType.Scheduled)
 		{
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			// The wire numbers are fixed here rather than taken from the enum's own values.
@@ -37,6 +37,9 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 			case MeldaRa.QuestType.PVCFriendly:
 				ProtoWriter.WriteInt32((Int32) 2, writer);
 				break;
+			case MeldaRa.QuestType.Scheduled: ProtoWriter.WriteInt32(3, writer); break;
+			case MeldaRa.QuestType.ScheduledDayOfWeek: ProtoWriter.WriteInt32(4, writer); break;
+			case MeldaRa.QuestType.Other: ProtoWriter.WriteInt32(5, writer); break;
 			default:
 				ProtoWriter.ThrowEnumException(writer, questType);
 				break;
@@ -98,7 +101,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		FunEnums.QuestCategory category = instance.Category;
 		// Basic is encoded as 0 and omitted like PVC above. The other categories map in order:
 		// Newcomer is 1, Newcomer through Colosseum cover 1 to 8, and Colosseum is 8.
-		if(category != MeldaRa.QuestCategory.Basic)
+		if(category != MeldaRa.QuestCategory.None)
 		{
 			ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
 			switch(category)
@@ -130,6 +133,15 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 			case MeldaRa.QuestCategory.Colosseum:
 				ProtoWriter.WriteInt32((Int32) 8, writer);
 				break;
+			case MeldaRa.QuestCategory.None: ProtoWriter.WriteInt32(9, writer); break;
+			case MeldaRa.QuestCategory.Book: ProtoWriter.WriteInt32(10, writer); break;
+			case MeldaRa.QuestCategory.Chapter: ProtoWriter.WriteInt32(11, writer); break;
+			case MeldaRa.QuestCategory.Battle: ProtoWriter.WriteInt32(12, writer); break;
+			case MeldaRa.QuestCategory.Story: ProtoWriter.WriteInt32(13, writer); break;
+			case MeldaRa.QuestCategory.Zone: ProtoWriter.WriteInt32(14, writer); break;
+			case MeldaRa.QuestCategory.Any: ProtoWriter.WriteInt32(15, writer); break;
+			case MeldaRa.QuestCategory.Task: ProtoWriter.WriteInt32(16, writer); break;
+			case MeldaRa.QuestCategory.Event: ProtoWriter.WriteInt32(17, writer); break;
 			default:
 				ProtoWriter.ThrowEnumException(writer, category);
 				break;

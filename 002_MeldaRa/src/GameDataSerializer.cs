@@ -33,12 +33,19 @@ public sealed partial class GameDataSerializer : TypeModel
 				case LobbyRequestType.StartGame : global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyRequestType.StartGame, writer); break;
 				case LobbyRequestType.RejectGame : global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyRequestType.RejectGame, writer); break;
 				case LobbyRequestType.CancelLobby : global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyRequestType.CancelLobby, writer); break;
+				case LobbyRequestType.GetLobbies: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyRequestType.GetLobbies, writer); break;
+				case LobbyRequestType.CreateLobby: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyRequestType.CreateLobby, writer); break;
+				case LobbyRequestType.LeaveLobby: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyRequestType.LeaveLobby, writer); break;
+				case LobbyRequestType.RequestMatch: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyRequestType.RequestMatch, writer); break;
+				case LobbyRequestType.CancelRequestMatch: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyRequestType.CancelRequestMatch, writer); break;
+				case LobbyRequestType.SetDeck: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyRequestType.SetDeck, writer); break;
+				case LobbyRequestType.GetLobby: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyRequestType.GetLobby, writer); break;
 				default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, le.LobbyRequestType); break;
 			}
 		}
 		// Unknown is the value left off the wire here. A reader seeing no field 3 keeps the
 		// instance's current LobbyResult.
-		if(le.LobbyResult != LobbyResult.Unknown) 
+		if(le.LobbyResult != LobbyResult.Success) 
 		{
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 			switch(le.LobbyResult)
@@ -52,6 +59,14 @@ public sealed partial class GameDataSerializer : TypeModel
 				case LobbyResult.DailyAdGachaExhausted : global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.DailyAdGachaExhausted, writer); break;
 				case LobbyResult.InventoryFull : global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.InventoryFull, writer); break;
                 case LobbyResult.DeletionOfEntitiesRequested: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.DeletionOfEntitiesRequested, writer); break;
+				case LobbyResult.Error: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.Error, writer); break;
+				case LobbyResult.NotEnoughTickets: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.NotEnoughTickets, writer); break;
+				case LobbyResult.LobbyFull: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.LobbyFull, writer); break;
+				case LobbyResult.AlreadyInLobby: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.AlreadyInLobby, writer); break;
+				case LobbyResult.LobbyNotFound: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.LobbyNotFound, writer); break;
+				case LobbyResult.MatchAlreadyRequested: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.MatchAlreadyRequested, writer); break;
+				case LobbyResult.MatchNotFound: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.MatchNotFound, writer); break;
+				case LobbyResult.MatchFound: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.MatchFound, writer); break;
 				default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, le.LobbyResult); break;
 			}
 		}
@@ -142,6 +157,13 @@ public sealed partial class GameDataSerializer : TypeModel
                         case (int)LobbyRequestType.StartGame: valLobbyRequestType = LobbyRequestType.StartGame; break;
                         case (int)LobbyRequestType.RejectGame: valLobbyRequestType = LobbyRequestType.RejectGame; break;
                         case (int)LobbyRequestType.CancelLobby: valLobbyRequestType = LobbyRequestType.CancelLobby; break;
+                        case (int)LobbyRequestType.GetLobbies: valLobbyRequestType = LobbyRequestType.GetLobbies; break;
+                        case (int)LobbyRequestType.CreateLobby: valLobbyRequestType = LobbyRequestType.CreateLobby; break;
+                        case (int)LobbyRequestType.LeaveLobby: valLobbyRequestType = LobbyRequestType.LeaveLobby; break;
+                        case (int)LobbyRequestType.RequestMatch: valLobbyRequestType = LobbyRequestType.RequestMatch; break;
+                        case (int)LobbyRequestType.CancelRequestMatch: valLobbyRequestType = LobbyRequestType.CancelRequestMatch; break;
+                        case (int)LobbyRequestType.SetDeck: valLobbyRequestType = LobbyRequestType.SetDeck; break;
+                        case (int)LobbyRequestType.GetLobby: valLobbyRequestType = LobbyRequestType.GetLobby; break;
                         default: source.ThrowEnumException(typeof(LobbyRequestType), requestTypeValue); break;
                     }
 
@@ -166,6 +188,14 @@ public sealed partial class GameDataSerializer : TypeModel
                         case (int)LobbyResult.DailyAdGachaExhausted: valLobbyResult = LobbyResult.DailyAdGachaExhausted; break;
                         case (int)LobbyResult.InventoryFull: valLobbyResult = LobbyResult.InventoryFull; break;
                         case (int)LobbyResult.DeletionOfEntitiesRequested: valLobbyResult = LobbyResult.DeletionOfEntitiesRequested; break;
+                        case (int)LobbyResult.Error: valLobbyResult = LobbyResult.Error; break;
+                        case (int)LobbyResult.NotEnoughTickets: valLobbyResult = LobbyResult.NotEnoughTickets; break;
+                        case (int)LobbyResult.LobbyFull: valLobbyResult = LobbyResult.LobbyFull; break;
+                        case (int)LobbyResult.AlreadyInLobby: valLobbyResult = LobbyResult.AlreadyInLobby; break;
+                        case (int)LobbyResult.LobbyNotFound: valLobbyResult = LobbyResult.LobbyNotFound; break;
+                        case (int)LobbyResult.MatchAlreadyRequested: valLobbyResult = LobbyResult.MatchAlreadyRequested; break;
+                        case (int)LobbyResult.MatchNotFound: valLobbyResult = LobbyResult.MatchNotFound; break;
+                        case (int)LobbyResult.MatchFound: valLobbyResult = LobbyResult.MatchFound; break;
                         default: source.ThrowEnumException(typeof(LobbyResult), resultValue); break;
                     }
 
@@ -263,7 +293,7 @@ public sealed partial class GameDataSerializer : TypeModel
 
         // Assemble is not written, so reading it back gives Assemble only if a new
         // ChainBonusUpdate starts at Assemble.
-        if (cb.ChainBonusStage != ChainBonusStage.Assemble)
+        if (cb.ChainBonusStage != ChainBonusStage.Matching)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             switch (cb.ChainBonusStage)
@@ -271,6 +301,9 @@ public sealed partial class GameDataSerializer : TypeModel
                 case ChainBonusStage.Assemble: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Assemble, writer); break;
                 case ChainBonusStage.Match: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Match, writer); break;
                 case ChainBonusStage.ChainBonus: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.ChainBonus, writer); break;
+                case ChainBonusStage.Matching: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Matching, writer); break;
+                case ChainBonusStage.ReadyForActivation: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.ReadyForActivation, writer); break;
+                case ChainBonusStage.Activated: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Activated, writer); break;
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, cb.ChainBonusStage); break;
             }
         }
@@ -312,6 +345,9 @@ public sealed partial class GameDataSerializer : TypeModel
                             case (int)ChainBonusStage.Assemble: stage = ChainBonusStage.Assemble; break;
                             case (int)ChainBonusStage.Match: stage = ChainBonusStage.Match; break;
                             case (int)ChainBonusStage.ChainBonus: stage = ChainBonusStage.ChainBonus; break;
+                            case (int)ChainBonusStage.Matching: stage = ChainBonusStage.Matching; break;
+                            case (int)ChainBonusStage.ReadyForActivation: stage = ChainBonusStage.ReadyForActivation; break;
+                            case (int)ChainBonusStage.Activated: stage = ChainBonusStage.Activated; break;
                             // Stage numbers outside the three known ones throw instead of being
                             // stored.
                             default: source.ThrowEnumException(typeof(ChainBonusStage), stageValue); break;
@@ -354,7 +390,7 @@ public sealed partial class GameDataSerializer : TypeModel
 
         // noop is the omitted value. A request with no field 1 reads back with the instance's
         // existing CheatType.
-        if (cr.CheatType != CheatType.noop)
+        if (cr.CheatType != CheatType.None)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             switch (cr.CheatType)
@@ -366,6 +402,15 @@ public sealed partial class GameDataSerializer : TypeModel
                 case CheatType.take_tickets: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.take_tickets, writer); break;
                 case CheatType.verify_yourself: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.verify_yourself, writer); break;
                 case CheatType.restore_everything: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.restore_everything, writer); break;
+                case CheatType.None: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.None, writer); break;
+                case CheatType.GrantItem: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.GrantItem, writer); break;
+                case CheatType.GrantLevelUp: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.GrantLevelUp, writer); break;
+                case CheatType.WinGame: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.WinGame, writer); break;
+                case CheatType.LoseGame: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.LoseGame, writer); break;
+                case CheatType.UnlockAllQuests: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.UnlockAllQuests, writer); break;
+                case CheatType.Admin: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.Admin, writer); break;
+                case CheatType.GetCard: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.GetCard, writer); break;
+                case CheatType.GetCards: global::ProtoBuf.ProtoWriter.WriteInt32((int)CheatType.GetCards, writer); break;
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, cr.CheatType); break;
             }
         }
@@ -427,6 +472,15 @@ public sealed partial class GameDataSerializer : TypeModel
                         case (int)CheatType.take_tickets: valCheatType = CheatType.take_tickets; break;
                         case (int)CheatType.verify_yourself: valCheatType = CheatType.verify_yourself; break;
                         case (int)CheatType.restore_everything: valCheatType = CheatType.restore_everything; break;
+                        case (int)CheatType.None: valCheatType = CheatType.None; break;
+                        case (int)CheatType.GrantItem: valCheatType = CheatType.GrantItem; break;
+                        case (int)CheatType.GrantLevelUp: valCheatType = CheatType.GrantLevelUp; break;
+                        case (int)CheatType.WinGame: valCheatType = CheatType.WinGame; break;
+                        case (int)CheatType.LoseGame: valCheatType = CheatType.LoseGame; break;
+                        case (int)CheatType.UnlockAllQuests: valCheatType = CheatType.UnlockAllQuests; break;
+                        case (int)CheatType.Admin: valCheatType = CheatType.Admin; break;
+                        case (int)CheatType.GetCard: valCheatType = CheatType.GetCard; break;
+                        case (int)CheatType.GetCards: valCheatType = CheatType.GetCards; break;
                         default: source.ThrowEnumException(typeof(CheatType), cheatTypeValue); break;
                     }
 
@@ -547,7 +601,7 @@ public sealed partial class GameDataSerializer : TypeModel
 
         // NoChange is the omitted value. On read, a missing field 1 keeps the instance's current
         // update type.
-        if (pu.PlayerItemUpdateType != PlayerItemUpdateType.NoChange)
+        if (pu.PlayerItemUpdateType != PlayerItemUpdateType.Add)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             switch (pu.PlayerItemUpdateType)
@@ -555,6 +609,9 @@ public sealed partial class GameDataSerializer : TypeModel
                 case PlayerItemUpdateType.NoChange: global::ProtoBuf.ProtoWriter.WriteInt32((int)PlayerItemUpdateType.NoChange, writer); break;
                 case PlayerItemUpdateType.Create: global::ProtoBuf.ProtoWriter.WriteInt32((int)PlayerItemUpdateType.Create, writer); break;
                 case PlayerItemUpdateType.Delete: global::ProtoBuf.ProtoWriter.WriteInt32((int)PlayerItemUpdateType.Delete, writer); break;
+                case PlayerItemUpdateType.Add: global::ProtoBuf.ProtoWriter.WriteInt32((int)PlayerItemUpdateType.Add, writer); break;
+                case PlayerItemUpdateType.Remove: global::ProtoBuf.ProtoWriter.WriteInt32((int)PlayerItemUpdateType.Remove, writer); break;
+                case PlayerItemUpdateType.Update: global::ProtoBuf.ProtoWriter.WriteInt32((int)PlayerItemUpdateType.Update, writer); break;
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, pu.PlayerItemUpdateType); break;
             }
         }
@@ -600,6 +657,9 @@ public sealed partial class GameDataSerializer : TypeModel
                         case (int)PlayerItemUpdateType.NoChange: valPlayerItemUpdateType = PlayerItemUpdateType.NoChange; break;
                         case (int)PlayerItemUpdateType.Create: valPlayerItemUpdateType = PlayerItemUpdateType.Create; break;
                         case (int)PlayerItemUpdateType.Delete: valPlayerItemUpdateType = PlayerItemUpdateType.Delete; break;
+                        case (int)PlayerItemUpdateType.Add: valPlayerItemUpdateType = PlayerItemUpdateType.Add; break;
+                        case (int)PlayerItemUpdateType.Remove: valPlayerItemUpdateType = PlayerItemUpdateType.Remove; break;
+                        case (int)PlayerItemUpdateType.Update: valPlayerItemUpdateType = PlayerItemUpdateType.Update; break;
                         default: source.ThrowEnumException(typeof(PlayerItemUpdateType), updateTypeValue); break;
                     }
 

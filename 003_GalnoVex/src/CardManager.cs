@@ -167,13 +167,13 @@ namespace GalnoVex
 
 		public void GetDecks()
 		{
-			var cardRequest = new CardRequest(CardRequestType.Get);
+			var cardRequest = new CardRequest(CardRequestType.GetDecks);
 			Client.SendGameMessage(cardRequest);
 		}
 
 		public void CreateDeck(string name)
 		{
-			var cardRequest = new CardRequest(CardRequestType.Create);
+			var cardRequest = new CardRequest(CardRequestType.CreateDeck);
 			
 			cardRequest.NewDeckName = name;
 
@@ -184,7 +184,7 @@ namespace GalnoVex
 
 		public void DestroyDeck(string deckId)
 		{	
-			var cardRequest = new CardRequest(CardRequestType.Destroy);
+			var cardRequest = new CardRequest(CardRequestType.DestroyDeck);
 			
 			cardRequest.DestroyDeckId = deckId;
 
@@ -193,7 +193,7 @@ namespace GalnoVex
 
 		public void UpdateDeck(DeckUpdate deckUpdate)
 		{
-			var cardRequest = new CardRequest(CardRequestType.Update);
+			var cardRequest = new CardRequest(CardRequestType.UpdateDeck);
 			
 			cardRequest.DeckUpdate = deckUpdate;
 
@@ -204,7 +204,7 @@ namespace GalnoVex
 
 		public void SetGuildBattleDeck(string deckId)
 		{
-			var cardRequest = new CardRequest(CardRequestType.Get);
+			var cardRequest = new CardRequest(CardRequestType.GetDecks);
 			
 			cardRequest.BattleDeckId = deckId;
 
@@ -221,14 +221,14 @@ namespace GalnoVex
 				{
 					// Create, Destroy and Update only raise events. The local deck list changes
 					// only when a later Get response arrives.
-					case CardRequestType.Create:
+					case CardRequestType.CreateDeck:
 						if (OnCreateDeck != null)
 						{
 							OnCreateDeck(cardResponse);
 						}
 					break;
 
-					case CardRequestType.Destroy:
+					case CardRequestType.DestroyDeck:
 						if (OnDestroyDeck != null)
 						{
 							OnDestroyDeck(cardResponse);
@@ -237,7 +237,7 @@ namespace GalnoVex
 
 					// A Get response replaces Cards and DeckDatas wholesale. Every card is also
 					// added to PlayerItems on each response.
-					case CardRequestType.Get:
+					case CardRequestType.GetDecks:
 						CurrentDeckId = cardResponse.CurrentDeckId;
 						CurrentGuildBattleDeckId = cardResponse.CurrentGuildBattleDeckId;
 						Cards = cardResponse.Cards;
@@ -265,7 +265,7 @@ namespace GalnoVex
 						}
 						break;
 
-					case CardRequestType.Update:
+					case CardRequestType.UpdateDeck:
 						if (OnUpdateDeck != null)
 						{
 							OnUpdateDeck(cardResponse);

@@ -44,7 +44,7 @@ namespace GalnoVex
 		{
 			Debug.Log("AdminCheat " + adminCode);
 			var cheatRequest = new CheatRequest();
-			cheatRequest.CheatType = CheatType.AdminCode;
+			cheatRequest.CheatType = CheatType.Admin;
 			cheatRequest.AdminCode = adminCode;
 			
 			Client.SendGameMessage(cheatRequest);

@@ -410,7 +410,7 @@ namespace GalnoVex
             Client.Subscribe(BmMessageType.BuffUpdate, ClientGameUpdate);
             Client.Subscribe(BmMessageType.StatsUpdate, ClientGameUpdate);
             Client.Subscribe(BmMessageType.BoardUpdate, ClientGameUpdate);
-            Client.Subscribe(BmMessageType.TurnUpdate, ClientGameUpdate);
+            Client.Subscribe(BmMessageType.TurnUpdates, ClientGameUpdate);
             Client.Subscribe(BmMessageType.PlayerStateChange, ClientGameUpdate);
         }
 

@@ -58,7 +58,7 @@ namespace GalnoVex
                 PlayerStateChange playerStateChange = bmMessage.PlayerStateChange;
                 UpdatePlayerState(playerStateChange);
             }
-            else if (bmMessage.HasMessage(BmMessageType.TurnUpdate))
+            else if (bmMessage.HasMessage(BmMessageType.TurnUpdates))
             {
                 HandleTurnUpdates(bmMessage.TurnUpdates);
             }

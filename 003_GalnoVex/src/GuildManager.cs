@@ -140,12 +140,12 @@ namespace GalnoVex
         /// </summary>
         public void GetMembers(string guildId, GuildMemberQueryType queryType)
         {
-            Client.SendGameMessage(new GuildRequest(GuildRequestType.GetGuildMembers) { GuildMemberQueryType = queryType });
+            Client.SendGameMessage(new GuildRequest(GuildRequestType.GetMembers) { GuildMemberQueryType = queryType });
         }
 
         public void GetHelpers()
         {
-            Client.SendGameMessage(new GuildRequest(GuildRequestType.GetGuildHelpers));
+            Client.SendGameMessage(new GuildRequest(GuildRequestType.GetHelpers));
         }
 
         public void GetRivals()
@@ -166,7 +166,7 @@ namespace GalnoVex
 
         public void SetGuildInfo(string name, string desc)
         {
-            Client.SendGameMessage(new GuildRequest(GuildRequestType.SetInfo) { GuildName = name, GuildDescription = desc });
+            Client.SendGameMessage(new GuildRequest(GuildRequestType.SetGuildInfo) { GuildName = name, GuildDescription = desc });
         }
 
         public void GetActiveGuilds()
@@ -186,7 +186,7 @@ namespace GalnoVex
 
         public void GetGuildInfo(string guildId)
         {
-            Client.SendGameMessage(new GuildRequest(GuildRequestType.GetGuildInfo) { GuildId = guildId });
+            Client.SendGameMessage(new GuildRequest(GuildRequestType.GuildInfo) { GuildId = guildId });
         }
 
         public void Leave()
@@ -201,12 +201,12 @@ namespace GalnoVex
 
         public void AcceptJoin(string joinRequestMessageId)
         {
-            Client.SendGameMessage(new GuildRequest(GuildRequestType.AcceptJoin) { JoinRequestMessageId = joinRequestMessageId });
+            Client.SendGameMessage(new GuildRequest(GuildRequestType.AcceptJoinRequest) { JoinRequestMessageId = joinRequestMessageId });
         }
 
         public void Join(string guildId)
         {
-            Client.SendGameMessage(new GuildRequest(GuildRequestType.Join) { GuildId = guildId });
+            Client.SendGameMessage(new GuildRequest(GuildRequestType.JoinRequest) { GuildId = guildId });
         }
 
         public void GuildHqFurniture()
@@ -218,7 +218,7 @@ namespace GalnoVex
 
         public void GuildHqFurnitureUpgrade(GuildHqFurniture hqFurniture)
         {
-            var guildRequest = new GuildRequest(GuildRequestType.GuildHq) { GuildHqRequest = new GuildHqRequest(GuildHqRequestType.Upgrade) };
+            var guildRequest = new GuildRequest(GuildRequestType.GuildHq) { GuildHqRequest = new GuildHqRequest(GuildHqRequestType.UpgradeFurniture) };
             // Only the furniture type is sent; the server decides the resulting level.
             guildRequest.GuildHqRequest.GuildHqFurnitureType = hqFurniture.GuildHqFurnitureType;
             Client.SendGameMessage(guildRequest);
@@ -235,7 +235,7 @@ namespace GalnoVex
             {
                 // The player's team id is set before the listener runs, and rivals are fetched
                 // again because they depend on the team.
-                case GuildRequestType.Join:
+                case GuildRequestType.JoinRequest:
                     SetPlayerGuild(response);
                     SetGuild(response);
                     GetRivals();
@@ -244,7 +244,7 @@ namespace GalnoVex
                     if (response.Success) { GameInstalls.Current.GuildRank = GuildRank.Member; }
                     OnJoin(response.Success, response.Error);
                     break;
-                case GuildRequestType.AcceptJoin:
+                case GuildRequestType.AcceptJoinRequest:
                     SetPlayerGuild(response);
                     SetGuild(response);
                     GetRivals();
@@ -269,7 +269,7 @@ namespace GalnoVex
                     if (response.Success) { GameInstalls.Current.GuildRank = GuildRank.Member; }
                     OnLeave(response.Success, response.Error);
                     break;
-                case GuildRequestType.GetGuildInfo:
+                case GuildRequestType.GuildInfo:
                     // Reads ClientGuild.Id without checking success first, so a reply with no team
                     // throws here. Only the player's own team updates GuildId; other teams are
                     // cached only.
@@ -284,7 +284,7 @@ namespace GalnoVex
                 case GuildRequestType.GetTopRankedGuilds:
                     OnGuildList(response.Success, response.Error, response.GuildList);
                     break;
-                case GuildRequestType.SetInfo:
+                case GuildRequestType.SetGuildInfo:
                     OnGuildSetInfo(response.Success, response.Error);
                     break;
                 case GuildRequestType.SetRank:
@@ -305,10 +305,10 @@ namespace GalnoVex
                         OnGuildHq(response.GuildHqResponse);
                     }
                     break;
-                case GuildRequestType.GetGuildHelpers:
+                case GuildRequestType.GetHelpers:
                     OnGuildHelpers(response.GameInstalls);
                     break;
-                case GuildRequestType.GetGuildMembers:
+                case GuildRequestType.GetMembers:
                     OnGuildMembers(response.GameInstalls);
                     break;
                 case GuildRequestType.GetRivals:

@@ -64,13 +64,13 @@ namespace GalnoVex
                 // silently.
                 switch (lobbyResponse.LobbyRequestType)
                 {
-                    case LobbyRequestType.Create:
+                    case LobbyRequestType.CreateLobby:
                         OnCreateResponse(lobbyResponse);
                         break;
-                    case LobbyRequestType.Join:
+                    case LobbyRequestType.JoinLobby:
                         OnJoinResponse(lobbyResponse);
                         break;
-                    case LobbyRequestType.Leave:
+                    case LobbyRequestType.LeaveLobby:
                         OnLeaveResponse(lobbyResponse);
                         break;
                     case LobbyRequestType.RequestMatch:
@@ -92,7 +92,7 @@ namespace GalnoVex
         public void JoinLobby(string lobbyId)
         {
             var request = new LobbyRequest();
-            request.LobbyRequestType = LobbyRequestType.Join;
+            request.LobbyRequestType = LobbyRequestType.JoinLobby;
             request.LobbyId = lobbyId;
             Client.SendGameMessage(request);
         }
@@ -104,7 +104,7 @@ namespace GalnoVex
         public bool CreateLobby(GameType gameType, GameSubType gameSubType)
         {
             var request = new LobbyRequest();
-            request.LobbyRequestType = LobbyRequestType.Create;
+            request.LobbyRequestType = LobbyRequestType.CreateLobby;
             request.GameType = gameType;
             request.GameSubType = gameSubType;
             Client.SendGameMessage(request);
@@ -117,7 +117,7 @@ namespace GalnoVex
         public void LeaveLobby()
         {
             var request = new LobbyRequest();
-            request.LobbyRequestType = LobbyRequestType.Leave;
+            request.LobbyRequestType = LobbyRequestType.LeaveLobby;
             Client.SendGameMessage(request);
         }
 

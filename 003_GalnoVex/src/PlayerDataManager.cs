@@ -77,7 +77,7 @@ namespace GalnoVex
       if (bmMessage.HasMessage(BmMessageType.PlayerDataResponse)) {
         var playerDataResponse = bmMessage.PlayerDataResponse;
         switch (playerDataResponse.PlayerDataRequestType) {
-          case PlayerDataRequestType.PlayerData:
+          case PlayerDataRequestType.GetPlayerData:
             // Replaces the whole object, so friends, messages or quests stored by earlier
             // responses are overwritten by this response's values.
             PlayerData = playerDataResponse.PlayerData;
@@ -107,18 +107,18 @@ namespace GalnoVex
           case PlayerDataRequestType.GameSearch:
             OnGameSearch(playerDataResponse.Games);
             break;
-          case PlayerDataRequestType.PlayerQuests:
+          case PlayerDataRequestType.GetPlayerQuests:
             PlayerData.PlayerQuests = playerDataResponse.PlayerData.PlayerQuests;
             OnPlayerQuestData();
             break;
-          case PlayerDataRequestType.SetPortraitId:
+          case PlayerDataRequestType.SetPortrait:
             // Updates GameInstalls.Current as well, because outgoing messages take FromPortraitId
             // from there; this runs whether the result is OK or not.
             GameInstalls.Current.PortraitId = playerDataResponse.PlayerData.PortraitId;
             PlayerData.PortraitId = playerDataResponse.PlayerData.PortraitId;
             OnSetPortrait(playerDataResponse.PlayerDataResponseResult == PlayerDataResponseResult.OK);
             break;
-          case PlayerDataRequestType.PersistentBuffsUpdate:
+          case PlayerDataRequestType.GetPersistentBuffs:
             PlayerData.PersistentBuffs = playerDataResponse.PlayerData.PersistentBuffs;
             OnPersistentBuffs();
             break;
@@ -140,7 +140,7 @@ namespace GalnoVex
     public void GetPersistentBuffs()
     {
       var playerDataRequest = new PlayerDataRequest();
-      playerDataRequest.PlayerDataRequestType = PlayerDataRequestType.PersistentBuffsUpdate;
+      playerDataRequest.PlayerDataRequestType = PlayerDataRequestType.GetPersistentBuffs;
       Client.SendGameMessage(playerDataRequest);
     }
 
@@ -148,7 +148,7 @@ namespace GalnoVex
     {
       var playerDataRequest = new PlayerDataRequest();
       playerDataRequest.PlayerDataRequestType = PlayerDataRequestType.GameSearch;
-      playerDataRequest.GameSearchSpec = new GameSearchSpec{ GameType = GameType.PvP };
+      playerDataRequest.GameSearchSpec = new GameSearchSpec{ GameType = GameType.Pvp };
       Client.SendGameMessage(playerDataRequest);
     }
     
@@ -158,7 +158,7 @@ namespace GalnoVex
       playerDataRequest.PlayerDataRequestType = PlayerDataRequestType.GameSearch;
       // This value is replaced on the next line by the caller's spec, so the request sends exactly
       // what the caller passed.
-      playerDataRequest.GameSearchSpec = new GameSearchSpec{ GameType = GameType.PvP };
+      playerDataRequest.GameSearchSpec = new GameSearchSpec{ GameType = GameType.Pvp };
       playerDataRequest.GameSearchSpec = gameSearchSpec;
       Client.SendGameMessage(playerDataRequest);
     }
@@ -174,7 +174,7 @@ namespace GalnoVex
     public void GetPlayerData()
     {
       var playerDataRequest = new PlayerDataRequest();
-      playerDataRequest.PlayerDataRequestType = PlayerDataRequestType.PlayerData;
+      playerDataRequest.PlayerDataRequestType = PlayerDataRequestType.GetPlayerData;
       Client.SendGameMessage(playerDataRequest);
     }
 
@@ -213,7 +213,7 @@ namespace GalnoVex
     public void GetPlayerQuests()
     {
       var playerDataRequest = new PlayerDataRequest();
-      playerDataRequest.PlayerDataRequestType = PlayerDataRequestType.PlayerQuests;
+      playerDataRequest.PlayerDataRequestType = PlayerDataRequestType.GetPlayerQuests;
       Client.SendGameMessage(playerDataRequest);
     }
 
@@ -287,7 +287,7 @@ namespace GalnoVex
     public void SendChangePortraitIdRequest(string portraitId)
     {
       var request = new PlayerDataRequest();
-      request.PlayerDataRequestType = PlayerDataRequestType.SetPortraitId;
+      request.PlayerDataRequestType = PlayerDataRequestType.SetPortrait;
       request.PortraitId = portraitId;
       Client.SendGameMessage(request);
     }

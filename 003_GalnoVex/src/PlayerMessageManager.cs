@@ -55,7 +55,7 @@ namespace GalnoVex
     public void AcceptFrendRequest(string playerMessageId)
     {
       var playerMessage = new PlayerMessage();
-      playerMessage.PlayerMessageType = PlayerMessageType.Accept;
+      playerMessage.PlayerMessageType = PlayerMessageType.AcceptFriendRequest;
       playerMessage.PlayerMessageId = playerMessageId;
       Client.SendGameMessage(playerMessage);
     }
@@ -73,14 +73,14 @@ namespace GalnoVex
     public void RemoveFriend(string friendId)
     {
       var playerMessage = new PlayerMessage();
-      playerMessage.PlayerMessageType = PlayerMessageType.Remove;
+      playerMessage.PlayerMessageType = PlayerMessageType.RemoveFriend;
       playerMessage.FriendId = friendId;
       Client.SendGameMessage(playerMessage);
     }
     
     public void SendPrivateMessage(string to, string message)
     {
-      var playerMessage = new PlayerMessage(GameInstalls.Current.ShortId, to, PlayerMessageType.PrivateMessage);
+      var playerMessage = new PlayerMessage(GameInstalls.Current.ShortId, to, PlayerMessageType.Private);
       playerMessage.Message = message;
       playerMessage.FromPortraitId = GameInstalls.Current.PortraitId;
       Client.SendGameMessage(playerMessage);
@@ -88,7 +88,7 @@ namespace GalnoVex
     
     public void SendChatMessage(string to, string message)
     {
-      var playerMessage = new PlayerMessage(GameInstalls.Current.ShortId, to, PlayerMessageType.ChatMessage);
+      var playerMessage = new PlayerMessage(GameInstalls.Current.ShortId, to, PlayerMessageType.Chat);
       playerMessage.Message = message;
       playerMessage.FromPortraitId = GameInstalls.Current.PortraitId;
       Client.SendGameMessage(playerMessage);

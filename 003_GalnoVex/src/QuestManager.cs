@@ -38,7 +38,7 @@ namespace GalnoVex
     public void CompleteClientConfirmObjective(string objectiveId)
     {
       var request = new QuestRequest();
-      request.QuestMessageType = QuestMessageType.ClientConfirm;
+      request.QuestMessageType = QuestMessageType.ClientConfirmObjective;
       request.ObjectiveId = objectiveId;
       Client.SendGameMessage(request);
     }
@@ -87,7 +87,7 @@ namespace GalnoVex
           }
         } 
         
-        if (bmMessage.QuestResponse.QuestMessageType == QuestMessageType.ClientConfirm) {
+        if (bmMessage.QuestResponse.QuestMessageType == QuestMessageType.ClientConfirmObjective) {
           onClientConfirm();
         }
         

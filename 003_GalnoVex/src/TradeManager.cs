@@ -88,13 +88,13 @@ namespace GalnoVex
                 case TradeType.EvolveCard:
                     OnEvolveCardResponse(bmMessage.TradeResponse);
                     break;
-                case TradeType.GuildCard:
+                case TradeType.BuyGuildCard:
                     OnGuildCardBought(bmMessage.TradeResponse);
                     break;
                 case TradeType.SellCard:
                     OnSellCardResponse(bmMessage.TradeResponse);
                     break;
-                case TradeType.Invoice:
+                case TradeType.IapInvoice:
                     // For an outer crate sale the unavailable items are refreshed before invoice
                     // subscribers run.
                     if (bmMessage.TradeResponse.ProcessIapInvoiceResponseType ==
@@ -112,7 +112,7 @@ namespace GalnoVex
                 case TradeType.GoldBought:
                     OnGoldBought(bmMessage.TradeResponse);
                     break;
-                case TradeType.GuildMemberShopItem:
+                case TradeType.GuildMemberShop:
                     OnGuildMemberShopItemBought(bmMessage.TradeResponse);
                     break;
                 case TradeType.ConsumeItem:
@@ -148,7 +148,7 @@ namespace GalnoVex
             var message = new TradeRequest();
             message.Trade.BuyerItems = new TradeItems();
             message.Trade.BuyerItems.PlayerCards.Add(clientCard);
-            message.Trade.TradeType = TradeType.GuildCard;
+            message.Trade.TradeType = TradeType.BuyGuildCard;
             Client.SendGameMessage(message);
         }
 
@@ -186,7 +186,7 @@ namespace GalnoVex
             // The resolved store type is set again after construction, so the sent invoice always
             // carries it.
             message.Trade.IapProductInvoice.IapPurchaseStoreType = iapPurchaseStoreType;
-            message.Trade.TradeType = TradeType.Invoice;
+            message.Trade.TradeType = TradeType.IapInvoice;
             Client.SendGameMessage(message);
         }
 
@@ -227,7 +227,7 @@ namespace GalnoVex
         public void BuyGuildMemberShopItem(string shopItemId)
         {
             var message = new TradeRequest();
-            message.Trade.TradeType = TradeType.GuildMemberShopItem;
+            message.Trade.TradeType = TradeType.GuildMemberShop;
             message.Trade.ShopItemIdentifer = shopItemId;
             Client.SendGameMessage(message);
         }

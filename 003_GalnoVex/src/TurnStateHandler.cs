@@ -146,13 +146,13 @@ namespace GalnoVex
                 case TurnStateTrigger.StartPlayerEffectWindow:
                     OnStartPlayerEffectWindow();
                     break;
-                case TurnStateTrigger.StartSwap:
+                case TurnStateTrigger.StartSwapWindow:
                     OnStartSwapWindow();
                     break;
                 case TurnStateTrigger.BonusMove:
                     OnBonusMove(player.Id);
                     break;
-                case TurnStateTrigger.ExecutiveMove:
+                case TurnStateTrigger.ExecMove:
                     OnExecMove();
                     break;
                 case TurnStateTrigger.Move:

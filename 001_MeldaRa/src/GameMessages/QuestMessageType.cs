@@ -24,6 +24,7 @@ namespace MeldaRa.GameMessages {
         APPEND_QUEST_BOARD_CONTEXT,
         TURN_OVER_BOARD,
         GAME_CONTENT,
-        REFRESH_PORTAL
+        REFRESH_PORTAL,
+        GetPlayerQuests
 	}
 }

@@ -12,6 +12,7 @@ namespace MeldaRa.Iap {
         SteamStore,
         Google,
         Apple,
-        Facebook
+        Facebook,
+        Debug
 	}
 }
