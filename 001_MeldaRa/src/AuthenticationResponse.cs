@@ -7,10 +7,6 @@ namespace MeldaRa
     [ProtoContract]
     public class AuthenticationResponse
     {
-        /// <summary>
-        /// The serializer writes the first three as wire numbers 0 to 2; its reader maps the same
-        /// numbers onto the last three.
-        /// </summary>
         public enum FailureReason
         {
             AuthenticationFailureReasonUnknown,
@@ -20,6 +16,12 @@ namespace MeldaRa
             AccessDenied,
             Banned,
         }
+
+        [ProtoMember(1)]
+        public bool Success;
+
+        [ProtoMember(2)]
+        public FailureReason Reason;
     }
 
     [Serializable]

@@ -18,7 +18,6 @@ namespace MeldaRa {
         /// EveryDay is a separate bit, so a value of 128 does not contain the seven day bits (1 to
         /// 64).
         /// </summary>
-        EveryDay = 128,
-        None = 0
+        EveryDay = 128
     }
 }

@@ -184,7 +184,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		// is written without a check.
 		FunEnums.QuestDayOfWeek field_day_of_week = instance.DayOfWeek;
 		num = 16;
-		if(field_day_of_week != MeldaRa.QuestDayOfWeek.None)
+		if(field_day_of_week != MeldaRa.QuestDayOfWeek.Sunday)
 		{
 			ProtoWriter.WriteFieldHeader(num, WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32((Int32) field_day_of_week, writer);
@@ -436,11 +436,11 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 			ProtoWriter.WriteFieldHeader(num, WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteBoolean(field_is_test, writer);
 		}
-		// This field follows the same rule as DayOfWeek above. It is omitted when None, and
-		// otherwise the raw enum value is written without validation.
+		// This field follows the same rule as DayOfWeek above. It is omitted at its starting value,
+		// and otherwise the raw enum value is written without validation.
 		FunEnums.QuestDayOfWeek field_last_day_updated = instance.LastDayUpdated;
 		num = 41;
-		if(field_last_day_updated != MeldaRa.QuestDayOfWeek.None)
+		if(field_last_day_updated != MeldaRa.QuestDayOfWeek.EveryDay)
 		{
 			ProtoWriter.WriteFieldHeader(num, WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32((Int32) field_last_day_updated, writer);
