@@ -10,6 +10,8 @@ namespace MeldaRa
         Connected,
         LoadScene,
         ScreenTransition,
-        ConnectEvent
+        ConnectEvent,
+        Scene,
+        ScreenChange
     }
 }

@@ -131,7 +131,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         if(object.ReferenceEquals(obj.GetType(), typeof(global::MeldaRa.PlayerItem)) == false) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.PlayerItem), obj.GetType());
         {
             var pos_0 = obj.PlayerItemType;
-            // PlayerItemType.Item is the enum's default and is never written. A reader then leaves
+            // PlayerItemType.Currency is the enum's default and is never written. A reader then leaves
             // PlayerItemType as the object already has it.
             if(pos_0 != default(global::MeldaRa.PlayerItemType)) {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
@@ -205,9 +205,9 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 }
                 var tmp_1 = reader.ReadInt32();
                 global::MeldaRa.PlayerItemType pos_1 = default(global::MeldaRa.PlayerItemType);
-                // Only 0 and 1 are accepted. Any other number throws rather than producing an
-                // undefined enum value, so the initial default assignment exists only to satisfy
-                // definite assignment.
+                // Only the listed numbers are accepted. Any other number throws rather than
+                // producing an undefined enum value, so the initial default assignment exists only
+                // to satisfy definite assignment.
                 switch(tmp_1) {
                     case 0 : 
                         pos_1 = global::MeldaRa.PlayerItemType.Item;
@@ -422,7 +422,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 2: pos_1 = global::MeldaRa.GameActionContext.Type.Start; break;
             case 3: pos_1 = global::MeldaRa.GameActionContext.Type.End; break;
             default:
-                // Only 0 and 1 are accepted; any other number throws.
+                // Only the listed numbers are accepted; any other number throws.
                 reader.ThrowEnumException(typeof(global::MeldaRa.GameActionContext.Type), tmp_1);
                 break;
         }
@@ -430,7 +430,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
     }
     
     /// <summary>
-    /// Wire numbers 0 to 12 follow the order of the cases below. Changing any of them breaks data
+    /// Wire numbers follow the order of the cases below. Changing any of them breaks data
     /// already written in the other direction.
     /// </summary>
     private static void Write(global::MeldaRa.PlayerMessageType obj, global::ProtoBuf.ProtoWriter writer) {
@@ -495,7 +495,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         };
     }
     /// <summary>
-    /// Accepts 0 to 12 only and throws on anything else, including negative numbers.
+    /// Accepts the listed numbers only and throws on anything else, including negative numbers.
     /// </summary>
     private static global::MeldaRa.PlayerMessageType Read(global::MeldaRa.PlayerMessageType obj, global::ProtoBuf.ProtoReader reader) {
         var tmp_1 = reader.ReadInt32();
@@ -575,7 +575,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         }
         {
             var pos_1 = obj.JoinGameStage;
-            // JoinGameStage.Start is the default, so it is never written. The reader then keeps
+            // JoinGameStage.Queue is the default, so it is never written. The reader then keeps
             // whatever stage the object already holds.
             if(pos_1 != default(global::MeldaRa.JoinGameStage)) {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
@@ -632,7 +632,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                         global::ProtoBuf.ProtoReader.NoteObject(newobj, reader);
                         obj = newobj;
                     }
-                    // Only 0 (Start) and 1 (Accept) are valid stage numbers; any other value
+                    // Only the listed stage numbers are valid; any other value
                     // throws.
                     var tmp_3 = reader.ReadInt32();
                     global::MeldaRa.JoinGameStage pos_3 = default(global::MeldaRa.JoinGameStage);
@@ -715,7 +715,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
     }
     
     /// <summary>
-    /// Wire numbers 0 to 16 are fixed per member and must match the Read below case for case. A gap
+    /// Wire numbers are fixed per member and must match the Read below case for case. A gap
     /// or reuse would decode as a different request.
     /// </summary>
     private static void Write(global::MeldaRa.GuildRequestType obj, global::ProtoBuf.ProtoWriter writer) {
@@ -798,7 +798,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         };
     }
     /// <summary>
-    /// Accepts 0 to 16 only and throws on any other number.
+    /// Accepts the listed numbers only and throws on any other number.
     /// </summary>
     private static global::MeldaRa.GuildRequestType Read(global::MeldaRa.GuildRequestType obj, global::ProtoBuf.ProtoReader reader) {
         var tmp_1 = reader.ReadInt32();
@@ -911,7 +911,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         };
     }
     /// <summary>
-    /// Accepts 0 to 3 only and throws on any other number.
+    /// Accepts the listed numbers only and throws on any other number.
     /// </summary>
     private static global::MeldaRa.GuildRank Read(global::MeldaRa.GuildRank obj, global::ProtoBuf.ProtoReader reader) {
         var tmp_1 = reader.ReadInt32();
@@ -967,7 +967,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         };
     }
     /// <summary>
-    /// Accepts 0 to 2 only. The obj argument is ignored, and the value read is returned.
+    /// Accepts the listed numbers only. The obj argument is ignored, and the value read is returned.
     /// </summary>
     private static global::MeldaRa.DonationType Read(global::MeldaRa.DonationType obj, global::ProtoBuf.ProtoReader reader) {
         var tmp_1 = reader.ReadInt32();

@@ -71,14 +71,14 @@ public sealed partial class GameDataSerializer : TypeModel {
         else if (value == MeldaRa.JoinGameStage.Create) { global::ProtoBuf.ProtoWriter.WriteInt32(4, sink); }
         else
         {
-            // Values other than 0 and 1, including casts from arbitrary integers, throw instead of
+            // Values without a branch, including casts from arbitrary integers, throw instead of
             // being sent.
             global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
         }
     }
 
     /// <summary>
-    /// Only codes 0 and 1 are accepted; any other code throws.
+    /// Only codes 0 to 4 are accepted; any other code throws.
     /// </summary>
     static MeldaRa.JoinGameStage Read(MeldaRa.JoinGameStage value, global::ProtoBuf.ProtoReader source)
     {
@@ -222,7 +222,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Codes 0 to 7 are sent as field 1; the list must match the Read below exactly.
+    /// Codes 0 to 14 are sent as field 1; the list must match the Read below exactly.
     /// </summary>
     static void Write(MeldaRa.LobbyRequestType value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
@@ -272,7 +272,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Accepts codes 0 to 7, the same set the writer emits.
+    /// Accepts codes 0 to 14, the same set the writer emits.
     /// </summary>
     static MeldaRa.LobbyRequestType Read(MeldaRa.LobbyRequestType value, global::ProtoBuf.ProtoReader source)
     {
@@ -321,7 +321,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Result codes 0 to 8 are sent as field 1; a value outside that range throws.
+    /// Result codes 0 to 16 are sent as field 1; a value outside that range throws.
     /// </summary>
     static void Write(MeldaRa.LobbyResult value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
@@ -376,7 +376,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Accepts codes 0 to 8 and rejects the rest, matching the writer.
+    /// Accepts codes 0 to 16 and rejects the rest, matching the writer.
     /// </summary>
     static MeldaRa.LobbyResult Read(MeldaRa.LobbyResult value, global::ProtoBuf.ProtoReader source)
     {
@@ -473,7 +473,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         }
         { // GameSubType
             global::MeldaRa.GameSubType val = obj.GameSubType;
-            // Same rule as GameType: zero is left off the wire, and codes other than 1 to 3 throw.
+            // Same rule as GameType: zero is left off the wire, and codes other than 1 to 11 throw.
             if (val != (global::MeldaRa.GameSubType)0) {
                 ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 if (val == (MeldaRa.GameSubType)0)
@@ -589,7 +589,7 @@ public sealed partial class GameDataSerializer : TypeModel {
                     else if (i == 7) { tmp = MeldaRa.GameType.CoOp; }
                     else
                     {
-                        // A GameType code other than 0 to 2 throws, and the exception leaves the
+                        // A GameType code other than 0 to 7 throws, and the exception leaves the
                         // read of the whole lobby.
                         source.ThrowEnumException(typeof(MeldaRa.GameType), i);
                         tmp = default(global::MeldaRa.GameType);
@@ -707,7 +707,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Only stages 0 to 2 are valid on the wire.
+    /// Only stages 0 to 5 are valid on the wire.
     /// </summary>
     static void Write(MeldaRa.ChainBonusStage value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
@@ -733,7 +733,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Accepts stages 0 to 2, the set the writer emits.
+    /// Accepts stages 0 to 5, the set the writer emits.
     /// </summary>
     static MeldaRa.ChainBonusStage Read(MeldaRa.ChainBonusStage value, global::ProtoBuf.ProtoReader source)
     {
@@ -758,7 +758,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Codes 0 to 6 are sent; any other value throws.
+    /// Codes 0 to 15 are sent; any other value throws.
     /// </summary>
     static void Write(MeldaRa.CheatType value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
@@ -806,7 +806,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Accepts codes 0 to 6, mirroring the writer.
+    /// Accepts codes 0 to 15, mirroring the writer.
     /// </summary>
     static MeldaRa.CheatType Read(MeldaRa.CheatType value, global::ProtoBuf.ProtoReader source)
     {
@@ -853,7 +853,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Only codes 0 to 2 are valid.
+    /// Only codes 0 to 5 are valid.
     /// </summary>
     static void Write(MeldaRa.PlayerItemUpdateType value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
@@ -879,7 +879,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Accepts codes 0 to 2, matching the writer.
+    /// Accepts codes 0 to 5, matching the writer.
     /// </summary>
     static MeldaRa.PlayerItemUpdateType Read(MeldaRa.PlayerItemUpdateType value, global::ProtoBuf.ProtoReader source)
     {
@@ -972,7 +972,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Only codes 0 and 1 are sent; any other value throws.
+    /// Only codes 0 to 4 are sent; any other value throws.
     /// </summary>
     static void Write(MeldaRa.ChatHistoryRequestType value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
@@ -994,7 +994,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Accepts codes 0 and 1 and rejects everything else.
+    /// Accepts codes 0 to 4 and rejects everything else.
     /// </summary>
     static MeldaRa.ChatHistoryRequestType Read(MeldaRa.ChatHistoryRequestType value, global::ProtoBuf.ProtoReader source)
     {
@@ -1015,7 +1015,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Codes 0 to 3 are sent as field 1; any other value throws.
+    /// Codes 0 to 7 are sent as field 1; any other value throws.
     /// </summary>
     static void Write(MeldaRa.EntityRequestType value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);

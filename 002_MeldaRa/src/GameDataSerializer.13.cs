@@ -8,7 +8,7 @@ using MeldaRa.Ecs;
 
 public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
     /// <summary>
-    /// Maps the raw varint to an EntityRequestType and throws on any value outside 0 to 3, so
+    /// Maps the raw varint to an EntityRequestType and throws on any value outside 0 to 7, so
     /// adding an enum member needs a new case here or existing data carrying it will fail to read.
     /// </summary>
     private static MeldaRa.EntityRequestType Read(MeldaRa.EntityRequestType value, ProtoBuf.ProtoReader reader) {

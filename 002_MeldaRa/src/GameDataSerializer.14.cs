@@ -219,8 +219,8 @@ public sealed partial class GameDataSerializer : TypeModel
     
     private static void Write(GuildHqRequestType obj, ProtoWriter writer)
     {
-        // Same rule as the other enum writers: field 1 varint, and values outside Promote and
-        // Demote throw.
+        // Same rule as the other enum writers: field 1 varint, and values without a case
+        // throw.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (obj)
         {
@@ -397,7 +397,7 @@ public sealed partial class GameDataSerializer : TypeModel
     
     private static void Write(GuildHqResponseType obj, ProtoWriter writer)
     {
-        // Field 1 varint, and response values outside the five listed ones throw.
+        // Field 1 varint, and response values without a case throw.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (obj)
         {

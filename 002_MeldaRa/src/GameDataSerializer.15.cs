@@ -61,8 +61,8 @@ public sealed partial class GameDataSerializer : TypeModel
             global::ProtoBuf.ProtoWriter.WriteInt32(__value9, writer);
         }
 
-        // MatchmakingIdle is the default and is not sent, so a reader sees it only when the object
-        // it merges into already holds that value.
+        // Ai, the enum's default, is not sent, so a reader sees it only when the object it merges
+        // into already holds that value.
         global::MeldaRa.PlayerGameState __value11 = obj.PlayerGameState;
         if(__value11 != global::MeldaRa.PlayerGameState.Ai)
         {
@@ -134,7 +134,7 @@ public sealed partial class GameDataSerializer : TypeModel
         }
 
         global::MeldaRa.PlayerTurnState __value17 = obj.PlayerTurnState;
-        // Update is the default and is omitted, just like MatchmakingIdle above.
+        // None is the default and is omitted, just like Ai above.
         if(__value17 != global::MeldaRa.PlayerTurnState.None)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.Variant, writer);
@@ -298,8 +298,8 @@ public sealed partial class GameDataSerializer : TypeModel
                         case 14: __value19 = global::MeldaRa.PlayerGameState.Ready; break;
                         case 15: __value19 = global::MeldaRa.PlayerGameState.Left; break;
                         case 16: __value19 = global::MeldaRa.PlayerGameState.Join; break;
-                        // The value is rejected rather than stored when the number is outside
-                        // 0..3.
+                        // The value is rejected rather than stored when the number has no
+                        // case.
                         default: reader.ThrowEnumException(typeof(global::MeldaRa.PlayerGameState), __value4); break;
                     }
                     obj.PlayerGameState = __value19;
@@ -375,8 +375,8 @@ public sealed partial class GameDataSerializer : TypeModel
                         case 25: __value20 = global::MeldaRa.PlayerTurnState.Attacking; break;
                         case 26: __value20 = global::MeldaRa.PlayerTurnState.Ended; break;
                         case 27: __value20 = global::MeldaRa.PlayerTurnState.Removed; break;
-                        // The accepted range is 0..6. Anything else throws before PlayerTurnState
-                        // is assigned.
+                        // Only the listed numbers are accepted. Anything else throws before
+                        // PlayerTurnState is assigned.
                         default: reader.ThrowEnumException(typeof(global::MeldaRa.PlayerTurnState), __value4); break;
                     }
                     obj.PlayerTurnState = __value20;
@@ -509,7 +509,7 @@ public sealed partial class GameDataSerializer : TypeModel
     }
     /// <summary>
     /// Writes the action under field 1. Place..ReviveTile map to 0..8 in declaration order of these
-    /// cases.
+    /// cases, and the members after them to 9 on.
     /// </summary>
     private static void Write(global::MeldaRa.TileUpdate.Action obj, global::ProtoBuf.ProtoWriter writer)
     {
@@ -543,11 +543,11 @@ public sealed partial class GameDataSerializer : TypeModel
             case global::MeldaRa.TileUpdate.Action.ReviveTile:
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)8, writer);
                 break;
-            case global::MeldaRa.TileUpdate.Action.Add: global::ProtoBuf.ProtoWriter.WriteInt32(18, writer); break;
-            case global::MeldaRa.TileUpdate.Action.ChangeBmType: global::ProtoBuf.ProtoWriter.WriteInt32(19, writer); break;
-            case global::MeldaRa.TileUpdate.Action.SetAsBasicTile: global::ProtoBuf.ProtoWriter.WriteInt32(20, writer); break;
-            case global::MeldaRa.TileUpdate.Action.SetAsSpecialTile: global::ProtoBuf.ProtoWriter.WriteInt32(21, writer); break;
-            case global::MeldaRa.TileUpdate.Action.SetBlind: global::ProtoBuf.ProtoWriter.WriteInt32(22, writer); break;
+            case global::MeldaRa.TileUpdate.Action.Add: global::ProtoBuf.ProtoWriter.WriteInt32(9, writer); break;
+            case global::MeldaRa.TileUpdate.Action.ChangeBmType: global::ProtoBuf.ProtoWriter.WriteInt32(10, writer); break;
+            case global::MeldaRa.TileUpdate.Action.SetAsBasicTile: global::ProtoBuf.ProtoWriter.WriteInt32(11, writer); break;
+            case global::MeldaRa.TileUpdate.Action.SetAsSpecialTile: global::ProtoBuf.ProtoWriter.WriteInt32(12, writer); break;
+            case global::MeldaRa.TileUpdate.Action.SetBlind: global::ProtoBuf.ProtoWriter.WriteInt32(13, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
                 break;
@@ -555,7 +555,7 @@ public sealed partial class GameDataSerializer : TypeModel
     }
 
     /// <summary>
-    /// This is the inverse of the table above. A number outside 0..8 throws rather than producing
+    /// This is the inverse of the table above. A number without a case throws rather than producing
     /// an undeclared action.
     /// </summary>
     private static global::MeldaRa.TileUpdate.Action Read(global::MeldaRa.TileUpdate.Action obj, global::ProtoBuf.ProtoReader reader)
@@ -572,11 +572,11 @@ public sealed partial class GameDataSerializer : TypeModel
             case 6: obj = global::MeldaRa.TileUpdate.Action.ForceBuff; break;
             case 7: obj = global::MeldaRa.TileUpdate.Action.ForceDebuff; break;
             case 8: obj = global::MeldaRa.TileUpdate.Action.ReviveTile; break;
-            case 18: obj = global::MeldaRa.TileUpdate.Action.Add; break;
-            case 19: obj = global::MeldaRa.TileUpdate.Action.ChangeBmType; break;
-            case 20: obj = global::MeldaRa.TileUpdate.Action.SetAsBasicTile; break;
-            case 21: obj = global::MeldaRa.TileUpdate.Action.SetAsSpecialTile; break;
-            case 22: obj = global::MeldaRa.TileUpdate.Action.SetBlind; break;
+            case 9: obj = global::MeldaRa.TileUpdate.Action.Add; break;
+            case 10: obj = global::MeldaRa.TileUpdate.Action.ChangeBmType; break;
+            case 11: obj = global::MeldaRa.TileUpdate.Action.SetAsBasicTile; break;
+            case 12: obj = global::MeldaRa.TileUpdate.Action.SetAsSpecialTile; break;
+            case 13: obj = global::MeldaRa.TileUpdate.Action.SetBlind; break;
             default: reader.ThrowEnumException(typeof(global::MeldaRa.TileUpdate.Action), num); break;
         }
         return obj;
@@ -665,7 +665,8 @@ public sealed partial class GameDataSerializer : TypeModel
         return obj;
     }
     /// <summary>
-    /// The store types map to 0..2 in the order listed. The reader rejects anything else.
+    /// The store types map to 0..2 in the order listed, and the enum's other members from 3 on. The
+    /// reader rejects anything else.
     /// </summary>
     private static void Write(global::MeldaRa.Iap.IapPurchaseStoreType obj, global::ProtoBuf.ProtoWriter writer)
     {

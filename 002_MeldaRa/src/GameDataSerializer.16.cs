@@ -105,7 +105,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
     }
     private static  void Write(global::MeldaRa.EncounterCategory value, ProtoBuf.ProtoWriter dest)
     {
-        // The enum's wire numbers are fixed at 0 to 3 by this table. Reordering or renumbering
+        // The enum's wire numbers are fixed by this table. Reordering or renumbering
         // them would misread data already written. A value outside the table throws instead of
         // being written.
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
@@ -140,7 +140,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
     private static  void Write(global::MeldaRa.Ecs.ObjectiveType.Type value, ProtoBuf.ProtoWriter dest)
     {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        // The wire numbers 0 to 13 follow the declaration order here. A new member must get the
+        // The wire numbers follow the declaration order here. A new member must get the
         // next unused number, and Read must get the same number.
         if(value==global::MeldaRa.Ecs.ObjectiveType.Type.FIGHT){ ProtoBuf.ProtoWriter.WriteInt32(0,dest); }
         else if(value==global::MeldaRa.Ecs.ObjectiveType.Type.USE_ITEM){ ProtoBuf.ProtoWriter.WriteInt32(1,dest); }
@@ -212,7 +212,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
     private static  void Write(global::MeldaRa.GachaImage value, ProtoBuf.ProtoWriter dest)
     {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        // Only 0 and 1 are valid on the wire. Anything else throws, both here and in Read.
+        // Only the listed numbers are valid on the wire. Anything else throws, both here and in Read.
         if(value==global::MeldaRa.GachaImage.mysterybox){ ProtoBuf.ProtoWriter.WriteInt32(0,dest); }
         else if(value==global::MeldaRa.GachaImage.mysteryship){ ProtoBuf.ProtoWriter.WriteInt32(1,dest); }
         else if (value == global::MeldaRa.GachaImage.Default) { ProtoBuf.ProtoWriter.WriteInt32(2, dest); }

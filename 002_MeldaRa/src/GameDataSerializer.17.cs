@@ -8,7 +8,7 @@ using MeldaRa.Iap;
     public sealed partial class GameDataSerializer : TypeModel
     {
 		/// <summary>
-		/// Writes a bare ItemAvailability as field 1 of its own message. The wire numbers 0–4 are
+		/// Writes a bare ItemAvailability as field 1 of its own message. The wire numbers in the table are
 		/// the contract with the other side, not the enum's underlying values. Reordering the enum
 		/// is harmless, but changing these numbers breaks peers. PlayerItemDef field 4 uses the
 		/// same mapping.
@@ -27,7 +27,7 @@ using MeldaRa.Iap;
 						{
 							if (itemAvailability != ItemAvailability.Best)
 							{
-								// Any value outside the five named members throws here, so no
+								// Any value outside the named members throws here, so no
 								// number is written that the reader would reject.
 								if (itemAvailability == ItemAvailability.Available) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
 								else if (itemAvailability == ItemAvailability.Unclaimed) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
@@ -104,7 +104,7 @@ using MeldaRa.Iap;
 		}
 
 		/// <summary>
-		/// The wire numbers 0–14 follow the case order here. A new TradeType needs a matching case
+		/// The wire numbers follow the case order here. A new TradeType needs a matching case
 		/// in both this writer and the reader, or it throws.
 		/// </summary>
 		private static void Write(TradeType value, ProtoWriter dest)
@@ -386,7 +386,7 @@ using MeldaRa.Iap;
 		}
 
 		/// <summary>
-		/// Default values are omitted: null strings, the Google store, and a false
+		/// Default values are omitted: null strings, the Android store, and a false
 		/// PassedLocalVerification write nothing. An empty string is still written, because only
 		/// null is skipped.
 		/// </summary>
@@ -403,7 +403,7 @@ using MeldaRa.Iap;
 				ProtoWriter.WriteString(productId, dest);
 			}
 			IapPurchaseStoreType iapPurchaseStoreType = iapProductInvoice.IapPurchaseStoreType;
-			// Google maps to 0 and is never sent. On read, an absent field 2 leaves the property
+			// Android, the default, is never sent. On read, an absent field 2 leaves the property
 			// at the new object's initial value.
 			if (iapPurchaseStoreType != IapPurchaseStoreType.Android)
 			{
@@ -576,7 +576,7 @@ using MeldaRa.Iap;
 						case 8: iapPurchaseStoreType = IapPurchaseStoreType.SteamStore; break;
 						case 12: iapPurchaseStoreType = IapPurchaseStoreType.Debug; break;
 						default:
-							// A store number outside 0–2 throws and fails the whole invoice.
+							// A store number without a case throws and fails the whole invoice.
 							source.ThrowEnumException(typeof(IapPurchaseStoreType), wireValue);
 							break;
 						}
@@ -606,8 +606,8 @@ using MeldaRa.Iap;
 		}
 
 		/// <summary>
-		/// Field 1 is omitted for GachaPull, its only known value, and any other value throws on
-		/// write. A GachaEntityId of 0 and the Gems preference are omitted as well, so they read
+		/// Field 1 is omitted for Purchase, the default. A GachaEntityId of 0 and the Default
+		/// preference are omitted as well, so they read
 		/// back as whatever a new GachaRequest holds.
 		/// </summary>
 		private static void Write(GachaRequest gachaRequest, ProtoWriter dest)
@@ -639,8 +639,8 @@ using MeldaRa.Iap;
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(gachaEntityId, dest);
 			}
-			// The wire mapping is Gems = 0 and Free = 1. Adding a preference needs a case here and
-			// in the reader.
+			// The wire mapping is Gems = 0 and Free = 1, then the other preferences. Adding one needs
+			// a case here and in the reader.
 			CurrencyPricePref currencyPricePref = gachaRequest.CurrencyPricePref;
 			if (currencyPricePref != CurrencyPricePref.Default)
 			{
@@ -734,8 +734,8 @@ using MeldaRa.Iap;
 						ProtoReader.NoteObject(value, source);
 					}
 					GachaRequestType gachaRequestType = default(GachaRequestType);
-					// Only 0 is accepted, so a peer sending any other request type fails the whole
-					// request.
+					// Only the listed numbers are accepted, so a peer sending any other request
+					// type fails the whole request.
 					int wireValue = source.ReadInt32();
 					switch (wireValue)
 					{
@@ -862,7 +862,7 @@ using MeldaRa.Iap;
 					ProtoWriter.WriteInt32(0, dest);
 				}
 			}
-			// ItemType is written as its raw integer with no mapping table. Only values 0–24 are
+			// ItemType is written as its raw integer with no mapping table. Only the enum's values are
 			// accepted, and 0 is omitted as the default. Example: an ItemType whose value is 7 is
 			// sent as varint 7, so renumbering the enum changes the wire form.
 			ItemType itemType = playerItemDef.ItemType;
@@ -884,7 +884,7 @@ using MeldaRa.Iap;
 				}
 			}
 			// The mapping is the same as the standalone ItemAvailability writer, but here it is
-			// carried in field 4. Limited (0) is omitted.
+			// carried in field 4. Available, the default, is omitted.
 			ItemAvailability itemAvailability = playerItemDef.ItemAvailability;
 			if (itemAvailability != ItemAvailability.Available)
 			{

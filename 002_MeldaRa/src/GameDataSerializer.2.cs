@@ -167,7 +167,7 @@
                                 case 6: obj.ChatHistoryRequestType = global::MeldaRa.ChatHistoryRequestType.GetChatHistory; break;
                                 default:
                                     {
-                                        // Any number outside 0..1 throws, and the whole message
+                                        // Any number without a case throws, and the whole message
                                         // fails to read. A new member needs its case added here
                                         // before any sender uses it.
                                         source.ThrowEnumException(typeof(global::MeldaRa.ChatHistoryRequestType), value);
@@ -225,7 +225,7 @@
         {
             if (((object)obj).GetType() != typeof(global::MeldaRa.EntityRequest)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.EntityRequest), (((object)obj)).GetType());
             var tmp = (global::MeldaRa.EntityRequest)obj;
-            // The wire numbers 0..3 here must match those in the EntityResponse writer and in both
+            // The wire numbers here must match those in the EntityResponse writer and in both
             // readers, because the two messages share one enum.
             if (tmp.EntityRequestType != default(global::MeldaRa.EntityRequestType))
             {
@@ -570,7 +570,7 @@
 
         /// <summary>
         /// Reads only the value, because the field header must already have been consumed by the
-        /// caller. Numbers other than 0 and 1 throw.
+        /// caller. Numbers without a case throw.
         /// </summary>
         private static global::MeldaRa.AuthenticationType Read(global::MeldaRa.AuthenticationType obj, global::ProtoBuf.ProtoReader source)
         {
@@ -638,8 +638,8 @@
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.String, dest);
                 global::ProtoBuf.ProtoWriter.WriteString(tmp.GuildId, dest);
             }
-            // Wire numbers: 0 GuildRankUnknown, 1 Leader, 2 Officer, 3 Member. Any other value
-            // throws on write.
+            // Wire numbers: 0 GuildRankUnknown, 1 Leader, 2 Officer, 3 Member, then the other
+            // ranks. Any other value throws on write.
             if (tmp.GuildRank != default(global::MeldaRa.GuildRank))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
@@ -821,7 +821,7 @@
                                 case 10: obj.GuildRank = global::MeldaRa.GuildRank.TrialMember; break;
                                 default:
                                     {
-                                        // A rank number outside 0..3 throws, so the whole profile
+                                        // A rank number without a case throws, so the whole profile
                                         // fails to read.
                                         source.ThrowEnumException(typeof(global::MeldaRa.GuildRank), value);
                                         break;
@@ -856,8 +856,8 @@
                                 case 3: obj.OnlineStatus = global::MeldaRa.OnlineStatus.Offline; break;
                                 default:
                                     {
-                                        // Only 0 and 1 are accepted. Any other status number
-                                        // throws.
+                                        // Only the listed numbers are accepted. Any other status
+                                        // number throws.
                                         source.ThrowEnumException(typeof(global::MeldaRa.OnlineStatus), value);
                                         break;
                                     }
@@ -903,7 +903,7 @@
         }
 
         /// <summary>
-        /// Always writes field 1, even for the zero value. Wire numbers 0..2 are fixed here, and
+        /// Always writes field 1, even for the zero value. Wire numbers are the enum's own values, and
         /// any other value throws.
         /// </summary>
         private static void Write(global::MeldaRa.AuthenticationResponse.FailureReason obj, global::ProtoBuf.ProtoWriter dest)

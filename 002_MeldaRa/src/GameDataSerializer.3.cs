@@ -8,7 +8,7 @@ using MeldaRa;
 public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel {
     /// <summary>
     /// A bare enum message reads one varint with no header loop. The value argument is not used.
-    /// Wire numbers 0..2 map to the members listed; any other number throws.
+    /// Wire numbers are the enum's own values; any other number throws.
     /// </summary>
     private static global::MeldaRa.AuthenticationResponse.FailureReason Read(global::MeldaRa.AuthenticationResponse.FailureReason value, global::ProtoBuf.ProtoReader source)
     {
@@ -64,8 +64,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
 
 
     /// <summary>
-    /// The install commands map 0..4 in order. Read below must mirror this table exactly, or a
-    /// command written by one side decodes as another.
+    /// The install commands map 0..4 in order, then the other members. Read below must mirror this
+    /// table exactly, or a command written by one side decodes as another.
     /// </summary>
     private static void Write(global::MeldaRa.GameInstallCommand value, global::ProtoBuf.ProtoWriter dest)
     {
@@ -89,7 +89,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
 
 
     /// <summary>
-    /// Any number outside 0..4 throws, so an unknown command never reaches the caller as a default
+    /// Any number without a case throws, so an unknown command never reaches the caller as a default
     /// value.
     /// </summary>
     private static global::MeldaRa.GameInstallCommand Read(global::MeldaRa.GameInstallCommand value, global::ProtoBuf.ProtoReader source)
@@ -116,8 +116,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
 
 
     /// <summary>
-    /// The statuses map 0..5. Adding a member needs a new case both here and in Read, or writing it
-    /// throws.
+    /// The statuses map 0..5, then the other members. Adding a member needs a new case both here
+    /// and in Read, or writing it throws.
     /// </summary>
     private static void Write(global::MeldaRa.GameInstallResponseStatus value, global::ProtoBuf.ProtoWriter dest)
     {
@@ -164,8 +164,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
 
 
     /// <summary>
-    /// The request kinds map 0..8, with Invalid as 0. Because the header is always written, Invalid
-    /// is sent explicitly rather than omitted.
+    /// The request kinds map 0..8, with Invalid as 0, then the other members. Because the header is
+    /// always written, Invalid is sent explicitly rather than omitted.
     /// </summary>
     private static void Write(global::MeldaRa.PlayerDataRequestType value, global::ProtoBuf.ProtoWriter dest)
     {
@@ -196,7 +196,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
 
 
     /// <summary>
-    /// Numbers 0..8 only. Anything else throws instead of falling back to Invalid.
+    /// Listed numbers only. Anything else throws instead of falling back to Invalid.
     /// </summary>
     private static global::MeldaRa.PlayerDataRequestType Read(global::MeldaRa.PlayerDataRequestType value, global::ProtoBuf.ProtoReader source)
     {
@@ -337,7 +337,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             global::ProtoBuf.ProtoWriter.WriteString(value.ToDeck, dest);
         }
         global::MeldaRa.DeckChangeType deckChangeType = value.DeckChangeType;
-        // NonActive (0) is the default and is omitted. A reader starting from a fresh instance
+        // Card (0) is the default and is omitted. A reader starting from a fresh instance
         // relies on the property's own default for this case.
         if(deckChangeType != global::MeldaRa.DeckChangeType.Card)
         {
@@ -380,8 +380,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 break;
             case 4:
                 if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.DeckChange()), source);
-                // Only 0..2 are accepted. An unknown deck change type throws before the property
-                // is assigned.
+                // Only the listed numbers are accepted. An unknown deck change type throws before
+                // the property is assigned.
                 int deckChangeNumber = source.ReadInt32();
                 switch (deckChangeNumber)
 	            {
@@ -409,7 +409,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
     {
         if (value.GetType() != typeof(global::MeldaRa.GameSearchSpec)) TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.GameSearchSpec), value.GetType());
         global::MeldaRa.GameType gameType = value.GameType;
-        // ManyVsMany (0) is not written. On read, the property stays at whatever the instance
+        // None (0) is not written. On read, the property stays at whatever the instance
         // already holds.
         if(gameType != global::MeldaRa.GameType.None)
         {
@@ -474,7 +474,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 } while (subTypeEnumerator.MoveNext());
         }
         global::MeldaRa.GameSearchType gameSearchType = value.GameSearchType;
-        // NonRanked (0) is omitted, like the other default enum values.
+        // Any (0) is omitted, like the other default enum values.
         if(gameSearchType != global::MeldaRa.GameSearchType.Any)
         {
             ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
@@ -502,8 +502,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             switch (field) {
             case 1:
                 if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.GameSearchSpec()), source);
-                // Only 0..2 are accepted for the game type. Other numbers throw before the
-                // property is touched.
+                // Only the listed numbers are accepted for the game type. Other numbers throw
+                // before the property is touched.
                 int gameTypeNumber = source.ReadInt32();
                 switch (gameTypeNumber)
 	            {
@@ -608,7 +608,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 break;
             case 5:
                 if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.GameSearchSpec()), source);
-                // Only 0 and 1 are accepted. Anything else throws, leaving GameSearchType
+                // Only the listed numbers are accepted. Anything else throws, leaving GameSearchType
                 // unchanged.
                 int searchTypeNumber = source.ReadInt32();
                 switch (searchTypeNumber)
@@ -649,7 +649,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
 
 
     /// <summary>
-    /// Numbers other than 0 and 1 throw rather than mapping to Success.
+    /// Numbers without a case throw rather than mapping to Success.
     /// </summary>
     private static global::MeldaRa.PlayerDataResponseResult Read(global::MeldaRa.PlayerDataResponseResult value, global::ProtoBuf.ProtoReader source)
     {

@@ -414,8 +414,8 @@ public sealed partial class GameDataSerializer : TypeModel {
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt64(val_59,dest);
         }
-        // The value 0 is omitted like the other defaults. Only 1 and 2 are written; any other
-        // value, for example 3, throws instead of being sent.
+        // The value 0 is omitted like the other defaults. Only the enum's values are written; any
+        // other value throws instead of being sent.
         GameType val_4 = obj.GameType;
         int val_2 = (int)val_4;
         if(val_2 != 0) {
@@ -456,7 +456,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         val_2 = (int)val_6;
         if(val_2 != 0) {
             ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
-            // GameSubType allows 1 to 3 on the wire; 0 is omitted and anything else throws.
+            // GameSubType allows its values from 1 on the wire; 0 is omitted and anything else throws.
             if(val_2 == 1 || val_2 == 2 || val_2 == 3) {
                 ProtoWriter.WriteInt32(val_2, dest);
             }
@@ -525,8 +525,8 @@ public sealed partial class GameDataSerializer : TypeModel {
                         ProtoReader.NoteObject(obj, source);
                     }
                     var val_51 = source.ReadInt32();
-                    // Reading accepts 0 as well as 1 and 2, although the writer never emits 0. Any
-                    // other number throws.
+                    // Reading accepts 0 as well as the other values, although the writer never
+                    // emits 0. Any other number throws.
                     if(val_51 == 0 || val_51 == 1 || val_51 == 2) {
                         val_4 = (MeldaRa.GameType)val_51;
                     }
@@ -588,7 +588,7 @@ public sealed partial class GameDataSerializer : TypeModel {
                         ProtoReader.NoteObject(obj, source);
                     }
                     var val_56 = source.ReadInt32();
-                    // Reading accepts 0 to 3; any other number throws.
+                    // Reading accepts the enum's values; any other number throws.
                     if(val_56 == 0 || val_56 == 1 || val_56 == 2 || val_56 == 3) {
                         val_8 = (MeldaRa.GameSubType)val_56;
                     }

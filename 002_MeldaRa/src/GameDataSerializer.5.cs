@@ -9,11 +9,11 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.ClientModels.ClientBuff), ((object)(instance)).GetType());
         }
         checked {
-            // Every field below is written only when it differs from zero, N_A or false. A field
+            // Every field below is written only when it differs from zero, None or false. A field
             // left off the wire reads back as the receiving instance's existing value, not as a
             // value sent by this side.
             MeldaRa.BuffType EnumValue = instance.BuffType;
-            // N_A is never sent. A receiver that gets no field 1 keeps whatever BuffType it
+            // None is never sent. A receiver that gets no field 1 keeps whatever BuffType it
             // already holds.
             if ((EnumValue != MeldaRa.BuffType.None)) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
@@ -144,7 +144,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                 ProtoBuf.ProtoWriter.WriteDouble(createdAt, dest);
             }
             MeldaRa.BuffSubtype subtype = instance.BuffSubType;
-            // Only N_A, Shifter (1) and Mime (2) are valid subtypes, and N_A is never sent.
+            // None, the default, is never sent.
             if ((subtype != MeldaRa.BuffSubtype.None)) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, dest);
                 MeldaRa.BuffSubtype SubtypeValue = subtype;
@@ -163,7 +163,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                         else if (SubtypeValue == MeldaRa.BuffSubtype.MysteryBox) { ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
                         else if (SubtypeValue == MeldaRa.BuffSubtype.GuildBuff) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
                         else {
-                            // A subtype outside the three listed members throws.
+                            // A subtype outside the listed members throws.
                             ProtoBuf.ProtoWriter.ThrowEnumException(dest, SubtypeValue);
                         }
                     }
@@ -305,7 +305,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                             }
                         }
                     }
-                    // This line is reached only for numbers 0 to 12, because any other number
+                    // This line is reached only for listed numbers, because any other number
                     // throws above.
                     instance.BuffType = ValueOrDefault;
                     continue;
@@ -396,7 +396,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                             else if (num == 4) { SubtypeValue = MeldaRa.BuffSubtype.MysteryBox; }
                             else if (num == 5) { SubtypeValue = MeldaRa.BuffSubtype.GuildBuff; }
                             else {
-                                // A subtype number other than 0, 1 or 2 throws, leaving the
+                                // A subtype number without a case throws, leaving the
                                 // earlier fields already applied.
                                 source.ThrowEnumException(typeof(MeldaRa.BuffSubtype), num);
                             }
@@ -518,16 +518,16 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                 if ((Type == MeldaRa.GameRequest.RequestType.RangedBuffActivation)) {
                                                     ProtoBuf.ProtoWriter.WriteInt32(9, dest);
                                                 }
-                                                else if (Type == MeldaRa.GameRequest.RequestType.VerifyBoards) { ProtoBuf.ProtoWriter.WriteInt32(20, dest); }
-                                                else if (Type == MeldaRa.GameRequest.RequestType.SetTarget) { ProtoBuf.ProtoWriter.WriteInt32(21, dest); }
-                                                else if (Type == MeldaRa.GameRequest.RequestType.CloseEffectWindow) { ProtoBuf.ProtoWriter.WriteInt32(22, dest); }
-                                                else if (Type == MeldaRa.GameRequest.RequestType.CloseMonsterWindow) { ProtoBuf.ProtoWriter.WriteInt32(23, dest); }
-                                                else if (Type == MeldaRa.GameRequest.RequestType.QuitGame) { ProtoBuf.ProtoWriter.WriteInt32(24, dest); }
-                                                else if (Type == MeldaRa.GameRequest.RequestType.Swap) { ProtoBuf.ProtoWriter.WriteInt32(25, dest); }
-                                                else if (Type == MeldaRa.GameRequest.RequestType.DoSwap) { ProtoBuf.ProtoWriter.WriteInt32(26, dest); }
-                                                else if (Type == MeldaRa.GameRequest.RequestType.PlayExecutiveCard) { ProtoBuf.ProtoWriter.WriteInt32(27, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.VerifyBoards) { ProtoBuf.ProtoWriter.WriteInt32(10, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.SetTarget) { ProtoBuf.ProtoWriter.WriteInt32(11, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.CloseEffectWindow) { ProtoBuf.ProtoWriter.WriteInt32(12, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.CloseMonsterWindow) { ProtoBuf.ProtoWriter.WriteInt32(13, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.QuitGame) { ProtoBuf.ProtoWriter.WriteInt32(14, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.Swap) { ProtoBuf.ProtoWriter.WriteInt32(15, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.DoSwap) { ProtoBuf.ProtoWriter.WriteInt32(16, dest); }
+                                                else if (Type == MeldaRa.GameRequest.RequestType.PlayExecutiveCard) { ProtoBuf.ProtoWriter.WriteInt32(17, dest); }
                                                 else {
-                                                    // Any value outside Regular through
+                                                    // Any value without a branch
                                                     // RangedBuffActivation throws, including undefined
                                                     // integer casts.
                                                     ProtoBuf.ProtoWriter.ThrowEnumException(dest, Type);
@@ -592,17 +592,17 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                 if ((num == 9)) {
                                                     ValueOrDefault = MeldaRa.GameRequest.RequestType.RangedBuffActivation;
                                                 }
-                                                else if (num == 20) { ValueOrDefault = MeldaRa.GameRequest.RequestType.VerifyBoards; }
-                                                else if (num == 21) { ValueOrDefault = MeldaRa.GameRequest.RequestType.SetTarget; }
-                                                else if (num == 22) { ValueOrDefault = MeldaRa.GameRequest.RequestType.CloseEffectWindow; }
-                                                else if (num == 23) { ValueOrDefault = MeldaRa.GameRequest.RequestType.CloseMonsterWindow; }
-                                                else if (num == 24) { ValueOrDefault = MeldaRa.GameRequest.RequestType.QuitGame; }
-                                                else if (num == 25) { ValueOrDefault = MeldaRa.GameRequest.RequestType.Swap; }
-                                                else if (num == 26) { ValueOrDefault = MeldaRa.GameRequest.RequestType.DoSwap; }
-                                                else if (num == 27) { ValueOrDefault = MeldaRa.GameRequest.RequestType.PlayExecutiveCard; }
+                                                else if (num == 10) { ValueOrDefault = MeldaRa.GameRequest.RequestType.VerifyBoards; }
+                                                else if (num == 11) { ValueOrDefault = MeldaRa.GameRequest.RequestType.SetTarget; }
+                                                else if (num == 12) { ValueOrDefault = MeldaRa.GameRequest.RequestType.CloseEffectWindow; }
+                                                else if (num == 13) { ValueOrDefault = MeldaRa.GameRequest.RequestType.CloseMonsterWindow; }
+                                                else if (num == 14) { ValueOrDefault = MeldaRa.GameRequest.RequestType.QuitGame; }
+                                                else if (num == 15) { ValueOrDefault = MeldaRa.GameRequest.RequestType.Swap; }
+                                                else if (num == 16) { ValueOrDefault = MeldaRa.GameRequest.RequestType.DoSwap; }
+                                                else if (num == 17) { ValueOrDefault = MeldaRa.GameRequest.RequestType.PlayExecutiveCard; }
                                                 else {
-                                                    // Numbers outside 0 to 9 throw rather than producing
-                                                    // an undefined RequestType.
+                                                    // Numbers without a branch throw rather than
+                                                    // producing an undefined RequestType.
                                                     source.ThrowEnumException(typeof(MeldaRa.GameRequest.RequestType), num);
                                                 }
                                             }
@@ -765,7 +765,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
         checked {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             MeldaRa.GameResponse.Result Type = instance;
-            // Codes 0 to 15 are fixed on the wire. Renumbering a member would change what an
+            // The codes are fixed on the wire. Renumbering a member would change what an
             // already-deployed peer reads.
             if ((Type == MeldaRa.GameResponse.Result.OK)) {
                 ProtoBuf.ProtoWriter.WriteInt32(0, dest);
@@ -830,8 +830,8 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                                         if ((Type == MeldaRa.GameResponse.Result.InvalidBoardSetup)) {
                                                                             ProtoBuf.ProtoWriter.WriteInt32(15, dest);
                                                                         }
-                                                                        else if (Type == MeldaRa.GameResponse.Result.Success) { ProtoBuf.ProtoWriter.WriteInt32(32, dest); }
-                                                                        else if (Type == MeldaRa.GameResponse.Result.LockSwapFail) { ProtoBuf.ProtoWriter.WriteInt32(33, dest); }
+                                                                        else if (Type == MeldaRa.GameResponse.Result.Success) { ProtoBuf.ProtoWriter.WriteInt32(16, dest); }
+                                                                        else if (Type == MeldaRa.GameResponse.Result.LockSwapFail) { ProtoBuf.ProtoWriter.WriteInt32(17, dest); }
                                                                         else {
                                                                             // Any Result value without a listed wire number
                                                                             // throws.
@@ -857,7 +857,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
     
     /// <summary>
     /// This reads only the varint value, so the field header must already be consumed. Numbers
-    /// outside 0 to 15 throw.
+    /// without a branch throw.
     /// </summary>
     private static MeldaRa.GameResponse.Result Read(MeldaRa.GameResponse.Result instance, ProtoBuf.ProtoReader source)
     {
@@ -927,8 +927,8 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                                         if ((num == 15)) {
                                                                             ValueOrDefault = MeldaRa.GameResponse.Result.InvalidBoardSetup;
                                                                         }
-                                                                        else if (num == 32) { ValueOrDefault = MeldaRa.GameResponse.Result.Success; }
-                                                                        else if (num == 33) { ValueOrDefault = MeldaRa.GameResponse.Result.LockSwapFail; }
+                                                                        else if (num == 16) { ValueOrDefault = MeldaRa.GameResponse.Result.Success; }
+                                                                        else if (num == 17) { ValueOrDefault = MeldaRa.GameResponse.Result.LockSwapFail; }
                                                                         else {
                                                                             // An unknown result code throws instead of mapping
                                                                             // to Error or any other member.
@@ -954,7 +954,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
     }
     
     /// <summary>
-    /// Wire numbers run from 0 to 25 without gaps. A new member takes an unused number and a new
+    /// Wire numbers are the enum's own values. A new member takes an unused number and a new
     /// branch, or it reaches ThrowEnumException.
     /// </summary>
     private static void Write(MeldaRa.GameResponse.ResponseType instance, ProtoBuf.ProtoWriter dest)

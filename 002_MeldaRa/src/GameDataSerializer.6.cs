@@ -9,8 +9,8 @@ public sealed partial class GameDataSerializer : TypeModel
 {
     /// <summary>
     /// Reads a bare varint with no field header, so the caller must already have consumed the
-    /// header. The parameter x is never read and only selects this overload. Wire values 0 to 25
-    /// map one-to-one onto the members below.
+    /// header. The parameter x is never read and only selects this overload. Wire values are the
+    /// members' own values.
     /// </summary>
     static MeldaRa.GameResponse.ResponseType Read(MeldaRa.GameResponse.ResponseType x, ProtoReader source)
     {
@@ -140,7 +140,7 @@ public sealed partial class GameDataSerializer : TypeModel
             case (int)MeldaRa.GameResponse.ResponseType.Error: result = MeldaRa.GameResponse.ResponseType.Error; break;
             case (int)MeldaRa.GameResponse.ResponseType.CardPlayed: result = MeldaRa.GameResponse.ResponseType.CardPlayed; break;
             case (int)MeldaRa.GameResponse.ResponseType.ExecCardPlayError: result = MeldaRa.GameResponse.ResponseType.ExecCardPlayError; break;
-            // Any number outside 0 to 25 throws instead of being skipped, so a sender with a newer
+            // Any number without a case throws instead of being skipped, so a sender with a newer
             // message kind fails the whole read. A new member needs its own case here, with the
             // same number the writer uses.
             default:
@@ -151,7 +151,7 @@ public sealed partial class GameDataSerializer : TypeModel
     }
     /// <summary>
     /// Writes fields 2 to 10. Number 1 is never written, and the reader skips it. Each scalar equal
-    /// to its default (0, null, NoGame, None) is left out.
+    /// to its default (0, null, None, Public) is left out.
     /// </summary>
     static void Write(MeldaRa.ClientModels.ClientGame obj, ProtoWriter dest)
     {
@@ -197,8 +197,8 @@ public sealed partial class GameDataSerializer : TypeModel
         {
             MeldaRa.GameType __tmp;
             __tmp = obj.GameType;
-            // NoGame is the omitted default, so the NoGame case in the switch below can never run
-            // from here.
+            // None is the omitted default, so the None case in the switch below can never run from
+            // here.
             if ((__tmp != MeldaRa.GameType.None))
             {
                 ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
@@ -319,7 +319,7 @@ public sealed partial class GameDataSerializer : TypeModel
         {
             MeldaRa.GameSubType __tmp;
             __tmp = obj.GameSubType;
-            // None is the omitted default. Wire values 0 to 3 must match the reader's switch for
+            // Public is the omitted default. The wire values must match the reader's switch for
             // field 10.
             if ((__tmp != MeldaRa.GameSubType.Public))
             {
@@ -422,7 +422,7 @@ public sealed partial class GameDataSerializer : TypeModel
                                 break;
                         }
                         // GameType is assigned only when field 5 is present. A missing field keeps
-                        // the constructor value rather than forcing NoGame.
+                        // the constructor value rather than forcing None.
                         obj.GameType = Read_GameType_value;
                         break;
                     }
@@ -546,7 +546,7 @@ public sealed partial class GameDataSerializer : TypeModel
         }
     }
     /// <summary>
-    /// Writes fields 1 to 5. Id 0, MonsterId 0, a null RequestedSwap and PvpTurnPhase Idle are all
+    /// Writes fields 1 to 5. Id 0, MonsterId 0, a null RequestedSwap and PvpTurnPhase None are all
     /// left out.
     /// </summary>
     static void Write(MeldaRa.ClientModels.ClientBoard obj, ProtoWriter dest)
@@ -619,7 +619,7 @@ public sealed partial class GameDataSerializer : TypeModel
         {
             MeldaRa.PvpTurnPhase __tmp;
             __tmp = obj.PvpTurnPhase;
-            // Idle is the omitted default. Wire values 0 to 2 must match the reader's switch for
+            // None is the omitted default. The wire values must match the reader's switch for
             // field 5.
             if ((__tmp != MeldaRa.PvpTurnPhase.None))
             {
@@ -876,7 +876,7 @@ public sealed partial class GameDataSerializer : TypeModel
                     {
                         if (obj == null) ProtoReader.NoteObject((obj = new MeldaRa.TileUpdates()), source);
                         int fieldValue = source.ReadInt32();
-                        // Wire values 0 to 6 map in the same order the writer's cases list them.
+                        // Wire values map in the same order the writer's cases list them.
                         // Any other value throws.
                         switch (fieldValue)
                         {
@@ -964,11 +964,11 @@ public sealed partial class GameDataSerializer : TypeModel
     }
     /// <summary>
     /// Reads only the varint value, so the caller must have consumed header 1 already. The
-    /// parameter x is ignored. Only 0 for Lost and 1 for Won are accepted.
+    /// parameter x is ignored. Only the members' own values are accepted.
     /// </summary>
     static MeldaRa.GameEndStatus Read(MeldaRa.GameEndStatus x, ProtoReader source)
     {
-        // This default only keeps the compiler satisfied. Any value other than 0 or 1 throws
+        // This default only keeps the compiler satisfied. Any other value throws
         // before it could be returned.
         MeldaRa.GameEndStatus result = default(MeldaRa.GameEndStatus);
         int fieldValue = source.ReadInt32();

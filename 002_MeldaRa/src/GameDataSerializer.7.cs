@@ -5,9 +5,9 @@ using MeldaRa;
 public sealed partial class GameDataSerializer : TypeModel
 {
     /// <summary>
-    /// Writes a top-level GameState as field 1. The wire numbers 0–2 are fixed here, not taken from
+    /// Writes a top-level GameState as field 1. The wire numbers are fixed here, not taken from
     /// the enum's underlying values. Reordering the enum members leaves the wire unchanged, but
-    /// editing these constants breaks peers. Values outside the three members throw instead of
+    /// editing these constants breaks peers. Values outside the listed members throw instead of
     /// being sent as a raw number.
     /// </summary>
     private static void Write(GameState value, ProtoBuf.ProtoWriter writer)
@@ -310,7 +310,7 @@ public sealed partial class GameDataSerializer : TypeModel
         return deck;
     }
     /// <summary>
-    /// Same rules as the GameState writer, with the wire numbers fixed at 0–3.
+    /// Same rules as the GameState writer, with the wire numbers fixed by its table.
     /// </summary>
     private static void Write(PlayerGameState value, ProtoBuf.ProtoWriter writer)
     {
@@ -423,12 +423,12 @@ public sealed partial class GameDataSerializer : TypeModel
             ProtoBuf.ProtoWriter.WriteInt32(boardMonsterId, writer);
         }
         PlayerTurnState playerTurnState = update.PlayerTurnState;
-        // WaitingOnPlayers is not sent. A reader merging into an existing TurnUpdate keeps
+        // None is not sent. A reader merging into an existing TurnUpdate keeps
         // whatever PlayerTurnState that object already held.
         if (playerTurnState != PlayerTurnState.None)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
-            // Members map explicitly to 0–6. A value outside them throws after the header has been
+            // Members map explicitly to numbers. A value outside them throws after the header has been
             // written.
             switch (playerTurnState)
             {
@@ -473,7 +473,7 @@ public sealed partial class GameDataSerializer : TypeModel
             }
         }
         TurnStateTrigger turnStateTrigger = update.TurnStateTrigger;
-        // GameStart is treated as the unsent default here, in the same way as WaitingOnPlayers
+        // None is treated as the unsent default here, in the same way as in PlayerTurnState
         // above.
         if (turnStateTrigger != TurnStateTrigger.None)
         {
@@ -540,7 +540,7 @@ public sealed partial class GameDataSerializer : TypeModel
             ProtoBuf.ProtoWriter.WriteInt32(turn, writer);
         }
         PvpTurnPhase pvpTurnPhase = update.PvpTurnPhase;
-        // NONE is the unsent default.
+        // None is the unsent default.
         if (pvpTurnPhase != PvpTurnPhase.None)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
@@ -783,7 +783,7 @@ public sealed partial class GameDataSerializer : TypeModel
                             ProtoBuf.ProtoReader.NoteObject(created, reader);
                             update = created;
                         }
-                        // Only 0–2 are accepted.
+                        // Only the listed numbers are accepted.
                         int wireValue = reader.ReadInt32();
                         switch (wireValue)
                         {
@@ -864,7 +864,7 @@ public sealed partial class GameDataSerializer : TypeModel
                 case HpUpdate.Type.GameEntity:
                     ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
-                case HpUpdate.Type.Team: ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
+                case HpUpdate.Type.Team: ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(writer, entityType);
                     break;
@@ -917,7 +917,7 @@ public sealed partial class GameDataSerializer : TypeModel
                             ProtoBuf.ProtoReader.NoteObject(created, reader);
                             update = created;
                         }
-                        // Only 0 and 1 are valid. Any other number throws.
+                        // Only the listed numbers are valid. Any other number throws.
                         int wireValue = reader.ReadInt32();
                         switch (wireValue)
                         {
@@ -927,7 +927,7 @@ public sealed partial class GameDataSerializer : TypeModel
                             case 1:
                                 update.type = HpUpdate.Type.GameEntity;
                                 break;
-                            case 4: update.type = HpUpdate.Type.Team; break;
+                            case 2: update.type = HpUpdate.Type.Team; break;
                             default:
                                 reader.ThrowEnumException(typeof(HpUpdate.Type), wireValue);
                                 break;

@@ -18,8 +18,8 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		if(instance.GetType() != typeof(MeldaRa.Quests.Quest))
 			ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.Quests.Quest), instance.GetType());
 		FunEnums.QuestType questType = (FunEnums.QuestType) instance.questType;
-		// PVC is encoded as 0, which is the protobuf default, so field 1 is omitted entirely for
-		// PVC. The reader must fall back to PVC when field 1 is missing.
+		// Scheduled, the enum's default, is omitted entirely, so the reader must fall back to
+		// Scheduled when field 1 is missing.
 		if(questType != MeldaRa.QuestType.Scheduled)
 		{
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
@@ -99,8 +99,8 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 			ProtoWriter.WriteString(field_completed_at, writer);
 		}
 		FunEnums.QuestCategory category = instance.Category;
-		// Basic is encoded as 0 and omitted like PVC above. The other categories map in order:
-		// Newcomer is 1, Newcomer through Colosseum cover 1 to 8, and Colosseum is 8.
+		// None, the default, is omitted like Scheduled above. Basic through Colosseum map to 0 to 8
+		// in order, and the enum's other members follow from 9.
 		if(category != MeldaRa.QuestCategory.None)
 		{
 			ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);

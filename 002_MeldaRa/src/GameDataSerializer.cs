@@ -43,7 +43,7 @@ public sealed partial class GameDataSerializer : TypeModel
 				default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, le.LobbyRequestType); break;
 			}
 		}
-		// Unknown is the value left off the wire here. A reader seeing no field 3 keeps the
+		// Success is the value left off the wire here. A reader seeing no field 3 keeps the
 		// instance's current LobbyResult.
 		if(le.LobbyResult != LobbyResult.Success) 
 		{
@@ -291,8 +291,8 @@ public sealed partial class GameDataSerializer : TypeModel
             ThrowUnexpectedSubtype(typeof(ChainBonusUpdate), ((object)(cb)).GetType());
         }
 
-        // Assemble is not written, so reading it back gives Assemble only if a new
-        // ChainBonusUpdate starts at Assemble.
+        // Matching is not written, so reading it back gives Matching only if a new
+        // ChainBonusUpdate starts at Matching.
         if (cb.ChainBonusStage != ChainBonusStage.Matching)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
@@ -388,7 +388,7 @@ public sealed partial class GameDataSerializer : TypeModel
             ThrowUnexpectedSubtype(typeof(CheatRequest), ((object)(cr)).GetType());
         }
 
-        // noop is the omitted value. A request with no field 1 reads back with the instance's
+        // None is the omitted value. A request with no field 1 reads back with the instance's
         // existing CheatType.
         if (cr.CheatType != CheatType.None)
         {
@@ -599,7 +599,7 @@ public sealed partial class GameDataSerializer : TypeModel
             ThrowUnexpectedSubtype(typeof(PlayerItemUpdate), ((object)(pu)).GetType());
         }
 
-        // NoChange is the omitted value. On read, a missing field 1 keeps the instance's current
+        // Add is the omitted value. On read, a missing field 1 keeps the instance's current
         // update type.
         if (pu.PlayerItemUpdateType != PlayerItemUpdateType.Add)
         {
@@ -650,7 +650,7 @@ public sealed partial class GameDataSerializer : TypeModel
                     if (instance == null)
                         global::ProtoBuf.ProtoReader.NoteObject(instance = new PlayerItemUpdate(), source);
 
-                    // Only NoChange, Create and Delete are accepted. Any other number throws.
+                    // Only the listed update types are accepted. Any other number throws.
                     int updateTypeValue = source.ReadInt32();
                     switch (updateTypeValue)
                     {

@@ -4,7 +4,7 @@ using MeldaRa;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using GameDataSerializer;
+using static GameDataSerializer;
 
 namespace GalnoVex
 {

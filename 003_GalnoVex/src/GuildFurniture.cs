@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using MeldaRa;
-using GameDataSerializer;
+using static GameDataSerializer;
 using GalnoVex;
 
 namespace GalnoVex

@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using MeldaRa;
-using GameDataSerializer;
+using static GameDataSerializer;
 using GalnoVex;
 
 namespace GalnoVex

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using MeldaRa;
-using GameDataSerializer;
+using static GameDataSerializer;
 using GalnoVex;
 
 namespace GalnoVex
