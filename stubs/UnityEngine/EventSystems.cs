@@ -1,0 +1,75 @@
+// Stand-in for Unity's UnityEngine.EventSystems: pointer events, handler interfaces and the EventSystem; nothing is drawn, so raycasts hit nothing.
+using System.Collections.Generic;
+
+namespace UnityEngine.EventSystems
+{
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        public virtual bool IsActive() => isActiveAndEnabled;
+    }
+
+    /// <summary>The last enabled EventSystem is EventSystem.current.</summary>
+    public class EventSystem : UIBehaviour
+    {
+        public static EventSystem current { get; set; }
+
+        void OnEnable() => current = this;
+
+        /// <summary>There is no keyboard focus to move here.</summary>
+        public void SetSelectedGameObject(GameObject selected)
+        {
+        }
+
+        /// <summary>No UI is drawn here, so a raycast hits nothing and results stay empty.</summary>
+        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
+        {
+        }
+    }
+
+    public class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem)
+        {
+        }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+        {
+        }
+
+        public Vector2 position { get; set; }
+
+        public RaycastResult pointerPressRaycast { get; set; }
+    }
+
+    public struct RaycastResult
+    {
+        public GameObject gameObject { get; set; }
+    }
+
+    public interface IEventSystemHandler
+    {
+    }
+
+    public interface IPointerDownHandler : IEventSystemHandler
+    {
+        void OnPointerDown(PointerEventData eventData);
+    }
+
+    public interface IPointerUpHandler : IEventSystemHandler
+    {
+        void OnPointerUp(PointerEventData eventData);
+    }
+
+    public interface IPointerExitHandler : IEventSystemHandler
+    {
+        void OnPointerExit(PointerEventData eventData);
+    }
+
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+}
