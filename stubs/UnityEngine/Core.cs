@@ -239,18 +239,25 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Resources are files under Engine.ResourcesPath: "path.txt"/"path.json"/"path.bytes" load as a
-    /// TextAsset, and "path.json" as a ScriptableObject of the asked type; anything else (prefabs,
-    /// art) is not there and loads as null.
+    /// Resources are the assets the host added (Engine.AddResource), then files under
+    /// Engine.ResourcesPath: "path.txt"/"path.json"/"path.bytes" load as a TextAsset, and
+    /// "path.json" as a ScriptableObject of the asked type; anything else loads as null.
     /// </summary>
     public static class Resources
     {
+        internal static readonly Dictionary<string, Object> added = new Dictionary<string, Object>();
+
         public static Object Load(string path) => Load(path, typeof(Object));
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
         static Object Load(string path, Type type)
         {
+            if (added.TryGetValue(path, out Object asset) && type.IsInstanceOfType(asset))
+            {
+                return asset;
+            }
+
             string file = new[] { ".txt", ".json", ".bytes" }.Select(ext => Path.Combine(Engine.ResourcesPath, path + ext)).FirstOrDefault(File.Exists);
             if (file == null)
             {
@@ -260,10 +267,10 @@ namespace UnityEngine
             string text = File.ReadAllText(file);
             if (typeof(ScriptableObject).IsAssignableFrom(type) && type != typeof(ScriptableObject))
             {
-                ScriptableObject asset = ScriptableObject.CreateInstance(type);
-                JsonUtility.FromJsonOverwrite(text, asset);
-                asset.name = Path.GetFileName(path);
-                return asset;
+                ScriptableObject loaded = ScriptableObject.CreateInstance(type);
+                JsonUtility.FromJsonOverwrite(text, loaded);
+                loaded.name = Path.GetFileName(path);
+                return loaded;
             }
 
             return type.IsAssignableFrom(typeof(TextAsset)) ? new TextAsset(text) { name = Path.GetFileName(path) } : null;

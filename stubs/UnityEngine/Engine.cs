@@ -163,6 +163,7 @@ namespace UnityEngine
             Scenes.Reset(firstSceneName);
             Time.Reset();
             Application.ClearListeners();
+            Resources.added.Clear();
             Purchasing.UnityPurchasing.PayPurchasesForTests = false;
 
             if (persistentDataPath == null)
@@ -174,6 +175,16 @@ namespace UnityEngine
             Engine.persistentDataPath = persistentDataPath;
             PlayerPrefs.Load(Path.Combine(persistentDataPath, "PlayerPrefs.json"));
         }
+
+        /// <summary>
+        /// A prefab, as the editor would have made: a GameObject in no scene whose components never
+        /// run (no Awake, Update...). Build it with AddComponent and children, set its fields, then
+        /// Instantiate it: the clone is a live object in the active scene.
+        /// </summary>
+        public static GameObject CreatePrefab(string name) => new GameObject(name, false) { isPrefab = true };
+
+        /// <summary>Makes Resources.Load(path) return asset (a prefab, a ScriptableObject...) until the next Reset.</summary>
+        public static void AddResource(string path, Object asset) => Resources.added[path] = asset;
 
         /// <summary>Sends OnApplicationFocus(hasFocus) to every running behaviour, as the player does when the app gains or loses focus.</summary>
         public static void SetApplicationFocus(bool hasFocus) => Lifecycle.SendToRunning("OnApplicationFocus", hasFocus);

@@ -10,6 +10,9 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfValue = true;
 
+        /// <summary>A prefab (Engine.CreatePrefab) is in no scene and never active; its clones are.</summary>
+        internal bool isPrefab;
+
         /// <summary>Scene of a root object; children belong to their root's scene.</summary>
         internal SceneData sceneData;
 
@@ -40,7 +43,7 @@ namespace UnityEngine
 
         public bool activeSelf => activeSelfValue;
 
-        public bool activeInHierarchy => activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => activeSelfValue && !isPrefab && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         /// <summary>Activating wakes (Awake, OnEnable) every behaviour that becomes active; deactivating disables them and stops their coroutines.</summary>
         public void SetActive(bool value)

@@ -191,9 +191,22 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityAction<Scene> sceneUnloaded;
 
-        internal static void RaiseLoaded(Scene scene, LoadSceneMode mode) => sceneLoaded?.Invoke(scene, mode);
+        /// <summary>Each listener is called in turn; one that throws is logged, as Unity does.</summary>
+        internal static void RaiseLoaded(Scene scene, LoadSceneMode mode)
+        {
+            foreach (UnityAction<Scene, LoadSceneMode> listener in sceneLoaded?.GetInvocationList() ?? new Delegate[0])
+            {
+                Messages.Guard(() => listener(scene, mode));
+            }
+        }
 
-        internal static void RaiseUnloaded(Scene scene) => sceneUnloaded?.Invoke(scene);
+        internal static void RaiseUnloaded(Scene scene)
+        {
+            foreach (UnityAction<Scene> listener in sceneUnloaded?.GetInvocationList() ?? new Delegate[0])
+            {
+                Messages.Guard(() => listener(scene));
+            }
+        }
 
         internal static void ClearListeners()
         {
