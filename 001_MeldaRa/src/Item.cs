@@ -58,12 +58,11 @@ namespace MeldaRa {
         }
 
         /// <summary>
-        /// Grouping key made from type, owner, availability and availability id. Quantity and
-        /// DynamicItemType are not part of it, so two dynamic items of different kinds with the
-        /// same owner and availability get the same key, for example "DynamicItemType-p1-…".
+        /// Grouping key made from type (with a dynamic item's kind), owner, availability and
+        /// availability id. Quantity is not part of it.
         /// </summary>
         public string Key() {
-            return $"{ItemType}-{OwnerId}-{ItemAvailability}-{AvailabilityId}";
+            return $"{ItemType}-{DynamicItemType}-{OwnerId}-{ItemAvailability}-{AvailabilityId}";
         }
 
         public PlayerItem ToPlayerItem() {

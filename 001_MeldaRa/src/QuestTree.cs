@@ -129,9 +129,8 @@ namespace MeldaRa
 
 		public List<Quest> QuestsForZone(string zoneId)
 		{
-			// StartsWith on the derived zone id lets "B1C1Z1" also match quests of "B1C1Z10". A
-			// name without four parts maps to "NULL" and matches nothing.
-			return PlayerQuests.Where(q => EncounterNameToZoneId(q.Name).StartsWith(zoneId)).ToList();
+			// A name without four parts maps to "NULL" and matches no zone.
+			return PlayerQuests.Where(q => EncounterNameToZoneId(q.Name) == zoneId).ToList();
 		}
 
 		public bool IsComplete(QuestNode node)
@@ -203,7 +202,7 @@ namespace MeldaRa
 			QuestNode zone = null;
 			for (int i = 0; i < zones.Count; ++i) {
 				zone = zones [i];
-				if (zone.Id.StartsWith (node.Id)) {
+				if (zone == node || zone.Parent == node || zone.Parent.Parent == node) {
 					if (QuestsForZone (zone.Id).Count > 0) {
 						return true;
 					}
@@ -271,8 +270,8 @@ namespace MeldaRa
 			for (int i = 0; i < zones.Count; i++)
 			{
 				var zone = zones [i];
-				var encounters = EncounterDatas.Where(d => EncounterNameToZoneId(d.name).StartsWith(zone.Id)).ToList();
-				var stories = Stories.Where(d => EncounterNameToZoneId(d).StartsWith(zone.Id)).ToList();
+				var encounters = EncounterDatas.Where(d => EncounterNameToZoneId(d.name) == zone.Id).ToList();
+				var stories = Stories.Where(d => EncounterNameToZoneId(d) == zone.Id).ToList();
 				var names2 = encounters.Select(d => d.name).ToList();
 				names2.AddRange(stories);
 
@@ -299,7 +298,7 @@ namespace MeldaRa
 						qualification.RequiredQuestId = names2[j - 1];
 						quest.OtherQuestQualifications.Add(qualification);
 					}
-					else if (i > 0)
+					else if (names.Count > 1)
 					{
 						var qualification = new OtherQuestQualification();
 						//find the last of the last list, that's the last quest of previous zone

@@ -71,11 +71,11 @@ namespace MeldaRa.Ecs
 
         /// <summary>
         /// The current step is the lowest-numbered step never completed. Once every step is
-        /// complete, the last step in pool order is repeated. For example, if steps 1 and 2 are
+        /// complete, the highest-numbered step is repeated. For example, if steps 1 and 2 are
         /// done and step 3 is not, this gives 3. If there are no steps, Last throws.
         /// </summary>
         public int GetCurrentGachaStepIndex(long gachaEntityId) {
-            var gachaSteps  = GetGachaStepsForEntity(gachaEntityId);
+            var gachaSteps  = GetGachaStepEntities(gachaEntityId);
             var currentStep = GetNextUncompletedGacha(gachaSteps) ?? gachaSteps.Last();
 
             return currentStep.Sequence.Number;

@@ -131,7 +131,6 @@ namespace MeldaRa.Ecs
 		{
 			if (component.GetType() == typeof(NewPlayerObjective))
 			{
-				entity.AddComponent(new NewPlayerObjective());
 				entity.AddComponent(new Sequence());
 				entity.AddComponent(new ObjectiveType());
 				entity.AddComponent(new CompletionCount());

@@ -33,6 +33,7 @@ namespace MeldaRa.Iap
         public static Dictionary<IapPurchaseType, IapPurchaseMappingAndroid> IapAndroidMappings = new Dictionary<IapPurchaseType, IapPurchaseMappingAndroid>
         {
             {IapPurchaseType.Gems15, new IapPurchaseMappingAndroid(DefaultPackageName, DefaultProductId)},
+            {IapPurchaseType.Gems50, new IapPurchaseMappingAndroid(DefaultPackageName, DefaultProductId)},
             {IapPurchaseType.Gems180, new IapPurchaseMappingAndroid(DefaultPackageName, DefaultProductId)},
             {IapPurchaseType.Gems500, new IapPurchaseMappingAndroid(DefaultPackageName, DefaultProductId)},
             {IapPurchaseType.Gems1250, new IapPurchaseMappingAndroid(DefaultPackageName, DefaultProductId)},

@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using MeldaRa;
+using MeldaRa.Shared.Formulas;
+using Xunit;
+
+namespace GalnoVex.Tests
+{
+    /// <summary>
+    /// Progression curves as StaticData holds them, and the combat formulas over them. The player
+    /// level and ability damage progressions are cached process-wide once read, so only this class
+    /// reads them.
+    /// </summary>
+    [Collection("StaticState")]
+    public class ProgressionTests : IDisposable
+    {
+        internal static PolyStatCurve Curve(double start, double end, double constant, double coefficient, double exponent)
+        {
+            return new PolyStatCurve { Range = new DoubleRange(start, end), Polynomial = new Polynomial(constant, coefficient, exponent) };
+        }
+
+        public void Dispose()
+        {
+            StaticData.PlayerLevelCurves.Clear();
+            StaticData.PlayerHealthCurves.Clear();
+            StaticData.PlayerMatchDamageCurves.Clear();
+        }
+
+        [Fact]
+        public void PlayerLevelAndExperienceConvertBothWays()
+        {
+            // Given out of order; the pieces are used by their ranges.
+            StaticData.PlayerLevelCurves.Add(Curve(10, 50, -10100, 2000, 1));
+            StaticData.PlayerLevelCurves.Add(Curve(1, 10, -100, 100, 2));
+            var levels = LevelProgression.GetPlayerLevelProgression();
+
+            Assert.Equal(2400, levels.XpForLevel(5), 6);
+            Assert.Equal(11900, levels.XpForLevel(11), 6);
+            Assert.Equal(5, (int)levels.LevelForXp(2400));
+            Assert.Equal(4, (int)levels.LevelForXp(2399));
+            Assert.Equal(11, (int)levels.LevelForXp(11900));
+            Assert.Equal(1, levels.LevelForXp(-5));
+            Assert.Equal(50, levels.LevelForXp(1e9));
+        }
+
+        [Fact]
+        public void LevelUpGainsOfHealthAndDamageComeFromTheirCurves()
+        {
+            StaticData.PlayerHealthCurves.Add(Curve(1, 100, 100, 15, 1));
+            StaticData.PlayerMatchDamageCurves.Add(Curve(1, 20, 10, 2, 1));
+            StaticData.PlayerMatchDamageCurves.Add(Curve(20, 100, 30, 1, 1));
+            var health = new HealthProgression(StaticData.PlayerHealthCurves);
+            var damage = new DamageProgression(StaticData.PlayerMatchDamageCurves);
+
+            Assert.Equal(15, health.HealthForLevel(5) - health.HealthForLevel(4), 6);
+            Assert.Equal(5, health.LevelForHealth(175), 6);
+            Assert.Equal(3, damage.DamageForLevel(21) - damage.DamageForLevel(19), 6);
+        }
+
+        [Fact]
+        public void AbilityDamageScalesByItsLevelCurve()
+        {
+            DamageProgression.SetAbilityDamageProgression(new List<PolyStatCurve> { Curve(1, 100, 1, 0.05, 1) });
+            var ability = new CardAbility { Budget = 10, description = "Deals {0} damage" };
+
+            Assert.Equal(15f, CombatFormulas.ScaleDamage(10, 10), 4);
+            Assert.Equal("Deals 15 damage", ability.EvaluateDescription(10));
+            Assert.Equal(12f, CombatFormulas.IncreaseByPercent(10, 20), 4);
+            Assert.Equal(8f, CombatFormulas.DecreaseByPercent(10, 20), 4);
+        }
+    }
+}
