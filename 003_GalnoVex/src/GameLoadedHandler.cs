@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using MeldaRa;
-using Newtonsoft.Json.Serialization;
+using Action = System.Action;
 
 namespace GalnoVex
 {

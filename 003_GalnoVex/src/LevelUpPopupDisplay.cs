@@ -2,7 +2,7 @@ using GalnoVex.Popups;
 using UnityEngine;
 using UnityEngine.UI;
 using MeldaRa;
-using Action = Newtonsoft.Json.Serialization.Action;
+using Action = System.Action;
 
 namespace GalnoVex
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using MeldaRa;
 using MeldaRa.ClientModels;
-using Newtonsoft.Json.Serialization;
+using Action = System.Action;
 
 namespace GalnoVex
 {

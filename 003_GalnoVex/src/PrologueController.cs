@@ -1,4 +1,4 @@
-using Newtonsoft.Json.Serialization;
+using Action = System.Action;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

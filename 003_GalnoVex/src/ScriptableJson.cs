@@ -1,6 +1,6 @@
 using MeldaRa.Ecs;
 using MeldaRa.Quests;
-using MeldaRa.StaticData;
+using static MeldaRa.StaticData;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Action = Newtonsoft.Json.Serialization.Action;
+using Action = System.Action;
 
 namespace GalnoVex
 {
