@@ -1,4 +1,3 @@
-using Extensions;
 using MeldaRa;
 using MeldaRa.ClientModels;
 using System.Linq;

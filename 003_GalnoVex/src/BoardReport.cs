@@ -1,13 +1,9 @@
-using GalnoVex.DataModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MeldaRa.Matching;
 using UnityEngine;
-using Extensions;
 using MeldaRa;
 using MeldaRa.ClientModels;
-using static GenericRequests;
 
 namespace GalnoVex
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using GalnoVex.BuffsView;
-using GalnoVex.Controls;
 using GalnoVex.Iap;
 using MeldaRa;
 using MeldaRa.ClientModels;

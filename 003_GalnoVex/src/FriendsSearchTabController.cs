@@ -91,7 +91,7 @@ namespace GalnoVex
             activeItems.Clear();
         }
 
-        private void OnSearch(List<Tuple<GameInstall, bool, bool>> results)
+        private void OnSearch(List<System.Tuple<GameInstall, bool, bool>> results)
         {
             Loading(false);
 

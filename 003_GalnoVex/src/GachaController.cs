@@ -1,4 +1,3 @@
-using GalnoVex.MainMenus.StartMenu;
 using MeldaRa;
 using MeldaRa.Ecs;
 using System;

@@ -57,6 +57,22 @@ public static class GuildExtensions
     {
         return rank.IsViceCommander() || rank.IsLeader();
     }
+
+    /// <summary>
+    /// The rank declared after this one; the highest rank stays itself.
+    /// </summary>
+    public static MeldaRa.GuildRank NextRank(this MeldaRa.GuildRank rank)
+    {
+        return System.Enum.IsDefined(typeof(MeldaRa.GuildRank), rank + 1) ? rank + 1 : rank;
+    }
+
+    /// <summary>
+    /// The rank declared before this one; None, the lowest, stays itself.
+    /// </summary>
+    public static MeldaRa.GuildRank PreviousRank(this MeldaRa.GuildRank rank)
+    {
+        return rank > GuildRank.None ? rank - 1 : rank;
+    }
 }
 
 namespace GalnoVex

@@ -1,4 +1,3 @@
-using GalnoVex.Popups;
 using UnityEngine;
 using UnityEngine.UI;
 using MeldaRa;

@@ -1,4 +1,3 @@
-using GalnoVex.Websockets;
 using MeldaRa;
 using System.Collections.Generic;
 using System.Linq;

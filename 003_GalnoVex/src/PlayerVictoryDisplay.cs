@@ -1,7 +1,6 @@
 using System.Linq;
 using MeldaRa;
 using MeldaRa.ClientModels;
-using MeldaRa.Matching;
 using UnityEngine;
 using UnityEngine.UI;
 

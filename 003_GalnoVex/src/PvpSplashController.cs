@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using GalnoVex;
-using GalnoVex.ClientConnections;
 using MeldaRa;
 using UnityEngine;
 using UnityEngine.UI;

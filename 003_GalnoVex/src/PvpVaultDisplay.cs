@@ -1,4 +1,3 @@
-using GalnoVex.ClientConnections;
 using MeldaRa;
 using UnityEngine;
 using UnityEngine.UI;

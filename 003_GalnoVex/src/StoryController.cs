@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using MeldaRa;
 using MeldaRa.Quests;
-using GalnoVex.Helpers;
 using UnityEngine.SceneManagement;
 
 namespace GalnoVex

@@ -125,6 +125,17 @@ namespace UnityEngine.UI
             get { return m_Alignment; }
             set { m_Alignment = value; }
         }
+
+        /// <summary>Height the text needs at its rect's width; nothing is measured: a character is half the font size wide, a line 1.2 font sizes high.</summary>
+        public float preferredHeight
+        {
+            get
+            {
+                float charactersPerLine = Mathf.Max(1f, rectTransform.rect.width / (m_FontSize * 0.5f));
+                int lines = m_Text.Split('\n').Sum(line => Mathf.Max(1, Mathf.CeilToInt(line.Length / charactersPerLine)));
+                return lines * m_FontSize * 1.2f;
+            }
+        }
     }
 
     public class Selectable : UIBehaviour

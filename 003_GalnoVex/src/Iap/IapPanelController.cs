@@ -1,4 +1,3 @@
-using GalnoVex.FBInstant;
 using MeldaRa;
 using MeldaRa.Iap;
 using System.Linq;

@@ -1,0 +1,12 @@
+namespace GalnoVex
+{
+	/// <summary>
+	/// Size of item icon that ItemDisplayConfig.LookupSprite returns.
+	/// </summary>
+	public enum ItemDisplayImageType
+	{
+		Small,
+		Medium,
+		Large
+	}
+}

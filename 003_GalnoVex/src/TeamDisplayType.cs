@@ -1,0 +1,11 @@
+namespace GalnoVex
+{
+	/// <summary>
+	/// Which team a battle display shows.
+	/// </summary>
+	public enum TeamDisplayType
+	{
+		PlayerTeam,
+		OpponentTeam
+	}
+}
