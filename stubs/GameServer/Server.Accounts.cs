@@ -1,4 +1,5 @@
-// Stands in for the game's server: game installs (the player accounts) and signing in with them.
+// Stands in for the game's server: game installs (the player accounts) and signing in with them,
+// as the client's AccountsController asks.
 using System;
 using System.Linq;
 using MeldaRa;
@@ -8,22 +9,25 @@ namespace GameServer
     public partial class Server
     {
         /// <summary>
-        /// Create (a first start) makes a new install with its starting player data and logs it in
-        /// on this connection; SetNickName renames the logged-in install unless the name is empty
-        /// or another install has it.
+        /// As the client's AccountsController and settings screen ask: AddNew without a known
+        /// install (a first start) makes a new install with its starting player data; AddNew with
+        /// the logged-in install renames it to the install's Nickname unless the name is empty or
+        /// another install has it (the answer then holds the install with its old name);
+        /// StartRequest answers the logged-in install.
         /// </summary>
         [Handles(BmMessageType.GameInstallRequest, NeedsLogin = false)]
         private void OnGameInstallRequest(Session session, BmMessage message)
         {
             var request = message.GameInstallRequest;
             var response = new GameInstallResponse { GameInstallCommand = request.GameInstallCommand };
+            string id = request.GameInstall?.Id;
             switch (request.GameInstallCommand)
             {
-                case GameInstallCommand.Create:
-                    LogIn(session, CreatePlayer());
+                case GameInstallCommand.AddNew when id == null || !State.Players.ContainsKey(id):
+                    response.GameInstall = CreatePlayer().Install;
                     break;
-                case GameInstallCommand.SetNickName when session.Player != null:
-                    string nickname = request.GameInstall?.Nickname?.Trim();
+                case GameInstallCommand.AddNew when id == session.Player?.Install.Id:
+                    string nickname = request.GameInstall.Nickname?.Trim();
                     if (string.IsNullOrEmpty(nickname))
                     {
                         response.GameInstallResponseStatus = GameInstallResponseStatus.InvalidNickName;
@@ -36,19 +40,28 @@ namespace GameServer
                     {
                         session.Player.Install.Nickname = nickname;
                     }
+
+                    response.GameInstall = session.Player.Install;
+                    break;
+                case GameInstallCommand.AddNew:
+                case GameInstallCommand.StartRequest when session.Player == null:
+                    // Another install than the logged-in one, or none logged in.
+                    response.GameInstallResponseStatus = GameInstallResponseStatus.FailureAccessDenied;
+                    break;
+                case GameInstallCommand.StartRequest:
+                    response.GameInstall = session.Player.Install;
                     break;
                 default:
                     Ignored(message, request.GameInstallCommand);
                     return;
             }
 
-            response.GameInstall = session.Player.Install;
             session.Send(response);
         }
 
         /// <summary>
-        /// Only an install id the server made logs in; any other id, or another way of signing in,
-        /// is refused with the reason.
+        /// Only an install id the server made logs in; any other id, or another way of signing in
+        /// (Facebook, which this stand-in cannot check), is refused with the reason.
         /// </summary>
         [Handles(BmMessageType.AuthenticationRequest, NeedsLogin = false)]
         private void OnAuthenticationRequest(Session session, BmMessage message)
@@ -65,18 +78,13 @@ namespace GameServer
             }
             else
             {
-                LogIn(session, player);
+                session.Player = player;
+                player.Install.LoggedInAt = MeldaRa.TimeProvider.Current.UtcNow.ToString("o");
+                player.Install.OnlineStatus = OnlineStatus.Online;
                 response.Success = true;
             }
 
             session.Send(response);
-        }
-
-        private void LogIn(Session session, Player player)
-        {
-            session.Player = player;
-            player.Install.LoggedInAt = MeldaRa.TimeProvider.Current.UtcNow.ToString("o");
-            player.Install.OnlineStatus = OnlineStatus.Online;
         }
 
         /// <summary>

@@ -18,9 +18,10 @@ using Microsoft.Extensions.Logging;
 namespace GameServer
 {
     /// <summary>
-    /// Marks a Server method as the handler of one request type; the server builds its handler
-    /// table from these, so each area's file (Server.Accounts.cs, Server.PlayerData.cs, ...) adds
-    /// its handlers without touching the others.
+    /// Marks a Server method, void (Session, BmMessage), as the handler of one request type; the
+    /// server builds its handler table from these, so each area's file (Server.Accounts.cs,
+    /// Server.PlayerData.cs, ...) adds its handlers without touching the others. One handler a
+    /// type: a second one throws when the server is made.
     /// </summary>
     [AttributeUsage(AttributeTargets.Method)]
     public class HandlesAttribute : Attribute
@@ -76,7 +77,7 @@ namespace GameServer
                 var handles = method.GetCustomAttribute<HandlesAttribute>();
                 if (handles != null)
                 {
-                    Handlers[handles.Type] = (handles, method.CreateDelegate<Action<Session, BmMessage>>(this));
+                    Handlers.Add(handles.Type, (handles, method.CreateDelegate<Action<Session, BmMessage>>(this)));
                 }
             }
         }
@@ -188,9 +189,9 @@ namespace GameServer
                     }
                 }
             }
-            catch (WebSocketException)
+            catch (Exception)
             {
-                // The client went away without a close.
+                // The client went away without a close, or the server stopped.
             }
             finally
             {

@@ -17,21 +17,22 @@ namespace GalnoVex.Tests
             server.Start(0);
             try
             {
-                using var firstStart = await Connect(server);
-                var created = await Request(firstStart, new GameInstallRequest { GameInstallCommand = GameInstallCommand.Create });
+                using var socket = await Connect(server);
+                var created = await Request(socket, new GameInstallRequest { GameInstallCommand = GameInstallCommand.AddNew, GameInstall = new GameInstall() });
                 var install = created.GameInstallResponse.GameInstall;
                 Assert.Equal(GameInstallResponseStatus.Success, created.GameInstallResponse.GameInstallResponseStatus);
                 Assert.Equal(1, install.Level);
                 Assert.False(string.IsNullOrEmpty(install.ShortId));
                 Assert.True(created.ServerTime > 0);
 
-                using var nextStart = await Connect(server);
-                var refused = await Request(nextStart, new AuthenticationRequest { InstallId = Guid.NewGuid().ToString() });
+                var refused = await Request(socket, new AuthenticationRequest { InstallId = Guid.NewGuid().ToString() });
                 Assert.False(refused.AuthenticationResponse.Success);
                 Assert.Equal(AuthenticationResponse.FailureReason.NotExisting, refused.AuthenticationResponse.Reason);
-                Assert.True((await Request(nextStart, new AuthenticationRequest { InstallId = install.Id })).AuthenticationResponse.Success);
+                Assert.True((await Request(socket, new AuthenticationRequest { InstallId = install.Id })).AuthenticationResponse.Success);
+                var started = await Request(socket, new GameInstallRequest { GameInstallCommand = GameInstallCommand.StartRequest, GameInstall = new GameInstall { Id = install.Id } });
+                Assert.Equal(install.Id, started.GameInstallResponse.GameInstall.Id);
 
-                var playerData = await Request(nextStart, new PlayerDataRequest { PlayerDataRequestType = PlayerDataRequestType.GetPlayerData });
+                var playerData = await Request(socket, new PlayerDataRequest { PlayerDataRequestType = PlayerDataRequestType.GetPlayerData });
                 Assert.Equal(PlayerDataRequestType.GetPlayerData, playerData.PlayerDataResponse.PlayerDataRequestType);
                 Assert.Contains(playerData.PlayerDataResponse.PlayerData.Items, i => i.ItemType == ItemType.Gold && i.OwnerId == install.Id && i.Quantity > 0);
                 Assert.NotNull(playerData.PlayerDataResponse.PlayerData.PlayerQuests);
