@@ -11,11 +11,11 @@ namespace MeldaRa
         public string ClientVersion { get; private set; }
 
         /// <summary>
-        /// Static and shared by every instance; the private setter means only this class can change
-        /// them.
+        /// Static and shared by every instance; the client sets them from its settings file at
+        /// start.
         /// </summary>
-        public static string CdnBaseUrl { get; private set; } = "https://assets-cdn.example";
-        public static string StorageBaseUrl { get; private set; } = "https://static-storage.example/staticdata"; 
+        public static string CdnBaseUrl { get; set; } = "https://assets-cdn.example";
+        public static string StorageBaseUrl { get; set; } = "https://static-storage.example/staticdata"; 
 
         private Dictionary<AssetBundleGroup, string> UnityBundleFolders = new Dictionary<AssetBundleGroup, string>
         {

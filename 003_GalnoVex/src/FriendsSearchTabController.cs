@@ -1,5 +1,6 @@
 using GalnoVex;
 using MeldaRa;
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

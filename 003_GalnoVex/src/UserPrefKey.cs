@@ -1,0 +1,13 @@
+namespace GalnoVex
+{
+    /// <summary>
+    /// The player's on/off preferences; the member's name is the PlayerPrefs key.
+    /// </summary>
+    public enum UserPrefKey
+    {
+        PrologueViewed,
+        MuteMusic,
+        MuteFx,
+        ForceIapInvalidation
+    }
+}
