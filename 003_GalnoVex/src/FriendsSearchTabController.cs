@@ -1,6 +1,5 @@
 using GalnoVex;
 using MeldaRa;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
