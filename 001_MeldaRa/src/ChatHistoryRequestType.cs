@@ -6,6 +6,9 @@ namespace MeldaRa
     public enum ChatHistoryRequestType
     {
         Store,
-        Fetch
+        Fetch,
+        ChatHistoryRequestTypeUnknown,
+        Add,
+        GetChatHistory
     }
 }

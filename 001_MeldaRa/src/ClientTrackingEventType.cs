@@ -9,6 +9,9 @@ namespace MeldaRa
         Authenticated,
         Connected,
         LoadScene,
-        ScreenTransition
+        ScreenTransition,
+        ConnectEvent,
+        Scene,
+        ScreenChange
     }
 }

@@ -9,6 +9,12 @@ namespace MeldaRa
         LinkAccount,
         UnlinkAccount,
         SetNickName,
-        GetLinkedAccount
+        GetLinkedAccount,
+        StartRequest,
+        ChunkSend,
+        ChunkReceived,
+        FinishInstallRequest,
+        FinishInstallAck,
+        AddNew
     }
 }

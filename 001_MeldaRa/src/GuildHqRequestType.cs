@@ -9,6 +9,11 @@ namespace MeldaRa
     public enum GuildHqRequestType 
     {
         UpgradeFurniture,
-        QueryGuildHqData
+        QueryGuildHqData,
+        Exterior,
+        Interior,
+        Promote,
+        Demote,
+        GetAll
     }
 }

@@ -7,6 +7,10 @@ namespace MeldaRa
     {
         None,
         Mine,
-        Theirs
+        Theirs,
+        Current,
+        Members,
+        QuitMembers,
+        AllMembers
     }
 }

@@ -6,6 +6,9 @@ namespace MeldaRa
 	public enum JoinGameStage
 	{
 		Queue,
-		Join
+		Join,
+		Start,
+		Accept,
+		Create
 	}
 }

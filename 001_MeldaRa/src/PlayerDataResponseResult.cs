@@ -6,6 +6,8 @@ namespace MeldaRa {
 	/// </summary>
 	public enum PlayerDataResponseResult {
 		Success,
-		Failure
+		Failure,
+		FailureAuthentication,
+		OK
 	}
 }

@@ -22,7 +22,22 @@ namespace MeldaRa {
         StartSwapWindow,
         BonusMove,
         ExecMove,
-        Move
+        Move,
+        GameStart,
+        TurnStart,
+        PickPocket,
+        CardSelectionStart,
+        CardSelectionEnd,
+        TileSelectionStart,
+        TileSelectionEnd,
+        TileMatched,
+        AttackAnimationStart,
+        AttackAnimationComplete,
+        TurnComplete,
+        StartPlayerTurn,
+        EndPlayerTurn,
+        StartMonsterTurn,
+        EndMonsterTurn
     }
 
 	public enum TurnType {

@@ -10,7 +10,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         while ((num = source.ReadFieldHeader()) > 0) { switch (num) {
             case 1:
                 // " List<PlayerItemDef> RollResults = 1 ";
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.GachaResult(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.GachaResult(), source);
                 global::System.Collections.Generic.List<global::MeldaRa.PlayerItemDef> rollResults;
 				
 				var __keepvar_s1=instance.RollResults;
@@ -41,7 +41,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 continue;
             case 2:
                 // " List<PlayerItem> ItemsGranted = 2 ";
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.GachaResult(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.GachaResult(), source);
                 global::System.Collections.Generic.List<global::MeldaRa.PlayerItem> itemsGranted;
 				
 				var __keepvar_s7=instance.ItemsGranted;
@@ -64,7 +64,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 continue;
             case 3:
                 // " Dictionary<string,int> CurrentStepsForGachas = 3 ";
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.GachaResult(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.GachaResult(), source);
                 global::System.Collections.Generic.Dictionary<string,int> currentSteps;
 				
 				var __keepvar_s13=instance.CurrentStepsForGachas;
@@ -94,18 +94,18 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             default:
                 // Unknown field numbers are skipped so that data from newer layouts still loads.
                 // The object is still created first.
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.GachaResult(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.GachaResult(), source);
                 source.SkipField();
                 // The break only leaves the switch. The while loop goes on to the next field.
                 break;
         } }
         // An empty message still yields a non-null instance registered with the reader.
-        if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.GachaResult(), source);
+        if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.GachaResult(), source);
         return instance;
     }
     private static  void Write(global::MeldaRa.EncounterCategory value, ProtoBuf.ProtoWriter dest)
     {
-        // The enum's wire numbers are fixed at 0 to 3 by this table. Reordering or renumbering
+        // The enum's wire numbers are fixed by this table. Reordering or renumbering
         // them would misread data already written. A value outside the table throws instead of
         // being written.
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
@@ -113,6 +113,10 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         else if(value==global::MeldaRa.EncounterCategory.BOSS){ ProtoBuf.ProtoWriter.WriteInt32(1,dest); }
         else if(value==global::MeldaRa.EncounterCategory.SPECIAL){ ProtoBuf.ProtoWriter.WriteInt32(2,dest); }
         else if(value==global::MeldaRa.EncounterCategory.RAID_BOSS){ ProtoBuf.ProtoWriter.WriteInt32(3,dest); }
+        else if (value == global::MeldaRa.EncounterCategory.None) { ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
+        else if (value == global::MeldaRa.EncounterCategory.Guild) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+        else if (value == global::MeldaRa.EncounterCategory.Event) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+        else if (value == global::MeldaRa.EncounterCategory.Story) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
         else { ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); }
     }
 
@@ -126,13 +130,17 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         else if(found==1){result=global::MeldaRa.EncounterCategory.BOSS;}
         else if(found==2){result=global::MeldaRa.EncounterCategory.SPECIAL;}
         else if(found==3){result=global::MeldaRa.EncounterCategory.RAID_BOSS;}
+        else if (found == 4) { result = global::MeldaRa.EncounterCategory.None; }
+        else if (found == 5) { result = global::MeldaRa.EncounterCategory.Guild; }
+        else if (found == 6) { result = global::MeldaRa.EncounterCategory.Event; }
+        else if (found == 7) { result = global::MeldaRa.EncounterCategory.Story; }
         else{source.ThrowEnumException(typeof(global::MeldaRa.EncounterCategory), found);}
         return result;
     }
     private static  void Write(global::MeldaRa.Ecs.ObjectiveType.Type value, ProtoBuf.ProtoWriter dest)
     {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        // The wire numbers 0 to 13 follow the declaration order here. A new member must get the
+        // The wire numbers follow the declaration order here. A new member must get the
         // next unused number, and Read must get the same number.
         if(value==global::MeldaRa.Ecs.ObjectiveType.Type.FIGHT){ ProtoBuf.ProtoWriter.WriteInt32(0,dest); }
         else if(value==global::MeldaRa.Ecs.ObjectiveType.Type.USE_ITEM){ ProtoBuf.ProtoWriter.WriteInt32(1,dest); }
@@ -148,6 +156,20 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         else if(value==global::MeldaRa.Ecs.ObjectiveType.Type.BUY){ ProtoBuf.ProtoWriter.WriteInt32(11,dest); }
         else if(value==global::MeldaRa.Ecs.ObjectiveType.Type.ADMIRAL_LOUNGE_SAIL_INTERSECT){ ProtoBuf.ProtoWriter.WriteInt32(12,dest); }
         else if(value==global::MeldaRa.Ecs.ObjectiveType.Type.ACCEPT_TRADE){ ProtoBuf.ProtoWriter.WriteInt32(13,dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.JoinStoryBattle) { ProtoBuf.ProtoWriter.WriteInt32(14, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.JoinEventBattle) { ProtoBuf.ProtoWriter.WriteInt32(15, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.JoinGuildBattle) { ProtoBuf.ProtoWriter.WriteInt32(16, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.JoinStoryOrEventBattle) { ProtoBuf.ProtoWriter.WriteInt32(17, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.WinStoryBattle) { ProtoBuf.ProtoWriter.WriteInt32(18, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.BuyGacha) { ProtoBuf.ProtoWriter.WriteInt32(19, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.LevelUpCard) { ProtoBuf.ProtoWriter.WriteInt32(20, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.UseGroupFinder) { ProtoBuf.ProtoWriter.WriteInt32(21, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.ClientAction) { ProtoBuf.ProtoWriter.WriteInt32(22, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.BuyFromGuildShop) { ProtoBuf.ProtoWriter.WriteInt32(23, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.EvolveCard) { ProtoBuf.ProtoWriter.WriteInt32(24, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.AttainDeckScore) { ProtoBuf.ProtoWriter.WriteInt32(25, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.BuyGold) { ProtoBuf.ProtoWriter.WriteInt32(26, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.ConsumeXpPotion) { ProtoBuf.ProtoWriter.WriteInt32(27, dest); }
         else { ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); }
     }
 
@@ -170,15 +192,31 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         else if(found==11){result=global::MeldaRa.Ecs.ObjectiveType.Type.BUY;}
         else if(found==12){result=global::MeldaRa.Ecs.ObjectiveType.Type.ADMIRAL_LOUNGE_SAIL_INTERSECT;}
         else if(found==13){result=global::MeldaRa.Ecs.ObjectiveType.Type.ACCEPT_TRADE;}
+        else if (found == 14) { result = global::MeldaRa.Ecs.ObjectiveType.Type.JoinStoryBattle; }
+        else if (found == 15) { result = global::MeldaRa.Ecs.ObjectiveType.Type.JoinEventBattle; }
+        else if (found == 16) { result = global::MeldaRa.Ecs.ObjectiveType.Type.JoinGuildBattle; }
+        else if (found == 17) { result = global::MeldaRa.Ecs.ObjectiveType.Type.JoinStoryOrEventBattle; }
+        else if (found == 18) { result = global::MeldaRa.Ecs.ObjectiveType.Type.WinStoryBattle; }
+        else if (found == 19) { result = global::MeldaRa.Ecs.ObjectiveType.Type.BuyGacha; }
+        else if (found == 20) { result = global::MeldaRa.Ecs.ObjectiveType.Type.LevelUpCard; }
+        else if (found == 21) { result = global::MeldaRa.Ecs.ObjectiveType.Type.UseGroupFinder; }
+        else if (found == 22) { result = global::MeldaRa.Ecs.ObjectiveType.Type.ClientAction; }
+        else if (found == 23) { result = global::MeldaRa.Ecs.ObjectiveType.Type.BuyFromGuildShop; }
+        else if (found == 24) { result = global::MeldaRa.Ecs.ObjectiveType.Type.EvolveCard; }
+        else if (found == 25) { result = global::MeldaRa.Ecs.ObjectiveType.Type.AttainDeckScore; }
+        else if (found == 26) { result = global::MeldaRa.Ecs.ObjectiveType.Type.BuyGold; }
+        else if (found == 27) { result = global::MeldaRa.Ecs.ObjectiveType.Type.ConsumeXpPotion; }
         else{source.ThrowEnumException(typeof(global::MeldaRa.Ecs.ObjectiveType.Type), found);}
         return result;
     }
     private static  void Write(global::MeldaRa.GachaImage value, ProtoBuf.ProtoWriter dest)
     {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        // Only 0 and 1 are valid on the wire. Anything else throws, both here and in Read.
+        // Only the listed numbers are valid on the wire. Anything else throws, both here and in Read.
         if(value==global::MeldaRa.GachaImage.mysterybox){ ProtoBuf.ProtoWriter.WriteInt32(0,dest); }
         else if(value==global::MeldaRa.GachaImage.mysteryship){ ProtoBuf.ProtoWriter.WriteInt32(1,dest); }
+        else if (value == global::MeldaRa.GachaImage.Default) { ProtoBuf.ProtoWriter.WriteInt32(2, dest); }
+        else if (value == global::MeldaRa.GachaImage.Red) { ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
         else { ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); }
     }
 
@@ -188,6 +226,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         int found=source.ReadInt32();
         if(found==0){result=global::MeldaRa.GachaImage.mysterybox;}
         else if(found==1){result=global::MeldaRa.GachaImage.mysteryship;}
+        else if (found == 2) { result = global::MeldaRa.GachaImage.Default; }
+        else if (found == 3) { result = global::MeldaRa.GachaImage.Red; }
         else{source.ThrowEnumException(typeof(global::MeldaRa.GachaImage), found);}
         return result;
     }
@@ -230,7 +270,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         while ((num = source.ReadFieldHeader()) > 0) { switch (num) {
             case 1:
                 // " MeldaRa.GameInstall AiPlayer = 1 ";
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.ClientTeamAiSlot(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.ClientTeamAiSlot(), source);
                 global::MeldaRa.GameInstall aiPlayer;
 				
 				var __keepvar_s20=instance.AiPlayer;
@@ -251,7 +291,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 continue;
             case 2:
                 // " MeldaRa.GameInstall Player = 2 ";
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.ClientTeamAiSlot(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.ClientTeamAiSlot(), source);
                 global::MeldaRa.GameInstall player;
 				
 				var __keepvar_s22=instance.Player;
@@ -270,11 +310,11 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 if(__keepvar_s23!=null){instance.Player=__keepvar_s23;}
                 continue;
             default:
-                if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.ClientTeamAiSlot(), source);
+                if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.ClientTeamAiSlot(), source);
                 source.SkipField();
                 break;
         } }
-        if(instance == null) instance = ProtoBuf.ProtoReader.NoteObject(new global::MeldaRa.ClientTeamAiSlot(), source);
+        if(instance == null) ProtoBuf.ProtoReader.NoteObject(instance = new global::MeldaRa.ClientTeamAiSlot(), source);
         return instance;
     }
     private static  void Write(global::MeldaRa.MonsterType value, ProtoBuf.ProtoWriter dest)
@@ -283,6 +323,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         // NORMAL is 0 and LARGE is 1 on the wire. Read uses the same mapping.
         if(value==global::MeldaRa.MonsterType.NORMAL){ ProtoBuf.ProtoWriter.WriteInt32(0,dest); }
         else if(value==global::MeldaRa.MonsterType.LARGE){ ProtoBuf.ProtoWriter.WriteInt32(1,dest); }
+        else if (value == global::MeldaRa.MonsterType.Boss) { ProtoBuf.ProtoWriter.WriteInt32(2, dest); }
+        else if (value == global::MeldaRa.MonsterType.Minion) { ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
         else { ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); }
     }
 
@@ -292,6 +334,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         int found=source.ReadInt32();
         if(found==0){result=global::MeldaRa.MonsterType.NORMAL;}
         else if(found==1){result=global::MeldaRa.MonsterType.LARGE;}
+        else if (found == 2) { result = global::MeldaRa.MonsterType.Boss; }
+        else if (found == 3) { result = global::MeldaRa.MonsterType.Minion; }
         else{source.ThrowEnumException(typeof(global::MeldaRa.MonsterType), found);}
         return result;
     }

@@ -84,7 +84,7 @@
             // round trip changes it.
             if (tmp.ChatHistoryRequestType != default(global::MeldaRa.ChatHistoryRequestType))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 // Wire numbers are fixed by these cases, not taken from the enum's underlying
                 // values. A member added to the enum without a case here throws on write.
                 switch (tmp.ChatHistoryRequestType)
@@ -99,6 +99,9 @@
                             global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
                             break;
                         }
+                    case global::MeldaRa.ChatHistoryRequestType.Store: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                    case global::MeldaRa.ChatHistoryRequestType.Fetch: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                    case global::MeldaRa.ChatHistoryRequestType.GetChatHistory: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
                     default:
                         {
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.ChatHistoryRequestType);
@@ -112,7 +115,7 @@
             // 16. For example, 300 takes two bytes, while any negative value takes ten.
             if ((fieldValue != default(int)))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(fieldValue, dest);
             }
             // Null is omitted, but an empty string is still written as a zero-length field and
@@ -159,9 +162,12 @@
                                         obj.ChatHistoryRequestType = global::MeldaRa.ChatHistoryRequestType.Add;
                                         break;
                                     }
+                                case 2: obj.ChatHistoryRequestType = global::MeldaRa.ChatHistoryRequestType.Store; break;
+                                case 3: obj.ChatHistoryRequestType = global::MeldaRa.ChatHistoryRequestType.Fetch; break;
+                                case 6: obj.ChatHistoryRequestType = global::MeldaRa.ChatHistoryRequestType.GetChatHistory; break;
                                 default:
                                     {
-                                        // Any number outside 0..1 throws, and the whole message
+                                        // Any number without a case throws, and the whole message
                                         // fails to read. A new member needs its case added here
                                         // before any sender uses it.
                                         source.ThrowEnumException(typeof(global::MeldaRa.ChatHistoryRequestType), value);
@@ -219,11 +225,11 @@
         {
             if (((object)obj).GetType() != typeof(global::MeldaRa.EntityRequest)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.EntityRequest), (((object)obj)).GetType());
             var tmp = (global::MeldaRa.EntityRequest)obj;
-            // The wire numbers 0..3 here must match those in the EntityResponse writer and in both
+            // The wire numbers here must match those in the EntityResponse writer and in both
             // readers, because the two messages share one enum.
             if (tmp.EntityRequestType != default(global::MeldaRa.EntityRequestType))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 switch (tmp.EntityRequestType)
                 {
                     case global::MeldaRa.EntityRequestType.EntityRequestTypeUnknown:
@@ -246,6 +252,10 @@
                             global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
                             break;
                         }
+                    case global::MeldaRa.EntityRequestType.GetEntityPool: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                    case global::MeldaRa.EntityRequestType.GetEntity: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                    case global::MeldaRa.EntityRequestType.EntityAction: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                    case global::MeldaRa.EntityRequestType.EntityEvent: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
                     default:
                         {
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.EntityRequestType);
@@ -257,7 +267,7 @@
             int fieldValue = tmp.EntityId;
             if ((fieldValue != default(int)))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(fieldValue, dest);
             }
             if (tmp.OwnerId != null)
@@ -306,6 +316,10 @@
                                         obj.EntityRequestType = global::MeldaRa.EntityRequestType.Release;
                                         break;
                                     }
+                                case 4: obj.EntityRequestType = global::MeldaRa.EntityRequestType.GetEntityPool; break;
+                                case 5: obj.EntityRequestType = global::MeldaRa.EntityRequestType.GetEntity; break;
+                                case 6: obj.EntityRequestType = global::MeldaRa.EntityRequestType.EntityAction; break;
+                                case 7: obj.EntityRequestType = global::MeldaRa.EntityRequestType.EntityEvent; break;
                                 default:
                                     {
                                         // An unrecognised number throws, so a newer sender's
@@ -360,7 +374,7 @@
             var tmp = (global::MeldaRa.EntityResponse)obj;
             if (tmp.EntityRequestType != default(global::MeldaRa.EntityRequestType))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 // EntityResponse reuses the EntityRequestType numbering from EntityRequest. Keep
                 // all four switches in step, or a reply written here will not read back on the
                 // other side.
@@ -386,6 +400,10 @@
                             global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
                             break;
                         }
+                    case global::MeldaRa.EntityRequestType.GetEntityPool: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                    case global::MeldaRa.EntityRequestType.GetEntity: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                    case global::MeldaRa.EntityRequestType.EntityAction: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                    case global::MeldaRa.EntityRequestType.EntityEvent: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
                     default:
                         {
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.EntityRequestType);
@@ -456,6 +474,10 @@
                                         obj.EntityRequestType = global::MeldaRa.EntityRequestType.Release;
                                         break;
                                     }
+                                case 4: obj.EntityRequestType = global::MeldaRa.EntityRequestType.GetEntityPool; break;
+                                case 5: obj.EntityRequestType = global::MeldaRa.EntityRequestType.GetEntity; break;
+                                case 6: obj.EntityRequestType = global::MeldaRa.EntityRequestType.EntityAction; break;
+                                case 7: obj.EntityRequestType = global::MeldaRa.EntityRequestType.EntityEvent; break;
                                 default:
                                     {
                                         source.ThrowEnumException(typeof(global::MeldaRa.EntityRequestType), value);
@@ -522,7 +544,7 @@
         /// </summary>
         private static void Write(global::MeldaRa.AuthenticationType obj, global::ProtoBuf.ProtoWriter dest)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (obj)
             {
                 case global::MeldaRa.AuthenticationType.AuthenticationTypeUnknown:
@@ -535,6 +557,8 @@
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
                         break;
                     }
+                case global::MeldaRa.AuthenticationType.InstallId: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case global::MeldaRa.AuthenticationType.Facebook: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
                 default:
                     {
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj);
@@ -546,7 +570,7 @@
 
         /// <summary>
         /// Reads only the value, because the field header must already have been consumed by the
-        /// caller. Numbers other than 0 and 1 throw.
+        /// caller. Numbers without a case throw.
         /// </summary>
         private static global::MeldaRa.AuthenticationType Read(global::MeldaRa.AuthenticationType obj, global::ProtoBuf.ProtoReader source)
         {
@@ -561,6 +585,8 @@
                     {
                         return global::MeldaRa.AuthenticationType.Ios;
                     }
+                case 2: return global::MeldaRa.AuthenticationType.InstallId;
+                case 3: return global::MeldaRa.AuthenticationType.Facebook;
                 default:
                     {
                         source.ThrowEnumException(typeof(global::MeldaRa.AuthenticationType), value);
@@ -599,7 +625,7 @@
             int fieldValue = tmp.Level;
             if ((fieldValue != default(int)))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(fieldValue, dest);
             }
             if (tmp.ShortId != null)
@@ -612,11 +638,11 @@
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.String, dest);
                 global::ProtoBuf.ProtoWriter.WriteString(tmp.GuildId, dest);
             }
-            // Wire numbers: 0 GuildRankUnknown, 1 Leader, 2 Officer, 3 Member. Any other value
-            // throws on write.
+            // Wire numbers: 0 GuildRankUnknown, 1 Leader, 2 Officer, 3 Member, then the other
+            // ranks. Any other value throws on write.
             if (tmp.GuildRank != default(global::MeldaRa.GuildRank))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
                 switch (tmp.GuildRank)
                 {
                     case global::MeldaRa.GuildRank.GuildRankUnknown:
@@ -639,6 +665,10 @@
                             global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
                             break;
                         }
+                    case global::MeldaRa.GuildRank.None: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                    case global::MeldaRa.GuildRank.Master: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+                    case global::MeldaRa.GuildRank.SecondInCommand: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+                    case global::MeldaRa.GuildRank.TrialMember: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
                     default:
                         {
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.GuildRank);
@@ -656,7 +686,7 @@
             // value throws here.
             if (tmp.OnlineStatus != default(global::MeldaRa.OnlineStatus))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, dest);
                 switch (tmp.OnlineStatus)
                 {
                     case global::MeldaRa.OnlineStatus.OnlineStatusUnknown:
@@ -669,6 +699,7 @@
                             global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
                             break;
                         }
+                    case global::MeldaRa.OnlineStatus.Offline: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
                     default:
                         {
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.OnlineStatus);
@@ -682,7 +713,7 @@
             bool fieldValue2 = tmp.IsCurrent;
             if ((fieldValue2 != default(bool)))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteBoolean(fieldValue2, dest);
             }
             // Experience is a fixed 8-byte double, so a nonzero value always costs 9 bytes with
@@ -699,7 +730,7 @@
             long fieldValue1 = tmp.CurrentGameId;
             if ((fieldValue1 != default(long)))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt64(fieldValue1, dest);
             }
         }
@@ -784,9 +815,13 @@
                                         obj.GuildRank = global::MeldaRa.GuildRank.Member;
                                         break;
                                     }
+                                case 4: obj.GuildRank = global::MeldaRa.GuildRank.None; break;
+                                case 7: obj.GuildRank = global::MeldaRa.GuildRank.Master; break;
+                                case 8: obj.GuildRank = global::MeldaRa.GuildRank.SecondInCommand; break;
+                                case 10: obj.GuildRank = global::MeldaRa.GuildRank.TrialMember; break;
                                 default:
                                     {
-                                        // A rank number outside 0..3 throws, so the whole profile
+                                        // A rank number without a case throws, so the whole profile
                                         // fails to read.
                                         source.ThrowEnumException(typeof(global::MeldaRa.GuildRank), value);
                                         break;
@@ -818,10 +853,11 @@
                                         obj.OnlineStatus = global::MeldaRa.OnlineStatus.Online;
                                         break;
                                     }
+                                case 3: obj.OnlineStatus = global::MeldaRa.OnlineStatus.Offline; break;
                                 default:
                                     {
-                                        // Only 0 and 1 are accepted. Any other status number
-                                        // throws.
+                                        // Only the listed numbers are accepted. Any other status
+                                        // number throws.
                                         source.ThrowEnumException(typeof(global::MeldaRa.OnlineStatus), value);
                                         break;
                                     }
@@ -867,12 +903,12 @@
         }
 
         /// <summary>
-        /// Always writes field 1, even for the zero value. Wire numbers 0..2 are fixed here, and
+        /// Always writes field 1, even for the zero value. Wire numbers are the enum's own values, and
         /// any other value throws.
         /// </summary>
         private static void Write(global::MeldaRa.AuthenticationResponse.FailureReason obj, global::ProtoBuf.ProtoWriter dest)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (obj)
             {
                 case global::MeldaRa.AuthenticationResponse.FailureReason.AuthenticationFailureReasonUnknown:
@@ -890,6 +926,9 @@
                         global::ProtoBuf.ProtoWriter.WriteInt32((int)2, (dest));
                         break;
                     }
+                case global::MeldaRa.AuthenticationResponse.FailureReason.NotExisting: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case global::MeldaRa.AuthenticationResponse.FailureReason.AccessDenied: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                case global::MeldaRa.AuthenticationResponse.FailureReason.Banned: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
                 default:
                     {
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj);

@@ -6,6 +6,13 @@ namespace MeldaRa.Iap {
 	public enum IapPurchaseStoreType {
 		Android,
 		iOs,
-        ForceIapValidation
+        ForceIapValidation,
+        AppleAppStore,
+        GooglePlay,
+        SteamStore,
+        Google,
+        Apple,
+        Facebook,
+        Debug
 	}
 }

@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
+using MeldaRa;
 using MeldaRa.Iap;
 
-namespace MeldaRa
-{
     public sealed partial class GameDataSerializer : TypeModel
     {
 		/// <summary>
-		/// Writes a bare ItemAvailability as field 1 of its own message. The wire numbers 0–4 are
+		/// Writes a bare ItemAvailability as field 1 of its own message. The wire numbers in the table are
 		/// the contract with the other side, not the enum's underlying values. Reordering the enum
 		/// is harmless, but changing these numbers breaks peers. PlayerItemDef field 4 uses the
 		/// same mapping.
@@ -28,8 +27,15 @@ namespace MeldaRa
 						{
 							if (itemAvailability != ItemAvailability.Best)
 							{
-								// Any value outside the five named members throws here, so no
+								// Any value outside the named members throws here, so no
 								// number is written that the reader would reject.
+								if (itemAvailability == ItemAvailability.Available) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+								else if (itemAvailability == ItemAvailability.Unclaimed) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+								else if (itemAvailability == ItemAvailability.Error) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
+								else if (itemAvailability == ItemAvailability.EventUnClaimed) { ProtoBuf.ProtoWriter.WriteInt32(8, dest); }
+								else if (itemAvailability == ItemAvailability.IapUnclaimed) { ProtoBuf.ProtoWriter.WriteInt32(9, dest); }
+								else if (itemAvailability == ItemAvailability.Common) { ProtoBuf.ProtoWriter.WriteInt32(15, dest); }
+								else
 								ProtoWriter.ThrowEnumException(dest, value);
 							}
 							else
@@ -82,6 +88,12 @@ namespace MeldaRa
 			case 4:
 				itemAvailability = ItemAvailability.Best;
 				break;
+			case 5: itemAvailability = ItemAvailability.Available; break;
+			case 6: itemAvailability = ItemAvailability.Unclaimed; break;
+			case 7: itemAvailability = ItemAvailability.Error; break;
+			case 8: itemAvailability = ItemAvailability.EventUnClaimed; break;
+			case 9: itemAvailability = ItemAvailability.IapUnclaimed; break;
+			case 15: itemAvailability = ItemAvailability.Common; break;
 			default:
 				// This throws, so the default assigned above is never returned for an unknown
 				// number.
@@ -92,7 +104,7 @@ namespace MeldaRa
 		}
 
 		/// <summary>
-		/// The wire numbers 0–14 follow the case order here. A new TradeType needs a matching case
+		/// The wire numbers follow the case order here. A new TradeType needs a matching case
 		/// in both this writer and the reader, or it throws.
 		/// </summary>
 		private static void Write(TradeType value, ProtoWriter dest)
@@ -145,6 +157,23 @@ namespace MeldaRa
 			case TradeType.Element11:
 				ProtoWriter.WriteInt32(14, dest);
 				break;
+			case TradeType.GoldShop: ProtoWriter.WriteInt32(15, dest); break;
+			case TradeType.Sell: ProtoWriter.WriteInt32(16, dest); break;
+			case TradeType.Trade: ProtoWriter.WriteInt32(17, dest); break;
+			case TradeType.Gacha: ProtoWriter.WriteInt32(18, dest); break;
+			case TradeType.EvolveCard: ProtoWriter.WriteInt32(19, dest); break;
+			case TradeType.SellCard: ProtoWriter.WriteInt32(20, dest); break;
+			case TradeType.GuildMemberShop: ProtoWriter.WriteInt32(21, dest); break;
+			case TradeType.BuyGuildCard: ProtoWriter.WriteInt32(22, dest); break;
+			case TradeType.GuildDonation: ProtoWriter.WriteInt32(23, dest); break;
+			case TradeType.Uncategorized: ProtoWriter.WriteInt32(24, dest); break;
+			case TradeType.IapInvoice: ProtoWriter.WriteInt32(25, dest); break;
+			case TradeType.CollectUnclaimedItem: ProtoWriter.WriteInt32(26, dest); break;
+			case TradeType.ConsumeItem: ProtoWriter.WriteInt32(27, dest); break;
+			case TradeType.IsIapTransactionIdAlreadyProcessed: ProtoWriter.WriteInt32(28, dest); break;
+			case TradeType.BuyPlayerItem: ProtoWriter.WriteInt32(29, dest); break;
+			case TradeType.ClaimItem: ProtoWriter.WriteInt32(45, dest); break;
+			case TradeType.GoldBought: ProtoWriter.WriteInt32(46, dest); break;
 			default:
 				ProtoWriter.ThrowEnumException(dest, value);
 				break;
@@ -202,6 +231,23 @@ namespace MeldaRa
 			case 14:
 				tradeType = TradeType.Element11;
 				break;
+			case 15: tradeType = TradeType.GoldShop; break;
+			case 16: tradeType = TradeType.Sell; break;
+			case 17: tradeType = TradeType.Trade; break;
+			case 18: tradeType = TradeType.Gacha; break;
+			case 19: tradeType = TradeType.EvolveCard; break;
+			case 20: tradeType = TradeType.SellCard; break;
+			case 21: tradeType = TradeType.GuildMemberShop; break;
+			case 22: tradeType = TradeType.BuyGuildCard; break;
+			case 23: tradeType = TradeType.GuildDonation; break;
+			case 24: tradeType = TradeType.Uncategorized; break;
+			case 25: tradeType = TradeType.IapInvoice; break;
+			case 26: tradeType = TradeType.CollectUnclaimedItem; break;
+			case 27: tradeType = TradeType.ConsumeItem; break;
+			case 28: tradeType = TradeType.IsIapTransactionIdAlreadyProcessed; break;
+			case 29: tradeType = TradeType.BuyPlayerItem; break;
+			case 45: tradeType = TradeType.ClaimItem; break;
+			case 46: tradeType = TradeType.GoldBought; break;
 			default:
 				source.ThrowEnumException(typeof(TradeType), wireValue);
 				break;
@@ -340,7 +386,7 @@ namespace MeldaRa
 		}
 
 		/// <summary>
-		/// Default values are omitted: null strings, the Google store, and a false
+		/// Default values are omitted: null strings, the Android store, and a false
 		/// PassedLocalVerification write nothing. An empty string is still written, because only
 		/// null is skipped.
 		/// </summary>
@@ -357,9 +403,9 @@ namespace MeldaRa
 				ProtoWriter.WriteString(productId, dest);
 			}
 			IapPurchaseStoreType iapPurchaseStoreType = iapProductInvoice.IapPurchaseStoreType;
-			// Google maps to 0 and is never sent. On read, an absent field 2 leaves the property
+			// Android, the default, is never sent. On read, an absent field 2 leaves the property
 			// at the new object's initial value.
-			if (iapPurchaseStoreType != IapPurchaseStoreType.Google)
+			if (iapPurchaseStoreType != IapPurchaseStoreType.Android)
 			{
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				IapPurchaseStoreType iapPurchaseStoreType2 = iapPurchaseStoreType;
@@ -369,6 +415,14 @@ namespace MeldaRa
 					{
 						if (iapPurchaseStoreType2 != IapPurchaseStoreType.Facebook)
 						{
+							if (iapPurchaseStoreType2 == IapPurchaseStoreType.Android) { ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.iOs) { ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.ForceIapValidation) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.AppleAppStore) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.GooglePlay) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.SteamStore) { ProtoBuf.ProtoWriter.WriteInt32(8, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.Debug) { ProtoBuf.ProtoWriter.WriteInt32(12, dest); }
+							else
 							ProtoWriter.ThrowEnumException(dest, iapPurchaseStoreType2);
 						}
 						else
@@ -514,8 +568,15 @@ namespace MeldaRa
 						case 2:
 							iapPurchaseStoreType = IapPurchaseStoreType.Facebook;
 							break;
+						case 3: iapPurchaseStoreType = IapPurchaseStoreType.Android; break;
+						case 4: iapPurchaseStoreType = IapPurchaseStoreType.iOs; break;
+						case 5: iapPurchaseStoreType = IapPurchaseStoreType.ForceIapValidation; break;
+						case 6: iapPurchaseStoreType = IapPurchaseStoreType.AppleAppStore; break;
+						case 7: iapPurchaseStoreType = IapPurchaseStoreType.GooglePlay; break;
+						case 8: iapPurchaseStoreType = IapPurchaseStoreType.SteamStore; break;
+						case 12: iapPurchaseStoreType = IapPurchaseStoreType.Debug; break;
 						default:
-							// A store number outside 0–2 throws and fails the whole invoice.
+							// A store number without a case throws and fails the whole invoice.
 							source.ThrowEnumException(typeof(IapPurchaseStoreType), wireValue);
 							break;
 						}
@@ -545,8 +606,8 @@ namespace MeldaRa
 		}
 
 		/// <summary>
-		/// Field 1 is omitted for GachaPull, its only known value, and any other value throws on
-		/// write. A GachaEntityId of 0 and the Gems preference are omitted as well, so they read
+		/// Field 1 is omitted for Purchase, the default. A GachaEntityId of 0 and the Default
+		/// preference are omitted as well, so they read
 		/// back as whatever a new GachaRequest holds.
 		/// </summary>
 		private static void Write(GachaRequest gachaRequest, ProtoWriter dest)
@@ -556,12 +617,15 @@ namespace MeldaRa
 				TypeModel.ThrowUnexpectedSubtype(typeof(GachaRequest), gachaRequest.GetType());
 			}
 			GachaRequestType gachaRequestType = gachaRequest.GachaRequestType;
-			if (gachaRequestType != GachaRequestType.GachaPull)
+			if (gachaRequestType != GachaRequestType.Purchase)
 			{
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				GachaRequestType gachaRequestType2 = gachaRequestType;
 				if (gachaRequestType2 != GachaRequestType.GachaPull)
 				{
+					if (gachaRequestType2 == GachaRequestType.Purchase) { ProtoBuf.ProtoWriter.WriteInt32(1, dest); }
+					else if (gachaRequestType2 == GachaRequestType.BasicPurchase) { ProtoBuf.ProtoWriter.WriteInt32(2, dest); }
+					else
 					ProtoWriter.ThrowEnumException(dest, gachaRequestType2);
 				}
 				else
@@ -575,10 +639,10 @@ namespace MeldaRa
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(gachaEntityId, dest);
 			}
-			// The wire mapping is Gems = 0 and Free = 1. Adding a preference needs a case here and
-			// in the reader.
+			// The wire mapping is Gems = 0 and Free = 1, then the other preferences. Adding one needs
+			// a case here and in the reader.
 			CurrencyPricePref currencyPricePref = gachaRequest.CurrencyPricePref;
-			if (currencyPricePref != CurrencyPricePref.Gems)
+			if (currencyPricePref != CurrencyPricePref.Default)
 			{
 				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 				CurrencyPricePref currencyPricePref2 = currencyPricePref;
@@ -586,6 +650,11 @@ namespace MeldaRa
 				{
 					if (currencyPricePref2 != CurrencyPricePref.Free)
 					{
+						if (currencyPricePref2 == CurrencyPricePref.Default) { ProtoBuf.ProtoWriter.WriteInt32(2, dest); }
+						else if (currencyPricePref2 == CurrencyPricePref.Alt) { ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
+						else if (currencyPricePref2 == CurrencyPricePref.Hard) { ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
+						else if (currencyPricePref2 == CurrencyPricePref.Soft) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+						else
 						ProtoWriter.ThrowEnumException(dest, currencyPricePref2);
 					}
 					else
@@ -635,6 +704,10 @@ namespace MeldaRa
 							case 1:
 								currencyPricePref = CurrencyPricePref.Free;
 								break;
+							case 2: currencyPricePref = CurrencyPricePref.Default; break;
+							case 3: currencyPricePref = CurrencyPricePref.Alt; break;
+							case 4: currencyPricePref = CurrencyPricePref.Hard; break;
+							case 5: currencyPricePref = CurrencyPricePref.Soft; break;
 							default:
 								source.ThrowEnumException(typeof(CurrencyPricePref), wireValue);
 								break;
@@ -661,14 +734,16 @@ namespace MeldaRa
 						ProtoReader.NoteObject(value, source);
 					}
 					GachaRequestType gachaRequestType = default(GachaRequestType);
-					// Only 0 is accepted, so a peer sending any other request type fails the whole
-					// request.
+					// Only the listed numbers are accepted, so a peer sending any other request
+					// type fails the whole request.
 					int wireValue = source.ReadInt32();
 					switch (wireValue)
 					{
 					case 0:
 						gachaRequestType = GachaRequestType.GachaPull;
 						break;
+					case 1: gachaRequestType = GachaRequestType.Purchase; break;
+					case 2: gachaRequestType = GachaRequestType.BasicPurchase; break;
 					default:
 						source.ThrowEnumException(typeof(GachaRequestType), wireValue);
 						break;
@@ -762,7 +837,7 @@ namespace MeldaRa
 				ProtoWriter.WriteString(id, dest);
 			}
 			PlayerItemType playerItemType = playerItemDef.PlayerItemType;
-			if (playerItemType != PlayerItemType.Card)
+			if (playerItemType != PlayerItemType.Currency)
 			{
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				PlayerItemType playerItemType2 = playerItemType;
@@ -770,6 +845,11 @@ namespace MeldaRa
 				{
 					if (playerItemType2 != PlayerItemType.Item)
 					{
+						if (playerItemType2 == PlayerItemType.Currency) { ProtoBuf.ProtoWriter.WriteInt32(2, dest); }
+						else if (playerItemType2 == PlayerItemType.Catalysts) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+						else if (playerItemType2 == PlayerItemType.NotOwned) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+						else if (playerItemType2 == PlayerItemType.Owned) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
+						else
 						ProtoWriter.ThrowEnumException(dest, playerItemType2);
 					}
 					else
@@ -782,7 +862,7 @@ namespace MeldaRa
 					ProtoWriter.WriteInt32(0, dest);
 				}
 			}
-			// ItemType is written as its raw integer with no mapping table. Only values 0–24 are
+			// ItemType is written as its raw integer with no mapping table. Only the enum's values are
 			// accepted, and 0 is omitted as the default. Example: an ItemType whose value is 7 is
 			// sent as varint 7, so renumbering the enum changes the wire form.
 			ItemType itemType = playerItemDef.ItemType;
@@ -794,15 +874,19 @@ namespace MeldaRa
 				{
 					ProtoWriter.WriteInt32(itemTypeValue, dest);
 				}
+				else if (itemTypeValue > 24 && itemTypeValue <= (int)ItemType.XpPotion)
+				{
+					ProtoWriter.WriteInt32(itemTypeValue, dest);
+				}
 				else
 				{
 					ProtoWriter.ThrowEnumException(dest, itemType);
 				}
 			}
 			// The mapping is the same as the standalone ItemAvailability writer, but here it is
-			// carried in field 4. Limited (0) is omitted.
+			// carried in field 4. Available, the default, is omitted.
 			ItemAvailability itemAvailability = playerItemDef.ItemAvailability;
-			if (itemAvailability != ItemAvailability.Limited)
+			if (itemAvailability != ItemAvailability.Available)
 			{
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 				ItemAvailability itemAvailability2 = itemAvailability;
@@ -816,6 +900,13 @@ namespace MeldaRa
 							{
 								if (itemAvailability2 != ItemAvailability.Best)
 								{
+									if (itemAvailability2 == ItemAvailability.Available) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+									else if (itemAvailability2 == ItemAvailability.Unclaimed) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+									else if (itemAvailability2 == ItemAvailability.Error) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
+									else if (itemAvailability2 == ItemAvailability.EventUnClaimed) { ProtoBuf.ProtoWriter.WriteInt32(8, dest); }
+									else if (itemAvailability2 == ItemAvailability.IapUnclaimed) { ProtoBuf.ProtoWriter.WriteInt32(9, dest); }
+									else if (itemAvailability2 == ItemAvailability.Common) { ProtoBuf.ProtoWriter.WriteInt32(15, dest); }
+									else
 									ProtoWriter.ThrowEnumException(dest, itemAvailability2);
 								}
 								else
@@ -865,4 +956,3 @@ namespace MeldaRa
 			}
 		}
     }
-}
