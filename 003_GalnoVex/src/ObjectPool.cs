@@ -5,8 +5,8 @@ namespace GalnoVex
 {
     /// <summary>
     /// Reuses clones of a prefab: Spawn hands out a recycled clone (or a new one), Recycle puts a
-    /// clone back, inactive, for the next Spawn of its prefab. An object that no Spawn made is
-    /// destroyed by Recycle.
+    /// clone back, inactive, for the next Spawn of its prefab. Recycle returns a pooled effect
+    /// (EffectPoolObject) to its EffectObjectPool, and destroys any other object.
     /// </summary>
     public static class ObjectPool
     {
@@ -40,6 +40,13 @@ namespace GalnoVex
 
         public static void Recycle(this GameObject gameObject)
         {
+            var effect = gameObject.GetComponent<EffectPoolObject>();
+            if (effect != null && effect.ObjectPool != null)
+            {
+                effect.ReturnToPool();
+                return;
+            }
+
             GameObject prefab;
             if (!PrefabOfClone.TryGetValue(gameObject, out prefab))
             {
