@@ -8,6 +8,7 @@ namespace MeldaRa
         None,
         Development,
         Staging,
-        Production
+        Production,
+        ConnectToProduction
     }
 }

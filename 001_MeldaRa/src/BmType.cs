@@ -17,6 +17,8 @@ namespace MeldaRa
 		Light = 1 << 4,
 		Heart = 1 << 5,
 		None = 1 << 6,
-		Any = 1 << 7
+		Any = 1 << 7,
+		Executive = 1 << 8,
+		Invulnerable = 1 << 9
 	}
 }

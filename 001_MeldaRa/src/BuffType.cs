@@ -31,5 +31,9 @@ namespace MeldaRa
         OneColorKind = 23,
         CrossSwipe = 24,
         SameColor = 25,
+        ExpPotion = 26,
+        ExtraMoveBuff = 27,
+        Ham = 28,
+        Val = 29,
     }
 }

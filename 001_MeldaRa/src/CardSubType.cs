@@ -11,6 +11,7 @@ namespace MeldaRa
         Buff,
         Debuff,
         Damage,
-        Healing
+        Healing,
+        Attack
     }
 }

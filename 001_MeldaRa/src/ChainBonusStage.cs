@@ -10,6 +10,12 @@ namespace MeldaRa
         Activated,
         Assemble,
         Match,
-        ChainBonus
+        ChainBonus,
+        Full,
+        None,
+        Off,
+        Preparing,
+        Starting,
+        Waiting
     }
 }

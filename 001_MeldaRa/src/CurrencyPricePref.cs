@@ -10,6 +10,8 @@ namespace MeldaRa
 		Hard,
 		Soft,
 		Gems,
-		Free
+		Free,
+		UsePremium,
+		UseTickets
 	}
 }

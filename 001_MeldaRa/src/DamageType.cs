@@ -9,5 +9,6 @@ namespace MeldaRa
         DirectDamage,
         DamageOverTime,
         PbAoe,
+        None,
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace MeldaRa
@@ -40,6 +41,14 @@ namespace MeldaRa
         }
 
         /// <summary>
+        /// String.Contains with a comparison, which netstandard2.0's string lacks.
+        /// </summary>
+        public static bool Contains(this string text, string value, StringComparison comparison)
+        {
+            return text.IndexOf(value, comparison) >= 0;
+        }
+
+        /// <summary>
         /// "RRGGBB" or "RRGGBBAA", with or without a leading '#'; alpha is 1 when left out.
         /// </summary>
         public static Color HexToColor(this string hex)
@@ -58,6 +67,38 @@ namespace MeldaRa
         public static bool IsFlagSet(this QuestDayOfWeek value, QuestDayOfWeek flag)
         {
             return (value & flag) == flag;
+        }
+
+        /// <summary>
+        /// The number of stars, One to Five.
+        /// </summary>
+        public static int ToInt(this StarRating starRating)
+        {
+            switch (starRating)
+            {
+                case StarRating.One: return 1;
+                case StarRating.Two: return 2;
+                case StarRating.Three: return 3;
+                case StarRating.Four: return 4;
+                default: return 5;
+            }
+        }
+
+        /// <summary>
+        /// The member name in words, e.g. GuildSalary gives "Guild Salary" and IapGrowthPack1 "Iap
+        /// Growth Pack 1".
+        /// </summary>
+        public static string ToPrettyName(this ItemType itemType)
+        {
+            return Regex.Replace(itemType.ToString(), "(?<=[a-z])(?=[A-Z0-9])|(?<=[0-9])(?=[A-Z])", " ");
+        }
+
+        /// <summary>
+        /// Like GuildHqFurniture.Description: the pretty name followed by " Description".
+        /// </summary>
+        public static string GetDescription(this ItemType itemType)
+        {
+            return itemType.ToPrettyName() + " Description";
         }
     }
 }

@@ -8,6 +8,10 @@ namespace MeldaRa
         TeamWon,
         OpponentWon,
         Lost,
-        Won
+        Won,
+        Defeat,
+        PlayerWon,
+        TEAM_ALIVE,
+        Victory
     }
 }

@@ -11,5 +11,6 @@ namespace MeldaRa
         WaitingOnPlayers,
         BoardGenerating,
         GamePlaying,
+        Waiting,
     }
 }

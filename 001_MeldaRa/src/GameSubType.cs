@@ -16,6 +16,8 @@ namespace MeldaRa
 		None,
 		Achievement,
 		Normal,
-		Special
+		Special,
+		KIM_GUILD_WAR,
+		PVP_STREET_FIGHT
 	}
 }

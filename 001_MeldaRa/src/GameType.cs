@@ -15,6 +15,18 @@ namespace MeldaRa
 		Agent,
 		WithEncounters,
 		NoGame,
-		CoOp
+		CoOp,
+		Boss,
+		GuildBattle,
+		PVP_DEATHMATCH,
+		Path,
+		PveCoop,
+		PveSingle,
+		Pvp2,
+		QuestMode,
+		RaidMode,
+		SinglePlayer,
+		Solo,
+		Unreal
 	}
 }

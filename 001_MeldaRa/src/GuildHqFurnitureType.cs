@@ -49,6 +49,8 @@ namespace MeldaRa
         GoldenFlag,
         Carpet,
         Table2,
-        BannerFire
+        BannerFire,
+        GameCampus,
+        Raid
     }
 }

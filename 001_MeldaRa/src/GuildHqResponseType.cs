@@ -20,6 +20,8 @@ namespace MeldaRa
         NotAuthorized,
         NotAdvancedEnough,
         NotEnoughGold,
-        NotEnoughGuildFunds
+        NotEnoughGuildFunds,
+        Default,
+        SuccessGetGuildHqFurniture
     }
 }

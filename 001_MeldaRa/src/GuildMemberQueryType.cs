@@ -11,6 +11,7 @@ namespace MeldaRa
         Current,
         Members,
         QuitMembers,
-        AllMembers
+        AllMembers,
+        OnlineFirst
     }
 }

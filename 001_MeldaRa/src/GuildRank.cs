@@ -12,6 +12,9 @@ namespace MeldaRa
 		SecondInCommand,
 		Leader,
 		TrialMember,
-		GuildRankUnknown
+		GuildRankUnknown,
+		Reserved,
+		Veteran,
+		ViceCommander
 	}
 }

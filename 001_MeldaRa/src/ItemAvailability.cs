@@ -16,6 +16,8 @@ namespace MeldaRa
         DemiMarket = 7,
         Rare = 8,
         Best = 9,
-        Common = 10
+        Common = 10,
+        Buyable = 11,
+        Tutorial = 12
     }
 }

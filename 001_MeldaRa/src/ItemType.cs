@@ -59,6 +59,13 @@ namespace MeldaRa
         Consumable = 47,
         Cosmetic = 48,
         GuildCoin = 49,
-        XpPotion = 50
+        XpPotion = 50,
+        Amethyst = 51,
+        Bundle = 52,
+        ClassXp = 53,
+        ControlHubChips = 54,
+        GearChestLuck = 55,
+        PremiumCurrencyItem = 56,
+        TicketQuest = 57
     }
 }

@@ -9,6 +9,7 @@ namespace MeldaRa
 		Join,
 		Start,
 		Accept,
-		Create
+		Create,
+		Response
 	}
 }

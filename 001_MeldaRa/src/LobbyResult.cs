@@ -21,6 +21,9 @@ namespace MeldaRa
 		TransmutationCountExhausted,
 		DailyAdGachaExhausted,
 		InventoryFull,
-		DeletionOfEntitiesRequested
+		DeletionOfEntitiesRequested,
+		REQUEST_CANCELLED,
+		REQUEST_CANCEL_FAILED,
+		REQUEST_GAME_READY
     }
 }

@@ -18,6 +18,8 @@ namespace MeldaRa {
 		Loading,
 		Ready,
 		Left,
-		Join
+		Join,
+		Abandoned,
+		Playing
 	}
 }

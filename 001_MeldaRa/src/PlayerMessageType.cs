@@ -31,6 +31,8 @@ namespace MeldaRa {
         AllianceMail,
         GuildMail,
         Mail,
-        Claim
+        Claim,
+        ClientNotification,
+        Player
 	}
 }

@@ -25,6 +25,8 @@ namespace MeldaRa {
         PickingTiles,
         Attacking,
         Ended,
-        Removed
+        Removed,
+        WaitMove,
+        WaitSwap
     }
 }

@@ -4,6 +4,7 @@ namespace MeldaRa {
 	[Serializable]
 	public enum PurchaseRewardType {
 		Card,
-        Item
+        Item,
+        CurrencyItem
 	}
 }

@@ -12,6 +12,7 @@ namespace MeldaRa {
 		Select,
 		Swap,
 		REVEALING,
-		SELECTION
+		SELECTION,
+		FightBegan
 	}
 }

@@ -23,6 +23,13 @@ namespace MeldaRa {
         Epic,
         QuestLine,
         Tutorial,
-        Colosseum
+        Colosseum,
+        Category,
+        Encounter,
+        PveBattle,
+        Quest,
+        StoryCategory,
+        SubCategory,
+        ZoneIntro
     }
 }

@@ -23,6 +23,14 @@ namespace MeldaRa {
             this.Category = category;
         }
 
+        /// <summary>
+        /// The zone number in a battle node's id ("B1-C2-Z3-4" gives 3).
+        /// </summary>
+        public int GetBattleZoneNumber()
+        {
+            return QuestTree.GetZoneNumber(Id);
+        }
+
         public List<QuestNode> GetChildren() 
         {
             // Returns a new list, so changing it leaves the children untouched.

@@ -57,6 +57,20 @@ namespace MeldaRa
 			return -1;
 		}
 
+		/// <summary>
+		/// The number after the Z of the third dash part, so "B1-C2-Z3-4" gives 3. Other shapes give
+		/// -1.
+		/// </summary>
+		static public int GetZoneNumber(String name)
+		{
+			var parts = name.Split('-');
+			if (parts.Length == 4) {
+				return int.Parse(parts [2].Substring(1));
+			}
+
+			return -1;
+		}
+
 		public QuestTree (List<EncounterData> encounterDatas, List<string> stories)
 		{
 			

@@ -10,5 +10,7 @@ namespace MeldaRa {
 		Monster = 8,
         Monsterdangerous = 9,
 		Pvpkey = 10,
+		CRYSTAL_FEARED = 11,
+		SuperDice = 12,
 	}
 }

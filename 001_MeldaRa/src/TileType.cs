@@ -5,6 +5,7 @@ namespace MeldaRa {
 	public enum TileType {
 		Basic = 1,
 		Special = 2,
-		Any = 4
+		Any = 4,
+		Card = 8
 	}
 }

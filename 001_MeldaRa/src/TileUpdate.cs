@@ -13,7 +13,7 @@ namespace MeldaRa
     public class TileUpdate
     {
         /// <summary>
-        /// The serializer writes these as wire numbers 0 to 8, in this order.
+        /// The serializer writes these as wire numbers 0 to 14, in this order.
         /// </summary>
         public enum Action
         {
@@ -31,10 +31,11 @@ namespace MeldaRa
             SetAsBasicTile,
             SetAsSpecialTile,
             SetBlind,
+            None,
         }
 
         /// <summary>
-        /// Kind of a batch of updates (TileUpdates.Type); wire numbers 0 to 6, in this order.
+        /// Kind of a batch of updates (TileUpdates.Type); wire numbers 0 to 8, in this order.
         /// </summary>
         public enum Type
         {
@@ -45,6 +46,8 @@ namespace MeldaRa
             AddEffect,
             RemoveEffect,
             UpdateTag,
+            MATCHES,
+            RANDOM,
         }
 
         [ProtoMember(1)]

@@ -6,6 +6,7 @@ namespace MeldaRa {
 	/// </summary>
 	public enum TradeResult {
 		Success,
-		Fail
+		Fail,
+		Default
 	}
 }

@@ -37,7 +37,18 @@ namespace MeldaRa {
         StartPlayerTurn,
         EndPlayerTurn,
         StartMonsterTurn,
-        EndMonsterTurn
+        EndMonsterTurn,
+        TurnOver,
+        BoardUpdating,
+        ReadyClickTimedout,
+        MoveClickTimedout,
+        ChainBonusActivated,
+        ChainBonusResultNotice,
+        WaitingForMatchResults,
+        ReadyClick,
+        ReadyClickSuccess,
+        NewMove,
+        NewSwap
     }
 
 	public enum TurnType {

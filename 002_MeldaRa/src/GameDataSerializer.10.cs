@@ -488,6 +488,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case global::MeldaRa.PlayerMessageType.UnsubscribeChannel: global::ProtoBuf.ProtoWriter.WriteInt32(23, writer); break;
             case global::MeldaRa.PlayerMessageType.UnclaimedItem: global::ProtoBuf.ProtoWriter.WriteInt32(24, writer); break;
             case global::MeldaRa.PlayerMessageType.Any: global::ProtoBuf.ProtoWriter.WriteInt32(25, writer); break;
+            case global::MeldaRa.PlayerMessageType.ClientNotification: global::ProtoBuf.ProtoWriter.WriteInt32(26, writer); break;
+            case global::MeldaRa.PlayerMessageType.Player: global::ProtoBuf.ProtoWriter.WriteInt32(27, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, write_1);
                 break;
@@ -552,6 +554,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 23: pos_1 = global::MeldaRa.PlayerMessageType.UnsubscribeChannel; break;
             case 24: pos_1 = global::MeldaRa.PlayerMessageType.UnclaimedItem; break;
             case 25: pos_1 = global::MeldaRa.PlayerMessageType.Any; break;
+            case 26: pos_1 = global::MeldaRa.PlayerMessageType.ClientNotification; break;
+            case 27: pos_1 = global::MeldaRa.PlayerMessageType.Player; break;
             default:
                 reader.ThrowEnumException(typeof(global::MeldaRa.PlayerMessageType), tmp_1);
                 break;
@@ -590,6 +594,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                     case global::MeldaRa.JoinGameStage.Queue: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
                     case global::MeldaRa.JoinGameStage.Join: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
                     case global::MeldaRa.JoinGameStage.Create: global::ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
+                    case global::MeldaRa.JoinGameStage.Response: global::ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
                     default:
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, write_6);
                         break;
@@ -646,6 +651,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                         case 2: pos_3 = global::MeldaRa.JoinGameStage.Queue; break;
                         case 3: pos_3 = global::MeldaRa.JoinGameStage.Join; break;
                         case 6: pos_3 = global::MeldaRa.JoinGameStage.Create; break;
+                        case 7: pos_3 = global::MeldaRa.JoinGameStage.Response; break;
                         default:
                             reader.ThrowEnumException(typeof(global::MeldaRa.JoinGameStage), tmp_3);
                             break;
@@ -904,6 +910,9 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case global::MeldaRa.GuildRank.Officer: global::ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
             case global::MeldaRa.GuildRank.Master: global::ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
             case global::MeldaRa.GuildRank.GuildRankUnknown: global::ProtoBuf.ProtoWriter.WriteInt32(11, writer); break;
+            case global::MeldaRa.GuildRank.Reserved: global::ProtoBuf.ProtoWriter.WriteInt32(12, writer); break;
+            case global::MeldaRa.GuildRank.Veteran: global::ProtoBuf.ProtoWriter.WriteInt32(13, writer); break;
+            case global::MeldaRa.GuildRank.ViceCommander: global::ProtoBuf.ProtoWriter.WriteInt32(14, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, write_1);
                 break;
@@ -933,6 +942,9 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
             case 6: pos_1 = global::MeldaRa.GuildRank.Officer; break;
             case 7: pos_1 = global::MeldaRa.GuildRank.Master; break;
             case 11: pos_1 = global::MeldaRa.GuildRank.GuildRankUnknown; break;
+            case 12: pos_1 = global::MeldaRa.GuildRank.Reserved; break;
+            case 13: pos_1 = global::MeldaRa.GuildRank.Veteran; break;
+            case 14: pos_1 = global::MeldaRa.GuildRank.ViceCommander; break;
             default:
                 reader.ThrowEnumException(typeof(global::MeldaRa.GuildRank), tmp_1);
                 break;

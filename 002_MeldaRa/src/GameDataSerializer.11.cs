@@ -66,6 +66,8 @@ public sealed partial class GameDataSerializer : TypeModel {
         case GuildHqFurnitureType.Carpet: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Carpet, writer); break;
         case GuildHqFurnitureType.Table2: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Table2, writer); break;
         case GuildHqFurnitureType.BannerFire: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.BannerFire, writer); break;
+        case GuildHqFurnitureType.GameCampus: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.GameCampus, writer); break;
+        case GuildHqFurnitureType.Raid: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Raid, writer); break;
         default: ProtoWriter.ThrowEnumException(writer, furnitureType); break; }}}
     { int furnitureId = obj.FurnitureId;
       if (furnitureId!=0){ ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer); ProtoWriter.WriteInt32(furnitureId, writer); }}
@@ -127,6 +129,8 @@ public sealed partial class GameDataSerializer : TypeModel {
       case (int)GuildHqFurnitureType.Carpet: furnitureType = GuildHqFurnitureType.Carpet; break;
       case (int)GuildHqFurnitureType.Table2: furnitureType = GuildHqFurnitureType.Table2; break;
       case (int)GuildHqFurnitureType.BannerFire: furnitureType = GuildHqFurnitureType.BannerFire; break;
+      case (int)GuildHqFurnitureType.GameCampus: furnitureType = GuildHqFurnitureType.GameCampus; break;
+      case (int)GuildHqFurnitureType.Raid: furnitureType = GuildHqFurnitureType.Raid; break;
       // Same rule as the request type. A furniture value missing from this switch throws on read,
       // even if Write accepts it.
       default: reader.ThrowEnumException(typeof(GuildHqFurnitureType), value); break; } obj.GuildHqFurnitureType = furnitureType;} break;
@@ -150,6 +154,7 @@ public sealed partial class GameDataSerializer : TypeModel {
       case GuildMemberQueryType.Mine: ProtoWriter.WriteInt32((int)GuildMemberQueryType.Mine, writer); break;
       case GuildMemberQueryType.Theirs: ProtoWriter.WriteInt32((int)GuildMemberQueryType.Theirs, writer); break;
       case GuildMemberQueryType.AllMembers: ProtoWriter.WriteInt32((int)GuildMemberQueryType.AllMembers, writer); break;
+      case GuildMemberQueryType.OnlineFirst: ProtoWriter.WriteInt32((int)GuildMemberQueryType.OnlineFirst, writer); break;
       default: ProtoWriter.ThrowEnumException(writer, queryType); break; }
   }
   /// <summary>
@@ -165,6 +170,7 @@ public sealed partial class GameDataSerializer : TypeModel {
       case (int)GuildMemberQueryType.Mine: result = GuildMemberQueryType.Mine; break;
       case (int)GuildMemberQueryType.Theirs: result = GuildMemberQueryType.Theirs; break;
       case (int)GuildMemberQueryType.AllMembers: result = GuildMemberQueryType.AllMembers; break;
+      case (int)GuildMemberQueryType.OnlineFirst: result = GuildMemberQueryType.OnlineFirst; break;
       default: reader.ThrowEnumException(typeof(GuildMemberQueryType), value); break; }
     return result;
   }
@@ -268,6 +274,8 @@ public sealed partial class GameDataSerializer : TypeModel {
         case GuildHqResponseType.NotAdvancedEnough: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotAdvancedEnough, writer); break;
         case GuildHqResponseType.NotEnoughGold: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotEnoughGold, writer); break;
         case GuildHqResponseType.NotEnoughGuildFunds: ProtoWriter.WriteInt32((int)GuildHqResponseType.NotEnoughGuildFunds, writer); break;
+        case GuildHqResponseType.Default: ProtoWriter.WriteInt32((int)GuildHqResponseType.Default, writer); break;
+        case GuildHqResponseType.SuccessGetGuildHqFurniture: ProtoWriter.WriteInt32((int)GuildHqResponseType.SuccessGetGuildHqFurniture, writer); break;
         default: ProtoWriter.ThrowEnumException(writer, responseType); break; }}}
     { GuildHqData data = obj.GuildHqData;
       if (data!=null) { ProtoWriter.WriteFieldHeader(3, WireType.String, writer); SubItemToken token=ProtoWriter.StartSubItem(data, writer); Write(data, writer); ProtoWriter.EndSubItem(token, writer); }}
@@ -296,6 +304,8 @@ public sealed partial class GameDataSerializer : TypeModel {
       case (int)GuildHqResponseType.NotAdvancedEnough: responseType = GuildHqResponseType.NotAdvancedEnough; break;
       case (int)GuildHqResponseType.NotEnoughGold: responseType = GuildHqResponseType.NotEnoughGold; break;
       case (int)GuildHqResponseType.NotEnoughGuildFunds: responseType = GuildHqResponseType.NotEnoughGuildFunds; break;
+      case (int)GuildHqResponseType.Default: responseType = GuildHqResponseType.Default; break;
+      case (int)GuildHqResponseType.SuccessGetGuildHqFurniture: responseType = GuildHqResponseType.SuccessGetGuildHqFurniture; break;
       // responseType is declared outside the field loop. A repeated field 2 simply overwrites it,
       // and the last occurrence wins.
       default: reader.ThrowEnumException(typeof(GuildHqResponseType), value); break; } obj.GuildHqResponseType = responseType;} break;

@@ -69,6 +69,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         else if (value == MeldaRa.JoinGameStage.Start) { global::ProtoBuf.ProtoWriter.WriteInt32(2, sink); }
         else if (value == MeldaRa.JoinGameStage.Accept) { global::ProtoBuf.ProtoWriter.WriteInt32(3, sink); }
         else if (value == MeldaRa.JoinGameStage.Create) { global::ProtoBuf.ProtoWriter.WriteInt32(4, sink); }
+        else if (value == MeldaRa.JoinGameStage.Response) { global::ProtoBuf.ProtoWriter.WriteInt32(5, sink); }
         else
         {
             // Values without a branch, including casts from arbitrary integers, throw instead of
@@ -78,7 +79,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Only codes 0 to 4 are accepted; any other code throws.
+    /// Only codes 0 to 5 are accepted; any other code throws.
     /// </summary>
     static MeldaRa.JoinGameStage Read(MeldaRa.JoinGameStage value, global::ProtoBuf.ProtoReader source)
     {
@@ -94,6 +95,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         if (i == 2) { return MeldaRa.JoinGameStage.Start; }
         if (i == 3) { return MeldaRa.JoinGameStage.Accept; }
         if (i == 4) { return MeldaRa.JoinGameStage.Create; }
+        if (i == 5) { return MeldaRa.JoinGameStage.Response; }
         source.ThrowEnumException(typeof(MeldaRa.JoinGameStage), i);
         return default(MeldaRa.JoinGameStage);
     }
@@ -321,7 +323,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Result codes 0 to 16 are sent as field 1; a value outside that range throws.
+    /// Result codes 0 to 19 are sent as field 1; a value outside that range throws.
     /// </summary>
     static void Write(MeldaRa.LobbyResult value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
@@ -369,6 +371,9 @@ public sealed partial class GameDataSerializer : TypeModel {
         else if (value == MeldaRa.LobbyResult.DailyAdGachaExhausted) { global::ProtoBuf.ProtoWriter.WriteInt32(14, sink); }
         else if (value == MeldaRa.LobbyResult.InventoryFull) { global::ProtoBuf.ProtoWriter.WriteInt32(15, sink); }
         else if (value == MeldaRa.LobbyResult.DeletionOfEntitiesRequested) { global::ProtoBuf.ProtoWriter.WriteInt32(16, sink); }
+        else if (value == MeldaRa.LobbyResult.REQUEST_CANCELLED) { global::ProtoBuf.ProtoWriter.WriteInt32(17, sink); }
+        else if (value == MeldaRa.LobbyResult.REQUEST_CANCEL_FAILED) { global::ProtoBuf.ProtoWriter.WriteInt32(18, sink); }
+        else if (value == MeldaRa.LobbyResult.REQUEST_GAME_READY) { global::ProtoBuf.ProtoWriter.WriteInt32(19, sink); }
         else
         {
             global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
@@ -376,7 +381,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Accepts codes 0 to 16 and rejects the rest, matching the writer.
+    /// Accepts codes 0 to 19 and rejects the rest, matching the writer.
     /// </summary>
     static MeldaRa.LobbyResult Read(MeldaRa.LobbyResult value, global::ProtoBuf.ProtoReader source)
     {
@@ -425,6 +430,9 @@ public sealed partial class GameDataSerializer : TypeModel {
         if (i == 14) { return MeldaRa.LobbyResult.DailyAdGachaExhausted; }
         if (i == 15) { return MeldaRa.LobbyResult.InventoryFull; }
         if (i == 16) { return MeldaRa.LobbyResult.DeletionOfEntitiesRequested; }
+        if (i == 17) { return MeldaRa.LobbyResult.REQUEST_CANCELLED; }
+        if (i == 18) { return MeldaRa.LobbyResult.REQUEST_CANCEL_FAILED; }
+        if (i == 19) { return MeldaRa.LobbyResult.REQUEST_GAME_READY; }
         source.ThrowEnumException(typeof(MeldaRa.LobbyResult), i);
         return default(MeldaRa.LobbyResult);
     }
@@ -465,6 +473,18 @@ public sealed partial class GameDataSerializer : TypeModel {
                 else if (val == MeldaRa.GameType.WithEncounters) { global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
                 else if (val == MeldaRa.GameType.NoGame) { global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
                 else if (val == MeldaRa.GameType.CoOp) { global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
+                else if (val == MeldaRa.GameType.Boss) { global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); }
+                else if (val == MeldaRa.GameType.GuildBattle) { global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); }
+                else if (val == MeldaRa.GameType.PVP_DEATHMATCH) { global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); }
+                else if (val == MeldaRa.GameType.Path) { global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); }
+                else if (val == MeldaRa.GameType.PveCoop) { global::ProtoBuf.ProtoWriter.WriteInt32(12, dest); }
+                else if (val == MeldaRa.GameType.PveSingle) { global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); }
+                else if (val == MeldaRa.GameType.Pvp2) { global::ProtoBuf.ProtoWriter.WriteInt32(14, dest); }
+                else if (val == MeldaRa.GameType.QuestMode) { global::ProtoBuf.ProtoWriter.WriteInt32(15, dest); }
+                else if (val == MeldaRa.GameType.RaidMode) { global::ProtoBuf.ProtoWriter.WriteInt32(16, dest); }
+                else if (val == MeldaRa.GameType.SinglePlayer) { global::ProtoBuf.ProtoWriter.WriteInt32(17, dest); }
+                else if (val == MeldaRa.GameType.Solo) { global::ProtoBuf.ProtoWriter.WriteInt32(18, dest); }
+                else if (val == MeldaRa.GameType.Unreal) { global::ProtoBuf.ProtoWriter.WriteInt32(19, dest); }
                 else
                 {
                     global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val);
@@ -473,7 +493,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         }
         { // GameSubType
             global::MeldaRa.GameSubType val = obj.GameSubType;
-            // Same rule as GameType: zero is left off the wire, and codes other than 1 to 11 throw.
+            // Same rule as GameType: zero is left off the wire, and codes other than 1 to 13 throw.
             if (val != (global::MeldaRa.GameSubType)0) {
                 ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 if (val == (MeldaRa.GameSubType)0)
@@ -500,6 +520,8 @@ public sealed partial class GameDataSerializer : TypeModel {
                 else if (val == MeldaRa.GameSubType.Achievement) { global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); }
                 else if (val == MeldaRa.GameSubType.Normal) { global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); }
                 else if (val == MeldaRa.GameSubType.Special) { global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); }
+                else if (val == MeldaRa.GameSubType.KIM_GUILD_WAR) { global::ProtoBuf.ProtoWriter.WriteInt32(12, dest); }
+                else if (val == MeldaRa.GameSubType.PVP_STREET_FIGHT) { global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); }
                 else
                 {
                     global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val);
@@ -587,9 +609,21 @@ public sealed partial class GameDataSerializer : TypeModel {
                     else if (i == 5) { tmp = MeldaRa.GameType.WithEncounters; }
                     else if (i == 6) { tmp = MeldaRa.GameType.NoGame; }
                     else if (i == 7) { tmp = MeldaRa.GameType.CoOp; }
+                    else if (i == 8) { tmp = MeldaRa.GameType.Boss; }
+                    else if (i == 9) { tmp = MeldaRa.GameType.GuildBattle; }
+                    else if (i == 10) { tmp = MeldaRa.GameType.PVP_DEATHMATCH; }
+                    else if (i == 11) { tmp = MeldaRa.GameType.Path; }
+                    else if (i == 12) { tmp = MeldaRa.GameType.PveCoop; }
+                    else if (i == 13) { tmp = MeldaRa.GameType.PveSingle; }
+                    else if (i == 14) { tmp = MeldaRa.GameType.Pvp2; }
+                    else if (i == 15) { tmp = MeldaRa.GameType.QuestMode; }
+                    else if (i == 16) { tmp = MeldaRa.GameType.RaidMode; }
+                    else if (i == 17) { tmp = MeldaRa.GameType.SinglePlayer; }
+                    else if (i == 18) { tmp = MeldaRa.GameType.Solo; }
+                    else if (i == 19) { tmp = MeldaRa.GameType.Unreal; }
                     else
                     {
-                        // A GameType code other than 0 to 7 throws, and the exception leaves the
+                        // A GameType code other than 0 to 19 throws, and the exception leaves the
                         // read of the whole lobby.
                         source.ThrowEnumException(typeof(MeldaRa.GameType), i);
                         tmp = default(global::MeldaRa.GameType);
@@ -628,6 +662,8 @@ public sealed partial class GameDataSerializer : TypeModel {
                     else if (i == 9) { tmp = MeldaRa.GameSubType.Achievement; }
                     else if (i == 10) { tmp = MeldaRa.GameSubType.Normal; }
                     else if (i == 11) { tmp = MeldaRa.GameSubType.Special; }
+                    else if (i == 12) { tmp = MeldaRa.GameSubType.KIM_GUILD_WAR; }
+                    else if (i == 13) { tmp = MeldaRa.GameSubType.PVP_STREET_FIGHT; }
                     else
                     {
                         source.ThrowEnumException(typeof(MeldaRa.GameSubType), i);
@@ -707,7 +743,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Only stages 0 to 5 are valid on the wire.
+    /// Only stages 0 to 11 are valid on the wire.
     /// </summary>
     static void Write(MeldaRa.ChainBonusStage value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
@@ -726,6 +762,12 @@ public sealed partial class GameDataSerializer : TypeModel {
         else if (value == MeldaRa.ChainBonusStage.Assemble) { global::ProtoBuf.ProtoWriter.WriteInt32(3, sink); }
         else if (value == MeldaRa.ChainBonusStage.Match) { global::ProtoBuf.ProtoWriter.WriteInt32(4, sink); }
         else if (value == MeldaRa.ChainBonusStage.ChainBonus) { global::ProtoBuf.ProtoWriter.WriteInt32(5, sink); }
+        else if (value == MeldaRa.ChainBonusStage.Full) { global::ProtoBuf.ProtoWriter.WriteInt32(6, sink); }
+        else if (value == MeldaRa.ChainBonusStage.None) { global::ProtoBuf.ProtoWriter.WriteInt32(7, sink); }
+        else if (value == MeldaRa.ChainBonusStage.Off) { global::ProtoBuf.ProtoWriter.WriteInt32(8, sink); }
+        else if (value == MeldaRa.ChainBonusStage.Preparing) { global::ProtoBuf.ProtoWriter.WriteInt32(9, sink); }
+        else if (value == MeldaRa.ChainBonusStage.Starting) { global::ProtoBuf.ProtoWriter.WriteInt32(10, sink); }
+        else if (value == MeldaRa.ChainBonusStage.Waiting) { global::ProtoBuf.ProtoWriter.WriteInt32(11, sink); }
         else
         {
             global::ProtoBuf.ProtoWriter.ThrowEnumException(sink, value);
@@ -733,7 +775,7 @@ public sealed partial class GameDataSerializer : TypeModel {
     }
 
     /// <summary>
-    /// Accepts stages 0 to 5, the set the writer emits.
+    /// Accepts stages 0 to 11, the set the writer emits.
     /// </summary>
     static MeldaRa.ChainBonusStage Read(MeldaRa.ChainBonusStage value, global::ProtoBuf.ProtoReader source)
     {
@@ -753,6 +795,12 @@ public sealed partial class GameDataSerializer : TypeModel {
         if (i == 3) { return MeldaRa.ChainBonusStage.Assemble; }
         if (i == 4) { return MeldaRa.ChainBonusStage.Match; }
         if (i == 5) { return MeldaRa.ChainBonusStage.ChainBonus; }
+        if (i == 6) { return MeldaRa.ChainBonusStage.Full; }
+        if (i == 7) { return MeldaRa.ChainBonusStage.None; }
+        if (i == 8) { return MeldaRa.ChainBonusStage.Off; }
+        if (i == 9) { return MeldaRa.ChainBonusStage.Preparing; }
+        if (i == 10) { return MeldaRa.ChainBonusStage.Starting; }
+        if (i == 11) { return MeldaRa.ChainBonusStage.Waiting; }
         source.ThrowEnumException(typeof(MeldaRa.ChainBonusStage), i);
         return default(MeldaRa.ChainBonusStage);
     }

@@ -49,6 +49,8 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
                     ProtoBuf.ProtoWriter.WriteInt32((int) 0, writer); break;
                 case (MeldaRa.Ecs.EntityActionType) 1:
                     ProtoBuf.ProtoWriter.WriteInt32((int) 1, writer); break;
+                case MeldaRa.Ecs.EntityActionType.SelectDialogChoice:
+                    ProtoBuf.ProtoWriter.WriteInt32((int) 2, writer); break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(writer, actionValue); break;
             }
@@ -83,6 +85,8 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
                             actionType = (MeldaRa.Ecs.EntityActionType) 0; break;
                         case 1:
                             actionType = (MeldaRa.Ecs.EntityActionType) 1; break;
+                        case 2:
+                            actionType = MeldaRa.Ecs.EntityActionType.SelectDialogChoice; break;
                         default:
                             reader.ThrowEnumException(typeof(MeldaRa.Ecs.EntityActionType), raw); break;
                     }

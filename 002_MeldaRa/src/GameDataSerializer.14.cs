@@ -321,6 +321,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case GuildHqFurnitureType.Trophy: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Trophy, writer); break;
             case GuildHqFurnitureType.WeaponSibyl: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.WeaponSibyl, writer); break;
             case GuildHqFurnitureType.WoughfLumber: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.WoughfLumber, writer); break;
+            case GuildHqFurnitureType.GameCampus: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.GameCampus, writer); break;
+            case GuildHqFurnitureType.Raid: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Raid, writer); break;
             default:
                 ProtoWriter.ThrowEnumException(writer, obj); break;
         }
@@ -389,6 +391,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case (int)GuildHqFurnitureType.Trophy: result = GuildHqFurnitureType.Trophy; break;
             case (int)GuildHqFurnitureType.WeaponSibyl: result = GuildHqFurnitureType.WeaponSibyl; break;
             case (int)GuildHqFurnitureType.WoughfLumber: result = GuildHqFurnitureType.WoughfLumber; break;
+            case (int)GuildHqFurnitureType.GameCampus: result = GuildHqFurnitureType.GameCampus; break;
+            case (int)GuildHqFurnitureType.Raid: result = GuildHqFurnitureType.Raid; break;
             default:
                 reader.ThrowEnumException(typeof(GuildHqFurnitureType), value); break;
         }
@@ -419,6 +423,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case GuildHqResponseType.NonExistentAction: ProtoWriter.WriteInt32((int)GuildHqResponseType.NonExistentAction, writer); break;
             case GuildHqResponseType.InsufficientFunds: ProtoWriter.WriteInt32((int)GuildHqResponseType.InsufficientFunds, writer); break;
             case GuildHqResponseType.InsufficientLevel: ProtoWriter.WriteInt32((int)GuildHqResponseType.InsufficientLevel, writer); break;
+            case GuildHqResponseType.Default: ProtoWriter.WriteInt32((int)GuildHqResponseType.Default, writer); break;
+            case GuildHqResponseType.SuccessGetGuildHqFurniture: ProtoWriter.WriteInt32((int)GuildHqResponseType.SuccessGetGuildHqFurniture, writer); break;
             default:
                 ProtoWriter.ThrowEnumException(writer, obj); break;
         }
@@ -448,6 +454,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case (int)GuildHqResponseType.NonExistentAction: result = GuildHqResponseType.NonExistentAction; break;
             case (int)GuildHqResponseType.InsufficientFunds: result = GuildHqResponseType.InsufficientFunds; break;
             case (int)GuildHqResponseType.InsufficientLevel: result = GuildHqResponseType.InsufficientLevel; break;
+            case (int)GuildHqResponseType.Default: result = GuildHqResponseType.Default; break;
+            case (int)GuildHqResponseType.SuccessGetGuildHqFurniture: result = GuildHqResponseType.SuccessGetGuildHqFurniture; break;
             default:
                 reader.ThrowEnumException(typeof(GuildHqResponseType), value); break;
         }
@@ -522,6 +530,8 @@ public sealed partial class GameDataSerializer : TypeModel
                 case GuildHqFurnitureType.Trophy: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Trophy, writer); break;
                 case GuildHqFurnitureType.WeaponSibyl: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.WeaponSibyl, writer); break;
                 case GuildHqFurnitureType.WoughfLumber: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.WoughfLumber, writer); break;
+                case GuildHqFurnitureType.GameCampus: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.GameCampus, writer); break;
+                case GuildHqFurnitureType.Raid: ProtoWriter.WriteInt32((int)GuildHqFurnitureType.Raid, writer); break;
                 default:
                     ProtoWriter.ThrowEnumException(writer, GuildHqFurnitureType); break;
             }
@@ -604,6 +614,8 @@ public sealed partial class GameDataSerializer : TypeModel
                     case (int)GuildHqFurnitureType.Trophy: GuildHqFurnitureType = GuildHqFurnitureType.Trophy; break;
                     case (int)GuildHqFurnitureType.WeaponSibyl: GuildHqFurnitureType = GuildHqFurnitureType.WeaponSibyl; break;
                     case (int)GuildHqFurnitureType.WoughfLumber: GuildHqFurnitureType = GuildHqFurnitureType.WoughfLumber; break;
+                    case (int)GuildHqFurnitureType.GameCampus: GuildHqFurnitureType = GuildHqFurnitureType.GameCampus; break;
+                    case (int)GuildHqFurnitureType.Raid: GuildHqFurnitureType = GuildHqFurnitureType.Raid; break;
                     default:
                         reader.ThrowEnumException(typeof(GuildHqFurnitureType), value); break;
                 }
@@ -711,6 +723,13 @@ public sealed partial class GameDataSerializer : TypeModel
             case ItemType.GuildBattleTicket: ProtoWriter.WriteInt32((int)ItemType.GuildBattleTicket, writer); break;
             case ItemType.GuildCoin: ProtoWriter.WriteInt32((int)ItemType.GuildCoin, writer); break;
             case ItemType.XpPotion: ProtoWriter.WriteInt32((int)ItemType.XpPotion, writer); break;
+            case ItemType.Amethyst: ProtoWriter.WriteInt32((int)ItemType.Amethyst, writer); break;
+            case ItemType.Bundle: ProtoWriter.WriteInt32((int)ItemType.Bundle, writer); break;
+            case ItemType.ClassXp: ProtoWriter.WriteInt32((int)ItemType.ClassXp, writer); break;
+            case ItemType.ControlHubChips: ProtoWriter.WriteInt32((int)ItemType.ControlHubChips, writer); break;
+            case ItemType.GearChestLuck: ProtoWriter.WriteInt32((int)ItemType.GearChestLuck, writer); break;
+            case ItemType.PremiumCurrencyItem: ProtoWriter.WriteInt32((int)ItemType.PremiumCurrencyItem, writer); break;
+            case ItemType.TicketQuest: ProtoWriter.WriteInt32((int)ItemType.TicketQuest, writer); break;
             default:
                 ProtoWriter.ThrowEnumException(writer, obj); break;
         }
@@ -799,6 +818,13 @@ public sealed partial class GameDataSerializer : TypeModel
             case (int)ItemType.GuildBattleTicket: result = ItemType.GuildBattleTicket; break;
             case (int)ItemType.GuildCoin: result = ItemType.GuildCoin; break;
             case (int)ItemType.XpPotion: result = ItemType.XpPotion; break;
+            case (int)ItemType.Amethyst: result = ItemType.Amethyst; break;
+            case (int)ItemType.Bundle: result = ItemType.Bundle; break;
+            case (int)ItemType.ClassXp: result = ItemType.ClassXp; break;
+            case (int)ItemType.ControlHubChips: result = ItemType.ControlHubChips; break;
+            case (int)ItemType.GearChestLuck: result = ItemType.GearChestLuck; break;
+            case (int)ItemType.PremiumCurrencyItem: result = ItemType.PremiumCurrencyItem; break;
+            case (int)ItemType.TicketQuest: result = ItemType.TicketQuest; break;
             default:
                 reader.ThrowEnumException(typeof(ItemType), value); break;
         }

@@ -95,6 +95,8 @@ public sealed partial class GameDataSerializer : TypeModel
                 case global::MeldaRa.PlayerGameState.Ready: global::ProtoBuf.ProtoWriter.WriteInt32(14, writer); break;
                 case global::MeldaRa.PlayerGameState.Left: global::ProtoBuf.ProtoWriter.WriteInt32(15, writer); break;
                 case global::MeldaRa.PlayerGameState.Join: global::ProtoBuf.ProtoWriter.WriteInt32(16, writer); break;
+                case global::MeldaRa.PlayerGameState.Abandoned: global::ProtoBuf.ProtoWriter.WriteInt32(17, writer); break;
+                case global::MeldaRa.PlayerGameState.Playing: global::ProtoBuf.ProtoWriter.WriteInt32(18, writer); break;
                 default:
                     global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, __value11);
                     break;
@@ -175,6 +177,8 @@ public sealed partial class GameDataSerializer : TypeModel
                 case global::MeldaRa.PlayerTurnState.Attacking: global::ProtoBuf.ProtoWriter.WriteInt32(25, writer); break;
                 case global::MeldaRa.PlayerTurnState.Ended: global::ProtoBuf.ProtoWriter.WriteInt32(26, writer); break;
                 case global::MeldaRa.PlayerTurnState.Removed: global::ProtoBuf.ProtoWriter.WriteInt32(27, writer); break;
+                case global::MeldaRa.PlayerTurnState.WaitMove: global::ProtoBuf.ProtoWriter.WriteInt32(28, writer); break;
+                case global::MeldaRa.PlayerTurnState.WaitSwap: global::ProtoBuf.ProtoWriter.WriteInt32(29, writer); break;
                 default:
                     global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, __value17);
                     break;
@@ -298,6 +302,8 @@ public sealed partial class GameDataSerializer : TypeModel
                         case 14: __value19 = global::MeldaRa.PlayerGameState.Ready; break;
                         case 15: __value19 = global::MeldaRa.PlayerGameState.Left; break;
                         case 16: __value19 = global::MeldaRa.PlayerGameState.Join; break;
+                        case 17: __value19 = global::MeldaRa.PlayerGameState.Abandoned; break;
+                        case 18: __value19 = global::MeldaRa.PlayerGameState.Playing; break;
                         // The value is rejected rather than stored when the number has no
                         // case.
                         default: reader.ThrowEnumException(typeof(global::MeldaRa.PlayerGameState), __value4); break;
@@ -375,6 +381,8 @@ public sealed partial class GameDataSerializer : TypeModel
                         case 25: __value20 = global::MeldaRa.PlayerTurnState.Attacking; break;
                         case 26: __value20 = global::MeldaRa.PlayerTurnState.Ended; break;
                         case 27: __value20 = global::MeldaRa.PlayerTurnState.Removed; break;
+                        case 28: __value20 = global::MeldaRa.PlayerTurnState.WaitMove; break;
+                        case 29: __value20 = global::MeldaRa.PlayerTurnState.WaitSwap; break;
                         // Only the listed numbers are accepted. Anything else throws before
                         // PlayerTurnState is assigned.
                         default: reader.ThrowEnumException(typeof(global::MeldaRa.PlayerTurnState), __value4); break;
@@ -548,6 +556,7 @@ public sealed partial class GameDataSerializer : TypeModel
             case global::MeldaRa.TileUpdate.Action.SetAsBasicTile: global::ProtoBuf.ProtoWriter.WriteInt32(11, writer); break;
             case global::MeldaRa.TileUpdate.Action.SetAsSpecialTile: global::ProtoBuf.ProtoWriter.WriteInt32(12, writer); break;
             case global::MeldaRa.TileUpdate.Action.SetBlind: global::ProtoBuf.ProtoWriter.WriteInt32(13, writer); break;
+            case global::MeldaRa.TileUpdate.Action.None: global::ProtoBuf.ProtoWriter.WriteInt32(14, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
                 break;
@@ -577,6 +586,7 @@ public sealed partial class GameDataSerializer : TypeModel
             case 11: obj = global::MeldaRa.TileUpdate.Action.SetAsBasicTile; break;
             case 12: obj = global::MeldaRa.TileUpdate.Action.SetAsSpecialTile; break;
             case 13: obj = global::MeldaRa.TileUpdate.Action.SetBlind; break;
+            case 14: obj = global::MeldaRa.TileUpdate.Action.None; break;
             default: reader.ThrowEnumException(typeof(global::MeldaRa.TileUpdate.Action), num); break;
         }
         return obj;
@@ -689,6 +699,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case global::MeldaRa.Iap.IapPurchaseStoreType.Apple: global::ProtoBuf.ProtoWriter.WriteInt32(10, writer); break;
             case global::MeldaRa.Iap.IapPurchaseStoreType.Facebook: global::ProtoBuf.ProtoWriter.WriteInt32(11, writer); break;
             case global::MeldaRa.Iap.IapPurchaseStoreType.Debug: global::ProtoBuf.ProtoWriter.WriteInt32(12, writer); break;
+            case global::MeldaRa.Iap.IapPurchaseStoreType.OtherAndroidPurchaseMethod: global::ProtoBuf.ProtoWriter.WriteInt32(13, writer); break;
+            case global::MeldaRa.Iap.IapPurchaseStoreType.OtherApplePurchaseMethod: global::ProtoBuf.ProtoWriter.WriteInt32(14, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
                 break;
@@ -710,6 +722,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case 10: obj = global::MeldaRa.Iap.IapPurchaseStoreType.Apple; break;
             case 11: obj = global::MeldaRa.Iap.IapPurchaseStoreType.Facebook; break;
             case 12: obj = global::MeldaRa.Iap.IapPurchaseStoreType.Debug; break;
+            case 13: obj = global::MeldaRa.Iap.IapPurchaseStoreType.OtherAndroidPurchaseMethod; break;
+            case 14: obj = global::MeldaRa.Iap.IapPurchaseStoreType.OtherApplePurchaseMethod; break;
             default: reader.ThrowEnumException(typeof(global::MeldaRa.Iap.IapPurchaseStoreType), num); break;
         }
         return obj;
@@ -764,6 +778,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case global::MeldaRa.CurrencyPricePref.Alt: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
             case global::MeldaRa.CurrencyPricePref.Gems: global::ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
             case global::MeldaRa.CurrencyPricePref.Free: global::ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
+            case global::MeldaRa.CurrencyPricePref.UsePremium: global::ProtoBuf.ProtoWriter.WriteInt32(8, writer); break;
+            case global::MeldaRa.CurrencyPricePref.UseTickets: global::ProtoBuf.ProtoWriter.WriteInt32(9, writer); break;
             default:
                 global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
                 break;
@@ -781,6 +797,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case 3: obj = global::MeldaRa.CurrencyPricePref.Alt; break;
             case 6: obj = global::MeldaRa.CurrencyPricePref.Gems; break;
             case 7: obj = global::MeldaRa.CurrencyPricePref.Free; break;
+            case 8: obj = global::MeldaRa.CurrencyPricePref.UsePremium; break;
+            case 9: obj = global::MeldaRa.CurrencyPricePref.UseTickets; break;
             default: reader.ThrowEnumException(typeof(global::MeldaRa.CurrencyPricePref), num); break;
         }
         return obj;

@@ -170,6 +170,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.AttainDeckScore) { ProtoBuf.ProtoWriter.WriteInt32(25, dest); }
         else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.BuyGold) { ProtoBuf.ProtoWriter.WriteInt32(26, dest); }
         else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.ConsumeXpPotion) { ProtoBuf.ProtoWriter.WriteInt32(27, dest); }
+        else if (value == global::MeldaRa.Ecs.ObjectiveType.Type.ControlHubGuilds) { ProtoBuf.ProtoWriter.WriteInt32(28, dest); }
         else { ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); }
     }
 
@@ -206,6 +207,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         else if (found == 25) { result = global::MeldaRa.Ecs.ObjectiveType.Type.AttainDeckScore; }
         else if (found == 26) { result = global::MeldaRa.Ecs.ObjectiveType.Type.BuyGold; }
         else if (found == 27) { result = global::MeldaRa.Ecs.ObjectiveType.Type.ConsumeXpPotion; }
+        else if (found == 28) { result = global::MeldaRa.Ecs.ObjectiveType.Type.ControlHubGuilds; }
         else{source.ThrowEnumException(typeof(global::MeldaRa.Ecs.ObjectiveType.Type), found);}
         return result;
     }

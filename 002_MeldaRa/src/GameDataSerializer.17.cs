@@ -35,6 +35,8 @@ using MeldaRa.Iap;
 								else if (itemAvailability == ItemAvailability.EventUnClaimed) { ProtoBuf.ProtoWriter.WriteInt32(8, dest); }
 								else if (itemAvailability == ItemAvailability.IapUnclaimed) { ProtoBuf.ProtoWriter.WriteInt32(9, dest); }
 								else if (itemAvailability == ItemAvailability.Common) { ProtoBuf.ProtoWriter.WriteInt32(15, dest); }
+								else if (itemAvailability == ItemAvailability.Buyable) { ProtoBuf.ProtoWriter.WriteInt32(16, dest); }
+								else if (itemAvailability == ItemAvailability.Tutorial) { ProtoBuf.ProtoWriter.WriteInt32(17, dest); }
 								else
 								ProtoWriter.ThrowEnumException(dest, value);
 							}
@@ -94,6 +96,8 @@ using MeldaRa.Iap;
 			case 8: itemAvailability = ItemAvailability.EventUnClaimed; break;
 			case 9: itemAvailability = ItemAvailability.IapUnclaimed; break;
 			case 15: itemAvailability = ItemAvailability.Common; break;
+			case 16: itemAvailability = ItemAvailability.Buyable; break;
+			case 17: itemAvailability = ItemAvailability.Tutorial; break;
 			default:
 				// This throws, so the default assigned above is never returned for an unknown
 				// number.
@@ -422,6 +426,8 @@ using MeldaRa.Iap;
 							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.GooglePlay) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
 							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.SteamStore) { ProtoBuf.ProtoWriter.WriteInt32(8, dest); }
 							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.Debug) { ProtoBuf.ProtoWriter.WriteInt32(12, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.OtherAndroidPurchaseMethod) { ProtoBuf.ProtoWriter.WriteInt32(13, dest); }
+							else if (iapPurchaseStoreType2 == IapPurchaseStoreType.OtherApplePurchaseMethod) { ProtoBuf.ProtoWriter.WriteInt32(14, dest); }
 							else
 							ProtoWriter.ThrowEnumException(dest, iapPurchaseStoreType2);
 						}
@@ -575,6 +581,8 @@ using MeldaRa.Iap;
 						case 7: iapPurchaseStoreType = IapPurchaseStoreType.GooglePlay; break;
 						case 8: iapPurchaseStoreType = IapPurchaseStoreType.SteamStore; break;
 						case 12: iapPurchaseStoreType = IapPurchaseStoreType.Debug; break;
+						case 13: iapPurchaseStoreType = IapPurchaseStoreType.OtherAndroidPurchaseMethod; break;
+						case 14: iapPurchaseStoreType = IapPurchaseStoreType.OtherApplePurchaseMethod; break;
 						default:
 							// A store number without a case throws and fails the whole invoice.
 							source.ThrowEnumException(typeof(IapPurchaseStoreType), wireValue);
@@ -654,6 +662,8 @@ using MeldaRa.Iap;
 						else if (currencyPricePref2 == CurrencyPricePref.Alt) { ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
 						else if (currencyPricePref2 == CurrencyPricePref.Hard) { ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
 						else if (currencyPricePref2 == CurrencyPricePref.Soft) { ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
+						else if (currencyPricePref2 == CurrencyPricePref.UsePremium) { ProtoBuf.ProtoWriter.WriteInt32(6, dest); }
+						else if (currencyPricePref2 == CurrencyPricePref.UseTickets) { ProtoBuf.ProtoWriter.WriteInt32(7, dest); }
 						else
 						ProtoWriter.ThrowEnumException(dest, currencyPricePref2);
 					}
@@ -708,6 +718,8 @@ using MeldaRa.Iap;
 							case 3: currencyPricePref = CurrencyPricePref.Alt; break;
 							case 4: currencyPricePref = CurrencyPricePref.Hard; break;
 							case 5: currencyPricePref = CurrencyPricePref.Soft; break;
+							case 6: currencyPricePref = CurrencyPricePref.UsePremium; break;
+							case 7: currencyPricePref = CurrencyPricePref.UseTickets; break;
 							default:
 								source.ThrowEnumException(typeof(CurrencyPricePref), wireValue);
 								break;
@@ -874,7 +886,7 @@ using MeldaRa.Iap;
 				{
 					ProtoWriter.WriteInt32(itemTypeValue, dest);
 				}
-				else if (itemTypeValue > 24 && itemTypeValue <= (int)ItemType.XpPotion)
+				else if (itemTypeValue > 24 && itemTypeValue <= (int)ItemType.TicketQuest)
 				{
 					ProtoWriter.WriteInt32(itemTypeValue, dest);
 				}
@@ -906,6 +918,8 @@ using MeldaRa.Iap;
 									else if (itemAvailability2 == ItemAvailability.EventUnClaimed) { ProtoBuf.ProtoWriter.WriteInt32(8, dest); }
 									else if (itemAvailability2 == ItemAvailability.IapUnclaimed) { ProtoBuf.ProtoWriter.WriteInt32(9, dest); }
 									else if (itemAvailability2 == ItemAvailability.Common) { ProtoBuf.ProtoWriter.WriteInt32(15, dest); }
+									else if (itemAvailability2 == ItemAvailability.Buyable) { ProtoBuf.ProtoWriter.WriteInt32(16, dest); }
+									else if (itemAvailability2 == ItemAvailability.Tutorial) { ProtoBuf.ProtoWriter.WriteInt32(17, dest); }
 									else
 									ProtoWriter.ThrowEnumException(dest, itemAvailability2);
 								}

@@ -678,6 +678,13 @@ public sealed partial class GameDataSerializer : TypeModel
                         case 15: obj.Category = MeldaRa.QuestCategory.Any; break;
                         case 16: obj.Category = MeldaRa.QuestCategory.Task; break;
                         case 17: obj.Category = MeldaRa.QuestCategory.Event; break;
+                        case 18: obj.Category = MeldaRa.QuestCategory.Category; break;
+                        case 19: obj.Category = MeldaRa.QuestCategory.Encounter; break;
+                        case 20: obj.Category = MeldaRa.QuestCategory.PveBattle; break;
+                        case 21: obj.Category = MeldaRa.QuestCategory.Quest; break;
+                        case 22: obj.Category = MeldaRa.QuestCategory.StoryCategory; break;
+                        case 23: obj.Category = MeldaRa.QuestCategory.SubCategory; break;
+                        case 24: obj.Category = MeldaRa.QuestCategory.ZoneIntro; break;
                         default: source.ThrowEnumException(typeof(MeldaRa.QuestCategory), value); break;
                     }
                     break;

@@ -669,6 +669,9 @@
                     case global::MeldaRa.GuildRank.Master: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
                     case global::MeldaRa.GuildRank.SecondInCommand: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
                     case global::MeldaRa.GuildRank.TrialMember: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
+                    case global::MeldaRa.GuildRank.Reserved: global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
+                    case global::MeldaRa.GuildRank.Veteran: global::ProtoBuf.ProtoWriter.WriteInt32(12, dest); break;
+                    case global::MeldaRa.GuildRank.ViceCommander: global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
                     default:
                         {
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.GuildRank);
@@ -819,6 +822,9 @@
                                 case 7: obj.GuildRank = global::MeldaRa.GuildRank.Master; break;
                                 case 8: obj.GuildRank = global::MeldaRa.GuildRank.SecondInCommand; break;
                                 case 10: obj.GuildRank = global::MeldaRa.GuildRank.TrialMember; break;
+                                case 11: obj.GuildRank = global::MeldaRa.GuildRank.Reserved; break;
+                                case 12: obj.GuildRank = global::MeldaRa.GuildRank.Veteran; break;
+                                case 13: obj.GuildRank = global::MeldaRa.GuildRank.ViceCommander; break;
                                 default:
                                     {
                                         // A rank number without a case throws, so the whole profile

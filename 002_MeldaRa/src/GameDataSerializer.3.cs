@@ -424,6 +424,18 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 case global::MeldaRa.GameType.Pve: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
                 case global::MeldaRa.GameType.NoGame: global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
                 case global::MeldaRa.GameType.CoOp: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
+                case global::MeldaRa.GameType.Boss: global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
+                case global::MeldaRa.GameType.GuildBattle: global::ProtoBuf.ProtoWriter.WriteInt32(12, dest); break;
+                case global::MeldaRa.GameType.PVP_DEATHMATCH: global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
+                case global::MeldaRa.GameType.Path: global::ProtoBuf.ProtoWriter.WriteInt32(14, dest); break;
+                case global::MeldaRa.GameType.PveCoop: global::ProtoBuf.ProtoWriter.WriteInt32(15, dest); break;
+                case global::MeldaRa.GameType.PveSingle: global::ProtoBuf.ProtoWriter.WriteInt32(16, dest); break;
+                case global::MeldaRa.GameType.Pvp2: global::ProtoBuf.ProtoWriter.WriteInt32(17, dest); break;
+                case global::MeldaRa.GameType.QuestMode: global::ProtoBuf.ProtoWriter.WriteInt32(18, dest); break;
+                case global::MeldaRa.GameType.RaidMode: global::ProtoBuf.ProtoWriter.WriteInt32(19, dest); break;
+                case global::MeldaRa.GameType.SinglePlayer: global::ProtoBuf.ProtoWriter.WriteInt32(20, dest); break;
+                case global::MeldaRa.GameType.Solo: global::ProtoBuf.ProtoWriter.WriteInt32(21, dest); break;
+                case global::MeldaRa.GameType.Unreal: global::ProtoBuf.ProtoWriter.WriteInt32(22, dest); break;
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, gameType); break;
             }
         }
@@ -469,6 +481,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                         case global::MeldaRa.GameSubType.Achievement: global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
                         case global::MeldaRa.GameSubType.Normal: global::ProtoBuf.ProtoWriter.WriteInt32(14, dest); break;
                         case global::MeldaRa.GameSubType.Special: global::ProtoBuf.ProtoWriter.WriteInt32(15, dest); break;
+                        case global::MeldaRa.GameSubType.KIM_GUILD_WAR: global::ProtoBuf.ProtoWriter.WriteInt32(16, dest); break;
+                        case global::MeldaRa.GameSubType.PVP_STREET_FIGHT: global::ProtoBuf.ProtoWriter.WriteInt32(17, dest); break;
                         default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, item); break;
                     }
                 } while (subTypeEnumerator.MoveNext());
@@ -515,6 +529,18 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                     case 5: gameType = global::MeldaRa.GameType.Pve; break;
                     case 9: gameType = global::MeldaRa.GameType.NoGame; break;
                     case 10: gameType = global::MeldaRa.GameType.CoOp; break;
+                    case 11: gameType = global::MeldaRa.GameType.Boss; break;
+                    case 12: gameType = global::MeldaRa.GameType.GuildBattle; break;
+                    case 13: gameType = global::MeldaRa.GameType.PVP_DEATHMATCH; break;
+                    case 14: gameType = global::MeldaRa.GameType.Path; break;
+                    case 15: gameType = global::MeldaRa.GameType.PveCoop; break;
+                    case 16: gameType = global::MeldaRa.GameType.PveSingle; break;
+                    case 17: gameType = global::MeldaRa.GameType.Pvp2; break;
+                    case 18: gameType = global::MeldaRa.GameType.QuestMode; break;
+                    case 19: gameType = global::MeldaRa.GameType.RaidMode; break;
+                    case 20: gameType = global::MeldaRa.GameType.SinglePlayer; break;
+                    case 21: gameType = global::MeldaRa.GameType.Solo; break;
+                    case 22: gameType = global::MeldaRa.GameType.Unreal; break;
                     default: source.ThrowEnumException(typeof(global::MeldaRa.GameType), gameTypeNumber); break;
                 }
                 value.GameType = gameType;
@@ -571,6 +597,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                             case 13: subTypes.Add(global::MeldaRa.GameSubType.Achievement); break;
                             case 14: subTypes.Add(global::MeldaRa.GameSubType.Normal); break;
                             case 15: subTypes.Add(global::MeldaRa.GameSubType.Special); break;
+                            case 16: subTypes.Add(global::MeldaRa.GameSubType.KIM_GUILD_WAR); break;
+                            case 17: subTypes.Add(global::MeldaRa.GameSubType.PVP_STREET_FIGHT); break;
                             default: source.ThrowEnumException(typeof(global::MeldaRa.GameSubType), subTypeNumber); subTypes.Add(gameSubType); break;
                         }
                     } while (source.TryReadFieldHeader(subTypeFieldNumber));
@@ -596,6 +624,8 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                             case 13: subTypes.Add(global::MeldaRa.GameSubType.Achievement); break;
                             case 14: subTypes.Add(global::MeldaRa.GameSubType.Normal); break;
                             case 15: subTypes.Add(global::MeldaRa.GameSubType.Special); break;
+                            case 16: subTypes.Add(global::MeldaRa.GameSubType.KIM_GUILD_WAR); break;
+                            case 17: subTypes.Add(global::MeldaRa.GameSubType.PVP_STREET_FIGHT); break;
                             default: source.ThrowEnumException(typeof(global::MeldaRa.GameSubType), subTypeNumber); subTypes.Add(gameSubType); break;
                         }
                     }

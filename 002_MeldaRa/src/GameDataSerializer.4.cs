@@ -423,7 +423,7 @@ public sealed partial class GameDataSerializer : TypeModel {
             if(val_2 == 1 || val_2 == 2) {
                 ProtoWriter.WriteInt32(val_2, dest);
             }
-            else if(val_2 >= 3 && val_2 <= (int)GameType.CoOp) { ProtoWriter.WriteInt32(val_2, dest); }
+            else if(val_2 >= 3 && val_2 <= (int)GameType.Unreal) { ProtoWriter.WriteInt32(val_2, dest); }
             else {
                 ProtoWriter.ThrowEnumException(dest, val_4);
             }
@@ -460,7 +460,7 @@ public sealed partial class GameDataSerializer : TypeModel {
             if(val_2 == 1 || val_2 == 2 || val_2 == 3) {
                 ProtoWriter.WriteInt32(val_2, dest);
             }
-            else if(val_2 >= 4 && val_2 <= (int)GameSubType.Special) { ProtoWriter.WriteInt32(val_2, dest); }
+            else if(val_2 >= 4 && val_2 <= (int)GameSubType.PVP_STREET_FIGHT) { ProtoWriter.WriteInt32(val_2, dest); }
             else {
                 ProtoWriter.ThrowEnumException(dest, val_6);
             }
@@ -530,7 +530,7 @@ public sealed partial class GameDataSerializer : TypeModel {
                     if(val_51 == 0 || val_51 == 1 || val_51 == 2) {
                         val_4 = (MeldaRa.GameType)val_51;
                     }
-                    else if(val_51 >= 3 && val_51 <= (int)MeldaRa.GameType.CoOp) { val_4 = (MeldaRa.GameType)val_51; }
+                    else if(val_51 >= 3 && val_51 <= (int)MeldaRa.GameType.Unreal) { val_4 = (MeldaRa.GameType)val_51; }
                     else {
                         source.ThrowEnumException(typeof(GameType), val_51);
                     }
@@ -592,7 +592,7 @@ public sealed partial class GameDataSerializer : TypeModel {
                     if(val_56 == 0 || val_56 == 1 || val_56 == 2 || val_56 == 3) {
                         val_8 = (MeldaRa.GameSubType)val_56;
                     }
-                    else if(val_56 >= 4 && val_56 <= (int)MeldaRa.GameSubType.Special) { val_8 = (MeldaRa.GameSubType)val_56; }
+                    else if(val_56 >= 4 && val_56 <= (int)MeldaRa.GameSubType.PVP_STREET_FIGHT) { val_8 = (MeldaRa.GameSubType)val_56; }
                     else {
                         source.ThrowEnumException(typeof(GameSubType), val_56);
                     }

@@ -85,6 +85,10 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                                 else if (Type == MeldaRa.BuffType.HealingIncreasePercent) { ProtoBuf.ProtoWriter.WriteInt32(23, dest); }
                                                                 else if (Type == MeldaRa.BuffType.CardHpIncrease) { ProtoBuf.ProtoWriter.WriteInt32(24, dest); }
                                                                 else if (Type == MeldaRa.BuffType.ExperienceGainIncreasePercent) { ProtoBuf.ProtoWriter.WriteInt32(25, dest); }
+                                                                else if (Type == MeldaRa.BuffType.ExpPotion) { ProtoBuf.ProtoWriter.WriteInt32(26, dest); }
+                                                                else if (Type == MeldaRa.BuffType.ExtraMoveBuff) { ProtoBuf.ProtoWriter.WriteInt32(27, dest); }
+                                                                else if (Type == MeldaRa.BuffType.Ham) { ProtoBuf.ProtoWriter.WriteInt32(28, dest); }
+                                                                else if (Type == MeldaRa.BuffType.Val) { ProtoBuf.ProtoWriter.WriteInt32(29, dest); }
                                                                 else {
                                                                     // Any value outside the listed members throws,
                                                                     // including an integer cast to BuffType that names
@@ -287,6 +291,10 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
                                                                     else if (num == 23) { ValueOrDefault = MeldaRa.BuffType.HealingIncreasePercent; }
                                                                     else if (num == 24) { ValueOrDefault = MeldaRa.BuffType.CardHpIncrease; }
                                                                     else if (num == 25) { ValueOrDefault = MeldaRa.BuffType.ExperienceGainIncreasePercent; }
+                                                                    else if (num == 26) { ValueOrDefault = MeldaRa.BuffType.ExpPotion; }
+                                                                    else if (num == 27) { ValueOrDefault = MeldaRa.BuffType.ExtraMoveBuff; }
+                                                                    else if (num == 28) { ValueOrDefault = MeldaRa.BuffType.Ham; }
+                                                                    else if (num == 29) { ValueOrDefault = MeldaRa.BuffType.Val; }
                                                                     else {
                                                                         // This throws with any earlier fields already
                                                                         // applied. If the caller passed in an instance, it

@@ -221,6 +221,18 @@ public sealed partial class GameDataSerializer : TypeModel
                     case MeldaRa.GameType.ManyVsMany: ProtoWriter.WriteInt32((int)MeldaRa.GameType.ManyVsMany, dest); break;
                     case MeldaRa.GameType.Agent: ProtoWriter.WriteInt32((int)MeldaRa.GameType.Agent, dest); break;
                     case MeldaRa.GameType.WithEncounters: ProtoWriter.WriteInt32((int)MeldaRa.GameType.WithEncounters, dest); break;
+                    case MeldaRa.GameType.Boss: ProtoWriter.WriteInt32((int)MeldaRa.GameType.Boss, dest); break;
+                    case MeldaRa.GameType.GuildBattle: ProtoWriter.WriteInt32((int)MeldaRa.GameType.GuildBattle, dest); break;
+                    case MeldaRa.GameType.PVP_DEATHMATCH: ProtoWriter.WriteInt32((int)MeldaRa.GameType.PVP_DEATHMATCH, dest); break;
+                    case MeldaRa.GameType.Path: ProtoWriter.WriteInt32((int)MeldaRa.GameType.Path, dest); break;
+                    case MeldaRa.GameType.PveCoop: ProtoWriter.WriteInt32((int)MeldaRa.GameType.PveCoop, dest); break;
+                    case MeldaRa.GameType.PveSingle: ProtoWriter.WriteInt32((int)MeldaRa.GameType.PveSingle, dest); break;
+                    case MeldaRa.GameType.Pvp2: ProtoWriter.WriteInt32((int)MeldaRa.GameType.Pvp2, dest); break;
+                    case MeldaRa.GameType.QuestMode: ProtoWriter.WriteInt32((int)MeldaRa.GameType.QuestMode, dest); break;
+                    case MeldaRa.GameType.RaidMode: ProtoWriter.WriteInt32((int)MeldaRa.GameType.RaidMode, dest); break;
+                    case MeldaRa.GameType.SinglePlayer: ProtoWriter.WriteInt32((int)MeldaRa.GameType.SinglePlayer, dest); break;
+                    case MeldaRa.GameType.Solo: ProtoWriter.WriteInt32((int)MeldaRa.GameType.Solo, dest); break;
+                    case MeldaRa.GameType.Unreal: ProtoWriter.WriteInt32((int)MeldaRa.GameType.Unreal, dest); break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, __tmp);
                         break;
@@ -346,6 +358,8 @@ public sealed partial class GameDataSerializer : TypeModel
                     case MeldaRa.GameSubType.DeckTesting: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.DeckTesting, dest); break;
                     case MeldaRa.GameSubType.Championship: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.Championship, dest); break;
                     case MeldaRa.GameSubType.Team: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.Team, dest); break;
+                    case MeldaRa.GameSubType.KIM_GUILD_WAR: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.KIM_GUILD_WAR, dest); break;
+                    case MeldaRa.GameSubType.PVP_STREET_FIGHT: ProtoWriter.WriteInt32((int)MeldaRa.GameSubType.PVP_STREET_FIGHT, dest); break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, __tmp);
                         break;
@@ -417,6 +431,18 @@ public sealed partial class GameDataSerializer : TypeModel
                             case (int)MeldaRa.GameType.ManyVsMany: Read_GameType_value = MeldaRa.GameType.ManyVsMany; break;
                             case (int)MeldaRa.GameType.Agent: Read_GameType_value = MeldaRa.GameType.Agent; break;
                             case (int)MeldaRa.GameType.WithEncounters: Read_GameType_value = MeldaRa.GameType.WithEncounters; break;
+                            case (int)MeldaRa.GameType.Boss: Read_GameType_value = MeldaRa.GameType.Boss; break;
+                            case (int)MeldaRa.GameType.GuildBattle: Read_GameType_value = MeldaRa.GameType.GuildBattle; break;
+                            case (int)MeldaRa.GameType.PVP_DEATHMATCH: Read_GameType_value = MeldaRa.GameType.PVP_DEATHMATCH; break;
+                            case (int)MeldaRa.GameType.Path: Read_GameType_value = MeldaRa.GameType.Path; break;
+                            case (int)MeldaRa.GameType.PveCoop: Read_GameType_value = MeldaRa.GameType.PveCoop; break;
+                            case (int)MeldaRa.GameType.PveSingle: Read_GameType_value = MeldaRa.GameType.PveSingle; break;
+                            case (int)MeldaRa.GameType.Pvp2: Read_GameType_value = MeldaRa.GameType.Pvp2; break;
+                            case (int)MeldaRa.GameType.QuestMode: Read_GameType_value = MeldaRa.GameType.QuestMode; break;
+                            case (int)MeldaRa.GameType.RaidMode: Read_GameType_value = MeldaRa.GameType.RaidMode; break;
+                            case (int)MeldaRa.GameType.SinglePlayer: Read_GameType_value = MeldaRa.GameType.SinglePlayer; break;
+                            case (int)MeldaRa.GameType.Solo: Read_GameType_value = MeldaRa.GameType.Solo; break;
+                            case (int)MeldaRa.GameType.Unreal: Read_GameType_value = MeldaRa.GameType.Unreal; break;
                             default:
                                 source.ThrowEnumException(typeof(MeldaRa.GameType), fieldValue);
                                 break;
@@ -531,6 +557,8 @@ public sealed partial class GameDataSerializer : TypeModel
                             case (int)MeldaRa.GameSubType.DeckTesting: Read_GameSubType_value = MeldaRa.GameSubType.DeckTesting; break;
                             case (int)MeldaRa.GameSubType.Championship: Read_GameSubType_value = MeldaRa.GameSubType.Championship; break;
                             case (int)MeldaRa.GameSubType.Team: Read_GameSubType_value = MeldaRa.GameSubType.Team; break;
+                            case (int)MeldaRa.GameSubType.KIM_GUILD_WAR: Read_GameSubType_value = MeldaRa.GameSubType.KIM_GUILD_WAR; break;
+                            case (int)MeldaRa.GameSubType.PVP_STREET_FIGHT: Read_GameSubType_value = MeldaRa.GameSubType.PVP_STREET_FIGHT; break;
                             default:
                                 source.ThrowEnumException(typeof(MeldaRa.GameSubType), fieldValue);
                                 break;
@@ -640,6 +668,7 @@ public sealed partial class GameDataSerializer : TypeModel
                     case MeldaRa.PvpTurnPhase.Two: ProtoWriter.WriteInt32((int)MeldaRa.PvpTurnPhase.Two, dest); break;
                     case MeldaRa.PvpTurnPhase.REVEALING: ProtoWriter.WriteInt32((int)MeldaRa.PvpTurnPhase.REVEALING, dest); break;
                     case MeldaRa.PvpTurnPhase.SELECTION: ProtoWriter.WriteInt32((int)MeldaRa.PvpTurnPhase.SELECTION, dest); break;
+                    case MeldaRa.PvpTurnPhase.FightBegan: ProtoWriter.WriteInt32((int)MeldaRa.PvpTurnPhase.FightBegan, dest); break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, __tmp);
                         break;
@@ -733,6 +762,7 @@ public sealed partial class GameDataSerializer : TypeModel
                             case (int)MeldaRa.PvpTurnPhase.Two: Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.Two; break;
                             case (int)MeldaRa.PvpTurnPhase.REVEALING: Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.REVEALING; break;
                             case (int)MeldaRa.PvpTurnPhase.SELECTION: Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.SELECTION; break;
+                            case (int)MeldaRa.PvpTurnPhase.FightBegan: Read_PvpTurnPhase_value = MeldaRa.PvpTurnPhase.FightBegan; break;
                             default:
                                 // An unknown phase number throws rather than being ignored.
                                 source.ThrowEnumException(typeof(MeldaRa.PvpTurnPhase), fieldValue);
@@ -810,6 +840,8 @@ public sealed partial class GameDataSerializer : TypeModel
                     case MeldaRa.TileUpdate.Type.UpdateTag:
                         ProtoWriter.WriteInt32(((int)(MeldaRa.TileUpdate.Type.UpdateTag)), dest);
                         break;
+                    case MeldaRa.TileUpdate.Type.MATCHES: ProtoWriter.WriteInt32((int)MeldaRa.TileUpdate.Type.MATCHES, dest); break;
+                    case MeldaRa.TileUpdate.Type.RANDOM: ProtoWriter.WriteInt32((int)MeldaRa.TileUpdate.Type.RANDOM, dest); break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, __tmp);
                         break;
@@ -901,6 +933,8 @@ public sealed partial class GameDataSerializer : TypeModel
                             case 6:
                                 Read_Type_value = MeldaRa.TileUpdate.Type.UpdateTag;
                                 break;
+                            case 7: Read_Type_value = MeldaRa.TileUpdate.Type.MATCHES; break;
+                            case 8: Read_Type_value = MeldaRa.TileUpdate.Type.RANDOM; break;
                             default:
                                 source.ThrowEnumException(typeof(MeldaRa.TileUpdate.Type), fieldValue);
                                 break;
@@ -941,8 +975,8 @@ public sealed partial class GameDataSerializer : TypeModel
         }
     }
     /// <summary>
-    /// Unlike the class members, this always writes header 1, even for Lost. Only Lost and Won are
-    /// accepted, and any other value throws.
+    /// Unlike the class members, this always writes header 1, even for Lost. Each member is
+    /// written as its own value, and any other value throws.
     /// </summary>
     static void Write(MeldaRa.GameEndStatus obj, ProtoWriter dest)
     {
@@ -957,6 +991,10 @@ public sealed partial class GameDataSerializer : TypeModel
                 break;
             case MeldaRa.GameEndStatus.TeamWon: ProtoWriter.WriteInt32((int)MeldaRa.GameEndStatus.TeamWon, dest); break;
             case MeldaRa.GameEndStatus.OpponentWon: ProtoWriter.WriteInt32((int)MeldaRa.GameEndStatus.OpponentWon, dest); break;
+            case MeldaRa.GameEndStatus.Defeat: ProtoWriter.WriteInt32((int)MeldaRa.GameEndStatus.Defeat, dest); break;
+            case MeldaRa.GameEndStatus.PlayerWon: ProtoWriter.WriteInt32((int)MeldaRa.GameEndStatus.PlayerWon, dest); break;
+            case MeldaRa.GameEndStatus.TEAM_ALIVE: ProtoWriter.WriteInt32((int)MeldaRa.GameEndStatus.TEAM_ALIVE, dest); break;
+            case MeldaRa.GameEndStatus.Victory: ProtoWriter.WriteInt32((int)MeldaRa.GameEndStatus.Victory, dest); break;
             default:
                 ProtoWriter.ThrowEnumException(dest, obj);
                 break;
@@ -982,6 +1020,10 @@ public sealed partial class GameDataSerializer : TypeModel
                 break;
             case (int)MeldaRa.GameEndStatus.TeamWon: result = MeldaRa.GameEndStatus.TeamWon; break;
             case (int)MeldaRa.GameEndStatus.OpponentWon: result = MeldaRa.GameEndStatus.OpponentWon; break;
+            case (int)MeldaRa.GameEndStatus.Defeat: result = MeldaRa.GameEndStatus.Defeat; break;
+            case (int)MeldaRa.GameEndStatus.PlayerWon: result = MeldaRa.GameEndStatus.PlayerWon; break;
+            case (int)MeldaRa.GameEndStatus.TEAM_ALIVE: result = MeldaRa.GameEndStatus.TEAM_ALIVE; break;
+            case (int)MeldaRa.GameEndStatus.Victory: result = MeldaRa.GameEndStatus.Victory; break;
             default:
                 source.ThrowEnumException(typeof(MeldaRa.GameEndStatus), fieldValue);
                 break;

@@ -27,6 +27,7 @@ public sealed partial class GameDataSerializer : TypeModel
             case GameState.None: ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
             case GameState.StartingWaitPeriod: ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
             case GameState.Started: ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
+            case GameState.Waiting: ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
             default:
                 ProtoBuf.ProtoWriter.ThrowEnumException(writer, value);
                 break;
@@ -55,6 +56,7 @@ public sealed partial class GameDataSerializer : TypeModel
             case 3: result = GameState.None; break;
             case 4: result = GameState.StartingWaitPeriod; break;
             case 5: result = GameState.Started; break;
+            case 6: result = GameState.Waiting; break;
             default:
                 reader.ThrowEnumException(typeof(GameState), wireValue);
                 break;
@@ -338,6 +340,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case PlayerGameState.InGameIdle: ProtoBuf.ProtoWriter.WriteInt32(10, writer); break;
             case PlayerGameState.PlayerWon: ProtoBuf.ProtoWriter.WriteInt32(11, writer); break;
             case PlayerGameState.Join: ProtoBuf.ProtoWriter.WriteInt32(16, writer); break;
+            case PlayerGameState.Abandoned: ProtoBuf.ProtoWriter.WriteInt32(17, writer); break;
+            case PlayerGameState.Playing: ProtoBuf.ProtoWriter.WriteInt32(18, writer); break;
             default:
                 ProtoBuf.ProtoWriter.ThrowEnumException(writer, value);
                 break;
@@ -373,6 +377,8 @@ public sealed partial class GameDataSerializer : TypeModel
             case 10: result = PlayerGameState.InGameIdle; break;
             case 11: result = PlayerGameState.PlayerWon; break;
             case 16: result = PlayerGameState.Join; break;
+            case 17: result = PlayerGameState.Abandoned; break;
+            case 18: result = PlayerGameState.Playing; break;
             default:
                 reader.ThrowEnumException(typeof(PlayerGameState), wireValue);
                 break;
@@ -467,6 +473,8 @@ public sealed partial class GameDataSerializer : TypeModel
                 case PlayerTurnState.PobPlace2StarPower: ProtoBuf.ProtoWriter.WriteInt32(18, writer); break;
                 case PlayerTurnState.PobPlace3StarPower: ProtoBuf.ProtoWriter.WriteInt32(19, writer); break;
                 case PlayerTurnState.PobChoosingMovement: ProtoBuf.ProtoWriter.WriteInt32(20, writer); break;
+                case PlayerTurnState.WaitMove: ProtoBuf.ProtoWriter.WriteInt32(21, writer); break;
+                case PlayerTurnState.WaitSwap: ProtoBuf.ProtoWriter.WriteInt32(22, writer); break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(writer, playerTurnState);
                     break;
@@ -528,6 +536,17 @@ public sealed partial class GameDataSerializer : TypeModel
                 case TurnStateTrigger.EndPlayerTurn: ProtoBuf.ProtoWriter.WriteInt32(34, writer); break;
                 case TurnStateTrigger.StartMonsterTurn: ProtoBuf.ProtoWriter.WriteInt32(35, writer); break;
                 case TurnStateTrigger.EndMonsterTurn: ProtoBuf.ProtoWriter.WriteInt32(36, writer); break;
+                case TurnStateTrigger.TurnOver: ProtoBuf.ProtoWriter.WriteInt32(37, writer); break;
+                case TurnStateTrigger.BoardUpdating: ProtoBuf.ProtoWriter.WriteInt32(38, writer); break;
+                case TurnStateTrigger.ReadyClickTimedout: ProtoBuf.ProtoWriter.WriteInt32(39, writer); break;
+                case TurnStateTrigger.MoveClickTimedout: ProtoBuf.ProtoWriter.WriteInt32(40, writer); break;
+                case TurnStateTrigger.ChainBonusActivated: ProtoBuf.ProtoWriter.WriteInt32(41, writer); break;
+                case TurnStateTrigger.ChainBonusResultNotice: ProtoBuf.ProtoWriter.WriteInt32(42, writer); break;
+                case TurnStateTrigger.WaitingForMatchResults: ProtoBuf.ProtoWriter.WriteInt32(43, writer); break;
+                case TurnStateTrigger.ReadyClick: ProtoBuf.ProtoWriter.WriteInt32(44, writer); break;
+                case TurnStateTrigger.ReadyClickSuccess: ProtoBuf.ProtoWriter.WriteInt32(45, writer); break;
+                case TurnStateTrigger.NewMove: ProtoBuf.ProtoWriter.WriteInt32(46, writer); break;
+                case TurnStateTrigger.NewSwap: ProtoBuf.ProtoWriter.WriteInt32(47, writer); break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(writer, turnStateTrigger);
                     break;
@@ -560,6 +579,7 @@ public sealed partial class GameDataSerializer : TypeModel
                 case PvpTurnPhase.Idle: ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
                 case PvpTurnPhase.Select: ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
                 case PvpTurnPhase.Swap: ProtoBuf.ProtoWriter.WriteInt32(8, writer); break;
+                case PvpTurnPhase.FightBegan: ProtoBuf.ProtoWriter.WriteInt32(9, writer); break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(writer, pvpTurnPhase);
                     break;
@@ -691,6 +711,8 @@ public sealed partial class GameDataSerializer : TypeModel
                             case 18: update.PlayerTurnState = PlayerTurnState.PobPlace2StarPower; break;
                             case 19: update.PlayerTurnState = PlayerTurnState.PobPlace3StarPower; break;
                             case 20: update.PlayerTurnState = PlayerTurnState.PobChoosingMovement; break;
+                            case 21: update.PlayerTurnState = PlayerTurnState.WaitMove; break;
+                            case 22: update.PlayerTurnState = PlayerTurnState.WaitSwap; break;
                             default:
                                 reader.ThrowEnumException(typeof(PlayerTurnState), wireValue);
                                 break;
@@ -757,6 +779,17 @@ public sealed partial class GameDataSerializer : TypeModel
                             case 34: update.TurnStateTrigger = TurnStateTrigger.EndPlayerTurn; break;
                             case 35: update.TurnStateTrigger = TurnStateTrigger.StartMonsterTurn; break;
                             case 36: update.TurnStateTrigger = TurnStateTrigger.EndMonsterTurn; break;
+                            case 37: update.TurnStateTrigger = TurnStateTrigger.TurnOver; break;
+                            case 38: update.TurnStateTrigger = TurnStateTrigger.BoardUpdating; break;
+                            case 39: update.TurnStateTrigger = TurnStateTrigger.ReadyClickTimedout; break;
+                            case 40: update.TurnStateTrigger = TurnStateTrigger.MoveClickTimedout; break;
+                            case 41: update.TurnStateTrigger = TurnStateTrigger.ChainBonusActivated; break;
+                            case 42: update.TurnStateTrigger = TurnStateTrigger.ChainBonusResultNotice; break;
+                            case 43: update.TurnStateTrigger = TurnStateTrigger.WaitingForMatchResults; break;
+                            case 44: update.TurnStateTrigger = TurnStateTrigger.ReadyClick; break;
+                            case 45: update.TurnStateTrigger = TurnStateTrigger.ReadyClickSuccess; break;
+                            case 46: update.TurnStateTrigger = TurnStateTrigger.NewMove; break;
+                            case 47: update.TurnStateTrigger = TurnStateTrigger.NewSwap; break;
                             default:
                                 reader.ThrowEnumException(typeof(TurnStateTrigger), wireValue);
                                 break;
@@ -801,6 +834,7 @@ public sealed partial class GameDataSerializer : TypeModel
                             case 6: update.PvpTurnPhase = PvpTurnPhase.Idle; break;
                             case 7: update.PvpTurnPhase = PvpTurnPhase.Select; break;
                             case 8: update.PvpTurnPhase = PvpTurnPhase.Swap; break;
+                            case 9: update.PvpTurnPhase = PvpTurnPhase.FightBegan; break;
                             default:
                                 reader.ThrowEnumException(typeof(PvpTurnPhase), wireValue);
                                 break;

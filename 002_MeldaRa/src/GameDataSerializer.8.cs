@@ -22,9 +22,9 @@ public sealed partial class GameDataSerializer : TypeModel
             // The header is written before the range check, so an out-of-range value throws after
             // the header is already in the stream.
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-            // Only 0 to 3 are accepted, and Read enforces the same range for field 1. Widening one
+            // Only 0 to 4 are accepted, and Read enforces the same range for field 1. Widening one
             // side without the other makes the two sides disagree.
-            if ((int)damageType >= 0 && (int)damageType <= 3)
+            if ((int)damageType >= 0 && (int)damageType <= 4)
             {
                 ProtoWriter.WriteInt32((int)damageType, dest);
             }
@@ -127,7 +127,7 @@ public sealed partial class GameDataSerializer : TypeModel
             {
                 case 1:
                     value = source.ReadInt32();
-                    if (value < 0 || value > 3)
+                    if (value < 0 || value > 4)
                     {
                         source.ThrowEnumException(typeof(DamageType), value);
                     }

@@ -142,6 +142,13 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 			case MeldaRa.QuestCategory.Any: ProtoWriter.WriteInt32(15, writer); break;
 			case MeldaRa.QuestCategory.Task: ProtoWriter.WriteInt32(16, writer); break;
 			case MeldaRa.QuestCategory.Event: ProtoWriter.WriteInt32(17, writer); break;
+			case MeldaRa.QuestCategory.Category: ProtoWriter.WriteInt32(18, writer); break;
+			case MeldaRa.QuestCategory.Encounter: ProtoWriter.WriteInt32(19, writer); break;
+			case MeldaRa.QuestCategory.PveBattle: ProtoWriter.WriteInt32(20, writer); break;
+			case MeldaRa.QuestCategory.Quest: ProtoWriter.WriteInt32(21, writer); break;
+			case MeldaRa.QuestCategory.StoryCategory: ProtoWriter.WriteInt32(22, writer); break;
+			case MeldaRa.QuestCategory.SubCategory: ProtoWriter.WriteInt32(23, writer); break;
+			case MeldaRa.QuestCategory.ZoneIntro: ProtoWriter.WriteInt32(24, writer); break;
 			default:
 				ProtoWriter.ThrowEnumException(writer, category);
 				break;

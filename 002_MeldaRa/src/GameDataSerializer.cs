@@ -67,6 +67,9 @@ public sealed partial class GameDataSerializer : TypeModel
 				case LobbyResult.MatchAlreadyRequested: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.MatchAlreadyRequested, writer); break;
 				case LobbyResult.MatchNotFound: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.MatchNotFound, writer); break;
 				case LobbyResult.MatchFound: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.MatchFound, writer); break;
+				case LobbyResult.REQUEST_CANCELLED: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.REQUEST_CANCELLED, writer); break;
+				case LobbyResult.REQUEST_CANCEL_FAILED: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.REQUEST_CANCEL_FAILED, writer); break;
+				case LobbyResult.REQUEST_GAME_READY: global::ProtoBuf.ProtoWriter.WriteInt32((int)LobbyResult.REQUEST_GAME_READY, writer); break;
 				default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, le.LobbyResult); break;
 			}
 		}
@@ -196,6 +199,9 @@ public sealed partial class GameDataSerializer : TypeModel
                         case (int)LobbyResult.MatchAlreadyRequested: valLobbyResult = LobbyResult.MatchAlreadyRequested; break;
                         case (int)LobbyResult.MatchNotFound: valLobbyResult = LobbyResult.MatchNotFound; break;
                         case (int)LobbyResult.MatchFound: valLobbyResult = LobbyResult.MatchFound; break;
+                        case (int)LobbyResult.REQUEST_CANCELLED: valLobbyResult = LobbyResult.REQUEST_CANCELLED; break;
+                        case (int)LobbyResult.REQUEST_CANCEL_FAILED: valLobbyResult = LobbyResult.REQUEST_CANCEL_FAILED; break;
+                        case (int)LobbyResult.REQUEST_GAME_READY: valLobbyResult = LobbyResult.REQUEST_GAME_READY; break;
                         default: source.ThrowEnumException(typeof(LobbyResult), resultValue); break;
                     }
 
@@ -304,6 +310,12 @@ public sealed partial class GameDataSerializer : TypeModel
                 case ChainBonusStage.Matching: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Matching, writer); break;
                 case ChainBonusStage.ReadyForActivation: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.ReadyForActivation, writer); break;
                 case ChainBonusStage.Activated: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Activated, writer); break;
+                case ChainBonusStage.Full: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Full, writer); break;
+                case ChainBonusStage.None: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.None, writer); break;
+                case ChainBonusStage.Off: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Off, writer); break;
+                case ChainBonusStage.Preparing: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Preparing, writer); break;
+                case ChainBonusStage.Starting: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Starting, writer); break;
+                case ChainBonusStage.Waiting: global::ProtoBuf.ProtoWriter.WriteInt32((int)ChainBonusStage.Waiting, writer); break;
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, cb.ChainBonusStage); break;
             }
         }
@@ -348,8 +360,13 @@ public sealed partial class GameDataSerializer : TypeModel
                             case (int)ChainBonusStage.Matching: stage = ChainBonusStage.Matching; break;
                             case (int)ChainBonusStage.ReadyForActivation: stage = ChainBonusStage.ReadyForActivation; break;
                             case (int)ChainBonusStage.Activated: stage = ChainBonusStage.Activated; break;
-                            // Stage numbers outside the three known ones throw instead of being
-                            // stored.
+                            case (int)ChainBonusStage.Full: stage = ChainBonusStage.Full; break;
+                            case (int)ChainBonusStage.None: stage = ChainBonusStage.None; break;
+                            case (int)ChainBonusStage.Off: stage = ChainBonusStage.Off; break;
+                            case (int)ChainBonusStage.Preparing: stage = ChainBonusStage.Preparing; break;
+                            case (int)ChainBonusStage.Starting: stage = ChainBonusStage.Starting; break;
+                            case (int)ChainBonusStage.Waiting: stage = ChainBonusStage.Waiting; break;
+                            // Stage numbers that name no stage throw instead of being stored.
                             default: source.ThrowEnumException(typeof(ChainBonusStage), stageValue); break;
                         }
 

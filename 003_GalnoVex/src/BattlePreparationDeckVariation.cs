@@ -31,8 +31,8 @@ namespace GalnoVex
 				{BmType.Red, GetScoreByBmType(cards, BmType.Red)},
 				{BmType.Blue, GetScoreByBmType(cards, BmType.Blue)},
 				{BmType.Green, GetScoreByBmType(cards, BmType.Green)},
-				{BmType.Black, GetScoreByBmType(cards, BmType.Black)},
-				{BmType.White, GetScoreByBmType(cards, BmType.White)}
+				{BmType.Dark, GetScoreByBmType(cards, BmType.Dark)},
+				{BmType.Light, GetScoreByBmType(cards, BmType.Light)}
 			};
 
 			float totalWidth = 0f;

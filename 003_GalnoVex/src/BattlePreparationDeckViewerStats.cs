@@ -71,10 +71,10 @@ namespace GalnoVex
 
 			switch (bmType)
 			{
-				case BmType.Black:
+				case BmType.Dark:
 					playerAttackPower = cardAbility.blackAttack;
 					break;
-				case BmType.White:
+				case BmType.Light:
 					playerAttackPower = cardAbility.whiteAttack;
 					break;
 				case BmType.Green:
@@ -97,10 +97,10 @@ namespace GalnoVex
 
 			switch (bmType)
 			{
-				case BmType.Black:
+				case BmType.Dark:
 					playerAttackPower = executiveAbility.blackAttack;
 					break;
-				case BmType.White:
+				case BmType.Light:
 					playerAttackPower = executiveAbility.whiteAttack;
 					break;
 				case BmType.Green:

@@ -379,7 +379,7 @@ namespace GalnoVex
         {
             if (turnUpdate.BoardId == BoardId)
             {
-                if (turnUpdate.PlayerTurnState == PlayerTurnState.Start)
+                if (turnUpdate.PlayerTurnState == PlayerTurnState.StartOfTurn)
                 {
                     var player = ClientContext.Default().ClientGame.GetPlayerById(turnUpdate.PlayerId);
 
@@ -400,7 +400,7 @@ namespace GalnoVex
                         }
                     }
                 }
-                else if (turnUpdate.PlayerTurnState == PlayerTurnState.End)
+                else if (turnUpdate.PlayerTurnState == PlayerTurnState.EndOfTurn)
                 {
                     for (var i = 0; i < PlayerDisplays.Count; i++)
                     {

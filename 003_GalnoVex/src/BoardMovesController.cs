@@ -116,7 +116,7 @@ namespace GalnoVex
         private void OnChainBonusUpdate(ChainBonusUpdate chainBonusUpdate)
         {
             // Every stage other than Active clears the flag, Starting included.
-            if (chainBonusUpdate.ChainBonusStage == ChainBonusStage.Active)
+            if (chainBonusUpdate.ChainBonusStage == ChainBonusStage.Activated)
             {
                 IsChainBonusActive = true;
                 movesText.text = "-";

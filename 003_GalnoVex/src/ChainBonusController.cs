@@ -83,7 +83,7 @@ namespace GalnoVex
 
         private void OnTileUpdates(TileUpdates tileUpdates)
         {
-            if (ChainBonusStage == ChainBonusStage.Active)
+            if (ChainBonusStage == ChainBonusStage.Activated)
             {
                 // Only destroys by players on the local player's team are counted; one update may
                 // add several.
@@ -91,7 +91,7 @@ namespace GalnoVex
                 {
                     foreach (var x in tileUpdates.Updates)
                     {
-                        if (x.action == TileUpdate.Action.Destroy)
+                        if (x.action == TileUpdate.Action.Remove)
                         {
                             // Each destroyed tile is queued, not added at once, so the counter
                             // ticks up visibly instead of jumping.
@@ -164,7 +164,7 @@ namespace GalnoVex
                     StartCoroutine(PlayChainBonusEndedEffect());
                 }
             }
-            else if (chainBonusUpdate.ChainBonusStage == ChainBonusStage.Active)
+            else if (chainBonusUpdate.ChainBonusStage == ChainBonusStage.Activated)
             {
                 if (WaitingEffect != null)
                 {
@@ -211,7 +211,7 @@ namespace GalnoVex
             UpdateChainCounterText();
 
             // Expiry is measured from when the client receives Active, not from a server time.
-            ExpiryTime = Time.realtimeSinceStartup + Defaults.ChainBonusDuration;
+            ExpiryTime = Time.realtimeSinceStartup + (float)Defaults.ChainBonusDuration;
             ActiveFillImage.transform.localScale = new Vector2(1f, ActiveFillImage.transform.localScale.y);
         }
 

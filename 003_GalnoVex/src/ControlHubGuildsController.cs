@@ -140,7 +140,7 @@ namespace GalnoVex
 
         private void UpdateGuildFunds()
         {
-            int currency = PlayerItems.Instance.AsOwner(GameInstalls.Current.GuildId).GetCurrencyItemQuantity(ItemType.GuildScrip);
+            int currency = PlayerItems.Instance.AsOwner(GameInstalls.Current.GuildId).GetCurrencyItemQuantity(ItemType.GuildFunds);
             // "n0" adds group separators with no decimals, e.g. 1234567 shows as 1,234,567 in an
             // English culture.
             guildFundsText.text = string.Format("{0:n0}", currency);

@@ -216,9 +216,9 @@ namespace GalnoVex
 
         private void UpdateExpPotion()
         {
-            // SingleOrDefault throws if more than one exppotion1 buff exists. Null hides the
+            // SingleOrDefault throws if more than one ExpPotion buff exists. Null hides the
             // potion panel.
-            CurrentExpBuff = ClientContext.Default().PlayerDataManager.PlayerData.PersistentBuffs.SingleOrDefault(b => b.BuffType == BuffType.exppotion1);
+            CurrentExpBuff = ClientContext.Default().PlayerDataManager.PlayerData.PersistentBuffs.SingleOrDefault(b => b.BuffType == BuffType.ExpPotion);
             ExpPotionPanel.gameObject.SetActive(CurrentExpBuff != null);
         }
 
@@ -287,7 +287,7 @@ namespace GalnoVex
                 return;
             }
 
-            var expPotionCount = MeldaRa.PlayerItems.Instance.GetCurrencyItemQuantity(MeldaRa.ItemType.xppotion);
+            var expPotionCount = MeldaRa.PlayerItems.Instance.GetCurrencyItemQuantity(MeldaRa.ItemType.XpPotion);
 
             // Uses an owned potion first, then offers 10 gems. Both paths confirm through a popup
             // before calling the server.
@@ -304,7 +304,7 @@ namespace GalnoVex
 
                 PopupManager.Instance.CreatePopup("ARE YOU SURE?", string.Format("Use XP Potion for 30m Double XP? (You have {0} XP Potions remaining)", expPotionCount), a);
             }
-            else if (MeldaRa.PlayerItems.Instance.GetCurrencyItemQuantity(MeldaRa.ItemType.gems) >= 10)
+            else if (MeldaRa.PlayerItems.Instance.GetCurrencyItemQuantity(MeldaRa.ItemType.Gems) >= 10)
             {
                 UnityAction a = () =>
                 {
@@ -332,7 +332,7 @@ namespace GalnoVex
             // trigger it again.
             ClientContext.Default().TradeManager.OnConsumedItem -= this.OnConsumedXpPotion;
 
-            if (response.TradeResult == MeldaRa.TradeResult.Ok)
+            if (response.TradeResult == MeldaRa.TradeResult.Success)
             {
                 // On success, fetch buffs again so the new potion timer appears.
                 ClientContext.Default().PlayerDataManager.OnPersistentBuffs += OnPersistantBuffs;
@@ -602,14 +602,14 @@ namespace GalnoVex
 
         private void QuickPveBattle()
         {
-            ClientContext.Default().GameManager.SetSelectedGameType(GameType.PVE);
+            ClientContext.Default().GameManager.SetSelectedGameType(GameType.Pve);
             GameController.LoadPveGame(false);
         }
 
         private void QuickPvpBattle()
         {
             ClientContext.Default().GameManager.SetSelectedGameName(Defaults.DefaultPvpGameName);
-            ClientContext.Default().GameManager.SetSelectedGameType(GameType.PVP);
+            ClientContext.Default().GameManager.SetSelectedGameType(GameType.Pvp);
             GameController.LoadPveGame(false);
         }
     }

@@ -94,7 +94,7 @@ namespace GalnoVex
                 {
                     // The chain effect appears only for the local player's own matches with a
                     // chain count above 1, and only when animating.
-                    if (chainContainer != null && chainContainer.type == TileUpdate.Type.TileMatch)
+                    if (chainContainer != null && chainContainer.type == TileUpdate.Type.MATCHES)
                     {
                         var player = ClientContext.Default().ClientGame.GetPlayerByShortId(GameInstalls.Current.ShortId);
                         if (gameEntityId == player.Id && chainContainer.chainCount > 1)

@@ -36,7 +36,7 @@ namespace GalnoVex
             // shown.
             foreach (var rewardItem in reward.Rewards)
             {
-                if (rewardItem.LootItemType == PlayerItemType.CardAbility)
+                if (rewardItem.LootItemType == PlayerItemType.Card)
                 {
                     RewardIconImage.sprite = DynamicUI.Instance.GetItemAvatarSprite(rewardItem.CardAbilityId, 0);
 

@@ -68,7 +68,7 @@ namespace GalnoVex
 
 		private void OnPlayerMessage(PlayerMessage playerMessage)
 		{
-			if (playerMessage.PlayerMessageType == PlayerMessageType.RemoveFriend || playerMessage.PlayerMessageType == PlayerMessageType.AcceptFriend)
+			if (playerMessage.PlayerMessageType == PlayerMessageType.RemoveFriend || playerMessage.PlayerMessageType == PlayerMessageType.AcceptFriendRequest)
 			{
 				Refresh();
 			}

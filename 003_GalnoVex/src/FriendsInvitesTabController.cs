@@ -64,7 +64,7 @@ namespace GalnoVex
 		{
 			switch (playerMessage.PlayerMessageType)
 			{
-				case PlayerMessageType.RequestFriend:
+				case PlayerMessageType.FriendRequest:
 				{
 					Refresh();
 					break;

@@ -366,7 +366,7 @@ namespace GalnoVex
 			ClientContext.Default().TradeManager.OnGachaResponse -= OnGachaPurchase;
 			if (response.TradeResult == TradeResult.Success)
 			{
-				if (response.Trade.GachaRequest.GachaRequestType == GachaRequestType.NormalGachaPurchase)
+				if (response.Trade.GachaRequest.GachaRequestType == GachaRequestType.Purchase)
 				{
 					// Repopulating refreshes prices and the special banner step, which may have
 					// advanced after this pull.
@@ -395,7 +395,7 @@ namespace GalnoVex
 						GachaResultContainers.Add(resultContainer);
 					}
 
-					StarRating highestStarReceived = StarRating.OneStar;
+					StarRating highestStarReceived = StarRating.One;
 					if (GachaResultContainers.Count > 0)
 					{
 						// Reverse() flips the whole ascending sort, so reward items (Item != null)

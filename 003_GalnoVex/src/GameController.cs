@@ -67,7 +67,7 @@ namespace GalnoVex {
                 new System.Action(() => 
                 {
                     ClientContext.Default().GameManager.SetDidReconnect(reconnecting);
-                    ClientContext.Default().GameManager.SetSelectedGameType(MeldaRa.GameType.PVE);
+                    ClientContext.Default().GameManager.SetSelectedGameType(MeldaRa.GameType.Pve);
                     SceneLoader.Instance.LoadScene(SceneName.Battle);
                 })
             );
@@ -78,7 +78,7 @@ namespace GalnoVex {
                 new System.Action(() => 
                 {
                     ClientContext.Default().GameManager.SetDidReconnect(reconnecting);
-                    ClientContext.Default().GameManager.SetSelectedGameType(MeldaRa.GameType.PVP);
+                    ClientContext.Default().GameManager.SetSelectedGameType(MeldaRa.GameType.Pvp);
                     SceneLoader.Instance.LoadScene(SceneName.Battle);
                 })
             );
@@ -179,7 +179,7 @@ namespace GalnoVex {
         /// like the game, and no music starts if no quest matches.
         /// </summary>
         void PlayCorrectMusic() {
-            if (ClientContext.Default().ClientGame.GameType == MeldaRa.GameType.PVP) {
+            if (ClientContext.Default().ClientGame.GameType == MeldaRa.GameType.Pvp) {
                 AudioManager.Instance.PlayMusic(MusicClip.BattlePvp, false);
                 return;
             }
@@ -188,7 +188,7 @@ namespace GalnoVex {
             {
                 // Event quests take priority over the boss track, and the boss track over the zone
                 // rotation.
-                if (quest.Category == MeldaRa.QuestCategory.EVENT) {
+                if (quest.Category == MeldaRa.QuestCategory.Event) {
                     AudioManager.Instance.PlayMusic(MusicClip.BattleEvent, false);
                 }
                 else if (quest.IsLastQuestInZone())
@@ -230,8 +230,8 @@ namespace GalnoVex {
             Debug.Log("Game joined " + response.JoinGameStage + " " + response.Status);
             // On failure, the game type picks the return scene: guild war screen for PVP, home for
             // everything else. The popup is created only after the new scene finishes loading.
-            if (response.Status != GameFlowStatus.OK) {
-                if (GameManager.SelectedGameType == MeldaRa.GameType.PVP) {
+            if (response.Status != GameFlowStatus.Success) {
+                if (GameManager.SelectedGameType == MeldaRa.GameType.Pvp) {
                     SceneLoader.Instance.LoadScene(SceneName.GuildWarActive, LoadSceneMode.Single, delegate (SceneName sceneName) {
                         LoadingHelper.Instance.HideNewLoadingScreen();
                         PopupManager.Instance.CreatePopup("Failed", "Failed to join battle, please try again!");

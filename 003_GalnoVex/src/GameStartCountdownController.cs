@@ -57,7 +57,7 @@ namespace GalnoVex
             // Remaining time is server start time minus the game timer. It is capped at
             // GameStartDelay so the first value never exceeds the default.
             float countdownTime = (float)(GameStartTime - ClientContext.Default().GameTimer.Seconds());
-            countdownTime = Mathf.Min(countdownTime, Defaults.GameStartDelay);
+            countdownTime = Mathf.Min(countdownTime, (float)Defaults.GameStartDelay);
             TimerText.text = string.Format("{0:0}", Mathf.RoundToInt(countdownTime));
 
             HasStartedCountdown = true;

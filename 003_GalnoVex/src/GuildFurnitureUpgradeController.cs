@@ -26,7 +26,7 @@ namespace GalnoVex
         /// </summary>
         private readonly Dictionary<GuildHqFurnitureType, string> FurnitureTitles = new Dictionary<GuildHqFurnitureType, string>() {
             {GuildHqFurnitureType.BambooGarden,             "Bamboo Garden" },
-            {GuildHqFurnitureType.BulletinBoard,            "Bulletin Board" },
+            {GuildHqFurnitureType.BullitenBoard,            "Bulletin Board" },
             {GuildHqFurnitureType.Cabinet,                  "Cabinet" },
             {GuildHqFurnitureType.Computer,                 "Computer" },
             {GuildHqFurnitureType.ConferenceTable,          "Conference Table" },
@@ -47,7 +47,7 @@ namespace GalnoVex
         /// </summary>
         private readonly Dictionary<GuildHqFurnitureType, string> FurnitureDescriptions = new Dictionary<GuildHqFurnitureType, string>() {
             {GuildHqFurnitureType.BambooGarden,             "Increase Total HP by 1% Per Level" },
-            {GuildHqFurnitureType.BulletinBoard,            "Increases Blue Damage by 1% Per Level" },
+            {GuildHqFurnitureType.BullitenBoard,            "Increases Blue Damage by 1% Per Level" },
             {GuildHqFurnitureType.Cabinet,                  string.Empty },
             {GuildHqFurnitureType.Computer,                 string.Empty },
             {GuildHqFurnitureType.ConferenceTable,          "Increases Guild Level" },
@@ -151,7 +151,7 @@ namespace GalnoVex
             // Reads guild currency with the guild id as owner, and "{0:n0}" adds group separators
             // with no decimals, e.g. 12345 shows as "12,345".
             GuildFundsText.text = string.Format("{0:n0}",  MeldaRa.PlayerItems.Instance.AsOwner(GameInstalls.Current.GuildId)
-                .GetCurrencyItemQuantity(ItemType.GuildCurrency, ItemAvailability.Buyable)  );
+                .GetCurrencyItemQuantity(ItemType.GuildFunds, ItemAvailability.Buyable)  );
         }
 
         private void GetCurrentFurniture()
@@ -166,7 +166,7 @@ namespace GalnoVex
             // not rerun this setup.
             ClientContext.Default().GuildManager.OnGuildHq -= SetupCurrentFurniture;
 
-            if (response.GuildHqResponseType == GuildHqResponseType.OK)
+            if (response.GuildHqResponseType == GuildHqResponseType.Success)
             {
                 var hqFurnitures = ClientContext.Default().GuildManager.PlayerGuildHqData.GuildHqFurnitureDisplay();
                 UpdateFurnitureDisplays(hqFurnitures);
@@ -322,7 +322,7 @@ namespace GalnoVex
                 ErrorMessageText.gameObject.SetActive(true);
                 ErrorMessageText.text = "INFERIOR RANK, SORRY!";
             }
-            else if(ClientContext.Default().GuildManager.GetPlayerGuildItem(ItemType.GuildCurrency).Quantity < CurrentSelectedFurniture.CostToLevelUp())
+            else if(ClientContext.Default().GuildManager.GetPlayerGuildItem(ItemType.GuildFunds).Quantity < CurrentSelectedFurniture.CostToLevelUp())
             {
                 UpgradeButton.interactable = false;
 
@@ -370,7 +370,7 @@ namespace GalnoVex
             // shows nothing more.
             LoadingPanel.gameObject.SetActive(false);
 
-            if (response.GuildHqResponseType == GuildHqResponseType.OK)
+            if (response.GuildHqResponseType == GuildHqResponseType.Success)
             {
                 ClientContext.Default().PlayerDataManager.GetPlayerData();
                 UpdateFurnitureDisplays(response.GuildHqData.GuildHqFurnitures.ToList());

@@ -34,10 +34,10 @@ namespace GalnoVex
         public void Setup(ShopItem shopItem)
         {
             ShopItem = shopItem;
-            // Affordable only when the player's gold coins are at least the price; with 100 coins,
+            // Affordable only when the player's guild salary is at least the price; with 100 salary,
             // an item costing 100 is buyable and one costing 101 is dimmed to 0.75 alpha and
             // disabled.
-            bool a = (PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.GoldCoin) >= shopItem.PurchaseCost.Quantity);
+            bool a = (PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.GuildSalary) >= shopItem.PurchaseCost.Quantity);
             CanvasGroup.alpha = a ? 1f : 0.75f;
             BuyButton.interactable = a;
             IconImage.gameObject.SetActive(shopItem.PurchaseRewardType == PurchaseRewardType.Item);

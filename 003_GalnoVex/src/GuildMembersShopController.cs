@@ -77,7 +77,7 @@ namespace GalnoVex
 
         void UpdateGuildSalary ()
         {
-            SalaryText.text = string.Format ("{0:n0}", ClientContext.Default ().PlayerDataManager.GetItemQuantity (ItemType.GuildMemberCurrency));
+            SalaryText.text = string.Format ("{0:n0}", ClientContext.Default ().PlayerDataManager.GetItemQuantity (ItemType.GuildSalary));
         }
 
         void PopulateShop ()

@@ -55,12 +55,12 @@ namespace GalnoVex
             GuildRank.text = string.Format ("RANK {0}", ClientContext.Default ().GuildManager.GetPlayerGuild ().Rank);
             // Guild points are read from the items owned by the guild's id, not from the player's
             // own items.
-            GuildWarPoints.text = string.Format ("POINTS {0}", PlayerItems.Instance.AsOwner (GameInstalls.Current.GuildId).GetCurrencyItemQuantity (ItemType.GuildPoint));
+            GuildWarPoints.text = string.Format ("POINTS {0}", PlayerItems.Instance.AsOwner (GameInstalls.Current.GuildId).GetCurrencyItemQuantity (ItemType.GuildPoints));
         }
 
         void ShowBattleTickets ()
         {
-            BattleTicketController.Setup (PlayerItems.Instance.GetCurrencyItemQuantity (ItemType.PvpTicket), Defaults.MaxTicketQuantity);
+            BattleTicketController.Setup (PlayerItems.Instance.GetCurrencyItemQuantity (ItemType.GuildBattleTicket), Defaults.MaxTicketQuantity);
         }
 
         void OnGuildList (bool success, string error, IEnumerable<ClientGuild> guilds)

@@ -47,12 +47,12 @@ namespace GalnoVex
         void SetupGuildInfo ()
         {
             GuildRank.text = string.Format ("RANK {0}", ClientContext.Default ().GuildManager.GetPlayerGuild ().Rank);
-            GuildWarPoints.text = string.Format ("POINTS {0}", PlayerItems.Instance.AsOwner (GameInstalls.Current.GuildId).GetCurrencyItemQuantity (ItemType.GuildPoint));
+            GuildWarPoints.text = string.Format ("POINTS {0}", PlayerItems.Instance.AsOwner (GameInstalls.Current.GuildId).GetCurrencyItemQuantity (ItemType.GuildPoints));
         }
 
         void ShowBattleTickets ()
         {
-            BattleTicketController.Setup (PlayerItems.Instance.GetCurrencyItemQuantity (ItemType.PvpTicket), Defaults.MaxTicketQuantity);
+            BattleTicketController.Setup (PlayerItems.Instance.GetCurrencyItemQuantity (ItemType.GuildBattleTicket), Defaults.MaxTicketQuantity);
         }
 
         void SetupRewards()

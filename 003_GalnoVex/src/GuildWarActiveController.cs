@@ -90,7 +90,7 @@ namespace GalnoVex
             GuildRank.text = string.Format("RANK {0}", ClientContext.Default().GuildManager.GetPlayerGuild().Rank);
             GuildWarPoints.text = string.Format("POINTS {0}", PlayerItems.Instance
                 .AsOwner(GameInstalls.Current.GuildId)
-                .GetCurrencyItemQuantity(ItemType.GuildWarPoint));
+                .GetCurrencyItemQuantity(ItemType.GuildPoints));
         }
 
         private void DisplayRivals()
@@ -294,7 +294,7 @@ namespace GalnoVex
                 ClientContext.Default().GameManager.SetSelectedGameType(gameInvite.GameMeta.GameType);
                 // An invite that is already accepted still sets the selected game but shows no
                 // popup.
-                if (gameInvite.JoinGameStage == JoinGameStage.Accepted)
+                if (gameInvite.JoinGameStage == JoinGameStage.Accept)
                 {
                     return;
                 }

@@ -214,7 +214,7 @@ namespace GalnoVex
             }
             if (FilterFlags.HasFlag(InventoryFilterType.Yellow))
             {
-                return card.GetAbility().bmType == BmType.Yellow;
+                return card.GetAbility().bmType == BmType.Light;
             }
             if (FilterFlags.HasFlag(InventoryFilterType.Dark))
             {

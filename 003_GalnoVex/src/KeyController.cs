@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using MeldaRa;
+using MeldaRa.ClientModels;
 
 namespace GalnoVex
 {

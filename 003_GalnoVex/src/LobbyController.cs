@@ -92,12 +92,12 @@ namespace GalnoVex
         void SetupGuildInfo()
         {
             GuildRank.text = string.Format("RANK {0}", ClientContext.Default().GuildManager.GetPlayerGuild().Rank);
-            GuildWarPoints.text = string.Format("POINTS {0}", PlayerItems.Instance.AsOwner(GameInstalls.Current.GuildId).GetCurrencyItemQuantity(ItemType.GUILD_WAR_POINTS));
+            GuildWarPoints.text = string.Format("POINTS {0}", PlayerItems.Instance.AsOwner(GameInstalls.Current.GuildId).GetCurrencyItemQuantity(ItemType.GuildPoints));
         }
 
         void ShowBattleTickets()
         {
-            BattleTicketController.Setup(ClientContext.Default().PlayerDataManager.GetItemQuantity(ItemType.GUILD_WAR_TICKET), Defaults.MaxTicketQuantity);
+            BattleTicketController.Setup(ClientContext.Default().PlayerDataManager.GetItemQuantity(ItemType.GuildBattleTicket), Defaults.MaxTicketQuantity);
         }
 
         void Update()
@@ -142,7 +142,7 @@ namespace GalnoVex
             // the request goes out.
             if (IsHost)
             {
-                ClientContext.Default().LobbyManager.CreateLobby(GameType.PVP, GameSubType.KIM_GUILD_WAR);
+                ClientContext.Default().LobbyManager.CreateLobby(GameType.Pvp, GameSubType.KIM_GUILD_WAR);
             }
             else
             {
@@ -170,7 +170,7 @@ namespace GalnoVex
 
         void OnLobbyCreate(LobbyResponse response)
         {
-            if (response.LobbyResult == LobbyResult.OK)
+            if (response.LobbyResult == LobbyResult.Success)
             {
                 Debug.Log("OnLobbyCreate" + response.CurrentLobby.Members.Count);
                 ClientGameLobby = response.CurrentLobby;
@@ -189,7 +189,7 @@ namespace GalnoVex
             // Reads CurrentLobby before checking the result, so a failed join must still carry a
             // lobby with Members.
             Debug.Log("OnLobbyJoin" + response.CurrentLobby.Members.Count);
-            if (response.LobbyResult == LobbyResult.OK)
+            if (response.LobbyResult == LobbyResult.Success)
             {
                 ClientGameLobby = response.CurrentLobby;
                 RefreshLobby();
@@ -204,7 +204,7 @@ namespace GalnoVex
         void OnLobbyLeave(LobbyResponse response)
         {
              Debug.Log("On leave lobby");
-             if (response.LobbyResult == LobbyResult.OK)
+             if (response.LobbyResult == LobbyResult.Success)
              {
                  SceneLoader.Instance.UnloadCurrentScene();
                 GuildWarActiveController.Instance.RefreshBattles();
@@ -217,7 +217,7 @@ namespace GalnoVex
 
         void OnGetLobby(LobbyResponse lobbyResponse)
         {
-            if (lobbyResponse.LobbyResult == LobbyResult.OK)
+            if (lobbyResponse.LobbyResult == LobbyResult.Success)
             {
                 ClientGameLobby = lobbyResponse.CurrentLobby;
                 RefreshLobby();
@@ -259,7 +259,7 @@ namespace GalnoVex
         {
             switch (response.LobbyResult)
             {
-                case LobbyResult.OK:
+                case LobbyResult.Success:
                     break;
                 case LobbyResult.REQUEST_CANCELLED:
                 case LobbyResult.REQUEST_CANCEL_FAILED:

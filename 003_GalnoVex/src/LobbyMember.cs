@@ -101,7 +101,7 @@ namespace GalnoVex
 
 				ClientContext.Default().GameManager.SetSelectedGameName(Defaults.DefaultPvpGameName);
 				ClientContext.Default().GameManager.SetSelectedGameId(GameMeta.GameId);
-				ClientContext.Default().GameManager.SetSelectedGameType(GameType.PVP);
+				ClientContext.Default().GameManager.SetSelectedGameType(GameType.Pvp);
                 GameController.LoadPvpGame(false);
             }
         }

@@ -67,8 +67,8 @@ namespace GalnoVex
                 RedText.text = Mathf.RoundToInt(clientCard.GetDamageValue(BmType.Red)).ToString();
                 GreenText.text = Mathf.RoundToInt(clientCard.GetDamageValue(BmType.Green)).ToString();
                 BlueText.text = Mathf.RoundToInt(clientCard.GetDamageValue(BmType.Blue)).ToString();
-                YellowText.text = Mathf.RoundToInt(clientCard.GetDamageValue(BmType.Yellow)).ToString();
-                PurpleText.text = Mathf.RoundToInt(clientCard.GetDamageValue(BmType.Purple)).ToString();
+                YellowText.text = Mathf.RoundToInt(clientCard.GetDamageValue(BmType.Light)).ToString();
+                PurpleText.text = Mathf.RoundToInt(clientCard.GetDamageValue(BmType.Dark)).ToString();
             }
         }
 
@@ -137,17 +137,17 @@ namespace GalnoVex
         private void SetStars(Ability ability)
         {
             // Unlisted star ratings fall back to 3 stars. Any star children beyond maxStars are
-            // hidden, so StarsParent needs at least 5 children to show Gold.
+            // hidden, so StarsParent needs at least 5 children to show Five.
             int maxStars = 3;
             switch (ability.StarRating)
             {
-                case StarRating.Normal:
+                case StarRating.Three:
                     maxStars = 3;
                     break;
-                case StarRating.Silver:
+                case StarRating.Four:
                     maxStars = 4;
                     break;
-                case StarRating.Gold:
+                case StarRating.Five:
                     maxStars = 5;
                     break;
             }

@@ -311,8 +311,8 @@ namespace GalnoVex
                 {BmType.Red, 0},
                 {BmType.Green, 0},
                 {BmType.Blue, 0},
-                {BmType.Yellow, 0},
-                {BmType.Purple, 0}
+                {BmType.Light, 0},
+                {BmType.Dark, 0}
             };
 
             foreach (var i in MyCardSortingHelper.Instance.GetAvailableCards(ProposedDeckData, BmType.Any))
@@ -372,7 +372,7 @@ namespace GalnoVex
                     // Sum of health, the damage of every colour and budget, used only to rank
                     // cards. For example, health 100, damages 10/0/5/0/0 and budget 20 give 135
                     // (red is counted twice here).
-                    var totalDamage = i.GetDamageValue(BmType.Red) + i.GetDamageValue(BmType.Red) + i.GetDamageValue(BmType.Green) + i.GetDamageValue(BmType.Blue) + i.GetDamageValue(BmType.Yellow) + i.GetDamageValue(BmType.Purple);
+                    var totalDamage = i.GetDamageValue(BmType.Red) + i.GetDamageValue(BmType.Red) + i.GetDamageValue(BmType.Green) + i.GetDamageValue(BmType.Blue) + i.GetDamageValue(BmType.Light) + i.GetDamageValue(BmType.Dark);
                     var total = i.GetHealth() + totalDamage + i.GetBudget();
                     avaliableCardsStrength.Add(new ClientCardStrength(total, i));
                 }

@@ -66,13 +66,13 @@ namespace GalnoVex
                 scoreDif >= 0 ? (scoreDif > 0 ? "+" : string.Empty) : string.Empty,
                 scoreDif);
 
-            scoreDif = GetScoreDifference(GetScoreByBmType(currentDeckData, BmType.Yellow), GetScoreByBmType(newDeckData, BmType.Yellow));
+            scoreDif = GetScoreDifference(GetScoreByBmType(currentDeckData, BmType.Light), GetScoreByBmType(newDeckData, BmType.Light));
             YellowText.text = string.Format("<color={0}>{1}{2:n0}</color>",
                 scoreDif < 0 ? c_red : scoreDif > 0 ? c_green : "white",
                 scoreDif >= 0 ? (scoreDif > 0 ? "+" : string.Empty) : string.Empty,
                 scoreDif);
 
-            scoreDif = GetScoreDifference(GetScoreByBmType(currentDeckData, BmType.Purple), GetScoreByBmType(newDeckData, BmType.Purple));
+            scoreDif = GetScoreDifference(GetScoreByBmType(currentDeckData, BmType.Dark), GetScoreByBmType(newDeckData, BmType.Dark));
             PurpleText.text = string.Format("<color={0}>{1}{2:n0}</color>",
                 scoreDif < 0 ? c_red : scoreDif > 0 ? c_green : "white",
                 scoreDif >= 0 ? (scoreDif > 0 ? "+" : string.Empty) : string.Empty,

@@ -32,8 +32,8 @@ namespace GalnoVex
             RedText.text = string.Format("{0:n0}", GetScoreByBmType(deckData, BmType.Red));
             GreenText.text = string.Format("{0:n0}", GetScoreByBmType(deckData, BmType.Green));
             BlueText.text = string.Format("{0:n0}", GetScoreByBmType(deckData, BmType.Blue));
-            YellowText.text = string.Format("{0:n0}", GetScoreByBmType(deckData, BmType.Yellow));
-            PurpleText.text = string.Format("{0:n0}", GetScoreByBmType(deckData, BmType.Purple));
+            YellowText.text = string.Format("{0:n0}", GetScoreByBmType(deckData, BmType.Light));
+            PurpleText.text = string.Format("{0:n0}", GetScoreByBmType(deckData, BmType.Dark));
         }
 
         /// <summary>

@@ -84,7 +84,7 @@ namespace GalnoVex
             NicknameText.text = !string.IsNullOrEmpty(clientPlayer.ConnectedPlayerPortraitId) ? clientPlayer.ConnectedPlayerNickname.TruncateToDefaultLength().ToUpper() : clientPlayer.Nickname.TruncateToDefaultLength().ToUpper();
 
             // The AI marker is shown for every state except Joined.
-            AiImage.gameObject.SetActive(clientPlayer.PlayerGameState != PlayerGameState.Joined);
+            AiImage.gameObject.SetActive(clientPlayer.PlayerGameState != PlayerGameState.Join);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace GalnoVex
             ClientPlayer mainPlayer = ClientContext.Default().ClientGame.GetPlayerById(playerId);
             if (GameEntityId == playerId)
             {
-                AiImage.gameObject.SetActive(playerGameState != PlayerGameState.Joined);
+                AiImage.gameObject.SetActive(playerGameState != PlayerGameState.Join);
                 AvatarImage.sprite = CatalogImages.GetCardImage(mainPlayer.ConnectedPlayerPortrait());
                 NicknameText.text = mainPlayer.ConnectedPlayerNickname.TruncateToDefaultLength().ToUpper();
 

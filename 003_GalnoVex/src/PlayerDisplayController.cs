@@ -25,7 +25,7 @@ namespace GalnoVex
         /// </summary>
         public PlayerDisplay GetPlayerDisplayById(int gameEntityId)
         {
-            if (ClientContext.Default().ClientGame.GameType == GameType.PvE)
+            if (ClientContext.Default().ClientGame.GameType == GameType.Pve)
             {
                 return PvePlayerDisplays.FirstOrDefault(display => display.GameEntityId == gameEntityId);
 
@@ -69,11 +69,11 @@ namespace GalnoVex
         /// </summary>
         private void OnGameCreated()
         {
-            if (ClientContext.Default().ClientGame.GameType == GameType.PvE)
+            if (ClientContext.Default().ClientGame.GameType == GameType.Pve)
             {
                 PvePlayerDisplays[0].Setup(ClientContext.Default().ClientGame.GetMainPlayer());
             }
-            else if (ClientContext.Default().ClientGame.GameType == GameType.PvP)
+            else if (ClientContext.Default().ClientGame.GameType == GameType.Pvp)
             {
                 PvpPlayerDisplays[0].Setup(ClientContext.Default().ClientGame.GetMainPlayer());
             }
@@ -84,17 +84,17 @@ namespace GalnoVex
                 {
                     continue;
                 }
-                if (ClientContext.Default().ClientGame.GameType == GameType.PvE)
+                if (ClientContext.Default().ClientGame.GameType == GameType.Pve)
                 {
                     PvePlayerDisplays[i++].Setup(player);
                 }
-                else if (ClientContext.Default().ClientGame.GameType == GameType.PvP)
+                else if (ClientContext.Default().ClientGame.GameType == GameType.Pvp)
                 {
                     PvpPlayerDisplays[i++].Setup(player);
                 }
             }
             i = 3;
-            if (ClientContext.Default().ClientGame.GameType == GameType.PvP)
+            if (ClientContext.Default().ClientGame.GameType == GameType.Pvp)
             {
                 foreach (var opponentPlayer in ClientContext.Default().ClientGame.GetOpponentTeam().Players)
                 {
@@ -113,7 +113,7 @@ namespace GalnoVex
         /// </summary>
         private void OnDeckUpdated(int gameEntityId, DeckData deckData)
         {
-            if (ClientContext.Default().ClientGame.GameType == GameType.PvE)
+            if (ClientContext.Default().ClientGame.GameType == GameType.Pve)
             {
                 PlayerDisplay playerDisplay = PvePlayerDisplays.FirstOrDefault(x => x.GameEntityId == gameEntityId);
                 if (playerDisplay != null)
@@ -121,7 +121,7 @@ namespace GalnoVex
                     playerDisplay.UpdateDeckStatsColorWheel(deckData);
                 }
             }
-            else if (ClientContext.Default().ClientGame.GameType == GameType.PvP)
+            else if (ClientContext.Default().ClientGame.GameType == GameType.Pvp)
             {
                 PlayerDisplay playerDisplay = PvpPlayerDisplays.FirstOrDefault(x => x.GameEntityId == gameEntityId);
                 if (playerDisplay != null)

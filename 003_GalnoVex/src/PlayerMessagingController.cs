@@ -70,7 +70,7 @@ namespace GalnoVex
                 messagePanel.From.text = message.From;
                 messagePanel.Message.text = message.Message;
 
-                if (message.PlayerMessageType == MeldaRa.PlayerMessageType.AcceptFriendInvite)
+                if (message.PlayerMessageType == MeldaRa.PlayerMessageType.AcceptFriendRequest)
                 {
                     messagePanel.AcceptInvite.gameObject.SetActive(true);
                 }

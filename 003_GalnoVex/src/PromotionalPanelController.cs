@@ -1,3 +1,4 @@
+using MeldaRa;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;

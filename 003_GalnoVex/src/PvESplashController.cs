@@ -13,7 +13,7 @@ namespace GalnoVex
 
         protected override void OnGameCreated()
         {
-            if (ClientContext.Default().ClientGame.GameType != GameType.PvE)
+            if (ClientContext.Default().ClientGame.GameType != GameType.Pve)
             {
                 Destroy(gameObject);
                 return;

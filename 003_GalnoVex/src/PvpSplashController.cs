@@ -50,7 +50,7 @@ namespace GalnoVex
 
         protected override void OnGameCreated()
         {
-            if (ClientContext.Default().ClientGame.GameType == GameType.PvE)
+            if (ClientContext.Default().ClientGame.GameType == GameType.Pve)
             {
                 Destroy(gameObject);
                 return;
@@ -80,7 +80,7 @@ namespace GalnoVex
             // The base call runs first so JoiningGame is always reported.
             base.OnJoinGame(gameStartTime, gameState);
 
-            if (ClientContext.Default().ClientGame.GameType == GameType.PvE)
+            if (ClientContext.Default().ClientGame.GameType == GameType.Pve)
             {
                 Destroy(gameObject);
                 return;

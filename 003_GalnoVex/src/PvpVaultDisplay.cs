@@ -22,7 +22,7 @@ namespace GalnoVex
         {
             ClientContext.Default().ServerGameEvents.onJoin -= OnGameJoined;
 
-            if (ClientContext.Default().ClientGame.GameType == GameType.PvE)
+            if (ClientContext.Default().ClientGame.GameType == GameType.Pve)
             {
                 Destroy(gameObject);
                 return;

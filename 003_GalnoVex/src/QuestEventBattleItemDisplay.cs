@@ -54,7 +54,7 @@ namespace GalnoVex
 
         void OnClickedItem()
         {
-            ClientContext.Default().GameManager.SetSelectedGameType(GameType.Quest);
+            ClientContext.Default().GameManager.SetSelectedGameType(GameType.QuestMode);
             ClientContext.Default().GameManager.SetSelectedGameName(Quest.Name);
 
             // Static hand-off to the preparation screen, read after the additive load.

@@ -99,7 +99,7 @@ namespace GalnoVex
                 });
 
             int ticketPotionCount = ClientContext.Default().PlayerDataManager.GetItemQuantity(ItemType.EventTicketPotion);
-            int gemCount = ClientContext.Default().PlayerDataManager.GetItemQuantity(ItemType.PremiumCurrency);
+            int gemCount = ClientContext.Default().PlayerDataManager.GetItemQuantity(ItemType.PremiumCurrencyItem);
             // Potions take priority over gems; with neither the player is sent to the store.
             if (ticketPotionCount > 0)
             {

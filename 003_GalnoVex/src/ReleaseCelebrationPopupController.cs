@@ -30,7 +30,7 @@ public class ReleaseCelebrationPopupController{
             // Stored as a UTC round-trip string so HasViewedForToday can parse it back exactly
             // with RoundtripKind.
             SystemClock clock = SystemClock.Instance;
-            ZonedDateTime zdt = clock.Now.InZone(funTime.CurrentTimeZone);
+            ZonedDateTime zdt = clock.GetCurrentInstant().InZone(funTime.CurrentTimeZone);
             DateTime dt = zdt.ToDateTimeUtc();
             string dtString = dt.ToString("O"); // ISO 8601
             PlayerPrefs.SetString(LastViewedTimeKey, dtString);
@@ -57,7 +57,7 @@ public class ReleaseCelebrationPopupController{
         if (PlayerPrefs.HasKey(LastViewedTimeKey)) {
             string lastViewedTime = PlayerPrefs.GetString(LastViewedTimeKey);
             SystemClock clock = SystemClock.Instance;
-            ZonedDateTime zdt = clock.Now.InZone(funTime.CurrentTimeZone);
+            ZonedDateTime zdt = clock.GetCurrentInstant().InZone(funTime.CurrentTimeZone);
             DateTime lastViewedDateTime = DateTime.ParseExact(lastViewedTime, "O", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind);
             // The window is 23 hours, not a calendar day: a view at 20:00 UTC blocks until 19:00
             // UTC the next day.

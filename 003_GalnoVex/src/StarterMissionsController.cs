@@ -1,3 +1,4 @@
+using MeldaRa;
 using MeldaRa.Ecs;
 using System.Linq;
 using UnityEngine;
@@ -101,7 +102,7 @@ namespace GalnoVex
         private void OnCollectButtonClicked()
         {
             var systemPool = ClientContext.Default().EntityManager.GetSystemPool(GameInstalls.Current.Id);
-            var actionRequest = new EntityActionRequest(EntityActionType.Collect, typeof(NewPlayerObjectiveSystem));
+            var actionRequest = new EntityActionRequest(EntityActionType.CollectItemReward, typeof(NewPlayerObjectiveSystem));
 
             // One-shot handler; it removes itself on the first entity action of any kind, and only
             // Collect refreshes the display.
@@ -113,7 +114,7 @@ namespace GalnoVex
         {
             ClientContext.Default().EntityManager.OnEntityAction -= OnEntityAction;
 
-            if (request.EntityActionType == EntityActionType.Collect)
+            if (request.EntityActionType == EntityActionType.CollectItemReward)
             {
                 AudioManager.Instance.PlayEffect(SoundEffect.BattleChain4);
                 UpdateDisplay();

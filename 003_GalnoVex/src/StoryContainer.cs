@@ -138,7 +138,7 @@ namespace GalnoVex {
     public void ChangeCharacterImageIfDifferent(StoryCharacterImage characterData) {
       // NONE hides the image but keeps its sprite, so a later part with the same character shows
       // it again without reloading.
-      if (CurrentStoryPart.Character == StoryCharacterImage.NONE) {
+      if (CurrentStoryPart.Character == StoryCharacterImage.None) {
         CharacterImageComponent.enabled = false;
       }
       else {

@@ -336,7 +336,7 @@ namespace GalnoVex
 			{
 				// Turns left until activation, never below zero. Activating at turn 12 from turn 9
 				// shows 3.
-				CountdownTurn = tileUpdate.ActivateAt - ClientContext.Default().TurnStateHandler.CurrentTurnUpdate.Turn;
+				CountdownTurn = (int)(tileUpdate.ActivateAt - ClientContext.Default().TurnStateHandler.CurrentTurnUpdate.Turn);
 				CountdownTurn = Mathf.Max(CountdownTurn, 0);
 				Tile.ActivateAt = tileUpdate.ActivateAt;
 			}

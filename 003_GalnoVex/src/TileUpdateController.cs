@@ -50,26 +50,26 @@ namespace GalnoVex
 						
 						break;
 					}
-					case MeldaRa.TileUpdate.Action.Create:
+					case MeldaRa.TileUpdate.Action.Add:
 					{
 						CreateTilesBoardActivity createTilesActivity = new CreateTilesBoardActivity(updateList, boardDisplay);
 						boardActivityQueue.AddActivity(createTilesActivity);
 						break;
 					}
-					case MeldaRa.TileUpdate.Action.Destroy:
+					case MeldaRa.TileUpdate.Action.Remove:
 					{
 						DestroyTilesBoardActivity destroyTilesActivity = new DestroyTilesBoardActivity(tileUpdates.GameEntityId, updateList, boardDisplay, tileChainContainer);
 						
 						boardActivityQueue.AddActivity(destroyTilesActivity);
 						break;
 					}
-					case MeldaRa.TileUpdate.Action.AlterBmType:
+					case MeldaRa.TileUpdate.Action.ChangeBmType:
 					{
 						ChangeTileBmTypeActivity changeTileBmTypeActivity = new ChangeTileBmTypeActivity(updateList, boardDisplay);
 						boardActivityQueue.AddActivity(changeTileBmTypeActivity);
 						break;
 					}
-					case MeldaRa.TileUpdate.Action.AlterTileType:
+					case MeldaRa.TileUpdate.Action.SetAsBasicTile:
 					{
 						ChangeTileTypeActivity changeTileTypeActivity = new ChangeTileTypeActivity(updateList, boardDisplay);
 						boardActivityQueue.AddActivity(changeTileTypeActivity);
@@ -77,7 +77,7 @@ namespace GalnoVex
 						break;
 					}
 					
-					case MeldaRa.TileUpdate.Action.Blind:
+					case MeldaRa.TileUpdate.Action.SetBlind:
 					{
 						UpdateBlindedActivity updateBlindedActivity = new UpdateBlindedActivity(updateList, boardDisplay);
 						boardActivityQueue.AddActivity(updateBlindedActivity);

@@ -128,6 +128,17 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
+        public void QuestKnowsItsZoneNumberAndWhetherItEndsTheZone()
+        {
+            StaticData.Quests.AddRange(new[] { "B1-C1-Z2-1", "B1-C1-Z2-2", "B1-C1-Z3-1" }.Select(n => Quest.CreateOther(n, n)));
+
+            Assert.Equal(2, StaticData.GetQuestByName("B1-C1-Z2-1").GetZoneNumber());
+            Assert.False(StaticData.GetQuestByName("B1-C1-Z2-1").IsLastQuestInZone());
+            Assert.True(StaticData.GetQuestByName("B1-C1-Z2-2").IsLastQuestInZone());
+            Assert.False(Quest.CreateOther("event", "event").IsLastQuestInZone());
+        }
+
+        [Fact]
         public void ScheduledQuestIsActiveOnlyBetweenItsTimes()
         {
             var quest = Quest.CreateScheduled("s", "s", "2024-01-05T10:00:00Z", "2024-01-05T20:00:00Z");

@@ -31,5 +31,18 @@ namespace MeldaRa.ClientModels {
     public ClientTile GetById(int tileId) {
       return Tiles.FirstOrDefault(tile => tile.Id == tileId);
     }
+
+    /// <summary>
+    /// A copy with copies of the tiles, so changing the copy's tiles leaves this board as it is.
+    /// </summary>
+    public ClientBoard Clone() {
+      return new ClientBoard {
+        Id = Id,
+        Tiles = Tiles.Select(tile => tile.Clone()).ToList(),
+        RequestedSwap = RequestedSwap,
+        MonsterId = MonsterId,
+        PvpTurnPhase = PvpTurnPhase
+      };
+    }
   }
 }

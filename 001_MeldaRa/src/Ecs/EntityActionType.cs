@@ -4,6 +4,7 @@ namespace MeldaRa.Ecs {
     /// </summary>
     public enum EntityActionType {
         CollectItemReward,
-        ClientAction
+        ClientAction,
+        SelectDialogChoice
     }
 }

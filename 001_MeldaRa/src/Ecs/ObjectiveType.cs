@@ -60,6 +60,7 @@ namespace MeldaRa.Ecs
 			BUY,
 			ADMIRAL_LOUNGE_SAIL_INTERSECT,
 			ACCEPT_TRADE,
+			ControlHubGuilds,
 		}
 	}
 }

@@ -5,6 +5,9 @@ namespace MeldaRa.Iap {
     [Serializable]
     public enum IapPromotionalType {
         Standard,
-        Promotional
+        Promotional,
+        DiscountPromo,
+        NonePromo,
+        OneTimePromo
     }
 }

@@ -13,6 +13,8 @@ namespace MeldaRa.Iap {
         Google,
         Apple,
         Facebook,
-        Debug
+        Debug,
+        OtherAndroidPurchaseMethod,
+        OtherApplePurchaseMethod
 	}
 }

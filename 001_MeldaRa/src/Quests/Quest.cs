@@ -158,6 +158,20 @@ namespace MeldaRa.Quests
             return QuestTree.EncounterNameToZoneId(Name);
         }
 
+        public int GetZoneNumber()
+        {
+            return QuestTree.GetZoneNumber(Name);
+        }
+
+        /// <summary>
+        /// True when no static-data quest of this quest's zone has a higher battle number.
+        /// </summary>
+        public bool IsLastQuestInZone()
+        {
+            int battleNumber = QuestTree.GetBattleNumber(Name);
+            return GetZoneId() != "NULL" && !StaticData.Quests.Any(q => q.GetZoneId() == GetZoneId() && QuestTree.GetBattleNumber(q.Name) > battleNumber);
+        }
+
         public static Quest CreateScheduled(string id, string name, string startTime, string endTime)
         {
             Quest quest = new Quest();

@@ -115,7 +115,7 @@ namespace GalnoVex.Iap
             StoreController.ConfirmPendingPurchase(StoreController.products.@set.SingleOrDefault(p => p.transactionID == response.Trade.IapProductInvoice.TransactionId));
             IsPurchaseInProgress = false;
 
-            if (response.TradeResult == TradeResult.ResultOk) {
+            if (response.TradeResult == TradeResult.Success) {
                 var product = GetAllProducts().First(p => p.id == response.Trade.IapProductInvoice.ProductId);
                 if (product.ItemType == ItemType.ControlHubChips) {
                     ControlHubHomeController.PurchasesThisSessionForType[ItemType.ControlHubChips]++;
