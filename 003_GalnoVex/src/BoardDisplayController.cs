@@ -187,7 +187,7 @@ namespace GalnoVex
             BoardDisplay newBoardDisplay = Object.Instantiate(boardDisplayPrefab);
             newBoardDisplay.transform.SetParent(transform);
             newBoardDisplay.transform.localScale = Vector3.one;
-            newBoardDisplay.CreateNewBoard(board, ClientDefaults.TileSize, callback);
+            newBoardDisplay.CreateNewBoard(board, ClientDefaults.TileSize, callback, false);
             newBoardDisplay.OnBoardUpdatedHandler += OnBoardTilesUpdated;
             return newBoardDisplay;
         }

@@ -100,7 +100,7 @@ namespace GalnoVex
             }
         }
 
-        public void LogErrorEvent(string message, string stackTrace)
+        public void LogErrorEvent(string message, string stackTrace = null)
         {
             // setup debug
             var debugInfo = new PlayerDebugInfo();

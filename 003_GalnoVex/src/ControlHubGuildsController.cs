@@ -177,7 +177,7 @@ namespace GalnoVex
         {
             UpdateGuildFunds();
 			var guild = ClientContext.Default().GuildManager.GetPlayerGuild();
-			var guildData = ClientContext.Default().GuildManager.GetGuildHqData(guild.Id);
+			ClientContext.Default().GuildManager.GetGuildHqData(guild.Id);
 
 			guildNameText.text = guild.Name;
 			messageOfDayText.text = "MOTD - Not implemented";

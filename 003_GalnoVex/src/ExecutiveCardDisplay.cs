@@ -364,7 +364,7 @@ namespace GalnoVex
 
         private void OnLongPress()
         {
-            CardInfoPopupController.Instance.ShowPopup(ClientCard.GetAbility());
+            CardInfoPopupController.Instance.ShowPopup(ClientCard.GetAbility(), ClientCard.IsExecutiveCard());
         }
 
         private void PlayBarGlowEffect(BmType bmType)

@@ -79,7 +79,7 @@ namespace GalnoVex
             // One-shot handler removed on the first response; repeated taps before a reply add it
             // again.
             ClientContext.Default().PlayerMessageManager.OnPlayerMessageResponse += OnPlayerMessageResponse;
-            ClientContext.Default().PlayerMessageManager.SendFriendRequest(ClientPlayer.ShortId);
+            ClientContext.Default().PlayerMessageManager.SendFriendRequest(ClientPlayer.ShortId, string.Empty);
         }
 
         private void OnPlayerMessageResponse(PlayerMessageResponse response)

@@ -61,6 +61,7 @@ namespace UnityEngine.Purchasing
     {
         public string id;
         public ProductType type;
+        public int applePriceTier;
         public LocalizedProductDescription defaultDescription = new LocalizedProductDescription();
     }
 
