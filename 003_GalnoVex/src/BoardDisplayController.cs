@@ -120,8 +120,8 @@ namespace GalnoVex
                 if (ClientContext.Default().ClientGame.GameType == GameType.Pve)
                 {
                     // Holds the last chain bonus update received, which is null until the first
-                    // one arrives. Only the Starting stage gives the weak transition.
-                    transitionType = (ChainBonusUpdate != null && ChainBonusUpdate.ChainBonusStage == ChainBonusStage.Starting) ? BoardDisplayTransitionType.Weak : BoardDisplayTransitionType.Normal;
+                    // one arrives. Only the ReadyForActivation stage gives the weak transition.
+                    transitionType = (ChainBonusUpdate != null && ChainBonusUpdate.ChainBonusStage == ChainBonusStage.ReadyForActivation) ? BoardDisplayTransitionType.Weak : BoardDisplayTransitionType.Normal;
                     SwitchToBoard(ClientContext.Default().ClientGame.GetMainPlayerBoard().Id, transitionType);
                 }
                 else if (ClientContext.Default().ClientGame.GameType == GameType.Pvp)

@@ -115,7 +115,7 @@ namespace GalnoVex
 
         private void OnChainBonusUpdate(ChainBonusUpdate chainBonusUpdate)
         {
-            // Every stage other than Active clears the flag, Starting included.
+            // Every stage other than Activated clears the flag.
             if (chainBonusUpdate.ChainBonusStage == ChainBonusStage.Activated)
             {
                 IsChainBonusActive = true;

@@ -148,15 +148,15 @@ namespace GalnoVex
         private void OnChainBonusUpdate(ChainBonusUpdate chainBonusUpdate)
         {
             // The stage is stored before branching so OnTileUpdates counts only while the server
-            // reports Active.
+            // reports Activated.
             ChainBonusStage = chainBonusUpdate.ChainBonusStage;
 
-            if (chainBonusUpdate.ChainBonusStage == ChainBonusStage.Waiting)
+            if (chainBonusUpdate.ChainBonusStage == ChainBonusStage.Matching)
             {
                 Bonus = chainBonusUpdate.MatchCount;
                 UpdateBonusBar();
 
-                // A Waiting update after an active phase marks the bonus end; the summary uses the
+                // A Matching update after an active phase marks the bonus end; the summary uses the
                 // count at that moment, so queued ticks still pending are not included.
                 if (IsActive)
                 {
@@ -173,9 +173,9 @@ namespace GalnoVex
 
                 Activate();
             }
-            else if (chainBonusUpdate.ChainBonusStage == ChainBonusStage.Preparing)
+            else if (chainBonusUpdate.ChainBonusStage == ChainBonusStage.ReadyForActivation)
             {
-                // The effect returned here is released when the Active stage arrives.
+                // The effect returned here is released when the Activated stage arrives.
                 WaitingEffect = ParticleEffectsController.instance.PlayTurnMessageEffect("TURBO MODE STARTING SOON - PLEASE WAIT");
             }
         }
@@ -210,7 +210,7 @@ namespace GalnoVex
             TilesDestroyedCounter = 0;
             UpdateChainCounterText();
 
-            // Expiry is measured from when the client receives Active, not from a server time.
+            // Expiry is measured from when the client receives Activated, not from a server time.
             ExpiryTime = Time.realtimeSinceStartup + (float)Defaults.ChainBonusDuration;
             ActiveFillImage.transform.localScale = new Vector2(1f, ActiveFillImage.transform.localScale.y);
         }

@@ -67,7 +67,7 @@ namespace GalnoVex
 
         private void OnChainBonus(ChainBonusUpdate chainBonusUpdate)
         {
-            if (chainBonusUpdate.ChainBonusStage == ChainBonusStage.Full)
+            if (chainBonusUpdate.ChainBonusStage == ChainBonusStage.Activated)
             {
                 InTurboMode = true;
                 foreach (var cardDisplay in cardDisplays)
@@ -75,7 +75,7 @@ namespace GalnoVex
                     cardDisplay.DisableCard();
                 }
             }
-            else if (InTurboMode && chainBonusUpdate.ChainBonusStage == ChainBonusStage.Off)
+            else if (InTurboMode && chainBonusUpdate.ChainBonusStage == ChainBonusStage.Matching)
             {
                 InTurboMode = false;
                 if (ExecutiveCounterTokens.Instance.ExecutiveUsesRemaining() > 0)

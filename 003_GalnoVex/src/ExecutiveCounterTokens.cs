@@ -36,10 +36,14 @@ namespace GalnoVex
 
         private void OnEnable()
         {
+            ClientContext.Default().ServerGameEvents.onJoin += OnJoin;
+            ClientContext.Default().ServerGameEvents.onExecutiveCardPlayed += OnExecutiveCardPlayed;
         }
 
         private void OnDisable()
         {
+            ClientContext.Default().ServerGameEvents.onJoin -= OnJoin;
+            ClientContext.Default().ServerGameEvents.onExecutiveCardPlayed -= OnExecutiveCardPlayed;
         }
 
         private void OnJoin(double gameStartTime, GameState gameState)

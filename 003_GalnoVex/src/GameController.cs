@@ -269,8 +269,8 @@ namespace GalnoVex {
         private void EndGame(GameEndResponse gameEndResponse) {
             ChatController.Instance.CloseChat();
             VictoryScreenController.SetScreenData(gameEndResponse, ClientContext.Default().ClientGame.GetPlayerTeam().Players, ClientContext.Default().ClientGame.GameType, ClientContext.Default().ClientGame.Name);
-            // TEAM_ALIVE at game end counts as a win for the end effect.
-            StartCoroutine(GameEndedCo(gameEndResponse.GameEndStatus == MeldaRa.GameEndStatus.TEAM_ALIVE));
+            // TeamWon at game end counts as a win for the end effect.
+            StartCoroutine(GameEndedCo(gameEndResponse.GameEndStatus == MeldaRa.GameEndStatus.TeamWon));
         }
 
         IEnumerator GameEndedCo(bool didWin) {

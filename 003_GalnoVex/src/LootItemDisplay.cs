@@ -21,11 +21,11 @@ namespace GalnoVex
         public void Setup(MeldaRa.PlayerItem lootItem)
         {
             // Items show an icon and an amount. Any other type shows a card.
-            AmountText.gameObject.SetActive(lootItem.PlayerItemType == MeldaRa.PlayerItemType.Item);
-            IconImage.gameObject.SetActive(lootItem.PlayerItemType == MeldaRa.PlayerItemType.Item);
-            CardDisplay.gameObject.SetActive(lootItem.PlayerItemType != MeldaRa.PlayerItemType.Item);
+            AmountText.gameObject.SetActive(lootItem.PlayerItemType == MeldaRa.PlayerItemType.Currency);
+            IconImage.gameObject.SetActive(lootItem.PlayerItemType == MeldaRa.PlayerItemType.Currency);
+            CardDisplay.gameObject.SetActive(lootItem.PlayerItemType != MeldaRa.PlayerItemType.Currency);
 
-            if (lootItem.PlayerItemType == MeldaRa.PlayerItemType.Item)
+            if (lootItem.PlayerItemType == MeldaRa.PlayerItemType.Currency)
             {
 				Sprite sprite = DynamicUI.Instance.ItemDisplayConfig.LookupSprite(lootItem.Item.ItemType, ItemDisplayImageType.Medium);
                 IconImage.sprite = sprite;

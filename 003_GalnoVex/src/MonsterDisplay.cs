@@ -75,7 +75,7 @@ namespace GalnoVex
 
         private void OnGameEnd(GameEndResponse response)
         {
-            if (response.GameEndStatus == GameEndStatus.PlayerWon)
+            if (response.GameEndStatus == GameEndStatus.TeamWon)
             {
                 if (MonsterDiedCoroutine != null)
                 {

@@ -86,7 +86,7 @@ namespace GalnoVex
 			{
 				hasHandledReconnection = true;
 				if (PlayerTurnState == MeldaRa.PlayerTurnState.WaitMove ||
-					PlayerTurnState == MeldaRa.PlayerTurnState.WaitSwap)
+					PlayerTurnState == MeldaRa.PlayerTurnState.SwapWindow)
 				{
 					WindowText = "MAKE A MOVE";
 					WindowAlign = TextAnchor.MiddleCenter;

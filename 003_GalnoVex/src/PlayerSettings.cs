@@ -7,8 +7,9 @@ namespace GalnoVex
 {
     /// <summary>
     /// The client's settings: the settings file shipped with it (Resources/ClientSettings.json:
-    /// environment, server ports, CDN and storage URLs), read on first use, and the developer's
-    /// choices from the dev panel, kept in PlayerPrefs over the file's environment.
+    /// environment, server ports, CDN and storage URLs, the battle's board size, moves and executive
+    /// uses a turn, chain bonus and monster ids), read on first use, and the developer's choices from
+    /// the dev panel, kept in PlayerPrefs over the file's environment.
     /// </summary>
     public static class PlayerSettings
     {
@@ -30,6 +31,15 @@ namespace GalnoVex
             public int LighthouseHttpPort;
             public string CdnBaseUrl;
             public string StorageBaseUrl;
+            public int DefaultBoardSize;
+            public int PveMovesPerTurn;
+            public int PvpMovesPerTurn;
+            public int PveExecUses;
+            public int PvpExecUses;
+            public int TilesPerCardPlayed;
+            public int ChainBonusDestroyedTileCount;
+            public double ChainBonusDuration;
+            public IntRange MonsterIdRange;
         }
 
         private const string SettingsResource = "ClientSettings";
@@ -56,6 +66,15 @@ namespace GalnoVex
             Defaults.HttpPorts = Loaded.HttpPorts;
             Defaults.WebsocketPorts = Loaded.WebsocketPorts;
             Defaults.LighthouseHttpPort = Loaded.LighthouseHttpPort;
+            Defaults.DefaultBoardSize = Loaded.DefaultBoardSize;
+            Defaults.PveMovesPerTurn = Loaded.PveMovesPerTurn;
+            Defaults.PvpMovesPerTurn = Loaded.PvpMovesPerTurn;
+            Defaults.PveExecUses = Loaded.PveExecUses;
+            Defaults.PvpExecUses = Loaded.PvpExecUses;
+            Defaults.TilesPerCardPlayed = Loaded.TilesPerCardPlayed;
+            Defaults.ChainBonusDestroyedTileCount = Loaded.ChainBonusDestroyedTileCount;
+            Defaults.ChainBonusDuration = Loaded.ChainBonusDuration;
+            Defaults.MonsterIdRange = Loaded.MonsterIdRange;
             AssetBundleHelper.CdnBaseUrl = Loaded.CdnBaseUrl;
             AssetBundleHelper.StorageBaseUrl = Loaded.StorageBaseUrl;
         }

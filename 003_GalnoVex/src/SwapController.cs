@@ -330,7 +330,7 @@ namespace GalnoVex
 		private bool IsSwappingBlocked()
 		{
 			MeldaRa.ClientModels.ClientPlayer player = ClientContext.Default().ClientGame.GetMainPlayer();
-			if (player.PlayerTurnState != MeldaRa.PlayerTurnState.WaitSwap)
+			if (player.PlayerTurnState != MeldaRa.PlayerTurnState.SwapWindow)
 			{
 				Debug.Log("SwapBlocked: Not in swap window");
 				return true;

@@ -134,13 +134,13 @@ namespace GalnoVex
                 case TurnStateTrigger.StartPreGame:
                     OnStartPreGame();
                     break;
-                case TurnStateTrigger.StartPlayerTurn:
+                case TurnStateTrigger.StartTurn:
                     OnStartTurn(player);
                     break;
-                case TurnStateTrigger.EndPlayerTurn:
+                case TurnStateTrigger.EndTurn:
                     OnEndTurn(player);
                     break;
-                case TurnStateTrigger.StartMonsterTurn:
+                case TurnStateTrigger.StartMonsterWindow:
                     OnStartMonsterWindow();
                     break;
                 case TurnStateTrigger.StartPlayerEffectWindow:
@@ -158,7 +158,7 @@ namespace GalnoVex
                 case TurnStateTrigger.Move:
                     OnMove();
                     break;
-                case TurnStateTrigger.EndMonsterTurn:
+                case TurnStateTrigger.EndMonsterActions:
                     OnEndMonsterActions();
                     break;
                 case TurnStateTrigger.None:

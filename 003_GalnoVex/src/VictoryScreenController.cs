@@ -89,9 +89,9 @@ namespace GalnoVex
             {
                 foreach (PlayerItem lootItem in lootContainer.Items)
                 {
-                    if (lootItem.PlayerItemType == PlayerItemType.Item)
+                    if (lootItem.PlayerItemType == PlayerItemType.Currency)
                     {
-                        if (LootItems.Exists(x => x.PlayerItemType == PlayerItemType.Item &&
+                        if (LootItems.Exists(x => x.PlayerItemType == PlayerItemType.Currency &&
                                                   x.Item.ItemType == lootItem.Item.ItemType))
                         {
                             // The quantity is added onto the first stored entry, which is the same
@@ -141,7 +141,7 @@ namespace GalnoVex
 
             ChatController.Instance.CloseChat();
 
-            if (GameEndResponse.GameEndStatus == GameEndStatus.Victory)
+            if (GameEndResponse.GameEndStatus == GameEndStatus.TeamWon)
             {
                 AudioManager.Instance.PlayMusic(MusicClip.Victory, false);
             }
@@ -170,7 +170,7 @@ namespace GalnoVex
             }
             else if (ClientContext.Default().ClientGame.GameType == GameType.PveCoop)
             {
-                bool victory = GameEndResponse.GameEndStatus == GameEndStatus.Victory;
+                bool victory = GameEndResponse.GameEndStatus == GameEndStatus.TeamWon;
 
                 BattleAgainButtonLose.gameObject.SetActive(!victory);
                 BattleAgainButtonWin.gameObject.SetActive(victory);
@@ -226,7 +226,7 @@ namespace GalnoVex
                                                     .SingleOrDefault(b => b.BuffType == BuffType.ExpPotion);
 
             ExpPotionPanel.gameObject.SetActive(expPotionBuff != null &&
-                                                GameEndResponse.GameEndStatus == GameEndStatus.Victory);
+                                                GameEndResponse.GameEndStatus == GameEndStatus.TeamWon);
         }
 
         private void OnHomeButtonPressed()
@@ -368,10 +368,10 @@ namespace GalnoVex
                 ClientContext.Default().PlayerDataManager.GetPlayerData();
                 CreateClientLootChests();
             }
-            VictoryTitlePanel.gameObject.SetActive(GameEndResponse.GameEndStatus != GameEndStatus.Defeat);
-            DefeatTitlePanel.gameObject.SetActive(GameEndResponse.GameEndStatus == GameEndStatus.Defeat);
+            VictoryTitlePanel.gameObject.SetActive(GameEndResponse.GameEndStatus != GameEndStatus.OpponentWon);
+            DefeatTitlePanel.gameObject.SetActive(GameEndResponse.GameEndStatus == GameEndStatus.OpponentWon);
 
-            if (GameEndResponse.GameEndStatus == GameEndStatus.Defeat)
+            if (GameEndResponse.GameEndStatus == GameEndStatus.OpponentWon)
             {
                 backdropImage.sprite = defeatBackdropSprite;
                 foreach (GameObject obj in itemsToHideForDefeat)
@@ -384,7 +384,7 @@ namespace GalnoVex
 
             foreach (PlayerItem playerItem in LootItems)
             {
-                if (playerItem.PlayerItemType == PlayerItemType.Item)
+                if (playerItem.PlayerItemType == PlayerItemType.Currency)
                 {
                     Item item = playerItem.Item;
 
@@ -421,7 +421,7 @@ namespace GalnoVex
 
             foreach (PlayerItem playerItem in LootItems)
             {
-                if (playerItem.PlayerItemType == PlayerItemType.Item && 
+                if (playerItem.PlayerItemType == PlayerItemType.Currency && 
                     (playerItem.Item.ItemType == ItemType.GearChestLuck
                     || playerItem.Item.ItemType == ItemType.GuildFunds
                     || playerItem.Item.ItemType == ItemType.ClassXp))
