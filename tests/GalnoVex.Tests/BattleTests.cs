@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MeldaRa;
 using MeldaRa.ClientModels;
+using UnityEngine;
 using Xunit;
 
 namespace GalnoVex.Tests
@@ -59,7 +60,6 @@ namespace GalnoVex.Tests
 
             ClientTileSwap swap = Swap(board, 0, 0, 1, 0);
             Assert.True(context.ServerGameApi.RequestSwap(swap));
-            Assert.False(context.ServerGameApi.RequestSwap(Swap(board, 2, 2, 2, 3)));
             Assert.True(harness.RunUntil(() => windows == 1));
 
             TileUpdates moved = tileUpdates[0];
@@ -107,6 +107,155 @@ namespace GalnoVex.Tests
             Assert.Equal(experience + 100, end.TotalPlayerExperience);
             Assert.False(context.GameManager.IsGamePlaying);
             Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void APvpBattleJoinedByItsIdStartsForBothPlayersWithABoardEach()
+        {
+            using var harness = ClientHarness.Boot();
+            var context = harness.Context;
+            var joins = new List<JoinGameResponse>();
+            context.GameManager.onGameJoinResponse += joins.Add;
+            context.GameManager.SetSelectedGameType(GameType.Pvp);
+            context.GameManager.JoinGame();
+            Assert.True(harness.RunUntil(() => joins.Count == 1));
+            RawPlayer other = harness.AddRawPlayer();
+
+            other.Send(new JoinGameRequest { GameId = joins[0].GameId + 1, JoinGameStage = JoinGameStage.Join });
+            Assert.Equal(GameFlowStatus.GameNotFound, other.Receive(BmMessageType.JoinGameResponse).JoinGameResponse.Status);
+            Assert.Null(context.ClientGame);
+            other.Send(new JoinGameRequest { GameId = joins[0].GameId, JoinGameStage = JoinGameStage.Join });
+            Assert.Equal(GameFlowStatus.Success, other.Receive(BmMessageType.JoinGameResponse).JoinGameResponse.Status);
+            Assert.Equal(2, other.Receive(BmMessageType.GameResponse).GameResponse.ClientGame.Teams.Count);
+
+            Assert.True(harness.RunUntil(() => context.ClientGame?.GetMainPlayer()?.PlayerTurnState == PlayerTurnState.SwapWindow));
+            ClientGame game = context.ClientGame;
+            Assert.Equal(GameType.Pvp, game.GameType);
+            Assert.Equal(other.Install.ShortId, game.GetOpponentTeam().Players.Single().ShortId);
+            Assert.Equal(2, game.GetPvpBoards(PvpTurnPhase.One).Count);
+            Assert.Equal(PvpTurnPhase.One, context.TurnStateHandler.PvpTurnPhase);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void OneSwapIsInFlightAtATimeAndAStaleTokenOrARefusedLockDropsIt()
+        {
+            using var harness = ClientHarness.Boot();
+            var context = harness.Context;
+            JoinStoryBattle(harness);
+            var errors = new List<GameResponse.Result>();
+            int lockFailures = 0;
+            context.ServerGameEvents.onTileSwapError += errors.Add;
+            context.ServerGameEvents.onSwapLockFailed += () => lockFailures++;
+            ClientBoard board = context.ClientGame.GetMainPlayerBoard();
+            ClientTileSwap swap = Swap(board, 0, 0, 1, 0);
+
+            context.GameManager.SetSwapToken("stale");
+            Assert.True(context.ServerGameApi.RequestSwap(swap));
+            Assert.False(context.ServerGameApi.RequestSwap(Swap(board, 2, 2, 2, 3)));
+            Assert.True(harness.RunUntil(() => errors.Count == 1));
+            Assert.Equal(GameResponse.Result.SwapIdMismatch, errors[0]);
+            Assert.Null(context.GameManager.PendingSwap);
+            Assert.Equal(swap.FromPosition, board.GetById(swap.FromId).coords);
+
+            // The lock held and not used: asking for it again is refused, and the swap is dropped.
+            context.ServerGameEvents.onSwapLockSuccess -= context.ServerGameApi.DoSwap;
+            int locks = 0;
+            context.ServerGameEvents.onSwapLockSuccess += () => locks++;
+            Assert.True(context.ServerGameApi.RequestSwap(swap));
+            Assert.True(harness.RunUntil(() => locks == 1));
+            context.Client.SendGameMessage(new GameRequest(GameRequest.RequestType.Swap));
+            Assert.True(harness.RunUntil(() => lockFailures == 1));
+            Assert.Null(context.GameManager.PendingSwap);
+            Assert.Single(errors);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void ATurnUpdateIsWrittenBeforeItsEventsAndOnlyAChangedPhaseIsAnnounced()
+        {
+            var player = new ClientPlayer { Id = 1001 };
+            var team = new ClientTeam { Id = 2001, Players = { player } };
+            var game = new ClientGame { GameType = GameType.Pvp, Teams = { team }, ClientBoards = { new ClientBoard { Id = 1 }, new ClientBoard { Id = 2 } } };
+            var context = new ClientContext();
+            context.SetClientGame(game);
+            var handler = new TurnStateHandler(context);
+            var events = new List<string>();
+            handler.OnTurnUpdate += update => events.Add(player.PlayerTurnState + " " + game.GetBoardById(update.BoardId).PvpTurnPhase);
+            handler.OnPvpTurnPhaseChange += () => events.Add("phase " + handler.PvpTurnPhase);
+            handler.OnStartTurn += p => events.Add("start " + p.Id);
+            handler.OnStartSwapWindow += () => events.Add("swap window");
+            handler.OnEndTurn += p => events.Add("end " + p.Id);
+            handler.OnStartMonsterWindow += () => events.Add("monster window");
+            handler.OnEndMonsterActions += () => events.Add("monster done");
+
+            handler.Update(new TurnUpdate { PlayerId = 1001, BoardId = 2, PlayerTurnState = PlayerTurnState.StartOfTurn, TurnStateTrigger = TurnStateTrigger.StartTurn, PvpTurnPhase = PvpTurnPhase.One, KeyTilesMatched = 2 });
+            handler.Update(new TurnUpdate { PlayerId = 1001, BoardId = 2, PlayerTurnState = PlayerTurnState.SwapWindow, TurnStateTrigger = TurnStateTrigger.StartSwapWindow, PvpTurnPhase = PvpTurnPhase.One, KeyTilesMatched = 2 });
+            handler.Update(new TurnUpdate { PlayerId = 1001, BoardId = 2, PlayerTurnState = PlayerTurnState.EndOfTurn, TurnStateTrigger = TurnStateTrigger.EndTurn, PvpTurnPhase = PvpTurnPhase.Two, KeyTilesMatched = 3 });
+
+            Assert.Equal(new[] { "phase One", "StartOfTurn One", "start 1001", "SwapWindow One", "swap window", "phase Two", "EndOfTurn Two", "end 1001" }, events);
+            Assert.Equal(3, team.KeyTilesMatched);
+            Assert.Equal(new[] { 2 }, handler.GetAssignedBoards().Select(b => b.Id));
+
+            game.GameType = GameType.Pve;
+            events.Clear();
+            handler.Update(new TurnUpdate { PlayerId = 1001, BoardId = 1, BoardMonsterId = 1, PlayerTurnState = PlayerTurnState.MonsterWindow, TurnStateTrigger = TurnStateTrigger.StartMonsterWindow, KeyTilesMatched = 9 });
+            handler.Update(new TurnUpdate { PlayerId = 1001, BoardId = 1, BoardMonsterId = 1, PlayerTurnState = PlayerTurnState.MonsterWindow, TurnStateTrigger = TurnStateTrigger.EndMonsterActions });
+            Assert.Equal(new[] { "phase None", "MonsterWindow None", "monster window", "MonsterWindow None", "monster done" }, events);
+            Assert.Equal(3, team.KeyTilesMatched);
+            Assert.Equal(1, game.GetBoardById(1).MonsterId);
+            Assert.Equal(new[] { 1 }, handler.GetAssignedBoards().Select(b => b.Id));
+        }
+
+        [Fact]
+        public void BoardActivitiesRunOneAtATimeInTheirOrderAndTheEndIsToldOnce()
+        {
+            Engine.Reset();
+            var queue = new GameObject("Board").AddComponent<BoardActivityQueue>();
+            var steps = new[] { new Step(), new Step(), new Step() };
+            var ends = new List<(int, int)>();
+            queue.onCompletedActivities += (entity, board, q) => ends.Add((entity, board));
+            queue.GameEntityId = 1001;
+            queue.BoardId = 2;
+            Engine.RunFrame(0.1f);
+            Assert.Empty(ends);
+
+            foreach (Step step in steps)
+            {
+                queue.AddActivity(step);
+            }
+
+            for (int i = 0; i < steps.Length; i++)
+            {
+                Engine.RunFrame(0.1f);
+                Engine.RunFrame(0.1f);
+                Assert.Equal(i + 1, steps.Count(s => s.Begun));
+                Assert.Equal(steps.Length - i - 1, queue.Count);
+                steps[i].End();
+            }
+
+            Engine.RunFrame(0.1f);
+            Engine.RunFrame(0.1f);
+            Assert.Equal(new[] { (1001, 2) }, ends);
+            Assert.Equal(0, queue.BoardId);
+        }
+
+        /// <summary>
+        /// A board step that ends when the test says so.
+        /// </summary>
+        private class Step : AbstractBoardActivity
+        {
+            public bool Begun;
+
+            public override void BeginActivity()
+            {
+                Begun = true;
+            }
+
+            public void End()
+            {
+                OnActivityEnded();
+            }
         }
 
         /// <summary>
