@@ -3,7 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using MeldaRa;
 using MeldaRa.ClientModels;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
 using Xunit;
 
 namespace GalnoVex.Tests
@@ -106,6 +110,33 @@ namespace GalnoVex.Tests
             Assert.Equal(100, gold.Item.Quantity);
             Assert.Equal(experience + 100, end.TotalPlayerExperience);
             Assert.False(context.GameManager.IsGamePlaying);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheBattleSceneDrawsTheBoardsAndPlaysTheSwapOnThem()
+        {
+            using var harness = ClientHarness.Boot();
+            var context = harness.Context;
+            context.GameManager.SetSelectedGameName(StoryBattle);
+            GameController.LoadPveGame();
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Battle.ToString()));
+            BuildBattleScene();
+            Assert.True(harness.RunUntil(() => context.ClientGame?.GetMainPlayer()?.PlayerTurnState == PlayerTurnState.SwapWindow));
+            ClientBoard board = context.ClientGame.GetMainPlayerBoard();
+            BoardDisplay display = BoardDisplayController.Instance.GetBoardDisplayById(board.Id);
+            Assert.Equal(board.Id, BoardDisplayController.Instance.CurrentBoardId);
+            Assert.Equal(context.ClientGame.ClientBoards.Count, Object.FindObjectsOfType<BoardDisplay>().Length);
+            AssertDrawn(board, display);
+
+            int windows = 0;
+            context.TurnStateHandler.OnStartSwapWindow += () => windows++;
+            var swaps = from x in Enumerable.Range(0, 7) from y in Enumerable.Range(0, 8) select Swap(board, x, y, x + 1, y);
+            ClientTileSwap swap = swaps.First(s => !MakesRun(board, s));
+            Assert.True(context.ServerGameApi.RequestSwap(swap));
+            Assert.True(harness.RunUntil(() => windows == 1 && display.TheBoardActivityQueue.Count == 0 && display.GetTileById(swap.FromId).Tile.coords.Equals(swap.ToPosition)));
+            AssertDrawn(board, display);
+            Assert.Equal(swap.FromPosition, display.GetTileById(swap.ToId).Tile.coords);
             Assert.Empty(harness.Log);
         }
 
@@ -299,6 +330,89 @@ namespace GalnoVex.Tests
             (colours[from], colours[to]) = (colours[to], colours[from]);
             return colours.Any(tile => new[] { (1, 0), (0, 1) }.Any(step =>
                 Enumerable.Range(1, 2).All(i => colours.TryGetValue((tile.Key.x + i * step.Item1, tile.Key.y + i * step.Item2), out BmType next) && next == tile.Value)));
+        }
+
+        /// <summary>
+        /// Each tile of the board drawn at its cell, with its colour's gem.
+        /// </summary>
+        private static void AssertDrawn(ClientBoard board, BoardDisplay display)
+        {
+            Assert.Equal(board.Tiles.Count, display.TileControllers.Count);
+            Assert.All(board.Tiles, tile =>
+            {
+                TileController drawn = display.GetTileAtLocation(tile.coords);
+                Assert.Equal(tile.Id, drawn.Tile.Id);
+                Assert.Equal("Gem" + tile.bmType, drawn.GetComponentsInChildren<Image>().Single(i => i.name == "TileImage").sprite.name);
+            });
+        }
+
+        /// <summary>
+        /// The objects of the Battle scene that drawing the boards and swapping on them need, as the
+        /// scene holds them: the game and board controllers, the board and tile prefabs, the grid
+        /// camera and the card popup.
+        /// </summary>
+        private static void BuildBattleScene()
+        {
+            TileController tile = Engine.CreatePrefab("Tile").AddComponent<TileController>();
+            tile.GetComponent<RectTransform>().sizeDelta = new Vector2(ClientDefaults.TileSize, ClientDefaults.TileSize);
+            foreach (string image in new[] { "TileImage", "CardAvatarImage", "OverlayImage" })
+            {
+                Set(tile, image, Child<Image>(tile, image));
+            }
+
+            Set(tile, "CountdownPanel", Child<RectTransform>(tile, "CountdownPanel").gameObject);
+            Set(tile, "CountdownText", Child<Text>(tile, "CountdownText"));
+            Set(tile, "BlindEffect", Child<RectTransform>(tile, "BlindEffect").gameObject);
+            Set(tile, "CanvasGroup", tile.gameObject.AddComponent<CanvasGroup>());
+            Set(tile, "StarObjects", new GameObject[0]);
+            Set(tile, "LongPressDetector", tile.gameObject.AddComponent<LongPressDetector>());
+
+            BoardDisplay board = Engine.CreatePrefab("Board").AddComponent<BoardDisplay>();
+            Set(board, "TilePrefab", tile);
+            Image border = Child<Image>(board, "Border");
+            border.sprite = CatalogImages.Placeholder("Border");
+            Set(board, "borderImage", border);
+            CanvasGroup staticDisplay = Child<CanvasGroup>(board, "StaticDisplay");
+            staticDisplay.gameObject.AddComponent<Image>();
+            Set(board, "StaticDisplayCanvasGroup", staticDisplay);
+            BoardDisplayPlayerDisplay player = Child<BoardDisplayPlayerDisplay>(board, "Player");
+            Set(player, "AvatarImage", Child<Image>(player, "Avatar"));
+            Set(player, "NicknameText", Child<Text>(player, "Nickname"));
+            player.gameObject.SetActive(false);
+            Set(board, "PlayerDisplay", player);
+
+            GameObject camera = Inactive("GridCamera");
+            camera.AddComponent<Camera>();
+            var popup = Inactive("CardInfoPopup").AddComponent<CardInfoPopupController>();
+            Set(popup, "Panel", Child<RectTransform>(popup, "Panel").gameObject);
+            popup.transform.GetChild(0).gameObject.SetActive(false);
+            var boards = Inactive("Boards").AddComponent<BoardDisplayController>();
+            Set(boards, "boardDisplayPrefab", board);
+            var game = Inactive("GameController").AddComponent<GameController>();
+            Set(game, "boardDisplayController", boards);
+            foreach (Component component in new Component[] { camera.AddComponent<GridCameraController>(), popup, boards, game })
+            {
+                component.gameObject.SetActive(true);
+            }
+        }
+
+        private static GameObject Inactive(string name)
+        {
+            var gameObject = new GameObject(name);
+            gameObject.SetActive(false);
+            return gameObject;
+        }
+
+        private static T Child<T>(Component parent, string name) where T : Component
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child.GetComponent<T>() ?? child.AddComponent<T>();
+        }
+
+        private static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
         }
 
         private static ClientTile TileAt(ClientBoard board, int x, int y)
