@@ -24,7 +24,9 @@ namespace GalnoVex.Tests
             JoinGameResponse joined = null;
             List<ClientBoard> boards = null;
             GameState? joinState = null;
+            ChainBonusUpdate chainBonus = null;
             context.GameManager.onGameJoinResponse += response => joined = response;
+            context.ServerGameEvents.OnChainBonusUpdate += update => chainBonus = update;
             context.ServerGameEvents.onBoardsCreated += created => boards = created;
             context.ServerGameEvents.onJoin += (startTime, state) => joinState = state;
 
@@ -44,6 +46,34 @@ namespace GalnoVex.Tests
             Assert.Equal(PlayerTurnState.SwapWindow, game.GetMainPlayer().PlayerTurnState);
             Assert.NotNull(context.GameManager.SwapToken);
             Assert.NotEmpty(context.GameManager.BattleDeckData.GetExecutiveCards());
+            Assert.Equal(ChainBonusStage.Matching, chainBonus.ChainBonusStage);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void AnExecutiveCardPlayedHitsTheMonsterUntilItsUsesRunOut()
+        {
+            using var harness = ClientHarness.Boot();
+            var context = harness.Context;
+            JoinStoryBattle(harness);
+            var played = new List<ClientCard>();
+            int refused = 0;
+            context.ServerGameEvents.onExecutiveCardPlayed += (playerId, card) => played.Add(card);
+            context.ServerGameEvents.onExecutiveCardError += () => refused++;
+            ClientCard executive = context.GameManager.BattleDeckData.GetExecutiveCards().First();
+            ClientMonster monster = context.ClientGame.GetMainPlayerBoardMonster();
+
+            for (int use = 1; use <= Defaults.PveExecUses + 1; use++)
+            {
+                context.ServerGameApi.PlayExecutiveCard(executive);
+                Assert.True(harness.RunUntil(() => played.Count + refused == use));
+            }
+
+            Assert.Equal(Defaults.PveExecUses, played.Count);
+            Assert.All(played, card => Assert.Equal(executive.Id, card.Id));
+            Assert.Equal(1, refused);
+            Assert.Equal(Defaults.PveExecUses, context.GameManager.BattleDeckData.ExecutiveUsedCount());
+            Assert.Equal(monster.BaseHealth - Defaults.PveExecUses * executive.GetAbility().GetAttackValue(executive.GetAbility().bmType), monster.Health);
             Assert.Empty(harness.Log);
         }
 
