@@ -158,6 +158,8 @@ namespace GalnoVex.Tests
             Assert.Equal(board.Id, BoardDisplayController.Instance.CurrentBoardId);
             Assert.Equal(context.ClientGame.ClientBoards.Count, Object.FindObjectsOfType<BoardDisplay>().Length);
             AssertDrawn(board, display);
+            CanvasGroup loadingScreen = LoadingHelper.Instance.GetComponentsInChildren<CanvasGroup>(true).Single(c => c.name == "LoadingScreen");
+            Assert.True(harness.RunUntil(() => loadingScreen.alpha == 0f && Object.FindObjectsOfType<PveSplashController>().Length == 0));
 
             int windows = 0;
             context.TurnStateHandler.OnStartSwapWindow += () => windows++;
@@ -379,7 +381,7 @@ namespace GalnoVex.Tests
         /// <summary>
         /// The objects of the Battle scene that drawing the boards and swapping on them need, as the
         /// scene holds them: the game and board controllers, the board and tile prefabs, the grid
-        /// camera and the card popup.
+        /// camera, the card popup and the loading splash.
         /// </summary>
         private static void BuildBattleScene()
         {
@@ -420,7 +422,9 @@ namespace GalnoVex.Tests
             Set(boards, "boardDisplayPrefab", board);
             var game = Inactive("GameController").AddComponent<GameController>();
             Set(game, "boardDisplayController", boards);
-            foreach (Component component in new Component[] { camera.AddComponent<GridCameraController>(), popup, boards, game })
+            var splash = Inactive("PveSplash").AddComponent<PveSplashController>();
+            Set(splash, "CanvasGroup", splash.gameObject.AddComponent<CanvasGroup>());
+            foreach (Component component in new Component[] { camera.AddComponent<GridCameraController>(), popup, boards, game, splash })
             {
                 component.gameObject.SetActive(true);
             }
