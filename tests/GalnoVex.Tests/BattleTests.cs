@@ -92,26 +92,24 @@ namespace GalnoVex.Tests
             context.TurnStateHandler.OnStartTurn += player => started = player;
             ClientBoard board = context.ClientGame.GetMainPlayerBoard();
 
-            ClientTileSwap swap = Swap(board, 0, 0, 1, 0);
+            ClientTileSwap swap = Swap(board, makesRun: false);
             Assert.True(context.ServerGameApi.RequestSwap(swap));
             Assert.True(harness.RunUntil(() => windows == 1));
 
-            TileUpdates moved = tileUpdates[0];
+            TileUpdates moved = tileUpdates.Single();
             Assert.Equal(TileUpdate.Type.MoveTile, moved.Type);
             Assert.Equal(new[] { swap.FromId, swap.ToId }, moved.Updates.Select(u => u.TileId));
-            Assert.All(tileUpdates.Skip(1), updates => Assert.Equal(TileUpdate.Type.MATCHES, updates.Type));
+            Assert.Equal(swap.ToPosition, board.GetById(swap.FromId).coords);
+            Assert.Equal(swap.FromPosition, board.GetById(swap.ToId).coords);
             Assert.Equal(1, swaps);
             Assert.Null(started);
             Assert.Null(context.GameManager.PendingSwap);
-            AssertWholeBoard(board);
-            Assert.All(tileUpdates.SelectMany(u => u.Updates).Where(u => u.action == TileUpdate.Action.Remove), u => Assert.Null(board.GetById(u.TileId)));
 
-            Assert.True(context.ServerGameApi.RequestSwap(Swap(board, 3, 3, 3, 4)));
+            Assert.True(context.ServerGameApi.RequestSwap(Swap(board, makesRun: false)));
             Assert.True(harness.RunUntil(() => started != null && windows == 2));
             Assert.True(context.ClientGame.IsMainPlayer(started));
             Assert.Equal(2, context.TurnStateHandler.CurrentTurnUpdate.Turn);
             Assert.Equal(PlayerTurnState.SwapWindow, started.PlayerTurnState);
-            AssertWholeBoard(board);
             Assert.Empty(harness.Log);
         }
 
@@ -124,13 +122,20 @@ namespace GalnoVex.Tests
             double experience = GameInstalls.Current.Experience;
             GameEndResponse end = null;
             int windows = 0;
+            var removed = new List<int>();
             context.ServerGameEvents.onGameEnd += response => end = response;
             context.TurnStateHandler.OnStartSwapWindow += () => windows++;
+            context.ServerGameEvents.onTileUpdates += updates => removed.AddRange(updates.Updates.Where(u => u.action == TileUpdate.Action.Remove).Select(u => u.TileId));
+            ClientBoard board = context.ClientGame.GetMainPlayerBoard();
 
             for (int move = 0; end == null && move < 40; move++)
             {
-                Assert.True(context.ServerGameApi.RequestSwap(MatchingSwap(context.ClientGame.GetMainPlayerBoard())));
+                Assert.True(context.ServerGameApi.RequestSwap(Swap(board, makesRun: true)));
                 Assert.True(harness.RunUntil(() => end != null || windows > move));
+                // The matches' removals, falls and new tiles leave one tile on each cell.
+                Assert.Equal(64, board.Tiles.Count);
+                Assert.Equal(64, board.Tiles.Select(t => (t.coords.x, t.coords.y)).Where(c => c.x is >= 0 and < 8 && c.y is >= 0 and < 8).Distinct().Count());
+                Assert.DoesNotContain(board.Tiles, t => removed.Contains(t.Id));
             }
 
             Assert.Equal(GameEndStatus.TeamWon, end.GameEndStatus);
@@ -163,8 +168,7 @@ namespace GalnoVex.Tests
 
             int windows = 0;
             context.TurnStateHandler.OnStartSwapWindow += () => windows++;
-            var swaps = from x in Enumerable.Range(0, 7) from y in Enumerable.Range(0, 8) select Swap(board, x, y, x + 1, y);
-            ClientTileSwap swap = swaps.First(s => !MakesRun(board, s));
+            ClientTileSwap swap = Swap(board, makesRun: false);
             Assert.True(context.ServerGameApi.RequestSwap(swap));
             Assert.True(harness.RunUntil(() => windows == 1 && display.TheBoardActivityQueue.Count == 0 && display.GetTileById(swap.FromId).Tile.coords.Equals(swap.ToPosition)));
             AssertDrawn(board, display);
@@ -343,15 +347,16 @@ namespace GalnoVex.Tests
         }
 
         /// <summary>
-        /// A swap of two neighbours that makes a run of three, or the first swap when none does.
+        /// A swap of two neighbours that makes a run of three (or that makes none); the first swap
+        /// when no swap does.
         /// </summary>
-        private static ClientTileSwap MatchingSwap(ClientBoard board)
+        private static ClientTileSwap Swap(ClientBoard board, bool makesRun)
         {
             var swaps = from x in Enumerable.Range(0, 8) from y in Enumerable.Range(0, 8)
                         from step in new[] { (1, 0), (0, 1) }
                         where x + step.Item1 < 8 && y + step.Item2 < 8
                         select Swap(board, x, y, x + step.Item1, y + step.Item2);
-            return swaps.FirstOrDefault(swap => MakesRun(board, swap)) ?? swaps.First();
+            return swaps.FirstOrDefault(swap => MakesRun(board, swap) == makesRun) ?? swaps.First();
         }
 
         private static bool MakesRun(ClientBoard board, ClientTileSwap swap)
@@ -452,15 +457,6 @@ namespace GalnoVex.Tests
         private static ClientTile TileAt(ClientBoard board, int x, int y)
         {
             return board.Tiles.Single(t => t.coords.x == x && t.coords.y == y);
-        }
-
-        /// <summary>
-        /// After the updates the board is whole again: one tile on each of its 64 cells.
-        /// </summary>
-        private static void AssertWholeBoard(ClientBoard board)
-        {
-            Assert.Equal(64, board.Tiles.Count);
-            Assert.Equal(64, board.Tiles.Select(t => (t.coords.x, t.coords.y)).Where(c => c.x is >= 0 and < 8 && c.y is >= 0 and < 8).Distinct().Count());
         }
     }
 }

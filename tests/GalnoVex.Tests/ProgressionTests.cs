@@ -19,6 +19,14 @@ namespace GalnoVex.Tests
             return new PolyStatCurve { Range = new DoubleRange(start, end), Polynomial = new Polynomial(constant, coefficient, exponent) };
         }
 
+        /// <summary>
+        /// A booted client leaves the bundle's curves in StaticData: each test starts without them.
+        /// </summary>
+        public ProgressionTests()
+        {
+            Dispose();
+        }
+
         public void Dispose()
         {
             StaticData.PlayerLevelCurves.Clear();
