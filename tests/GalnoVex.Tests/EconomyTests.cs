@@ -14,6 +14,8 @@ namespace GalnoVex.Tests
     {
         public EconomyTests()
         {
+            // Starts from empty static data: a boot test before this one leaves the bundle's loaded.
+            Dispose();
             StaticData.CardAbilities.Add(new CardAbility { id = "fire", bmType = BmType.Red, redAttack = 10, hp = 100, Budget = 5 });
             StaticData.CardAbilities.Add(new CardAbility { id = "leaf", bmType = BmType.Green, greenAttack = 20, hp = 50, Budget = 5 });
             StaticData.ExecutiveAbilities.Add(new ExecutiveAbility { id = "boss", hp = 1000 });

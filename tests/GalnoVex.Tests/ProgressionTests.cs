@@ -8,8 +8,8 @@ namespace GalnoVex.Tests
 {
     /// <summary>
     /// Progression curves as StaticData holds them, and the combat formulas over them. The player
-    /// level and ability damage progressions are cached process-wide once read, so only this class
-    /// reads them.
+    /// level progression is cached process-wide once read (the boot reads it from the bundle), so
+    /// the level test builds its own from the curves.
     /// </summary>
     [Collection("StaticState")]
     public class ProgressionTests : IDisposable
@@ -17,6 +17,14 @@ namespace GalnoVex.Tests
         internal static PolyStatCurve Curve(double start, double end, double constant, double coefficient, double exponent)
         {
             return new PolyStatCurve { Range = new DoubleRange(start, end), Polynomial = new Polynomial(constant, coefficient, exponent) };
+        }
+
+        /// <summary>
+        /// Starts from empty static data too: a boot test before this one leaves the bundle's loaded.
+        /// </summary>
+        public ProgressionTests()
+        {
+            Dispose();
         }
 
         public void Dispose()
@@ -32,7 +40,7 @@ namespace GalnoVex.Tests
             // Given out of order; the pieces are used by their ranges.
             StaticData.PlayerLevelCurves.Add(Curve(10, 50, -10100, 2000, 1));
             StaticData.PlayerLevelCurves.Add(Curve(1, 10, -100, 100, 2));
-            var levels = LevelProgression.GetPlayerLevelProgression();
+            var levels = new LevelProgression(StaticData.PlayerLevelCurves);
 
             Assert.Equal(2400, levels.XpForLevel(5), 6);
             Assert.Equal(11900, levels.XpForLevel(11), 6);

@@ -14,6 +14,14 @@ namespace GalnoVex.Tests
     [Collection("StaticState")]
     public class QuestTests : IDisposable
     {
+        /// <summary>
+        /// Starts from empty static data too: a boot test before this one leaves the bundle's loaded.
+        /// </summary>
+        public QuestTests()
+        {
+            Dispose();
+        }
+
         public void Dispose()
         {
             TimeProvider.ResetToDefault();
