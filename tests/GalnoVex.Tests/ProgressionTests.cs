@@ -8,8 +8,8 @@ namespace GalnoVex.Tests
 {
     /// <summary>
     /// Progression curves as StaticData holds them, and the combat formulas over them. The player
-    /// level and ability damage progressions are cached process-wide once read, so only this class
-    /// reads them.
+    /// level progression is cached process-wide once read (the boot reads it from the bundle), so
+    /// the level test builds its own from the curves.
     /// </summary>
     [Collection("StaticState")]
     public class ProgressionTests : IDisposable
@@ -20,7 +20,7 @@ namespace GalnoVex.Tests
         }
 
         /// <summary>
-        /// A booted client leaves the bundle's curves in StaticData: each test starts without them.
+        /// Starts from empty static data too: a boot test before this one leaves the bundle's loaded.
         /// </summary>
         public ProgressionTests()
         {
@@ -40,7 +40,7 @@ namespace GalnoVex.Tests
             // Given out of order; the pieces are used by their ranges.
             StaticData.PlayerLevelCurves.Add(Curve(10, 50, -10100, 2000, 1));
             StaticData.PlayerLevelCurves.Add(Curve(1, 10, -100, 100, 2));
-            var levels = LevelProgression.GetPlayerLevelProgression();
+            var levels = new LevelProgression(StaticData.PlayerLevelCurves);
 
             Assert.Equal(2400, levels.XpForLevel(5), 6);
             Assert.Equal(11900, levels.XpForLevel(11), 6);
