@@ -114,7 +114,7 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
-        public void BeatingTheLastMonsterEndsTheGameWithTheLoot()
+        public void BeatingTheLastMonsterEndsTheGameWithTheLootOnTheVictoryScreen()
         {
             using var harness = ClientHarness.Boot();
             var context = harness.Context;
@@ -145,6 +145,28 @@ namespace GalnoVex.Tests
             Assert.Equal(100, gold.Item.Quantity);
             Assert.Equal(experience + 100, end.TotalPlayerExperience);
             Assert.False(context.GameManager.IsGamePlaying);
+
+            // As the battle's GameController ends it: the screen's data, then the Victory scene.
+            VictoryScreenController.SetScreenData(end, context.ClientGame.GetPlayerTeam().Players, context.ClientGame.GameType, context.ClientGame.Name);
+            SceneLoader.Instance.LoadScene(SceneName.Victory);
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Victory.ToString()));
+            GameObject chat = Inactive("Chat");
+            chat.AddComponent<Canvas>();
+            var screen = Wire(Inactive("VictoryScreen").AddComponent<VictoryScreenController>());
+            Set(screen, "numberIncrementSpeed", 2f);
+            LootDisplayElement loot = (LootDisplayElement)typeof(VictoryScreenController).GetField("LootDisplayElementPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            loot.gameObject.SetActive(false);
+            var chatController = chat.AddComponent<ChatController>();
+            chatController.CloseChatButton = Child<Button>(chatController, "Close");
+            chat.SetActive(true);
+            screen.gameObject.SetActive(true);
+
+            Text goldText = screen.GetComponentsInChildren<Text>(true).Single(t => t.name == "goldText");
+            Assert.True(harness.RunUntil(() => goldText.text == "100"));
+            Assert.True(screen.GetComponentsInChildren<RectTransform>(true).Single(t => t.name == "VictoryTitlePanel").gameObject.activeSelf);
+            Assert.False(screen.GetComponentsInChildren<RectTransform>(true).Single(t => t.name == "DefeatTitlePanel").gameObject.activeSelf);
+            LootDisplayElement shown = screen.GetComponentsInChildren<LootDisplayElement>().Single();
+            Assert.Equal("+100", shown.GetComponentsInChildren<Text>(true).Single(t => t.name == "AmountText").text);
             Assert.Empty(harness.Log);
         }
 
@@ -433,6 +455,40 @@ namespace GalnoVex.Tests
             {
                 component.gameObject.SetActive(true);
             }
+        }
+
+        /// <summary>
+        /// Gives the serialized parts of a scene object (objects, components, and lists of them)
+        /// that are not set yet a child each, named as the field, its own parts given likewise.
+        /// </summary>
+        private static T Wire<T>(T component, int depth = 0) where T : Component
+        {
+            foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && depth < 3 && (f.GetValue(component) ?? new object[0]) is System.Collections.ICollection { Count: 0 }))
+            {
+                Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.IsGenericType ? field.FieldType.GetGenericArguments()[0] : field.FieldType;
+                if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
+                {
+                    continue;
+                }
+
+                var child = new GameObject(field.Name);
+                child.transform.SetParent(component.transform, false);
+                Func<string, Component> call = name => (Component)typeof(GameObject).GetMethods().Single(m => m.Name == name && m.IsGenericMethod && m.GetParameters().Length == 0)
+                    .MakeGenericMethod(type).Invoke(child, null);
+                Component part = type == typeof(GameObject) ? null : call("GetComponent") ?? Wire(call("AddComponent"), depth + 1);
+                object value = type == typeof(GameObject) ? child : part;
+                if (field.FieldType.IsArray || field.FieldType.IsGenericType)
+                {
+                    var list = (System.Collections.IList)Activator.CreateInstance(field.FieldType.IsArray ? typeof(List<>).MakeGenericType(type) : field.FieldType);
+                    list.Add(value);
+                    value = field.FieldType.IsArray ? list.GetType().GetMethod("ToArray").Invoke(list, null) : list;
+                }
+
+                field.SetValue(component, value);
+            }
+
+            return component;
         }
 
         private static GameObject Inactive(string name)
