@@ -329,6 +329,53 @@ namespace GalnoVex.Tests
             Assert.Equal(0, queue.BoardId);
         }
 
+        [Fact]
+        public void AFlipConvertsTheTilesThatChangeAtItsMidpointAndCallsBackOnceAtItsEnd()
+        {
+            Engine.Reset();
+            new GameObject("DynamicUI").AddComponent<DynamicUI>();
+            TileController prefab = Wire(Engine.CreatePrefab("Tile").AddComponent<TileController>());
+            var tiles = new[] { BmType.Red, BmType.Blue }.Select((colour, i) =>
+            {
+                TileController tile = Object.Instantiate(prefab);
+                tile.UpdateTileFromBoardCreate(new ClientTile { Id = i, bmType = colour, tileType = TileType.Basic }, true);
+                return tile;
+            }).ToList();
+            var flip = new GameObject("Flip").AddComponent<FlipTileConverter>();
+            flip.DestinationColor = BmType.Red;
+            flip.DestinationTileType = TileType.Basic;
+            tiles.ForEach(flip.AddTileToConvert);
+            int calls = 0;
+
+            flip.BeginConversion(() => calls++);
+            Engine.RunFrame(0.4f);
+            Assert.True(flip.IsConverting);
+            Assert.Equal(BmType.Blue, tiles[1].Tile.bmType);
+            Assert.NotEqual(Quaternion.identity, tiles[1].transform.rotation);
+            Assert.Equal(Quaternion.identity, tiles[0].transform.rotation);
+            Engine.RunFrame(0.2f);
+            Assert.Equal(BmType.Red, tiles[1].Tile.bmType);
+            Assert.Equal(0, calls);
+            Engine.RunFrame(0.5f);
+            Engine.RunFrame(0.5f);
+            Assert.Equal(1, calls);
+            Assert.False(flip.IsConverting);
+            Assert.Equal(Quaternion.identity, tiles[1].transform.rotation);
+
+            // Nothing left that changes: called back at once. A basic converter converts at once.
+            flip.Reset();
+            flip.AddTileToConvert(tiles[0]);
+            flip.BeginConversion(() => calls++);
+            Assert.Equal(2, calls);
+            var basic = new GameObject("Basic").AddComponent<BasicTileConverter>();
+            basic.DestinationColor = BmType.Green;
+            basic.DestinationTileType = TileType.Card;
+            tiles.ForEach(basic.AddTileToConvert);
+            basic.BeginConversion(() => calls++);
+            Assert.Equal(3, calls);
+            Assert.All(tiles, tile => Assert.Equal((BmType.Green, TileType.Card), (tile.Tile.bmType, tile.Tile.tileType)));
+        }
+
         /// <summary>
         /// A board step that ends when the test says so.
         /// </summary>
