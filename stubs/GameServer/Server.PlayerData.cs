@@ -39,6 +39,9 @@ namespace GameServer
                     response.PlayerData.GameInstalls = data.PlayerMessages.Select(m => m.From).Distinct()
                         .Where(State.PlayersByShortId.ContainsKey).Select(shortId => State.PlayersByShortId[shortId].Install).ToList();
                     break;
+                case PlayerDataRequestType.GetFriends:
+                    response.PlayerData.Friends = data.Friends;
+                    break;
                 case PlayerDataRequestType.GetPlayerQuests:
                     response.PlayerData.PlayerQuests = data.PlayerQuests;
                     break;
