@@ -26,7 +26,7 @@ namespace GalnoVex
 			chatMessageDisplay.MessageText.text = CensorService.Instance.CensorText(message);
 			chatMessageDisplay.AvatarImage.sprite = DynamicUI.Instance.GetCharacterSpriteByPortraitId(fromPortraitId, ImageVariant.Half);
 
-			DateTimeOffset sentAtDateTime = DateTimeUtil.FromUnixTimeMilliseconds(sentAt);
+			DateTimeOffset sentAtDateTime = DateTimeUtil.FromUnixTimeMilliseconds(sentAt * 1000);
 			// 12-hour clock: hour 0 shows 12 AM, hour 12 shows 12 PM, and hour 15 shows 03 PM.
 			chatMessageDisplay.TimeText.text = string.Format("{0:00}:{1:00} {2}", 
 				sentAtDateTime.Hour % 12 == 0 ? 12 : sentAtDateTime.Hour % 12, 
@@ -46,7 +46,7 @@ namespace GalnoVex
 			chatMessageDisplay.gameObject.SetActive(true);
 			chatMessageDisplay.MessageText.text = CensorService.Instance.CensorText(message);
 
-			DateTimeOffset sentAtDateTime = DateTimeUtil.FromUnixTimeMilliseconds(sentAt);
+			DateTimeOffset sentAtDateTime = DateTimeUtil.FromUnixTimeMilliseconds(sentAt * 1000);
 			chatMessageDisplay.TimeText.text = string.Format("{0:00}:{1:00} {2}",
 				sentAtDateTime.Hour % 12 == 0 ? 12 : sentAtDateTime.Hour % 12,
 				sentAtDateTime.Minute,

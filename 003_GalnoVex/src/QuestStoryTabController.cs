@@ -187,7 +187,7 @@ namespace GalnoVex {
         }
 
         void OnBattleItemSelected(QuestsBattleItem item, Quest quest) {
-            if (quest.Category == QuestCategory.Encounter) {
+            if (quest.Category == QuestCategory.Battle) {
                 ClientContext.Default().GameManager.SetSelectedGameType(GameType.Path);
                 ClientContext.Default().GameManager.SetSelectedGameName(quest.Name);
                 BattlePreparationScreen.CurrentQuest = quest;

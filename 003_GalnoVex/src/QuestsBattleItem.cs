@@ -47,7 +47,7 @@ namespace GalnoVex {
                     // the lookup result is used without a null check.
                     StoryController encounter = storyPrefabs.FirstOrDefault(p => p.name == quest.Name);
                     name = encounter.EncounterName;
-                } else if(quest.Category == QuestCategory.Encounter) {
+                } else if(quest.Category == QuestCategory.Battle) {
                     name = quest.DisplayName;
                 }
             }
@@ -55,7 +55,7 @@ namespace GalnoVex {
             NameText.text = name;
             CanvasGroup.alpha = isAvailable ? 1f : 0.5f;
             switch (Quest.Category) {
-                case QuestCategory.Encounter:
+                case QuestCategory.Battle:
                     IconImage.sprite = BattleSprite;
                     break;
                 case QuestCategory.Story:

@@ -172,7 +172,7 @@ namespace GalnoVex
 
         private void LoadStoryOrBattleScene(Quest quest)
         {
-            if (quest.Category == QuestCategory.PveBattle)
+            if (quest.Category == QuestCategory.Battle)
             {
                 ClientContext.Default().GameManager.SetSelectedGameName(quest.EncounterName);
                 GameController.LoadPveGame();
