@@ -1,0 +1,367 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using MeldaRa;
+using MeldaRa.GameMessages;
+using MeldaRa.Quests;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace GalnoVex.Tests
+{
+    /// <summary>
+    /// The screens reached from Home (tasks, story quests, friends, chat, settings) and the
+    /// managers they use, on a booted client against the stand-in server.
+    /// </summary>
+    public class HomeTests
+    {
+        [Fact]
+        public void TheDailyTaskTabCollectsACompletedTasksRewardOnceAndDropsItsRow()
+        {
+            using var harness = ClientHarness.Boot();
+            // As three story battles played today would leave it on the server.
+            Player(harness).Data.PlayerQuests.FindById("DailyPlayStoryBattles3").Complete();
+            int gold = harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gold);
+
+            var tab = Screen<TasksDailyTabController>("TasksDaily");
+            Transform list = Child<RectTransform>(tab, "List");
+            tab.TaskItemPrefab = Template<TaskItem>(list, "TaskItem", "NameText", "DescriptionText", "ProgressText");
+            Set(tab.TaskItemPrefab, "CollectButton", Child<Button>(tab.TaskItemPrefab, "Collect"));
+            tab.LoadingPanel = Child<RectTransform>(tab, "Loading").gameObject;
+            tab.NoTasksPanel = Child<RectTransform>(tab, "NoTasks").gameObject;
+            tab.CollectingRewardPanel = Child<RectTransform>(tab, "Collecting").gameObject;
+            Set(tab, "DailyTimeLeftText", Child<Text>(tab, "TimeLeft"));
+            tab.gameObject.SetActive(true);
+
+            tab.Activate();
+            Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 1));
+            TaskItem row = Rows<TaskItem>(list)[0];
+            Assert.Equal("Play 3 story battles", Text(row, "NameText"));
+            Assert.True(row.GetComponentInChildren<Button>().interactable);
+            Assert.EndsWith(" left", tab.GetComponentsInChildren<Text>().First(t => t.name == "TimeLeft").text);
+
+            row.GetComponentInChildren<Button>().onClick.Invoke();
+            Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 0 && harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gold) == gold + 10000));
+            Assert.False(tab.CollectingRewardPanel.activeSelf);
+
+            QuestResponse again = null;
+            harness.Context.QuestManager.onRewardCollected += response => again = response;
+            harness.Context.QuestManager.CollectTaskReward("DailyPlayStoryBattles3");
+            Assert.True(harness.RunUntil(() => again != null));
+            Assert.False(again.Success);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheStoryTabOrdersChaptersZonesAndBattlesAndOpensTheBattleOnceTheStoryIsConfirmed()
+        {
+            using var harness = ClientHarness.Boot();
+            var storyPrefabs = Screen<StoryPrefabs>("StoryPrefabs");
+            var story = Engine.CreatePrefab("B1-C1-Z1-1").AddComponent<StoryController>();
+            story.EncounterName = "The Interview";
+            storyPrefabs.Prefabs = new List<StoryController> { story };
+            storyPrefabs.gameObject.SetActive(true);
+
+            var tab = Screen<QuestStoryTabController>("QuestStory");
+            Set(tab, "ZonesLoadingGo", Child<RectTransform>(tab, "Loading").gameObject);
+            Set(tab, "ChapterText", Child<Text>(tab, "Chapter"));
+            Set(tab, "NextChapterButton", Child<Button>(tab, "Next"));
+            Set(tab, "PreviousChapterButton", Child<Button>(tab, "Previous"));
+            Transform zones = Child<RectTransform>(tab, "Zones");
+            var zone = Template<QuestsZoneItem>(zones, "Zone", "NameText", "DescriptionText");
+            Set(zone, "CanvasGroup", zone.gameObject.AddComponent<CanvasGroup>());
+            Set(zone, "Button", Child<Button>(zone, "Button"));
+            Set(zone, "FancyImage", Child<Image>(zone, "Fancy"));
+            Set(zone, "NewImage", Child<Image>(zone, "New"));
+            Set(zone, "ZoneSprites", new[] { new Sprite() });
+            Set(tab, "ZoneItemPrefab", zone);
+            var panel = Child<QuestsBattlePanel>(tab, "BattlePanel");
+            panel.gameObject.SetActive(false);
+            Set(panel, "TitleText", Child<Text>(panel, "Title"));
+            Set(panel, "CloseButton", Child<Button>(panel, "Close"));
+            var battle = Template<QuestsBattleItem>(Child<RectTransform>(panel, "Battles"), "Battle", "NameText");
+            Set(battle, "CanvasGroup", battle.gameObject.AddComponent<CanvasGroup>());
+            Set(battle, "Button", Child<Button>(battle, "Button"));
+            Set(battle, "NewImage", Child<Image>(battle, "New"));
+            Set(battle, "IconImage", Child<Image>(battle, "Icon"));
+            Set(battle, "BookSprite", new Sprite { name = "Book" });
+            Set(battle, "BattleSprite", new Sprite { name = "Battle" });
+            Set(panel, "ItemPrefab", battle);
+            Set(tab, "BattlePanel", panel);
+            tab.gameObject.SetActive(true);
+
+            tab.Activate();
+            Assert.True(harness.RunUntil(() => Rows<QuestsZoneItem>(zones).Length == 10));
+            // The last open chapter is shown: one without content counts as complete and opens the
+            // next, so with content only in chapter 1 that is chapter 10; Previous pages back.
+            Assert.Equal("CHAPTER 10", Text(tab, "Chapter"));
+            Assert.False(Child(tab, "Next").activeSelf);
+            void FirstChapter()
+            {
+                for (int i = 0; i < 9; i++)
+                {
+                    Child(tab, "Previous").GetComponent<Button>().onClick.Invoke();
+                }
+            }
+
+            FirstChapter();
+            Assert.Equal("CHAPTER 1", Text(tab, "Chapter"));
+            Assert.True(Child(tab, "Next").activeSelf);
+            Assert.False(Child(tab, "Previous").activeSelf);
+            Assert.True(harness.RunUntil(() => Rows<QuestsZoneItem>(zones).Length == 10));
+            QuestsZoneItem[] shown = Rows<QuestsZoneItem>(zones);
+            Assert.Equal(new[] { "ZONE 1-1", "???" }, shown.Take(2).Select(z => Text(z, "DescriptionText")));
+            Assert.Equal(new[] { true, false }, shown.Take(2).Select(z => z.Available));
+
+            shown[0].GetComponentInChildren<Button>().onClick.Invoke();
+            Assert.Equal("CHAPTER 1 - Zone One", Text(panel, "Title"));
+            Assert.Equal(new[] { "The Interview:Book:True", "???:Battle:False" }, Battles(panel));
+
+            // As the story's last part does (StoryController.OnComplete).
+            harness.Context.QuestManager.CompleteClientConfirmObjective("B1-C1-Z1-1");
+            Assert.True(harness.RunUntil(() => Text(tab, "Chapter") == "CHAPTER 10"));
+            FirstChapter();
+            Assert.True(harness.RunUntil(() => Rows<QuestsZoneItem>(zones).Length == 10));
+            Rows<QuestsZoneItem>(zones)[0].GetComponentInChildren<Button>().onClick.Invoke();
+            Assert.True(harness.RunUntil(() => Battles(panel).Length == 2));
+            Assert.Equal(new[] { "The Interview:Book:True", "First Day:Battle:True" }, Battles(panel));
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void AFriendRequestSentToAnotherPlayerMakesThemFriendsOnceAccepted()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer other = harness.AddRawPlayer();
+            PlayerMessageManager messages = harness.Context.PlayerMessageManager;
+            var responses = new List<PlayerMessageResponse>();
+            var received = new List<PlayerMessage>();
+            messages.OnPlayerMessageResponse += responses.Add;
+            messages.OnPlayerMessage += received.Add;
+
+            messages.SendFriendRequest(other.Install.ShortId, "hello");
+            Assert.True(harness.RunUntil(() => responses.Count == 1));
+            Assert.Equal(PlayerMessageResult.Success, responses[0].PlayerMessageResult);
+            PlayerMessage request = other.Receive(BmMessageType.PlayerMessage).PlayerMessage;
+            Assert.Equal((PlayerMessageType.FriendRequest, GameInstalls.Current.ShortId, "hello"), (request.PlayerMessageType, request.From, request.Message));
+
+            other.Send(new PlayerMessage { PlayerMessageType = PlayerMessageType.AcceptFriendRequest, PlayerMessageId = request.PlayerMessageId });
+            Assert.Equal(PlayerMessageResult.Success, other.Receive(BmMessageType.PlayerMessageResponse).PlayerMessageResponse.PlayerMessageResult);
+            Assert.True(harness.RunUntil(() => received.Any(m => m.PlayerMessageType == PlayerMessageType.AcceptFriendRequest)));
+            List<GameInstall> friends = null;
+            ServerWrapper.Instance.PlayerDataManagerWrapper.GetFriends(f => friends = f.ToList());
+            Assert.True(harness.RunUntil(() => friends != null));
+            Assert.Equal(other.Install.ShortId, Assert.Single(friends).ShortId);
+
+            messages.SendFriendRequest(other.Install.ShortId, "again");
+            Assert.True(harness.RunUntil(() => responses.Count == 2));
+            Assert.Equal(PlayerMessageResult.Error, responses[1].PlayerMessageResult);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void AnInviteFromAnotherPlayerIsNotifiedListedAndAcceptedByItsId()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer other = harness.AddRawPlayer();
+            int updates = 0;
+            LocalNotificationController.Instance.onNotificationListUpdated += () => updates++;
+
+            other.Send(new PlayerMessage(other.Install.ShortId, GameInstalls.Current.ShortId, PlayerMessageType.FriendRequest));
+            Assert.True(harness.RunUntil(() => updates == 1));
+            Assert.Single(LocalNotificationController.Instance.GetFriendRequestNotifications());
+            List<PlayerMessage> invites = null;
+            List<GameInstall> senders = null;
+            ServerWrapper.Instance.PlayerDataManagerWrapper.GetFriendInvites((m, installs) => (invites, senders) = (m.ToList(), installs.ToList()));
+            Assert.True(harness.RunUntil(() => invites != null));
+            Assert.Equal(other.Install.ShortId, Assert.Single(invites).From);
+            Assert.Contains(senders, i => i.ShortId == other.Install.ShortId);
+
+            // The invite row accepts by the message's Id (FriendsInviteGameInstallDisplay).
+            PlayerMessageResponse response = null;
+            harness.Context.PlayerMessageManager.OnPlayerMessageResponse += r => response = r;
+            harness.Context.PlayerMessageManager.AcceptFrendRequest(invites[0].Id);
+            Assert.True(harness.RunUntil(() => response != null));
+            Assert.Equal(PlayerMessageResult.Success, response.PlayerMessageResult);
+            Assert.Equal(GameInstalls.Current.ShortId, other.Receive(BmMessageType.PlayerMessage).PlayerMessage.FriendId);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void AChatMessageComesBackFromItsChannelToEveryoneOnItAndStaysInItsHistory()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer other = harness.AddRawPlayer();
+            PlayerMessageManager messages = harness.Context.PlayerMessageManager;
+            PlayerMessage echoed = null;
+            messages.OnPlayerMessage += m => echoed = m;
+
+            messages.SendChatMessage("lobby", "hello all");
+            Assert.True(harness.RunUntil(() => echoed != null));
+            Assert.Equal((PlayerMessageType.Chat, "lobby", GameInstalls.Current.Nickname), (echoed.PlayerMessageType, echoed.To, echoed.ChatFrom));
+            Assert.Equal("hello all", other.Receive(BmMessageType.PlayerMessage).PlayerMessage.Message);
+
+            messages.ChatHistoryRequest("lobby", 50);
+            Assert.True(harness.RunUntil(() => messages.GetChatHistory("lobby").Count == 1));
+            Assert.Equal("hello all", messages.GetChatHistory("lobby")[0].PlayerMessage.Message);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void APortraitChangeReachesThePlayerDataAndTheCurrentInstall()
+        {
+            using var harness = ClientHarness.Boot();
+            bool? changed = null;
+            harness.Context.PlayerDataManager.OnSetPortrait += success => changed = success;
+
+            harness.Context.PlayerDataManager.SendChangePortraitIdRequest("Auditor");
+            Assert.True(harness.RunUntil(() => changed != null));
+            Assert.True(changed);
+            Assert.Equal("Auditor", harness.Context.PlayerDataManager.PlayerData.PortraitId);
+            Assert.Equal("Auditor", GameInstalls.Current.PortraitId);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TaskListsKeepTheirCategoryLeaveOutTestsAndCollectedTasksAndEventsOutsideTheirWindow()
+        {
+            using var harness = ClientHarness.Boot();
+            Quest Task(string id, bool daily = false) => new Quest { Id = id, Name = id, Category = QuestCategory.Task, IsDaily = daily };
+            var locked = Task("locked");
+            locked.OtherQuestQualifications.Add(new OtherQuestQualification { RequiredQuestId = "open" });
+            var collected = Task("collected");
+            collected.Complete();
+            collected.RewardsCollected = true;
+            var done = Task("done");
+            done.Complete();
+            Player(harness).Data.PlayerQuests.Quests = new List<Quest>
+            {
+                Task("daily", true), new Quest { Id = "dailyTest", Category = QuestCategory.Task, IsDaily = true, IsTest = true },
+                Task("open"), locked, collected, done, new Quest { Id = "now", Category = QuestCategory.Event }, new Quest { Id = "past", Category = QuestCategory.Event }
+            };
+            EventGroup Group(string questId, int startDays, int endDays) => new EventGroup
+            {
+                Id = questId, StartTime = DateTimeOffset.UtcNow.AddDays(startDays).ToString("o"), EndTime = DateTimeOffset.UtcNow.AddDays(endDays).ToString("o"),
+                EventGroupEventDatas = { new EventGroupEventData { QuestId = questId } }
+            };
+            StaticData.EventGroups = new List<EventGroup> { Group("now", -1, 1), Group("past", -3, -1) };
+            try
+            {
+                bool loaded = false;
+                harness.Context.PlayerDataManager.OnPlayerQuestData += () => loaded = true;
+                harness.Context.PlayerDataManager.GetPlayerQuests();
+                Assert.True(harness.RunUntil(() => loaded));
+
+                PlayerDataManager data = harness.Context.PlayerDataManager;
+                Assert.Equal(new[] { "daily" }, data.GetDailyTaskQuests().Select(q => q.Id));
+                Assert.Equal(new[] { "open", "done" }, data.GetNonDailyTaskQuests().Select(q => q.Id));
+                Assert.Equal(new[] { "now" }, data.GetActiveEventQuests().Select(q => q.Id));
+            }
+            finally
+            {
+                StaticData.EventGroups = new List<EventGroup>();
+            }
+        }
+
+        [Fact]
+        public void AQuestRewardInTheMailboxExpiresWithItsQuestButShowsNoCountdown()
+        {
+            using var harness = ClientHarness.Build();
+            DateTimeOffset end = DateTimeOffset.UtcNow.AddDays(2).AddHours(5.5);
+            var quest = Quest.CreateScheduled("q", "DailyPlayStoryBattles3", DateTimeOffset.UtcNow.ToString("o"), end.ToString("o"));
+            quest.Description = "Three battles";
+            var daily = Quest.CreateOther("d", "Unlisted");
+
+            var reward = new UnclaimedItem(quest);
+            var nothing = new UnclaimedItem(daily);
+            Assert.Equal((ItemType.Gold, 10000, end), (reward.ItemType, reward.Quantity, reward.ExpiryTime));
+            Assert.Equal((ItemType.None, 0), (nothing.ItemType, nothing.Quantity));
+            Assert.Equal(DateTimeOffset.UtcNow.Date.AddDays(1).AddSeconds(-1), nothing.ExpiryTime);
+
+            var item = Screen<MailboxItem>("MailboxItem");
+            foreach (string text in new[] { "TitleText", "BodyText", "TimeRemainingText" })
+            {
+                Set(item, text, Child<Text>(item, text));
+            }
+
+            Set(item, "IconImage", Child<Image>(item, "Icon"));
+            Set(item, "CollectButton", Child<Button>(item, "Collect"));
+            item.gameObject.SetActive(true);
+            item.Setup(reward);
+            Assert.Equal(("Three battles", "Gold x 10000"), (Text(item, "TitleText"), Text(item, "BodyText")));
+            Assert.Equal("Expires in 2d 5h", Text(item, "TimeRemainingText"));
+            Assert.False(Child(item, "TimeRemainingText").activeSelf);
+        }
+
+        [Fact]
+        public void ChatTextIsCensoredWordByWordInAnyCase()
+        {
+            Assert.Equal("**** it, crappy Scunthorpe is ****", CensorService.Instance.CensorText("Damn it, crappy Scunthorpe is CRAP"));
+        }
+
+        private static GameServer.Player Player(ClientHarness harness) => harness.Server.State.Players[GameInstalls.Current.Id];
+
+        /// <summary>
+        /// A screen's object, inactive until its serialized fields are set.
+        /// </summary>
+        private static T Screen<T>(string name) where T : Component
+        {
+            var gameObject = new GameObject(name);
+            gameObject.SetActive(false);
+            return gameObject.AddComponent<T>();
+        }
+
+        private static T Child<T>(Component parent, string name) where T : Component
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child.AddComponent<T>();
+        }
+
+        private static GameObject Child(Component parent, string name) =>
+            parent.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
+
+        /// <summary>
+        /// An inactive row template in a list, as the screens clone them, with its Text fields.
+        /// </summary>
+        private static T Template<T>(Transform list, string name, params string[] texts) where T : Component
+        {
+            var template = Child<T>(list, name);
+            template.gameObject.SetActive(false);
+            foreach (string text in texts)
+            {
+                Set(template, text, Child<Text>(template, text));
+            }
+
+            return template;
+        }
+
+        private static T[] Rows<T>(Transform list) where T : Component => list.GetComponentsInChildren<T>();
+
+        private static string Text(Component parent, string name) => Child(parent, name).GetComponent<Text>().text;
+
+        /// <summary>
+        /// The battle panel's rows as "name:icon:interactable".
+        /// </summary>
+        private static string[] Battles(QuestsBattlePanel panel) => Rows<QuestsBattleItem>(panel.transform)
+            .Select(b => $"{Text(b, "NameText")}:{Child(b, "Icon").GetComponent<Image>().sprite.name}:{b.GetComponentInChildren<Button>().interactable}").ToArray();
+
+        /// <summary>
+        /// Sets a serialized field as the editor would (private ones and those of base classes too).
+        /// </summary>
+        private static void Set(object target, string field, object value)
+        {
+            for (Type type = target.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (info != null)
+                {
+                    info.SetValue(target, value);
+                    return;
+                }
+            }
+        }
+    }
+}
