@@ -166,12 +166,8 @@ namespace GalnoVex.Tests
         {
             using var harness = ClientHarness.Boot();
             RawPlayer other = harness.AddRawPlayer();
-            int updates = 0;
-            LocalNotificationController.Instance.onNotificationListUpdated += () => updates++;
-
             other.Send(new PlayerMessage(other.Install.ShortId, GameInstalls.Current.ShortId, PlayerMessageType.FriendRequest));
-            Assert.True(harness.RunUntil(() => updates == 1));
-            Assert.Single(LocalNotificationController.Instance.GetFriendRequestNotifications());
+            Assert.True(harness.RunUntil(() => LocalNotificationController.Instance.GetFriendRequestNotifications().Count == 1));
             List<PlayerMessage> invites = null;
             List<GameInstall> senders = null;
             ServerWrapper.Instance.PlayerDataManagerWrapper.GetFriendInvites((m, installs) => (invites, senders) = (m.ToList(), installs.ToList()));
@@ -221,6 +217,58 @@ namespace GalnoVex.Tests
             Assert.True(changed);
             Assert.Equal("Auditor", harness.Context.PlayerDataManager.PlayerData.PortraitId);
             Assert.Equal("Auditor", GameInstalls.Current.PortraitId);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheSettingsScreenRenamesThePlayerAsTypedAndRefusesATakenName()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer other = harness.AddRawPlayer();
+            SettingsController.SettingsMode = SettingsMode.Menu;
+            var settings = Screen<SettingsController>("Settings");
+            foreach (string button in new[] { "CloseButton", "ChangeNameButton", "LogoutButton", "ExitBattle" })
+            {
+                Set(settings, button, Child<Button>(settings, button));
+            }
+
+            Set(settings, "NicknameText", Child<Text>(settings, "NicknameText"));
+            Set(settings, "ShortIdText", Child<Text>(settings, "ShortIdText"));
+            foreach (string toggle in new[] { "MusicSwitchToggle", "SfxSwitchToggle" })
+            {
+                var switchToggle = Child<SwitchToggleController>(settings, toggle);
+                Set(switchToggle, "OnButton", Child<Button>(switchToggle, "On"));
+                Set(switchToggle, "OffButton", Child<Button>(switchToggle, "Off"));
+                Set(settings, toggle, switchToggle);
+            }
+
+            var panel = Child<NameChangePanelController>(settings, "NameChange");
+            panel.gameObject.SetActive(false);
+            panel.InputField = Child<InputField>(panel, "Input");
+            Set(panel, "OKButton", Child<Button>(panel, "OK"));
+            Set(settings, "NameChangePanelController", panel);
+            settings.gameObject.SetActive(true);
+
+            void Rename(string typed)
+            {
+                Child(settings, "ChangeNameButton").GetComponent<Button>().onClick.Invoke();
+                panel.InputField.text = string.Empty;
+                foreach (char key in typed)
+                {
+                    panel.InputField.text += key;
+                }
+
+                Child(panel, "OK").GetComponent<Button>().onClick.Invoke();
+            }
+
+            Rename("new boss!");
+            Assert.True(harness.RunUntil(() => Text(settings, "NicknameText") == "NEW BOSS"));
+            Assert.Equal("NEW BOSS", GameInstalls.Current.Nickname);
+            Assert.False(panel.gameObject.activeSelf);
+
+            Rename(other.Install.Nickname);
+            Assert.True(harness.RunUntil(() => PopupManager.Instance.GetComponentsInChildren<Text>().Any(t => t.text == "Sorry, that name is already taken!")));
+            Assert.Equal("NEW BOSS", GameInstalls.Current.Nickname);
             Assert.Empty(harness.Log);
         }
 
