@@ -55,6 +55,31 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
+        public void TheHomeNewsBannerShowsTheServedNewsOfThisVersion()
+        {
+            using var harness = ClientHarness.Boot();
+            Assert.True(harness.RunUntil(() => NewsDataManager.Instance.SortedNewsItems().Count == 1));
+            var news = Screen<HomeNewsController>("HomeNews");
+            Set(news, "leftArrowButton", Child<Button>(news, "Left"));
+            Set(news, "rightArrowButton", Child<Button>(news, "Right"));
+            Set(news, "newsBlipsTransform", Child<RectTransform>(news, "Blips").transform);
+            var blip = Template<HomeNewsBlipController>(news.transform, "Blip");
+            Set(blip, "button", Child<Image>(blip, "Button").gameObject.AddComponent<Button>());
+            Set(blip, "onSprite", new Sprite { name = "On" });
+            Set(news, "newsBlipItemPrefab", blip);
+            var banner = Child<NewsOverviewItemDisplayController>(news, "Banner");
+            Set(banner, "Button", Child<Button>(banner, "Button"));
+            Set(banner, "BannerImage", Child<Image>(banner, "BannerImage"));
+            Set(banner, "HeaderText", Child<Text>(banner, "HeaderText"));
+            Set(news, "NewsItemDisplayController", banner);
+            news.gameObject.SetActive(true);
+
+            Assert.True(harness.RunUntil(() => Text(banner, "HeaderText") == "Welcome to the office"));
+            Assert.Equal("On", Assert.Single(Rows<HomeNewsBlipController>(Child(news, "Blips").transform)).GetComponentInChildren<Image>().sprite.name);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
         public void TheStoryTabOrdersChaptersZonesAndBattlesAndOpensTheBattleOnceTheStoryIsConfirmed()
         {
             using var harness = ClientHarness.Boot();
