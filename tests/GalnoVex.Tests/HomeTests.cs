@@ -369,9 +369,36 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
-        public void ChatTextIsCensoredWordByWordInAnyCase()
+        public void AChatBubbleShowsAnotherPlayersTextCensoredWordByWordAndItsTimeOfDay()
         {
-            Assert.Equal("**** it, crappy Scunthorpe is ****", CensorService.Instance.CensorText("Damn it, crappy Scunthorpe is CRAP"));
+            using var harness = ClientHarness.Boot();
+            var chat = Screen<ChatController>("Chat");
+            chat.gameObject.AddComponent<Canvas>();
+            chat.CloseChatButton = Child<Button>(chat, "Close");
+            chat.gameObject.SetActive(true);
+            var item = Screen<ChatDisplayItem>("ChatItem");
+            foreach (string container in new[] { "MeChatMessageContainer", "OtherChatMessageContainer", "AlertChatMessageContainer" })
+            {
+                var display = Child<ChatMessageDisplay>(item, container);
+                display.gameObject.SetActive(false);
+                (display.NicknameText, display.MessageText, display.TimeText) = (Child<Text>(display, "Nickname"), Child<Text>(display, "Message"), Child<Text>(display, "Time"));
+                display.AvatarImage = Child<Image>(display, "Avatar");
+                display.BubbleRectExpand = Child<RectTransform>(display, "Bubble").gameObject.AddComponent<RectExpandWithText>();
+                Set(display.BubbleRectExpand, "TargetText", display.MessageText);
+                Set(item, container, display);
+            }
+
+            Set(item, "RectExpand", Child<RectTransform>(item, "Rect").gameObject.AddComponent<RectExpandWithText>());
+            item.gameObject.SetActive(true);
+
+            // 15:04 UTC, in seconds since the epoch as PlayerMessage stamps it.
+            item.Setup("OTHER", "boss", "Damn it, crappy Scunthorpe is CRAP", 1715007840, "Auditor");
+            var other = Child(item, "OtherChatMessageContainer").GetComponent<ChatMessageDisplay>();
+            Assert.True(other.gameObject.activeSelf);
+            Assert.False(Child(item, "MeChatMessageContainer").activeSelf);
+            Assert.Equal(("BOSS", "**** it, crappy Scunthorpe is ****", "03:04 PM"), (other.NicknameText.text, other.MessageText.text, other.TimeText.text));
+            harness.RunUntil(() => false, 0.1f);
+            Assert.Empty(harness.Log);
         }
 
         private static GameServer.Player Player(ClientHarness harness) => harness.Server.State.Players[GameInstalls.Current.Id];
