@@ -100,8 +100,8 @@ namespace GalnoVex
         }
 
         /// <summary>
-        /// The guild-info handler is installed only after messages arrive, so the screen redraws
-        /// only after both replies, in that order. Each call replaces both handlers rather than
+        /// The guild's info is asked for, and its handler installed, only after messages arrive,
+        /// so the screen redraws only after both replies, in that order. Each call replaces both handlers rather than
         /// adding to them.
         /// </summary>
         private void RequestUpdates()
@@ -116,6 +116,7 @@ namespace GalnoVex
                     ShowMembers(clientGuild, new List<GameInstall>());
                     ShowEditGuild(clientGuild);
                 };
+                GuildManager.GetGuildInfo(GameInstalls.Current.GuildId);
             };
             ClientContext.Default().PlayerDataManager.GetGuildMessages();
         }
@@ -150,9 +151,9 @@ namespace GalnoVex
 
                 var accept = go.transform.Find("Accept").gameObject;
 
-                // Only player-sent messages are join requests that can be accepted; other types
-                // keep their row but hide the button.
-                if (message.PlayerMessageType != PlayerMessageType.Player)
+                // Only join requests can be accepted; other types keep their row but hide the
+                // button.
+                if (message.PlayerMessageType != PlayerMessageType.GuildJoinRequest)
                 {
                     accept.SetActive(false);
                     continue;

@@ -151,7 +151,7 @@ namespace GalnoVex
             // Reads guild currency with the guild id as owner, and "{0:n0}" adds group separators
             // with no decimals, e.g. 12345 shows as "12,345".
             GuildFundsText.text = string.Format("{0:n0}",  MeldaRa.PlayerItems.Instance.AsOwner(GameInstalls.Current.GuildId)
-                .GetCurrencyItemQuantity(ItemType.GuildFunds, ItemAvailability.Buyable)  );
+                .GetCurrencyItemQuantity(ItemType.GuildFunds)  );
         }
 
         private void GetCurrentFurniture()
@@ -166,7 +166,7 @@ namespace GalnoVex
             // not rerun this setup.
             ClientContext.Default().GuildManager.OnGuildHq -= SetupCurrentFurniture;
 
-            if (response.GuildHqResponseType == GuildHqResponseType.Success)
+            if (response.GuildHqResponseType == GuildHqResponseType.SuccessGetGuildHqFurniture)
             {
                 var hqFurnitures = ClientContext.Default().GuildManager.PlayerGuildHqData.GuildHqFurnitureDisplay();
                 UpdateFurnitureDisplays(hqFurnitures);

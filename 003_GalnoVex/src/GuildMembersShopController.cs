@@ -31,7 +31,7 @@ namespace GalnoVex
             ClientContext.Default ().GuildManager.GuildHqFurniture ();
 
             // Placeholder until the furniture response arrives; it stays "-" if that response is
-            // not Default.
+            // not a success.
             GuildLevelText.text = "-";
         }
 
@@ -42,7 +42,7 @@ namespace GalnoVex
         void SetupCurrentFurniture (GuildHqResponse response)
         {
             ClientContext.Default ().GuildManager.OnGuildHq -= SetupCurrentFurniture;
-            if (response.GuildHqResponseType == GuildHqResponseType.Default)
+            if (response.GuildHqResponseType == GuildHqResponseType.SuccessGetGuildHqFurniture)
             {
                 var display = ClientContext.Default ().GuildManager.PlayerGuildHqData.GuildHqFurnitureDisplay ();
                 // The shown level is that of the Raid furniture, not a separate guild level value.
@@ -136,7 +136,7 @@ namespace GalnoVex
 
             // Currency items are named by their item type; every other reward type is treated as a
             // card and named by its ability.
-            if (shopItem.PurchaseRewardType == PurchaseRewardType.CurrencyItem)
+            if (shopItem.PurchaseRewardType == PurchaseRewardType.Item)
             {
                 PopupManager.Instance.CreatePopup ("Are you sure?", string.Format ("Buy {0} for {1} Salary?", shopItem.PuchaseItemResult.ItemType.ToPrettyName (), shopItem.PurchaseCost.Quantity), buyItemConfirm, true);
             }
@@ -154,13 +154,13 @@ namespace GalnoVex
         void OnGuildMemberShopItemBought (TradeResponse response)
         {
             ClientContext.Default ().TradeManager.OnGuildMemberShopItemBought -= OnGuildMemberShopItemBought;
-            // Hidden for every result. Only TradeResult.Default shows a message; any other result
+            // Hidden for every result. Only TradeResult.Success shows a message; any other result
             // closes the panel silently.
             LoadingPanel.SetActive (false);
 
-            if (response.TradeResult == TradeResult.Default)
+            if (response.TradeResult == TradeResult.Success)
             {
-                if (ShopItemBought.PurchaseRewardType == PurchaseRewardType.CurrencyItem)
+                if (ShopItemBought.PurchaseRewardType == PurchaseRewardType.Item)
                 {
                     var gift = ShopItemBought.PuchaseItemResult;
                     PopupManager.Instance.CreatePopup ("SUCCESS", string.Format ("You bought {0} {1}!", gift.Quantity, gift.ItemType.ToPrettyName ()), null, false);

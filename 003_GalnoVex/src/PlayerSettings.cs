@@ -7,8 +7,9 @@ namespace GalnoVex
 {
     /// <summary>
     /// The client's settings: the settings file shipped with it (Resources/ClientSettings.json:
-    /// environment, server ports, CDN and storage URLs), read on first use, and the developer's
-    /// choices from the dev panel, kept in PlayerPrefs over the file's environment.
+    /// environment, server ports, CDN and storage URLs, the NPC guild, the guild and ticket limits),
+    /// read on first use, and the developer's choices from the dev panel, kept in PlayerPrefs over
+    /// the file's environment.
     /// </summary>
     public static class PlayerSettings
     {
@@ -30,6 +31,10 @@ namespace GalnoVex
             public int LighthouseHttpPort;
             public string CdnBaseUrl;
             public string StorageBaseUrl;
+            public System.Guid NpcGuildId;
+            public string NpcGuildName;
+            public int MaxGuildMembers;
+            public int MaxTicketQuantity;
         }
 
         private const string SettingsResource = "ClientSettings";
@@ -56,6 +61,10 @@ namespace GalnoVex
             Defaults.HttpPorts = Loaded.HttpPorts;
             Defaults.WebsocketPorts = Loaded.WebsocketPorts;
             Defaults.LighthouseHttpPort = Loaded.LighthouseHttpPort;
+            Defaults.NpcGuildId = Loaded.NpcGuildId;
+            Defaults.NpcGuildName = Loaded.NpcGuildName;
+            Defaults.MaxGuildMembers = Loaded.MaxGuildMembers;
+            Defaults.MaxTicketQuantity = Loaded.MaxTicketQuantity;
             AssetBundleHelper.CdnBaseUrl = Loaded.CdnBaseUrl;
             AssetBundleHelper.StorageBaseUrl = Loaded.StorageBaseUrl;
         }

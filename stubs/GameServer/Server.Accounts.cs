@@ -105,6 +105,7 @@ namespace GameServer
                 Install = new GameInstall { Id = Guid.NewGuid().ToString(), ShortId = shortId, Nickname = "Player " + shortId, Level = 1 }
             };
             GiveStartingData(player);
+            JoinNpcGuild(player);
             State.Players[player.Install.Id] = player;
             State.PlayersByShortId[shortId] = player;
             return player;

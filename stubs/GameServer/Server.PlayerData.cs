@@ -31,7 +31,10 @@ namespace GameServer
             switch (request.PlayerDataRequestType)
             {
                 case PlayerDataRequestType.GetPlayerData:
-                    response.PlayerData = data;
+                    response.PlayerData = WithGuildItems(session.Player);
+                    break;
+                case PlayerDataRequestType.GetGuildMessages:
+                    GuildJoinRequests(session.Player, response.PlayerData);
                     break;
                 case PlayerDataRequestType.GetMessages:
                     // The messages sent to the player, with the installs of their senders.

@@ -27,7 +27,15 @@ namespace GameServer
 
         public Dictionary<string, Player> PlayersByShortId { get; } = new Dictionary<string, Player>();
 
+        /// <summary>
+        /// The guilds by id (every install is in one: Server.Guilds.cs), each guild's headquarters
+        /// and the items it owns (its funds).
+        /// </summary>
         public Dictionary<string, ClientGuild> Guilds { get; } = new Dictionary<string, ClientGuild>();
+
+        public Dictionary<string, GuildHqData> GuildHqs { get; } = new Dictionary<string, GuildHqData>();
+
+        public Dictionary<string, List<Item>> GuildItems { get; } = new Dictionary<string, List<Item>>();
     }
 
     /// <summary>
