@@ -23,6 +23,7 @@ namespace GalnoVex
             this.messageId = messageId;
 
             UpdateRankImage();
+            UpdatePromotionButtons();
         }
 
         protected override void Awake()

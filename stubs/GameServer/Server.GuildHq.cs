@@ -76,9 +76,19 @@ namespace GameServer
 
             funds.Quantity -= cost;
             hq.UpgradeGuildHqFurniture(type);
-            var update = new PlayerItemUpdate(new PlayerItem(funds), PlayerItemUpdateType.Update, -cost);
-            Sessions.Where(s => s.Player?.Install.GuildId == player.Install.GuildId).ToList().ForEach(s => s.Send(update));
+            SendGuildItem(funds, PlayerItemUpdateType.Update, -cost);
             return GuildHqResponseType.Success;
+        }
+
+        /// <summary>
+        /// Tells the members of the item's guild who are online (or only the player given) of
+        /// the item as it now stands.
+        /// </summary>
+        private void SendGuildItem(Item item, PlayerItemUpdateType type, int change, Player only = null)
+        {
+            var update = new PlayerItemUpdate(new PlayerItem(item), type, change);
+            Sessions.Where(s => s.Player != null && s.Player.Install.GuildId == item.OwnerId && (only == null || s.Player == only))
+                .ToList().ForEach(s => s.Send(update));
         }
 
         private GuildHqData GuildHqData(string guildId)

@@ -92,8 +92,8 @@ namespace GameServer
 
                     break;
                 case GuildRequestType.JoinRequest:
-                    // Asks to join: the request waits among the player's messages until an officer
-                    // of the guild accepts it; the player stays where it is meanwhile.
+                    // Asks to join: the request waits among the player's messages until the guild's
+                    // leader accepts it; the player stays where it is meanwhile.
                     error = AskToJoin(player, request.GuildId);
                     response.ClientGuild = own;
                     break;
@@ -244,7 +244,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// An officer or the leader takes the player who asked into the guild, while it has room.
+        /// The leader takes the player who asked into the guild, while it has room.
         /// </summary>
         private string AcceptJoin(Player player, string messageId)
         {
@@ -255,9 +255,9 @@ namespace GameServer
                 return "No such request to join";
             }
 
-            if (RankOf(player.Install.GuildRank) <= RankOf(GuildRank.Member))
+            if (player.Install.GuildRank != GuildRank.Leader)
             {
-                return "Only officers can accept members";
+                return "Only the leader can accept members";
             }
 
             ClientGuild guild = PlayerGuild(player);
@@ -305,8 +305,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Moves the player to the guild at the rank, ending the player's requests to join; a
-        /// guild its last member leaves is gone.
+        /// Moves the player to the guild at the rank, ending the player's requests to join, and
+        /// hands it the guild's items if it is online; a guild its last member leaves is gone.
         /// </summary>
         private void MoveToGuild(Player player, ClientGuild guild, GuildRank rank)
         {
@@ -321,6 +321,11 @@ namespace GameServer
             player.Install.GuildId = guild.Id;
             player.Install.GuildRank = rank;
             player.Data.PlayerMessages.RemoveAll(m => m.PlayerMessageType == PlayerMessageType.GuildJoinRequest);
+            if (State.GuildItems.TryGetValue(guild.Id, out List<Item> items))
+            {
+                items.ForEach(i => SendGuildItem(i, PlayerItemUpdateType.Add, i.Quantity, player));
+            }
+
             RankGuilds();
         }
 
