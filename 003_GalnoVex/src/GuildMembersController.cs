@@ -59,28 +59,19 @@ public static class GuildExtensions
     }
 
     /// <summary>
-    /// The ranks a guild gives, lowest first, with None below them. GuildRank's other members name
-    /// ranks of other versions of the game, which no guild gives, so promotion does not walk the
-    /// enum.
-    /// </summary>
-    private static readonly MeldaRa.GuildRank[] Ranks = { GuildRank.None, GuildRank.Member, GuildRank.Officer, GuildRank.Leader };
-
-    /// <summary>
-    /// The next rank up; the highest, and a rank no guild gives, stay themselves.
+    /// The rank declared after this one; the highest rank stays itself.
     /// </summary>
     public static MeldaRa.GuildRank NextRank(this MeldaRa.GuildRank rank)
     {
-        int index = System.Array.IndexOf(Ranks, rank);
-        return index >= 0 && index < Ranks.Length - 1 ? Ranks[index + 1] : rank;
+        return System.Enum.IsDefined(typeof(MeldaRa.GuildRank), rank + 1) ? rank + 1 : rank;
     }
 
     /// <summary>
-    /// The next rank down; None, and a rank no guild gives, stay themselves.
+    /// The rank declared before this one; None, the lowest, stays itself.
     /// </summary>
     public static MeldaRa.GuildRank PreviousRank(this MeldaRa.GuildRank rank)
     {
-        int index = System.Array.IndexOf(Ranks, rank);
-        return index > 0 ? Ranks[index - 1] : rank;
+        return rank > GuildRank.None ? rank - 1 : rank;
     }
 }
 

@@ -1,0 +1,440 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using MeldaRa;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace GalnoVex.Tests
+{
+    /// <summary>
+    /// Guilds as a player uses them: the screens built as their scenes hold them, GuildManager and
+    /// TradeManager as ClientContext joins them, against the stand-in server; other players on raw
+    /// websockets.
+    /// </summary>
+    public class GuildTests
+    {
+        [Fact]
+        public void AGuildMadeOnTheBrowseScreenIsFoundByNameAndJoinedByASecondPlayerTheLeaderAccepts()
+        {
+            using var harness = ClientHarness.Boot();
+            var browse = Fill(Make<GuildBrowseController>("GuildBrowse"));
+            Set(browse, "GuildItemPrefab", Fill(Make<GuildItemDisplay>("GuildItem", browse)));
+            foreach (string input in new[] { "CreateGuildNameInput", "SearchGuildNameInput" })
+            {
+                Get<InputField>(browse, input).placeholder = new GameObject("Placeholder").AddComponent<Text>();
+            }
+
+            browse.gameObject.SetActive(true);
+            var loading = Get<GameObject>(browse, "LoadingGo");
+            var rows = Get<List<GuildItemDisplay>>(browse, "GuildItems");
+            Assert.True(harness.RunUntil(() => !loading.activeSelf));
+            Assert.False(Get<Button>(browse, "LeaveGuildButton").gameObject.activeSelf);
+
+            Click(browse, "CreateNewGuildButton");
+            Get<InputField>(browse, "CreateGuildNameInput").text = "Night Shift";
+            Click(browse, "CreateGuildButton");
+            Assert.True(harness.RunUntil(() => !loading.activeSelf && rows.Any(r => r.Guild.Name == "Night Shift")));
+            ClientGuild guild = harness.Context.GuildManager.GetPlayerGuild();
+            Assert.Equal(("Night Shift", GuildRank.Leader), (guild.Name, GameInstalls.Current.GuildRank));
+            Assert.True(Get<Button>(browse, "LeaveGuildButton").gameObject.activeSelf);
+            Assert.True(Get<Text>(rows.Single(r => r.Guild.Id == guild.Id), "YourGuildText").gameObject.activeSelf);
+
+            Click(browse, "SearchGuildsButton");
+            Get<InputField>(browse, "SearchGuildNameInput").text = "night shift";
+            Click(browse, "SearchGuildButton");
+            Assert.True(harness.RunUntil(() => !loading.activeSelf && rows.Count == 1));
+            Assert.Equal(guild.Id, rows[0].Guild.Id);
+
+            RawPlayer player = harness.AddRawPlayer();
+            player.Send(new GuildRequest(GuildRequestType.FindByName) { GuildName = "NIGHT SHIFT" });
+            string found = player.Receive(BmMessageType.GuildResponse).GuildResponse.ClientGuild.Id;
+            player.Send(new GuildRequest(GuildRequestType.JoinRequest) { GuildId = found });
+            Assert.True(player.Receive(BmMessageType.GuildResponse).GuildResponse.Success);
+
+            var applications = Fill(Make<GuildApplicationsTabController>("Applications"));
+            Set(applications, "itemPrefab", Fill(Engine.CreatePrefab("Application").AddComponent<GuildApplicationsItemDisplay>()));
+            applications.gameObject.SetActive(true);
+            applications.Activate();
+            var asking = Get<List<GuildApplicationsItemDisplay>>(applications, "items");
+            Assert.True(harness.RunUntil(() => asking.Count == 1));
+            Assert.Equal(player.Install.ShortId, asking[0].GameInstall.ShortId);
+
+            List<GameInstall> members = null;
+            GuildManager guilds = harness.Context.GuildManager;
+            guilds.OnAcceptJoin += (success, error) => guilds.GetMembers(guild.Id, GuildMemberQueryType.AllMembers);
+            guilds.OnGuildMembers += installs => members = installs.ToList();
+            Click(asking[0], "acceptButton");
+            Assert.True(harness.RunUntil(() => members != null));
+            Assert.Equal(GuildRank.Member, members.Single(m => m.ShortId == player.Install.ShortId).GuildRank);
+            Assert.Equal(2, members.Count);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheAdminScreenShowsAJoinRequestToAcceptAndRenamesTheGuild()
+        {
+            using var harness = ClientHarness.Boot();
+            GuildManager guilds = harness.Context.GuildManager;
+            guilds.Create("Early Shift", string.Empty);
+            Assert.True(harness.RunUntil(() => GameInstalls.Current.GuildRank == GuildRank.Leader));
+            RawPlayer player = harness.AddRawPlayer();
+            player.Send(new GuildRequest(GuildRequestType.JoinRequest) { GuildId = GameInstalls.Current.GuildId });
+            player.Receive(BmMessageType.GuildResponse);
+
+            var admin = Fill(Make<GuildAdminController>("GuildAdmin"));
+            new GameObject("Name").AddComponent<Text>().transform.SetParent(admin.PlayerMessageTemplate.transform, false);
+            new GameObject("Accept").transform.SetParent(admin.PlayerMessageTemplate.transform, false);
+            admin.gameObject.SetActive(true);
+            Assert.True(harness.RunUntil(() => admin.Title.text == "Early Shift"));
+            Transform request = admin.PlayerMessageContainer.Cast<Transform>().Single();
+            Assert.Equal((player.Install.ShortId, true), (request.Find("Name").GetComponent<Text>().text, request.Find("Accept").gameObject.activeSelf));
+
+            admin.OnAcceptJoinSubmit(request.gameObject);
+            Assert.True(harness.RunUntil(() => admin.PlayerMessageContainer.childCount == 0));
+            Assert.Equal(GameInstalls.Current.GuildId, harness.Server.State.PlayersByShortId[player.Install.ShortId].Install.GuildId);
+            admin.GuildName.text = "Late Shift";
+            admin.OnSetInfoSubmit();
+            Assert.True(harness.RunUntil(() => admin.Title.text == "Late Shift"));
+            Assert.Equal("Late Shift", guilds.GetPlayerGuild().Name);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void AMemberIsPromotedDemotedAndRemovedFromItsRowAndTheLastToLeaveEndsTheGuild()
+        {
+            using var harness = ClientHarness.Boot();
+            (ClientGuild guild, RawPlayer player) = GuildWithMember(harness, "Day Shift");
+            var tab = Fill(Make<GuildMembersTabController>("Members"));
+            Set(tab, "itemPrefab", Fill(Make<GuildMembersItemDisplay>("Member", tab)));
+            tab.gameObject.SetActive(true);
+            tab.Activate();
+            var rows = Get<List<GuildMembersItemDisplay>>(tab, "items");
+            Assert.True(harness.RunUntil(() => rows.Count == 2));
+            GuildMembersItemDisplay row = rows.Single(r => r.GameInstall.ShortId == player.Install.ShortId);
+            GameInstall member = harness.Server.State.PlayersByShortId[player.Install.ShortId].Install;
+
+            Click(rows.Single(r => r != row), "selectButton");
+            Assert.Equal((false, false, false), RankButtons(rows.Single(r => r != row)));
+            Click(row, "selectButton");
+            Assert.Equal((true, false, true), RankButtons(row));
+            Click(row, "promoteButton");
+            Assert.True(harness.RunUntil(() => row.GameInstall.GuildRank == GuildRank.Officer));
+            Assert.Equal(GuildRank.Officer, member.GuildRank);
+            row.Select(true);
+            Assert.Equal((false, true, true), RankButtons(row));
+            Click(row, "demoteButton");
+            Assert.True(harness.RunUntil(() => row.GameInstall.GuildRank == GuildRank.Member));
+            Assert.Equal(GuildRank.Member, member.GuildRank);
+
+            Click(row, "KickButton");
+            Assert.True(harness.RunUntil(() => rows.Count == 1));
+            Assert.Equal(GameServer.Server.NpcGuildId, member.GuildId);
+
+            GuildManager guilds = harness.Context.GuildManager;
+            bool left = false;
+            guilds.OnLeave += (success, error) => left = success;
+            guilds.Leave();
+            Assert.True(harness.RunUntil(() => left));
+            Assert.True(guilds.GetPlayerGuild().IsNpcGuild());
+            Assert.DoesNotContain(guild.Id, harness.Server.State.Guilds.Keys);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheCampusBuysTheConferenceTableFirstFromGuildFundsAndTheServerRefusesWhatTheyCannotPay()
+        {
+            using var harness = ClientHarness.Boot();
+            GuildFurnitureUpgradeController campus = FurnitureScreen(harness);
+            Click(Piece(campus, GuildHqFurnitureType.Plant), "Button");
+            Assert.Equal("CAN'T BUY IN NPC GUILD", Get<Text>(campus, "ErrorMessageText").text);
+            UnityEngine.Object.Destroy(campus.gameObject);
+
+            GuildManager guilds = harness.Context.GuildManager;
+            guilds.Create("Swing Shift", string.Empty);
+            Assert.True(harness.RunUntil(() => guilds.GetPlayerGuildItem(ItemType.GuildFunds) != null));
+            campus = FurnitureScreen(harness);
+            var error = Get<Text>(campus, "ErrorMessageText");
+            var upgrade = Get<Button>(campus, "UpgradeButton");
+            Assert.Equal("100,000", Get<Text>(campus, "GuildFundsText").text);
+            Click(Piece(campus, GuildHqFurnitureType.Plant), "Button");
+            Assert.Equal(("UPGRADE CONFERENCE TABLE FIRST!", false), (error.text, upgrade.interactable));
+            Click(Piece(campus, GuildHqFurnitureType.ConferenceTable), "Button");
+            Assert.Equal((false, true, "100000"), (error.gameObject.activeSelf, upgrade.interactable, upgrade.transform.Find("CostText").GetComponent<Text>().text));
+
+            Click(campus, "UpgradeButton");
+            Assert.True(harness.RunUntil(() => Piece(campus, GuildHqFurnitureType.ConferenceTable).HqFurniture.Level == 1));
+            Assert.Equal(("LEVEL 1", "INSUFFICIENT GUILD FUNDS", false), (Get<Text>(campus, "UpgradeLevelText").text, error.text, upgrade.interactable));
+            Assert.Equal("0", Get<Text>(campus, "GuildFundsText").text);
+            Assert.Equal(2, guilds.PlayerGuildHqData.GuildHqLevel);
+
+            GuildHqResponse refused = null;
+            guilds.OnGuildHq += response => refused = response;
+            guilds.GuildHqFurnitureUpgrade(Piece(campus, GuildHqFurnitureType.Plant).HqFurniture);
+            Assert.True(harness.RunUntil(() => refused != null));
+            Assert.Equal((GuildHqResponseType.NotEnoughGuildFunds, 0), (refused.GuildHqResponseType, guilds.PlayerGuildHqData.GetFurnitureLevel(GuildHqFurnitureType.Plant)));
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheMembersShopSellsAnItemForSalaryAndTheServerRefusesWhatItCannotPay()
+        {
+            using var harness = ClientHarness.Boot();
+            GameServer.Player me = harness.Server.State.Players[GameInstalls.Current.Id];
+            lock (harness.Server.State)
+            {
+                me.Data.Items.Add(new Item(ItemType.GuildSalary, me.Install.Id, 6000, ItemAvailability.Available, null));
+            }
+
+            PlayerDataManager playerData = harness.Context.PlayerDataManager;
+            playerData.GetPlayerData();
+            Assert.True(harness.RunUntil(() => playerData.GetItemQuantity(ItemType.GuildSalary) == 6000));
+            // The card art the Start scene's DynamicUI holds: a gem and a background a colour, the
+            // large and small outlines.
+            MyCardDisplaySpritePicker art = DynamicUI.Instance.CardDisplaySpritePicker;
+            var colours = Enum.GetValues(typeof(BmType)).Cast<BmType>().Select(c => new BmTypeSpriteContainer { bmType = c }).ToArray();
+            Set(Set(art, "GemSprites", colours), "BackgroundsSprites", colours);
+            Set(Set(art, "CardOutlineSprites", new Sprite[2]), "GuildCardOutlineSprites", new Sprite[2]);
+            var shop = Fill(Make<GuildMembersShopController>("MembersShop"));
+            var item = Fill(Make<GuildMemberShopItemDisplay>("ShopItem", shop));
+            var card = Fill(Make<MyCardDisplay>("Card", item));
+            card.CardStatsDisplay = Fill(Make<MyCardStatsDisplay>("Stats", card));
+            card.CardStatsDisplay.gameObject.SetActive(true);
+            card.gameObject.SetActive(true);
+            new GameObject("LevelTitleText").transform.SetParent(card.CardStatsDisplay.transform, false);
+            Set(item, "CardDisplay", card);
+            Set(shop, "GuildMembersShopItemPrefab", item);
+            shop.gameObject.SetActive(true);
+            var offers = shop.GetComponentsInChildren<GuildMemberShopItemDisplay>().ToDictionary(o => Get<ShopItem>(o, "ShopItem").Identifier);
+            Assert.Equal(ShopDataGuild.GuildMemberShop.Count, offers.Count);
+            Assert.Equal((true, true, false), (Get<Button>(offers["Medal"], "BuyButton").interactable, Get<Button>(offers["Plaque"], "BuyButton").interactable,
+                Get<Button>(offers["SummonTicket"], "BuyButton").interactable));
+            Assert.True(harness.RunUntil(() => Get<Text>(shop, "GuildLevelText").text == "0"));
+
+            Click(offers["Medal"], "BuyButton");
+            Assert.Equal("Buy Medal for 4000 Salary?", Popup("Message").text);
+            Click(Popup("OK"), "Button");
+            Assert.True(harness.RunUntil(() => Get<Text>(shop, "SalaryText").text == "2,000"));
+            Assert.Equal("You bought 1 Medal!", Popup("Message").text);
+            Assert.Equal(1, playerData.GetItemQuantity(ItemType.Medal));
+
+            Click(Popup("OK"), "Button");
+            Assert.True(harness.RunUntil(() => PopupManager.Instance.transform.Find("Popup") == null));
+            Click(offers["Plaque"], "BuyButton");
+            Click(Popup("OK"), "Button");
+            Assert.True(harness.RunUntil(() => !Get<GameObject>(shop, "LoadingPanel").activeSelf));
+            Assert.Null(PopupManager.Instance.transform.Find("Popup"));
+            Assert.Equal(2000, playerData.GetItemQuantity(ItemType.GuildSalary));
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void RankingsAndSeasonRewardsShowTheGuildsPlaceAndTheWarWindowsOpenTwiceADay()
+        {
+            using var harness = ClientHarness.Boot();
+            GuildWithMember(harness, "Graveyard Shift");
+            var rankings = Fill(Make<GuildRankingsController>("Rankings"));
+            var tickets = Fill(Make<GuildBattleTicketController>("Tickets", rankings));
+            Get<GameObject>(tickets, "BattleTicketItemPrefab").AddComponent<Image>();
+            Set(rankings, "BattleTicketController", tickets);
+            foreach (string row in new[] { "LeaderboardRowPrefab", "RankingsRowPrefab" })
+            {
+                foreach (string child in new[] { "Index", "Guild", "Points", "Selected" })
+                {
+                    new GameObject(child).AddComponent<Text>().transform.SetParent(Get<Transform>(rankings, row), false);
+                }
+            }
+
+            var rewards = Fill(Make<GuildSeasonRewardsController>("SeasonRewards"));
+            Set(rewards, "BattleTicketController", tickets);
+            Set(rewards, "RewardItemContainers", new[] { (1, 1, 500), (2, 10, 100) }.Select(tier => new GuildSeasonRewardsController.RewardItemContainer
+            {
+                DoubleRange = new DoubleRange(tier.Item1, tier.Item2),
+                RewardItem = Set(Fill(Make<GuildSeasonRewardItem>("Tier", rewards)), "RewardQuantity", tier.Item3)
+            }).ToArray());
+            Get<GuildSeasonRewardsController.RewardItemContainer[]>(rewards, "RewardItemContainers").ToList().ForEach(tier => tier.RewardItem.gameObject.SetActive(true));
+            try
+            {
+                MeldaRa.TimeProvider.Current = new FixedTime { Now = new DateTimeOffset(2030, 1, 7, 14, 10, 0, TimeSpan.Zero) };
+                tickets.gameObject.SetActive(true);
+                rankings.gameObject.SetActive(true);
+                rewards.gameObject.SetActive(true);
+                Assert.True(harness.RunUntil(() => !Get<GameObject>(rankings, "LoadingPanel").activeSelf));
+                Transform leader = Get<List<GameObject>>(rankings, "Leaderboards").Single().transform;
+                Assert.Equal(("1", "Graveyard Shift", true), (leader.Find("Index").GetComponent<Text>().text, leader.Find("Guild").GetComponent<Text>().text, leader.Find("Selected").gameObject.activeSelf));
+                Assert.Equal(("RANK 1", "500"), (Get<Text>(rewards, "GuildRank").text, Get<Text>(rewards, "CurrentRewardText").text));
+                Assert.Equal(Defaults.MaxTicketQuantity, Get<List<GameObject>>(tickets, "Tickets").Count);
+                Assert.Equal("20 : 00", Get<Text>(rankings, "SeasonTimeLeftText").text);
+                Assert.Equal("06d 09h 50m", Get<Text>(rewards, "SeasonEndsInText").text);
+
+                MeldaRa.TimeProvider.Current = new FixedTime { Now = new DateTimeOffset(2030, 1, 7, 14, 30, 0, TimeSpan.Zero) };
+                Engine.RunFrame(0.1f);
+                Assert.False(Get<Text>(rankings, "SeasonTimeLeftText").gameObject.activeSelf);
+                MeldaRa.TimeProvider.Current = new FixedTime { Now = new DateTimeOffset(2030, 1, 7, 20, 29, 59, TimeSpan.Zero) };
+                Engine.RunFrame(0.1f);
+                Assert.Equal("00 : 01", Get<Text>(rankings, "SeasonTimeLeftText").text);
+            }
+            finally
+            {
+                MeldaRa.TimeProvider.ResetToDefault();
+            }
+
+            Assert.Empty(harness.Log);
+        }
+
+        // Helpers: a guild with a member, the campus, scene objects as the editor holds them.
+
+        /// <summary>
+        /// The client's player leads a new guild; a raw player asks to join it and is accepted.
+        /// </summary>
+        private static (ClientGuild, RawPlayer) GuildWithMember(ClientHarness harness, string name)
+        {
+            GuildManager guilds = harness.Context.GuildManager;
+            bool done = false;
+            guilds.OnCreate += (success, error) => done = success;
+            guilds.Create(name, string.Empty);
+            Assert.True(harness.RunUntil(() => done));
+            ClientGuild guild = guilds.GetPlayerGuild();
+            RawPlayer player = harness.AddRawPlayer();
+            player.Send(new GuildRequest(GuildRequestType.JoinRequest) { GuildId = guild.Id });
+            player.Receive(BmMessageType.GuildResponse);
+            List<PlayerMessage> asking = null;
+            ServerWrapper.Instance.GuildManagerWrapper.GetGuildApplications(guild.Id, (messages, installs) => asking = messages.ToList());
+            Assert.True(harness.RunUntil(() => asking != null));
+            done = false;
+            guilds.OnAcceptJoin += (success, error) => done = success;
+            guilds.AcceptJoin(asking.Single().Id);
+            Assert.True(harness.RunUntil(() => done));
+            return (guild, player);
+        }
+
+        /// <summary>
+        /// A part (text or button) of the popup shown.
+        /// </summary>
+        private static Text Popup(string part)
+        {
+            return PopupManager.Instance.transform.Find("Popup").Find(part).GetComponent<Text>();
+        }
+
+        private static (bool, bool, bool) RankButtons(GuildMembersItemDisplay row)
+        {
+            return (Get<Button>(row, "promoteButton").gameObject.activeSelf, Get<Button>(row, "demoteButton").gameObject.activeSelf,
+                Get<Button>(row, "KickButton").gameObject.activeSelf);
+        }
+
+        /// <summary>
+        /// The furniture screen with a conference table and a plant, once it shows the guild's
+        /// headquarters.
+        /// </summary>
+        private static GuildFurnitureUpgradeController FurnitureScreen(ClientHarness harness)
+        {
+            var campus = Fill(Make<GuildFurnitureUpgradeController>("Campus"));
+            foreach (string text in new[] { "CostText", "UpgradeText", "BuyText" })
+            {
+                new GameObject(text).AddComponent<Text>().transform.SetParent(Get<Button>(campus, "UpgradeButton").transform, false);
+            }
+
+            Get<Button>(campus, "UpgradeButton").gameObject.AddComponent<Image>();
+
+            new GameObject("Furniture_Levelup").AddComponent<Text>().transform.SetParent(Get<GameObject>(campus, "GuildFurnitureLevelUpEffect").transform, false);
+            foreach (GuildHqFurnitureType type in new[] { GuildHqFurnitureType.ConferenceTable, GuildHqFurnitureType.Plant })
+            {
+                var place = new GameObject(type.ToString());
+                place.transform.SetParent(Get<Transform>(campus, "FurnitureParent"), false);
+                new GameObject("Indicator").transform.SetParent(place.transform, false);
+                var piece = Make<GuildFurniture>("Piece", place.transform);
+                piece.gameObject.AddComponent<Image>();
+                piece.gameObject.AddComponent<Button>();
+                piece.gameObject.AddComponent<Outline>();
+                piece.GuildHqFurnitureType = type;
+                piece.IsCurrentlyInGame = true;
+                piece.gameObject.SetActive(true);
+            }
+
+            campus.gameObject.SetActive(true);
+            Assert.True(harness.RunUntil(() => Piece(campus, GuildHqFurnitureType.Plant).HqFurniture != null));
+            return campus;
+        }
+
+        private static GuildFurniture Piece(GuildFurnitureUpgradeController campus, GuildHqFurnitureType type)
+        {
+            return Get<List<GuildFurniture>>(campus, "AllGuildFurniture").Single(f => f.GuildHqFurnitureType == type);
+        }
+
+        private sealed class FixedTime : MeldaRa.TimeProvider
+        {
+            public DateTimeOffset Now;
+
+            public override DateTimeOffset UtcNow => Now;
+        }
+
+
+        /// <summary>
+        /// A scene object with the component, inactive until the test wakes it (Awake runs on
+        /// activation), under parent if given.
+        /// </summary>
+        private static T Make<T>(string name, Component parent = null) where T : Component
+        {
+            var gameObject = new GameObject(name);
+            gameObject.SetActive(false);
+            if (parent != null)
+            {
+                gameObject.transform.SetParent(parent.transform, false);
+            }
+
+            return gameObject.AddComponent<T>();
+        }
+
+        /// <summary>
+        /// Gives each serialized engine field (text, button, image, object...) the component's own
+        /// classes declare and leave empty a child object of its own, named after the field.
+        /// </summary>
+        private static T Fill<T>(T component) where T : Component
+        {
+            for (Type type = component.GetType(); type.Assembly != typeof(Component).Assembly; type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type fieldType = field.FieldType;
+                    bool engine = fieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(fieldType) && fieldType.Assembly == typeof(Component).Assembly;
+                    if (engine && field.GetValue(component) == null && (field.IsPublic || field.IsDefined(typeof(SerializeField))))
+                    {
+                        var child = new GameObject(field.Name);
+                        child.transform.SetParent(component.transform, false);
+                        field.SetValue(component, fieldType == typeof(GameObject) ? child
+                            : typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(fieldType).Invoke(child, null));
+                    }
+                }
+            }
+
+            return component;
+        }
+
+        private static FieldInfo Field(object target, string name)
+        {
+            for (Type type = target.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return field;
+                }
+            }
+        }
+
+        private static T Get<T>(object target, string field) => (T)Field(target, field).GetValue(target);
+
+        private static T Set<T>(T target, string field, object value)
+        {
+            Field(target, field).SetValue(target, value);
+            return target;
+        }
+
+        private static void Click(object target, string button)
+        {
+            (button == "Button" ? ((Component)target).GetComponent<Button>() : Get<Button>(target, button)).OnPointerClick(null);
+        }
+    }
+}
