@@ -63,8 +63,8 @@ namespace GameServer
                     response.GuildList = RankGuilds();
                     break;
                 case GuildRequestType.GetRivals:
-                    // Every guild but the player's own.
-                    response.GuildList = State.Guilds.Values.Where(g => g.Id != player.Install.GuildId).ToList();
+                    // Every player guild but the player's own.
+                    response.GuildList = RankGuilds().Where(g => g.Id != player.Install.GuildId).ToList();
                     break;
                 case GuildRequestType.GetMembers:
                     response.GameInstalls = Members(own.Id)

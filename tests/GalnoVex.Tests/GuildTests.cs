@@ -231,6 +231,37 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
+        public void TheWarRoomShowsTheRivalGuildsAndTheMembersWhoStandForTheGuild()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer rival = harness.AddRawPlayer();
+            rival.Send(new GuildRequest(GuildRequestType.Create) { GuildName = "Rival Shift" });
+            rival.Receive(BmMessageType.GuildResponse);
+            (ClientGuild guild, RawPlayer player) = GuildWithMember(harness, "Home Shift");
+            var war = Set(Fill(Make<GuildWarActiveController>("GuildWarActive")), "RefreshBattlesInterval", 60f);
+            Set(war, "GuildWarRivalItemPrefab", Fill(Make<GuildWarRivalItem>("Rival", war)));
+            var tickets = Fill(Make<GuildBattleTicketController>("Tickets", war));
+            Get<GameObject>(tickets, "BattleTicketItemPrefab").AddComponent<Image>();
+            tickets.gameObject.SetActive(true);
+            var representatives = Make<GuildRepresentativesController>("Representatives", war);
+            var representative = Make<Transform>("Representative", representatives);
+            new GameObject("NicknameText").AddComponent<Text>().transform.SetParent(representative, false);
+            new GameObject("AvatarImage").AddComponent<Image>().transform.SetParent(Make<Transform>("AvatarMask", representative), false);
+            Set(representatives, "RepresentativeItemPrefab", representative.gameObject);
+            representatives.gameObject.SetActive(true);
+            Set(Set(war, "RepresentativesController", representatives), "BattleTicketController", tickets);
+
+            war.gameObject.SetActive(true);
+            var standing = Get<List<GameObject>>(representatives, "Representatives");
+            Assert.True(harness.RunUntil(() => standing.Count == 1));
+            Assert.Equal(player.Install.Nickname, standing[0].transform.Find("NicknameText").GetComponent<Text>().text);
+            GuildWarRivalItem rivalRow = war.GetComponentsInChildren<GuildWarRivalItem>().Single();
+            Assert.Equal(("RIVAL SHIFT", " Rank 1"), (Get<Text>(rivalRow, "guildNameText").text, Get<Text>(rivalRow, "rankText").text));
+            Assert.Equal("RANK 2", Get<Text>(war, "GuildRank").text);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
         public void RankingsAndSeasonRewardsShowTheGuildsPlaceAndTheWarWindowsOpenTwiceADay()
         {
             using var harness = ClientHarness.Boot();
