@@ -101,8 +101,8 @@ namespace GalnoVex
 
         /// <summary>
         /// The guild's info is asked for, and its handler installed, only after messages arrive,
-        /// so the screen redraws only after both replies, in that order. Each call replaces both handlers rather than
-        /// adding to them.
+        /// so the screen redraws only after both replies, in that order. Each call replaces both
+        /// handlers rather than adding to them.
         /// </summary>
         private void RequestUpdates()
         {
