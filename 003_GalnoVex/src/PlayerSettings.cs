@@ -8,8 +8,9 @@ namespace GalnoVex
     /// <summary>
     /// The client's settings: the settings file shipped with it (Resources/ClientSettings.json:
     /// environment, server ports, CDN and storage URLs, the battle's board size, moves and executive
-    /// uses a turn, chain bonus and monster ids), read on first use, and the developer's choices from
-    /// the dev panel, kept in PlayerPrefs over the file's environment.
+    /// uses a turn, chain bonus and monster ids, the NPC guild, the guild and ticket limits), read
+    /// on first use, and the developer's choices from the dev panel, kept in PlayerPrefs over the
+    /// file's environment.
     /// </summary>
     public static class PlayerSettings
     {
@@ -40,6 +41,10 @@ namespace GalnoVex
             public int ChainBonusDestroyedTileCount;
             public double ChainBonusDuration;
             public IntRange MonsterIdRange;
+            public System.Guid NpcGuildId;
+            public string NpcGuildName;
+            public int MaxGuildMembers;
+            public int MaxTicketQuantity;
         }
 
         private const string SettingsResource = "ClientSettings";
@@ -75,6 +80,10 @@ namespace GalnoVex
             Defaults.ChainBonusDestroyedTileCount = Loaded.ChainBonusDestroyedTileCount;
             Defaults.ChainBonusDuration = Loaded.ChainBonusDuration;
             Defaults.MonsterIdRange = Loaded.MonsterIdRange;
+            Defaults.NpcGuildId = Loaded.NpcGuildId;
+            Defaults.NpcGuildName = Loaded.NpcGuildName;
+            Defaults.MaxGuildMembers = Loaded.MaxGuildMembers;
+            Defaults.MaxTicketQuantity = Loaded.MaxTicketQuantity;
             AssetBundleHelper.CdnBaseUrl = Loaded.CdnBaseUrl;
             AssetBundleHelper.StorageBaseUrl = Loaded.StorageBaseUrl;
         }
