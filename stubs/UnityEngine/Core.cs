@@ -1,4 +1,4 @@
-// Stand-in for Unity's Time, Debug, Application, PlayerPrefs (a JSON file), Input (no device: nothing pressed), Resources (files on disk) and UnityException.
+// Stand-in for Unity's Time, Debug, Application, PlayerPrefs (a JSON file), Input (no keyboard or touch screen; the host's mouse, Engine.Point), Resources (files on disk) and UnityException.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -212,10 +212,17 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    /// <summary>There is no keyboard, mouse or touch screen: nothing is ever pressed.</summary>
+    /// <summary>
+    /// There is no keyboard or touch screen: no key or touch is ever pressed. The mouse is the
+    /// host's (Engine.Point): GetMouseButtonDown holds in the first frame after the press.
+    /// </summary>
     public static class Input
     {
-        public static Vector3 mousePosition => Vector3.zero;
+        internal static Vector3 pointer;
+        internal static bool pressed;
+        internal static int pressFrame = -1;
+
+        public static Vector3 mousePosition => pointer;
 
         public static Touch[] touches => new Touch[0];
 
@@ -223,9 +230,9 @@ namespace UnityEngine
 
         public static bool GetKeyUp(KeyCode key) => false;
 
-        public static bool GetMouseButton(int button) => false;
+        public static bool GetMouseButton(int button) => button == 0 && pressed;
 
-        public static bool GetMouseButtonDown(int button) => false;
+        public static bool GetMouseButtonDown(int button) => GetMouseButton(button) && pressFrame == Time.frameCount;
     }
 
     public class TextAsset : Object

@@ -162,6 +162,7 @@ namespace UnityEngine
             Scheduler.Clear();
             Scenes.Reset(firstSceneName);
             Time.Reset();
+            Point(Vector2.zero, false);
             Application.ClearListeners();
             Resources.added.Clear();
             Purchasing.UnityPurchasing.PayPurchasesForTests = false;
@@ -185,6 +186,17 @@ namespace UnityEngine
 
         /// <summary>Makes Resources.Load(path) return asset (a prefab, a ScriptableObject...) until the next Reset.</summary>
         public static void AddResource(string path, Object asset) => Resources.added[path] = asset;
+
+        /// <summary>
+        /// Moves the mouse to position (screen units, which are world units on the UI), its left
+        /// button held or not; a press begun here is GetMouseButtonDown in the next frame.
+        /// </summary>
+        public static void Point(Vector2 position, bool pressed)
+        {
+            Input.pressFrame = pressed && !Input.pressed ? Time.frameCount + 1 : Input.pressFrame;
+            Input.pointer = position;
+            Input.pressed = pressed;
+        }
 
         /// <summary>Sends OnApplicationFocus(hasFocus) to every running behaviour, as the player does when the app gains or loses focus.</summary>
         public static void SetApplicationFocus(bool hasFocus) => Lifecycle.SendToRunning("OnApplicationFocus", hasFocus);

@@ -1,5 +1,6 @@
-// Stand-in for Unity's UnityEngine.EventSystems: pointer events, handler interfaces and the EventSystem; nothing is drawn, so raycasts hit nothing.
+// Stand-in for Unity's UnityEngine.EventSystems: pointer events, handler interfaces and the EventSystem; a raycast hits the UI graphics whose rects hold the point.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.EventSystems
 {
@@ -20,9 +21,19 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        /// <summary>No UI is drawn here, so a raycast hits nothing and results stay empty.</summary>
+        /// <summary>
+        /// The raycast targets (graphics on active objects) whose rect holds the point, in screen
+        /// units that are the UI's world units (an overlay canvas), the last drawn first.
+        /// </summary>
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
+            foreach (UI.Graphic graphic in FindObjectsOfType<UI.Graphic>().Reverse())
+            {
+                if (graphic.raycastTarget && graphic.rectTransform.rect.Contains(graphic.transform.InverseTransformPoint(eventData.position)))
+                {
+                    raycastResults.Add(new RaycastResult { gameObject = graphic.gameObject });
+                }
+            }
         }
     }
 

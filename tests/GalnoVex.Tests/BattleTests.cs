@@ -150,15 +150,11 @@ namespace GalnoVex.Tests
             VictoryScreenController.SetScreenData(end, context.ClientGame.GetPlayerTeam().Players, context.ClientGame.GameType, context.ClientGame.Name);
             SceneLoader.Instance.LoadScene(SceneName.Victory);
             Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Victory.ToString()));
-            GameObject chat = Inactive("Chat");
-            chat.AddComponent<Canvas>();
+            BuildChat();
             var screen = Wire(Inactive("VictoryScreen").AddComponent<VictoryScreenController>());
             Set(screen, "numberIncrementSpeed", 2f);
             LootDisplayElement loot = (LootDisplayElement)typeof(VictoryScreenController).GetField("LootDisplayElementPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
             loot.gameObject.SetActive(false);
-            var chatController = chat.AddComponent<ChatController>();
-            chatController.CloseChatButton = Child<Button>(chatController, "Close");
-            chat.SetActive(true);
             screen.gameObject.SetActive(true);
 
             Text goldText = screen.GetComponentsInChildren<Text>(true).Single(t => t.name == "goldText");
@@ -398,7 +394,7 @@ namespace GalnoVex.Tests
         /// As the battle scene's GameController and SwapController do: the story battle chosen
         /// from the quest, joined when the scene starts, and the swap done once its lock is given.
         /// </summary>
-        private static void JoinStoryBattle(ClientHarness harness)
+        internal static void JoinStoryBattle(ClientHarness harness)
         {
             var context = harness.Context;
             context.GameManager.onGameJoinResponse += response => { };
@@ -419,7 +415,7 @@ namespace GalnoVex.Tests
         /// A swap of two neighbours that makes a run of three (or that makes none); the first swap
         /// when no swap does.
         /// </summary>
-        private static ClientTileSwap Swap(ClientBoard board, bool makesRun)
+        internal static ClientTileSwap Swap(ClientBoard board, bool makesRun)
         {
             var swaps = from x in Enumerable.Range(0, 8) from y in Enumerable.Range(0, 8)
                         from step in new[] { (1, 0), (0, 1) }
@@ -457,7 +453,7 @@ namespace GalnoVex.Tests
         /// scene holds them: the game and board controllers, the board and tile prefabs, the grid
         /// camera, the card popup and the loading splash.
         /// </summary>
-        private static void BuildBattleScene()
+        internal static void BuildBattleScene()
         {
             TileController tile = Engine.CreatePrefab("Tile").AddComponent<TileController>();
             tile.GetComponent<RectTransform>().sizeDelta = new Vector2(ClientDefaults.TileSize, ClientDefaults.TileSize);
@@ -498,17 +494,123 @@ namespace GalnoVex.Tests
             Set(game, "boardDisplayController", boards);
             var splash = Inactive("PveSplash").AddComponent<PveSplashController>();
             Set(splash, "CanvasGroup", splash.gameObject.AddComponent<CanvasGroup>());
-            foreach (Component component in new Component[] { camera.AddComponent<GridCameraController>(), popup, boards, game, splash })
+            var chainBonus = Wire(Inactive("ChainBonus").AddComponent<ChainBonusController>());
+            foreach (Component component in new Component[] { camera.AddComponent<GridCameraController>(), popup, boards, game, splash, BuildParticleEffects(), chainBonus, BuildBillboards() })
             {
                 component.gameObject.SetActive(true);
             }
         }
 
         /// <summary>
+        /// The chat as the Chat scene (loaded beside the others) holds it: its canvas and close button.
+        /// </summary>
+        internal static void BuildChat()
+        {
+            var chat = Inactive("Chat").AddComponent<ChatController>();
+            chat.gameObject.AddComponent<Canvas>();
+            chat.CloseChatButton = Child<Button>(chat, "Close");
+            chat.gameObject.SetActive(true);
+        }
+
+        /// <summary>
+        /// The particle effects as the Battle and TutorialBattle scenes hold them (inactive): each
+        /// pool of the controller with one object of its prefab, the effect its callers take it for
+        /// (its parts given, playing for a second), indexed pools for the indexes 0 to 3, and the
+        /// game-ended effect's status text.
+        /// </summary>
+        internal static ParticleEffectsController BuildParticleEffects()
+        {
+            var effects = Inactive("ParticleEffects").AddComponent<ParticleEffectsController>();
+            var prefabTypes = new Dictionary<string, Type>
+            {
+                ["textEffectPool"] = typeof(TextEffectController), ["ExtraBoardMoveEffect"] = typeof(ExtraBoardMoveEffectController),
+                ["abilityPlayedTextEffect"] = typeof(AbilityPlayedTextEffectController), ["chainTextEffect"] = typeof(BoardTextEffectController),
+                ["damageTextEffect"] = typeof(BoardTextEffectController), ["healTextEffect"] = typeof(BoardTextEffectController),
+                ["TurnMessageEffect"] = typeof(TurnMessageEffectController), ["PvpPhaseTwoActivatedEffect"] = typeof(TurnMessageEffectController),
+                ["ChainBonusEndedEffect"] = typeof(ParticleTextEffectController), ["BoardShiftEffect"] = typeof(BoardShiftEffectController),
+                ["tileMatchChainEffectPools"] = typeof(TileMatchChainEffectController)
+            };
+            foreach (FieldInfo field in typeof(ParticleEffectsController).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.IsDefined(typeof(SerializeField))))
+            {
+                Func<int, EffectObjectPool> pool = index => Pool(field.Name + index, prefabTypes.GetValueOrDefault(field.Name, typeof(GenericEffectController)));
+                if (field.FieldType == typeof(EffectObjectPool))
+                {
+                    field.SetValue(effects, pool(0));
+                }
+                else if (field.FieldType.IsGenericType)
+                {
+                    var list = (System.Collections.IList)Activator.CreateInstance(field.FieldType);
+                    Type entry = field.FieldType.GetGenericArguments()[0];
+                    for (int index = 0; index < 4; index++)
+                    {
+                        list.Add(Activator.CreateInstance(entry));
+                        entry.GetField("index").SetValue(list[index], index);
+                        entry.GetField("pool").SetValue(list[index], pool(index));
+                    }
+
+                    field.SetValue(effects, list);
+                }
+            }
+
+            return effects;
+        }
+
+        private static EffectObjectPool Pool(string name, Type type)
+        {
+            var prefab = Wire((Component)typeof(GameObject).GetMethod("AddComponent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Engine.CreatePrefab(name), new object[] { type }));
+            foreach (Component text in prefab.GetComponentsInChildren<EffectPoolObject>(true).Where(e => e is BoardTextEffectController || e is AbilityPlayedTextEffectController))
+            {
+                text.gameObject.AddComponent<Text>();
+                text.gameObject.AddComponent<CanvasGroup>();
+            }
+
+            if (name == "GameEndedEffect0")
+            {
+                Child<Text>(prefab, "StatusText");
+            }
+
+            type.GetField("effectDuration", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(prefab, 1f);
+            var pool = new EffectObjectPool();
+            Set(pool, "prefab", prefab);
+            Set(pool, "startingPoolSize", 1);
+            return pool;
+        }
+
+        /// <summary>
+        /// The billboards as the Battle scene holds them (inactive): a display on each side with its
+        /// particle and an inactive template of each effect, whose fading parts have canvas groups;
+        /// the monster ability's text fades in and out in half a second and stays a second.
+        /// </summary>
+        internal static BillboardController BuildBillboards()
+        {
+            var billboards = Inactive("Billboards").AddComponent<BillboardController>();
+            foreach (string side in new[] { "NorthBillboardDisplay", "SouthBillboardDisplay" })
+            {
+                BillboardDisplay display = Wire(Child<BillboardDisplay>(billboards, side));
+                Set(billboards, side, display);
+                foreach (BillboardEffect effect in display.GetComponentsInChildren<BillboardEffect>(true))
+                {
+                    foreach (Transform part in effect.GetComponentsInChildren<Transform>(true).Where(t => t.GetComponent<CanvasGroup>() == null))
+                    {
+                        part.gameObject.AddComponent<CanvasGroup>();
+                    }
+
+                    effect.gameObject.SetActive(false);
+                }
+
+                var monsterAbility = display.GetComponentInChildren<BillboardMonsterAbilityActivatedEffect>(true);
+                Set(monsterAbility, "TextFadeSpeed", 2f);
+                Set(monsterAbility, "TextWaitBeforeFadeDelay", 1f);
+            }
+
+            return billboards;
+        }
+
+        /// <summary>
         /// Gives the serialized parts of a scene object (objects, components, and lists of them)
         /// that are not set yet a child each, named as the field, its own parts given likewise.
         /// </summary>
-        private static T Wire<T>(T component, int depth = 0) where T : Component
+        internal static T Wire<T>(T component, int depth = 0) where T : Component
         {
             foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && depth < 3 && (f.GetValue(component) ?? new object[0]) is System.Collections.ICollection { Count: 0 }))
@@ -538,21 +640,21 @@ namespace GalnoVex.Tests
             return component;
         }
 
-        private static GameObject Inactive(string name)
+        internal static GameObject Inactive(string name)
         {
             var gameObject = new GameObject(name);
             gameObject.SetActive(false);
             return gameObject;
         }
 
-        private static T Child<T>(Component parent, string name) where T : Component
+        internal static T Child<T>(Component parent, string name) where T : Component
         {
             var child = new GameObject(name);
             child.transform.SetParent(parent.transform, false);
             return child.GetComponent<T>() ?? child.AddComponent<T>();
         }
 
-        private static void Set(object target, string field, object value)
+        internal static void Set(object target, string field, object value)
         {
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
         }
