@@ -437,7 +437,7 @@ namespace GalnoVex.Tests
         /// <summary>
         /// Each tile of the board drawn at its cell, with its colour's gem.
         /// </summary>
-        private static void AssertDrawn(ClientBoard board, BoardDisplay display)
+        internal static void AssertDrawn(ClientBoard board, BoardDisplay display)
         {
             Assert.Equal(board.Tiles.Count, display.TileControllers.Count);
             Assert.All(board.Tiles, tile =>
