@@ -59,7 +59,7 @@ namespace GalnoVex
 			{
 				RunningAnimation = Instantiate(animationToPlay.Animation);
                 RunningAnimation.Play(animationToPlay.StateName);
-                AnimationHelper.AssignAnimator(animationToPlay.Animation, true);
+                AnimationHelper.AssignAnimator(RunningAnimation, true);
 			}
 		}
 

@@ -82,7 +82,7 @@ namespace GalnoVex {
             // The bar shrinks through its x scale, clamped to 0..1 so overkill or overheal cannot
             // flip or overstretch it.
             HealthFill.transform.localScale = new Vector2(Mathf.Clamp01(Health / MaxHealth), HealthFill.transform.localScale.y);
-            HealthFill.color = GetColorBasedOnFill(HealthFill.fillAmount);
+            HealthFill.color = GetColorBasedOnFill(HealthFill.transform.localScale.x);
 
             if (Health <= 0)
             {

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Linq;
 using MeldaRa;
 using MeldaRa.ClientModels;
@@ -84,6 +86,66 @@ namespace GalnoVex.Tests
             Assert.True(harness.RunUntil(() => shown == null));
             Assert.False(north.GetComponentsInChildren<ParticleSystem>(true).Single(p => p.name == "BillboardEffect").gameObject.activeSelf);
             Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void HitsOnOneSpotAddUpIntoOneNumberAndTheHitEffectGrowsWithTheShareOfHealthLost()
+        {
+            Engine.Reset();
+            new GameObject("DynamicUI").AddComponent<DynamicUI>();
+            ParticleEffectsController effects = BuildParticleEffects();
+            effects.gameObject.SetActive(true);
+            Engine.RunFrame(0.02f);
+            Transform board = new GameObject("Board").transform;
+
+            effects.RegisterDamageTextEffect(Vector3.one, board, 7.4f, Vector2.up);
+            effects.RegisterDamageTextEffect(Vector3.one, board, 5.3f, Vector2.up);
+            effects.RegisterDamageTextEffect(Vector3.zero, board, 2f, Vector2.up);
+            Engine.RunFrame(0.06f);
+            Assert.Empty(board.GetComponentsInChildren<Text>());
+            Engine.RunFrame(0.1f);
+            Assert.Equal(new[] { "-13", "-2" }, board.GetComponentsInChildren<Text>().Select(t => t.text));
+
+            foreach (float lost in new[] { 0.02f, 0.1f, 0.2f, 0.31f })
+            {
+                effects.PlayEnemyTookDamageEffect(lost, Vector3.zero);
+            }
+
+            Assert.Equal(new[] { "enemyTookDamageEffectPools0", "enemyTookDamageEffectPools1", "enemyTookDamageEffectPools2" },
+                Object.FindObjectsOfType<GenericEffectController>().Where(e => e.isActive).Select(e => e.name.Replace("(Clone)", "")).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void TheAnimationTesterPlaysTheChosenAnimationOnACloneThatGoesWhenItEnds()
+        {
+            Engine.Reset();
+            var tester = Wire(Inactive("AnimationTester").AddComponent<AnimationTester>());
+            Type info = typeof(AnimationTester).GetNestedType("AnimationInfo", BindingFlags.NonPublic);
+            var animations = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(info));
+            foreach (string name in new[] { "Chest", "Door" })
+            {
+                animations.Add(Activator.CreateInstance(info));
+                info.GetField("Animation").SetValue(animations[animations.Count - 1], Engine.CreatePrefab(name).AddComponent<Animator>());
+                info.GetField("StateName").SetValue(animations[animations.Count - 1], "Open");
+            }
+
+            Set(tester, "Animations", animations);
+            tester.gameObject.SetActive(true);
+            Engine.RunFrame(0.1f);
+            Dropdown dropdown = tester.GetComponentInChildren<Dropdown>();
+            Button play = tester.GetComponentInChildren<Button>();
+            Assert.Equal(new[] { "Chest", "Door" }, dropdown.options.Select(o => o.text));
+
+            dropdown.value = 1;
+            play.OnPointerClick(null);
+            play.OnPointerClick(null);
+            Animator playing = Object.FindObjectsOfType<Animator>().Single();
+            Assert.Equal(("Door(Clone)", Animator.StringToHash("Base.Open")), (playing.name, playing.GetCurrentAnimatorStateInfo(0).fullPathHash));
+            Engine.RunFrame(0.6f);
+            Engine.RunFrame(0.6f);
+            Assert.Empty(Object.FindObjectsOfType<Animator>());
+            play.OnPointerClick(null);
+            Assert.Equal("Door(Clone)", Object.FindObjectsOfType<Animator>().Single().name);
         }
 
         /// <summary>

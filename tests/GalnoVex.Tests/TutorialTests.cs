@@ -79,6 +79,7 @@ namespace GalnoVex.Tests
             Assert.True(harness.RunUntil(() => Object.FindObjectsOfType<Text>().Any(t => t.name == "StatusText" && t.text == "YOU WIN!")));
             Assert.False(TutorialBoard.Instance.gameObject.activeSelf);
             Assert.Equal("165/425", Object.FindObjectsOfType<Text>().Single(t => t.name == "HealthText" && t.transform.parent.name == "Enemy").text);
+            Assert.Equal(Extensions.HexToColor("fe8227"), TutorialEnemyController.Instance.HealthFill.color);
             Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Home.ToString()));
             Assert.Equal(1f, Time.timeScale);
             Assert.Empty(harness.Log);
