@@ -10,6 +10,10 @@ namespace GalnoVex
 		[SerializeField] private Text nameText;
 		[SerializeField] private Text scoreText;
 		[SerializeField] private BattlePreparationDeckVariation deckVariation;
+		/// <summary>
+		/// Set on the centred item only: the shown deck's attack per colour.
+		/// </summary>
+		[SerializeField] private BattlePreparationDeckViewerStats deckViewerStats;
 
 		/// <summary>
 		/// Score is shown rounded to a whole number, and the colour bar is rebuilt from the same
@@ -20,6 +24,10 @@ namespace GalnoVex
 			nameText.text = deckData.Name;
 			scoreText.text = string.Format("{0:0}", deckData.GetDeckScore());
 			deckVariation.CreateBar(cards);
+			if (deckViewerStats != null)
+			{
+				deckViewerStats.SetStats(cards);
+			}
 		}
 	}
 }

@@ -118,6 +118,24 @@ namespace GalnoVex
 			radioButtonSelector.OnRadioButtonSelected += OnRadioButtonSelected;
 		}
 
+		/// <summary>
+		/// The list shows the player's friends and the other players the server answers with them,
+		/// loading until they come.
+		/// </summary>
+		private void OnEnable()
+		{
+			Loading(true);
+			ClientContext.Default().PlayerDataManager.OnGetFriends += OnGetFriends;
+			ClientContext.Default().PlayerDataManager.GetFriends();
+		}
+
+		private void OnGetFriends(IEnumerable<GameInstall> friends, IEnumerable<GameInstall> strangers)
+		{
+			ClientContext.Default().PlayerDataManager.OnGetFriends -= OnGetFriends;
+			Loading(false);
+			PopulatePartyList(friends.ToList(), strangers.ToList());
+		}
+
 		private void OnRadioButtonSelected(RadioButton radioButton)
 		{
 			var battlePartyType = radioButtonSelector.GetPartyType();

@@ -204,7 +204,7 @@ namespace GalnoVex
 
 		public void SetGuildBattleDeck(string deckId)
 		{
-			var cardRequest = new CardRequest(CardRequestType.GetDecks);
+			var cardRequest = new CardRequest(CardRequestType.SetGuildBattleDeck);
 			
 			cardRequest.BattleDeckId = deckId;
 

@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace GalnoVex
 {
 	/// <summary>
 	/// The card inventory screen: lists the player's own cards, or all guild cards, owned or not, when
 	/// it was opened as the guild shop (IsGuildShop), narrowed by the filter bar and rebuilt whenever
-	/// the filters change.
+	/// the filters change. A card shows its details when pressed; the deck button opens the deck
+	/// editor on the current deck.
 	/// </summary>
 	public class MyCardInventoryController : MonoBehaviour
 	{
@@ -22,8 +24,21 @@ namespace GalnoVex
 		private MyCardDisplay CardDisplayPrefab;
 		[SerializeField]
 		private InventoryFilterController FilterController;
+		[SerializeField]
+		private Button DeckEditorButton;
+		[SerializeField]
+		private MyDeckEditorController DeckEditor;
 
 		private List<MyCardDisplay> CardDisplays = new List<MyCardDisplay>();
+
+		private void Awake()
+		{
+			DeckEditorButton.onClick.AddListener(() =>
+			{
+				DeckEditor.gameObject.SetActive(true);
+				DeckEditor.Show(ClientContext.Default().CardManager.CurrentDeck());
+			});
+		}
 
 		private void OnEnable()
 		{
@@ -53,6 +68,7 @@ namespace GalnoVex
 				var cardDisplay = Instantiate(CardDisplayPrefab, CardDisplayPrefab.transform.parent);
 				cardDisplay.gameObject.SetActive(true);
 				cardDisplay.Show(card);
+				cardDisplay.OnCardSelected += shown => CardInfoPopupController.Instance.ShowPopup(shown.GetAbility(), shown.IsExecutiveCard());
 				CardDisplays.Add(cardDisplay);
 			}
 		}

@@ -370,9 +370,8 @@ namespace GalnoVex
                 foreach (var i in availableCards)
                 {
                     // Sum of health, the damage of every colour and budget, used only to rank
-                    // cards. For example, health 100, damages 10/0/5/0/0 and budget 20 give 135
-                    // (red is counted twice here).
-                    var totalDamage = i.GetDamageValue(BmType.Red) + i.GetDamageValue(BmType.Red) + i.GetDamageValue(BmType.Green) + i.GetDamageValue(BmType.Blue) + i.GetDamageValue(BmType.Light) + i.GetDamageValue(BmType.Dark);
+                    // cards. For example, health 100, damages 10/0/5/0/0 and budget 20 give 135.
+                    var totalDamage = i.GetDamageValue(BmType.Red) + i.GetDamageValue(BmType.Green) + i.GetDamageValue(BmType.Blue) + i.GetDamageValue(BmType.Light) + i.GetDamageValue(BmType.Dark);
                     var total = i.GetHealth() + totalDamage + i.GetBudget();
                     avaliableCardsStrength.Add(new ClientCardStrength(total, i));
                 }
@@ -424,21 +423,6 @@ namespace GalnoVex
             }
 
             ShowDeck(ProposedDeckData);
-        }
-
-        /// <summary>
-        /// Pairs a card with its ranking score for auto-fill.
-        /// </summary>
-        struct ClientCardStrength
-        {
-            public ClientCardStrength(float str, ClientCard clientCard)
-            {
-                Strength = str;
-                ClientCard = clientCard;
-            }
-
-            public ClientCard ClientCard { get; set; }
-            public float Strength { get; set; }
         }
 
         /// <summary>
