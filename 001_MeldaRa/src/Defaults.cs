@@ -88,7 +88,11 @@ namespace MeldaRa
             return Path.Combine(ClientArchiveDirectory(), ClientArchiveName(isPc));
         }
 
-        private static List<int> ExecutivesAvailableAtLevel;
+        /// <summary>
+        /// The player levels at which a deck's executive slots open, one slot each (at most
+        /// DeckValues.ExecMaxCardCount).
+        /// </summary>
+        private static List<int> ExecutivesAvailableAtLevel = new List<int> { 1, 5, 10 };
 
         public static void SetDefaults()
         {

@@ -67,10 +67,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A new player's purse, the quests of the static data, an empty entity pool, and one deck
-        /// that is current: in each colour's slot the first player (not guild or event) staff
-        /// cards of that colour, as many as a slot holds, and the first such executive card, all
-        /// at level 1.
+        /// A new player's purse, the quests of the static data, an entity pool of the static data's
+        /// entities (the gachas), and one deck that is current: in each colour's slot the first
+        /// player (not guild or event) staff cards of that colour, as many as a slot holds, and the
+        /// first such executive card, all at level 1.
         /// </summary>
         private void GiveStartingData(Player player)
         {
@@ -83,7 +83,9 @@ namespace GameServer
                 Quests = State.StaticData.Read<Quest>("QuestCatalog", "Quests"),
                 Version = PlayerQuests.CurrentVersion
             };
-            player.Data.SharedEntityPool = new SharedEntityPool();
+            var staticEntities = State.StaticData.ReadOne<SharedEntityPool>("SharedEntityCatalog", "SharedEntityPool") ?? new SharedEntityPool();
+            player.Data.SharedEntityPool = new SharedEntityPool { NextEntityId = staticEntities.NextEntityId };
+            player.Data.SharedEntityPool.AddStaticEntities(staticEntities);
 
             var staff = State.StaticData.Read<CardAbility>("CardAbilityCatalog", "Abilities");
             var executives = State.StaticData.Read<ExecutiveAbility>("ExecutiveAbilityCatalog", "Abilities");

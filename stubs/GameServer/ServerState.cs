@@ -72,9 +72,17 @@ namespace GameServer
         /// </summary>
         public List<T> Read<T>(string catalogType, string field)
         {
+            return ReadOne<List<T>>(catalogType, field) ?? new List<T>();
+        }
+
+        /// <summary>
+        /// As Read, one field of any type; null when the bundle or the catalog is missing.
+        /// </summary>
+        public T ReadOne<T>(string catalogType, string field)
+        {
             JToken asset = Content?["assets"]?.FirstOrDefault(a => ((string)a["type"])?.Split('.').Last() == catalogType);
-            JToken list = asset?["data"]?[field];
-            return list == null ? new List<T>() : UnityEngine.JsonUtility.FromJson<List<T>>(list.ToString());
+            JToken value = asset?["data"]?[field];
+            return value == null ? default(T) : UnityEngine.JsonUtility.FromJson<T>(value.ToString());
         }
     }
 }

@@ -1,0 +1,260 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using MeldaRa;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace GalnoVex.Tests
+{
+    public class CardsTests
+    {
+        [Fact]
+        public void TheDeckEditorOpenedFromTheInventoryMovesACardIntoAnotherStaffSlotAndSavesIt()
+        {
+            using var harness = Home();
+            var inventory = Scene.Build<MyCardInventoryController>();
+            var editor = Scene.Get<MyDeckEditorController>(inventory, "DeckEditor");
+            editor.gameObject.SetActive(false);
+            var picker = Scene.Build<MyCardSelectorController>(editor.transform);
+            MyCardSelector red = Slot(editor, picker, BmType.Red, 0), blue = Slot(editor, picker, BmType.Blue, 1);
+            Scene.Wake(Scene.Build<MyCardSortingHelper>(), inventory);
+            ClientCard card = harness.Context.CardManager.CurrentDeck().GetSlot(BmType.Red).Cards[0];
+
+            Scene.Press(Scene.Get<Button>(inventory, "DeckEditorButton"));
+            Assert.Equal(card.Id, red.CurrentCard.Id);
+            Scene.Press(red.CardDisplayButton);
+            Scene.Press(Scene.Get<Button>(picker, "RemoveCardButton"));
+            Assert.True(red.IsEmpty());
+            Scene.Press(blue.PlusButton);
+            Assert.Equal(card.Id, Scene.Get<MyCardDisplay>(picker, "SelectedCardDisplay").ClientCard.Id);
+            Scene.Press(Scene.Get<Button>(picker, "AddCardButton"));
+            Assert.Equal(card.Id, blue.CurrentCard.Id);
+            Scene.Press(Scene.Get<Button>(editor, "SaveButton"));
+
+            Assert.True(harness.RunUntil(() => Scene.Popup("Updated") != null));
+            DeckData saved = harness.Context.CardManager.CurrentDeck();
+            Assert.Empty(saved.GetSlot(BmType.Red).Cards);
+            Assert.Equal(card.Id, saved.GetSlot(BmType.Blue).Cards[1].Id);
+            Assert.Empty(harness.Log);
+        }
+
+        private static ClientHarness Home()
+        {
+            var harness = ClientHarness.Boot();
+            Assert.True(harness.RunUntil(() => harness.Context.CardManager.DeckDatas != null && harness.Context.EntityManager.HasSharedEntityPool(GameInstalls.Current.Id)));
+            PlayerPrefs.SetInt(MenuTutorialController.SkippedMenuTutorialKey, 1);
+            var tutorials = Scene.Build<MenuTutorialController>();
+            tutorials.ForcedShow = true;
+            Scene.Wake(tutorials);
+            Scene.Art();
+            return harness;
+        }
+
+        /// <summary>
+        /// One staff place of a colour's slot in the deck editor, opening the card selector.
+        /// </summary>
+        private static MyCardSelector Slot(MyDeckEditorController editor, MyCardSelectorController picker, BmType colour, int place)
+        {
+            var slot = Scene.Build<MyCardSelector>(editor.transform, "CardSelectorController");
+            slot.CardSelectorController = picker;
+            slot.SlotBmType = colour;
+            slot.SlotIndex = DeckData.BmTypeToSlot[colour];
+            slot.StaffCardIndex = place;
+            slot.PlusImage.gameObject.AddComponent<Animator>();
+            slot.gameObject.SetActive(true);
+            return slot;
+        }
+    }
+
+    /// <summary>
+    /// A screen's objects as its scene holds them: the component on an inactive object, each of
+    /// its serialized fields (and those of the project's components under it) set to a new child
+    /// object of the field's name, three to an array or list, with the named children the code
+    /// looks up; the art is blank.
+    /// </summary>
+    internal static class Scene
+    {
+        private static readonly Dictionary<string, string[]> NamedChildren = new Dictionary<string, string[]>
+        {
+            ["CardStatsDisplay"] = new[] { "LevelTitleText" },
+            ["AddCardButton"] = new[] { "Text" },
+            ["CardAbilityPanel"] = new[] { "AbilityText" },
+            ["DuplicateGo"] = new[] { "Plaque/Text", "Stars" }
+        };
+
+        public static T Build<T>(Transform parent = null, params string[] unset) where T : Component
+        {
+            return (T)Make(typeof(T), typeof(T).Name, parent, 0, unset, active: false);
+        }
+
+        public static void Wake(params Component[] components)
+        {
+            foreach (Component component in components)
+            {
+                component.gameObject.SetActive(true);
+            }
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            return (T)Field(target.GetType(), field).GetValue(target);
+        }
+
+        public static void Set(object target, string field, object value)
+        {
+            Field(target.GetType(), field).SetValue(target, value);
+        }
+
+        public static void Press(Button button)
+        {
+            button.OnPointerClick(null);
+        }
+
+        /// <summary>
+        /// The popup with that title the PopupManager shows, else null.
+        /// </summary>
+        public static GameObject Popup(string title)
+        {
+            return PopupManager.Instance.GetComponentsInChildren<Text>().FirstOrDefault(t => t.name == "Title" && t.text == title)?.transform.parent.gameObject;
+        }
+
+        /// <summary>
+        /// Blank sprites for the card displays' backgrounds and gems of every colour, and their
+        /// outlines, as the DynamicUI object of the Start scene holds them.
+        /// </summary>
+        public static void Art()
+        {
+            var picker = DynamicUI.Instance.CardDisplaySpritePicker;
+            BmTypeSpriteContainer[] colours = Enum.GetValues(typeof(BmType)).Cast<BmType>()
+                .Select(t => new BmTypeSpriteContainer { bmType = t, sprite = CatalogImages.Placeholder(t.ToString()) }).ToArray();
+            Set(picker, "BackgroundsSprites", colours);
+            Set(picker, "GemSprites", colours);
+            Set(picker, "CardOutlineSprites", new[] { CatalogImages.Placeholder("Large"), CatalogImages.Placeholder("Small") });
+            Set(picker, "GuildCardOutlineSprites", new[] { CatalogImages.Placeholder("Large"), CatalogImages.Placeholder("Small") });
+            Set(DynamicUI.Instance.ItemDisplayConfig, "ItemDisplayImageConfigs", new List<ItemDisplayImageConfig>());
+            Set(DynamicUI.Instance.ItemDisplayConfig, "GenericImageConfig", new ItemDisplayImageConfig());
+        }
+
+        private static object Make(Type type, string name, Transform parent, int depth, string[] unset, bool active = true)
+        {
+            if (type == typeof(Sprite))
+            {
+                return CatalogImages.Placeholder(name);
+            }
+
+            if (!typeof(Object).IsAssignableFrom(type))
+            {
+                object value = Activator.CreateInstance(type);
+                Fill(value, parent, depth, unset);
+                return value;
+            }
+
+            var gameObject = new GameObject(name);
+            gameObject.SetActive(active);
+            gameObject.transform.SetParent(parent, false);
+            if (NamedChildren.TryGetValue(name, out string[] children))
+            {
+                foreach (string path in children)
+                {
+                    Transform holder = gameObject.transform;
+                    foreach (string part in path.Split('/'))
+                    {
+                        holder = holder.Find(part) ?? Make(typeof(Text), part, holder, depth + 1, unset).As<Text>().transform;
+                    }
+                }
+            }
+
+            if (type == typeof(GameObject))
+            {
+                return gameObject;
+            }
+
+            Component component = type == typeof(Transform) ? gameObject.transform
+                : (Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(gameObject, null);
+            if (type.Assembly == typeof(ClientContext).Assembly)
+            {
+                Fill(component, gameObject.transform, depth, unset);
+            }
+
+            return component;
+        }
+
+        private static void Fill(object target, Transform holder, int depth, string[] unset)
+        {
+            if (depth > 4)
+            {
+                return;
+            }
+
+            for (Type type = target.GetType(); type != typeof(MonoBehaviour) && type != typeof(object); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    object value = field.GetValue(target);
+                    bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField));
+                    if (!serialized || field.IsDefined(typeof(NonSerializedAttribute)) || unset.Contains(field.Name)
+                        || !(value == null || (value is Object unityObject && unityObject == null) || (value is IList list && list.Count == 0)))
+                    {
+                        continue;
+                    }
+
+                    Type fieldType = field.FieldType;
+                    Type element = fieldType.IsArray ? fieldType.GetElementType()
+                        : fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>) ? fieldType.GetGenericArguments()[0] : null;
+                    if (element != null && Buildable(element))
+                    {
+                        IList items = fieldType.IsArray ? Array.CreateInstance(element, 3) : (IList)Activator.CreateInstance(fieldType);
+                        for (int i = 0; i < 3; i++)
+                        {
+                            object item = Make(element, field.Name + i, holder, depth + 1, unset);
+                            if (fieldType.IsArray)
+                            {
+                                items[i] = item;
+                            }
+                            else
+                            {
+                                items.Add(item);
+                            }
+                        }
+
+                        field.SetValue(target, items);
+                    }
+                    else if (element == null && Buildable(fieldType))
+                    {
+                        field.SetValue(target, Make(fieldType, field.Name, holder, depth + 1, unset));
+                    }
+                }
+            }
+        }
+
+        private static bool Buildable(Type type)
+        {
+            return (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) || type == typeof(GameObject) || type == typeof(Sprite)
+                || (type.IsClass && type.IsDefined(typeof(SerializableAttribute)) && type.Assembly == typeof(ClientContext).Assembly && type.GetConstructor(Type.EmptyTypes) != null);
+        }
+
+        private static FieldInfo Field(Type type, string name)
+        {
+            for (; type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return field;
+                }
+            }
+
+            throw new MissingFieldException(name);
+        }
+
+        private static T As<T>(this object value)
+        {
+            return (T)value;
+        }
+    }
+}
