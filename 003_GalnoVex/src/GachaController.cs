@@ -101,7 +101,7 @@ namespace GalnoVex
 
 			// Date and weekday use the current culture. The weekday is upper-cased for display.
 			string title = string.Format("{0} {1} {2}",
-					specialEndTime.CurrentDateTime.Date.ToString("MM/dd/yyy", System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat),
+					specialEndTime.CurrentDateTime.Date.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat),
 					specialEndTime.CurrentDateTime.Date.ToString("ddd", System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat).ToUpper(),
 					specialEndTime.CurrentDateTime.TimeOfDay.ToString("HH:mm", System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat));
 
@@ -139,7 +139,7 @@ namespace GalnoVex
 				FunTime specialEndTime = new FunTime(SpecialGachaView.MultiPull.TimePeriod.End);
 
 				SpecialGachaTimeLeftText[currentStepIndex].text = string.Format("{0} {1}",
-					specialEndTime.CurrentDateTime.Date.ToString("MM/dd/yyy", System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat),
+					specialEndTime.CurrentDateTime.Date.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat),
 					specialEndTime.CurrentDateTime.Date.ToString("ddd", System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat).ToUpper());
 
 				SpecialScrollSnapController.LerpToPage(currentStepIndex);

@@ -43,6 +43,53 @@ namespace GalnoVex.Tests
             Assert.Empty(harness.Log);
         }
 
+        [Fact]
+        public void AMultiPullPaidInTicketsRevealsTenCardsAddsTheNewOnesAndTakesItsPrice()
+        {
+            using var harness = Home();
+            var gacha = Scene.Build<GachaController>(null, "SharedPanel");
+            var results = Scene.Get<List<GachaPullResultDisplay>>(gacha, "PullResultDisplays");
+            for (int i = 0; i < results.Count; i++)
+            {
+                results[i].StarRating = new[] { StarRating.Three, StarRating.Four, StarRating.Five }[i];
+                Scene.Get<GameObject>(results[i], "AnimationPrefab").AddComponent<Animator>();
+            }
+
+            var reveal = Scene.Get<GachaCardDisplayController>(gacha, "GachaCardDisplayController");
+            var spin = Scene.Get<Animator>(Scene.Get<GachaCardSpinDisplay>(reveal, "CardSpinDisplay"), "Animator");
+            spin.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip() } };
+            Scene.Wake(gacha);
+            harness.RunUntil(() => false, 0.2f);
+            int gems = PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems);
+
+            Scene.Press(Scene.Get<Button>(Scene.Get<PurchaseItemPanel>(gacha, "MultiItemPullPanel"), "PurchaseButton"));
+            Scene.Press(Scene.Popup("USE GEMS?").transform.Find("OK").GetComponent<Button>());
+
+            Assert.True(harness.RunUntil(() => Scene.Get<IList>(reveal, "GetPanelCardDisplays").Count == 10 && !reveal.IsProcessing(), 30));
+            Assert.Equal(gems - 45, PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems));
+            Assert.Contains(harness.Context.CardManager.OwnedPlayerCards(), c => c.AbilityId == "exec-red-2" || c.AbilityId == "exec-red-3");
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void APullIsRefusedWhenThePlayerIsShortOfItsPriceAndGivesNothing()
+        {
+            using var harness = Home();
+            var trades = harness.Context.TradeManager;
+            TradeResponse refused = null;
+            trades.OnGachaResponse += response => refused = response;
+            long multi = GachaView.GachaViews().First(view => view.GachaSteps().Count == 1).MultiPull.Id;
+            int cards = harness.Context.CardManager.OwnedPlayerCards().Count;
+
+            trades.GachaPurchase(multi, CurrencyPricePref.UsePremium);
+
+            Assert.True(harness.RunUntil(() => refused != null));
+            Assert.Equal(TradeResult.Fail, refused.TradeResult);
+            Assert.Equal("Not enough PremiumCurrencyItem", refused.Error);
+            Assert.Equal(cards, harness.Context.CardManager.OwnedPlayerCards().Count);
+            Assert.Equal(50, PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems));
+        }
+
         private static ClientHarness Home()
         {
             var harness = ClientHarness.Boot();
