@@ -103,9 +103,12 @@ namespace GalnoVex
 			return OwnedPlayerCards().Concat(OwnedGuildCards()).ToList();
 		}
 
+		/// <summary>
+		/// None without a guild: PlayerItems reads a null owner as the player.
+		/// </summary>
 		public List<ClientCard> OwnedGuildCards()
 		{
-			return PlayerItems.Instance.AsOwner(GameInstalls.Current.GuildId).GetCards();
+			return string.IsNullOrEmpty(GameInstalls.Current.GuildId) ? new List<ClientCard>() : PlayerItems.Instance.AsOwner(GameInstalls.Current.GuildId).GetCards();
 		}
 
 		/// <summary>

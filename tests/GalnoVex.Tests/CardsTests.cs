@@ -44,6 +44,54 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
+        public void TheInventoryFiltersTheCardsShownAndAPressedCardShowsItsDetails()
+        {
+            using var harness = Home();
+            var details = Scene.Build<CardInfoPopupController>();
+            var inventory = Scene.Build<MyCardInventoryController>();
+            Scene.Get<MyDeckEditorController>(inventory, "DeckEditor").gameObject.SetActive(false);
+            var filters = Scene.Get<List<InventoryFilterItem>>(Scene.Get<InventoryFilterController>(inventory, "FilterController"), "FilterItems");
+            InventoryFilterType[] types = { InventoryFilterType.Red, InventoryFilterType.Green, InventoryFilterType.Exec };
+            for (int i = 0; i < types.Length; i++)
+            {
+                Scene.Set(filters[i], "FilterType", types[i]);
+            }
+
+            Scene.Wake(details, inventory);
+            var shown = Scene.Get<List<MyCardDisplay>>(inventory, "CardDisplays");
+            Func<string[]> abilities = () => shown.Select(d => d.ClientCard.AbilityId).ToArray();
+            Assert.True(harness.RunUntil(() => shown.Count == 6));
+            Scene.Press(Scene.Get<Button>(filters[0], "ItemButton"));
+            Assert.Equal(new[] { "staff-red-1" }, abilities());
+            Scene.Press(Scene.Get<Button>(filters[1], "ItemButton"));
+            Assert.Equal(new[] { "staff-green-1" }, abilities());
+            Scene.Press(Scene.Get<Button>(filters[2], "ItemButton"));
+            Assert.Equal(new[] { "exec-red-1" }, abilities());
+            Assert.Equal(Scene.Get<Image>(filters[2], "ImageComponent").sprite, Scene.Get<Sprite>(filters[2], "OnSprite"));
+
+            Scene.Press(shown[0].Button);
+            Assert.True(details.IsShowingPopup());
+            Assert.Equal("Aidan", Scene.Get<Text>(details, "CardNameText").text);
+            Scene.Press(Scene.Get<Button>(filters[2], "ItemButton"));
+            Assert.Equal(6, shown.Count);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheCardsOfferedForASlotLeaveOutTheDeckAndPutTheSlotsColourFirst()
+        {
+            using var harness = Home();
+            var sorting = Scene.Build<MyCardSortingHelper>();
+            Scene.Wake(sorting);
+            var empty = new DeckData();
+            empty.CreateSlots();
+
+            Assert.Equal(new[] { "staff-green-1", "staff-red-1", "staff-light-1", "staff-dark-1", "staff-blue-1" },
+                sorting.GetAvailableCards(empty, BmType.Green).Where(c => c.IsStaffCard()).Select(c => c.AbilityId));
+            Assert.Empty(sorting.GetAvailableCards(harness.Context.CardManager.CurrentDeck(), BmType.Green));
+        }
+
+        [Fact]
         public void AMultiPullPaidInTicketsRevealsTenCardsAddsTheNewOnesAndTakesItsPrice()
         {
             using var harness = Home();
