@@ -138,6 +138,49 @@ namespace GalnoVex.Tests
             Assert.Equal(50, PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems));
         }
 
+        [Fact]
+        public void TheBattlePreparationShowsTheWavesAndTheDecksAndTakesAPartyOfThreeAtMost()
+        {
+            using var harness = Home();
+            var cards = harness.Context.CardManager;
+            var second = new DeckData { Id = "second", Name = "Second" };
+            second.CreateSlots();
+            harness.Server.State.Players[GameInstalls.Current.Id].Decks.Add(second);
+            cards.GetDecks();
+            Assert.True(harness.RunUntil(() => cards.DeckDatas.Count == 2));
+            BattlePreparationScreen.CurrentQuest = StaticData.GetQuestByName("B1-C1-Z1-2");
+            var screen = Scene.Build<BattlePreparationScreen>();
+            var party = Scene.Build<BattlePreparationPartySelection>();
+            Scene.Wake(screen, party);
+            harness.RunUntil(() => false, 0.1f);
+
+            Assert.Equal("First Day", Scene.Get<Text>(screen, "nameOfBattleText").text);
+            Assert.Equal(1, Scene.Get<IList>(Scene.Get<BattlePreparationEnemyPanel>(screen, "enemyPanel"), "activeItems").Count);
+            var decks = Scene.Get<DeckSelectionController>(screen, "deckSelection");
+            Func<string> selected = () => (string)typeof(GameManager).GetProperty("SelectedDeckId", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(harness.Context.GameManager);
+            Assert.Equal(cards.CurrentDeckId, selected());
+            Scene.Press(Scene.Get<Button>(decks, "rightSelectorButton"));
+            Assert.Equal("second", selected());
+            Assert.Equal("Second", Scene.Get<Text>(Scene.Get<BattlePreparationDeckItem>(decks, "deckItem"), "nameText").text);
+            Assert.False(Scene.Get<Button>(decks, "rightSelectorButton").gameObject.activeSelf);
+
+            var players = Enumerable.Range(1, 4).Select(i => new GameInstall { ShortId = "P" + i, Nickname = "Player " + (5 - i), Level = i }).ToList();
+            party.PopulatePartyList(players.Take(2).ToList(), players.Skip(2).ToList());
+            var items = Scene.Get<List<BattlePreparationPartyItem>>(party, "activeItems");
+            Assert.Equal(new[] { "Player 1", "Player 2", "Player 3", "Player 4" }, items.Select(i => i.Name));
+            items.ToList().ForEach(i => Scene.Press(Scene.Get<Button>(i, "itemButton")));
+            Assert.Equal(new[] { "P4", "P3", "P2" }, party.GetSelectedFriends().Select(i => i.ShortId));
+            Assert.Equal("3/3", Scene.Get<Text>(party, "countText").text);
+            Scene.Press(Scene.Get<Button>(items[0], "itemButton"));
+            Assert.Equal("2/3", Scene.Get<Text>(party, "countText").text);
+            Assert.True(Scene.Get<GameObject>(party, "inactiveObject").activeSelf);
+            var partyTypes = Scene.Get<List<RadioButton>>(Scene.Get<BattlePreparationPartyTypeSelector>(party, "radioButtonSelector"), "RadioButtons");
+            Scene.Press(Scene.Get<Button>(partyTypes[2], "Button"));
+            Assert.Equal(BattlePreparationPartyType.CustomParty, party.GetPartyType());
+            Assert.False(Scene.Get<GameObject>(party, "inactiveObject").activeSelf);
+            Assert.Empty(harness.Log);
+        }
+
         private static ClientHarness Home()
         {
             var harness = ClientHarness.Boot();
