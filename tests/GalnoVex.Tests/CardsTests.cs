@@ -181,6 +181,79 @@ namespace GalnoVex.Tests
             Assert.Empty(harness.Log);
         }
 
+        [Fact]
+        public void TheServerKeepsADeckWhoseUpdateHoldsAnotherPlayersCardAnExecutiveAsStaffOrTooManyStaff()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer player = harness.AddRawPlayer(), other = harness.AddRawPlayer();
+            DeckData deck = Decks(player)[0], foreign = Decks(other)[0];
+            Func<DeckData, DeckData> update = changed =>
+            {
+                player.Send(new CardRequest(CardRequestType.UpdateDeck) { DeckUpdate = new DeckUpdate { DeckData = changed } });
+                return player.Receive(BmMessageType.CardResponse).CardResponse.DeckData;
+            };
+            Func<Action<DeckData>, DeckData> edit = change =>
+            {
+                DeckData changed = deck.Clone();
+                change(changed);
+                return changed;
+            };
+
+            Assert.Empty(update(edit(d => d.GetSlot(BmType.Red).Cards.Add(foreign.GetSlot(BmType.Red).Cards[0]))).GetSlot(BmType.Red).Cards.Skip(1));
+            Assert.NotNull(update(edit(d =>
+            {
+                DeckSlot red = d.GetSlot(BmType.Red);
+                red.Cards.Add(red.ExecutiveCard);
+                red.ExecutiveCard = null;
+            })).GetSlot(BmType.Red).ExecutiveCard);
+            Assert.Single(update(edit(d => d.GetSlot(BmType.Blue).Cards.AddRange(d.GetStaffCards().Where(c => c.AbilityId != "staff-blue-1")))).GetSlot(BmType.Blue).Cards);
+            DeckData moved = update(edit(d =>
+            {
+                d.GetSlot(BmType.Blue).Cards.AddRange(d.GetSlot(BmType.Red).Cards);
+                d.GetSlot(BmType.Red).Cards.Clear();
+            }));
+            Assert.Equal(new[] { "staff-blue-1", "staff-red-1" }, moved.GetSlot(BmType.Blue).Cards.Select(c => c.AbilityId));
+            Assert.Equal(moved.GetAllCards().Select(c => c.Id), Decks(player)[0].GetAllCards().Select(c => c.Id));
+        }
+
+        [Fact]
+        public void CardsEvolveAtTheirEvolveLevelForPlaquesAndSellForGoldOutsideADeck()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer raw = harness.AddRawPlayer();
+            GameServer.Player player = harness.Server.State.Players[raw.Install.Id];
+            ClientCard executive = player.Cards.First(c => c.AbilityId == "exec-red-1");
+            Func<TradeType, ClientCard, TradeResponse> trade = (type, card) =>
+            {
+                raw.Send(new TradeRequest { Trade = { TradeType = type, BuyerItems = new TradeItems { PlayerCards = { card } } } });
+                return raw.Receive(BmMessageType.TradeResponse).TradeResponse;
+            };
+
+            Assert.Equal("No card to evolve", trade(TradeType.EvolveCard, executive).Error);
+            executive.Level = 20;
+            Assert.Equal("Not enough Plaque", trade(TradeType.EvolveCard, executive).Error);
+            player.Data.Items.Add(new Item(ItemType.Plaque, raw.Install.Id, 5, ItemAvailability.Available, null));
+            Assert.Equal(21, trade(TradeType.EvolveCard, executive).Trade.SellerItems.PlayerCards[0].Level);
+            Assert.Equal(0, player.Data.Items.Single(i => i.ItemType == ItemType.Plaque).Quantity);
+            Assert.Equal("Cards not sellable", trade(TradeType.SellCard, executive).Error);
+
+            raw.Send(new TradeRequest { Trade = { TradeType = TradeType.Gacha, GachaRequest = new GachaRequest(GachaRequestType.Purchase, 3) { CurrencyPricePref = CurrencyPricePref.UseTickets } } });
+            GachaResult pull = raw.Receive(BmMessageType.TradeResponse).TradeResponse.Trade.GachaResponse.GachaResult;
+            Assert.Equal(10, pull.RollResults.Count);
+            Assert.Equal(pull.RollResults.Select(r => r.Id), pull.ItemsGranted.Select(g => g.PlayerItemDefId));
+            ClientCard pulled = pull.ItemsGranted.First(g => g.PlayerItemType == PlayerItemType.Card).ClientCard;
+            int gold = player.Data.Items.Single(i => i.ItemType == ItemType.Gold).Quantity;
+            Assert.Equal(35, trade(TradeType.SellCard, pulled).Trade.SellerItems.Items[0].Quantity);
+            Assert.Equal(gold + 35, player.Data.Items.Single(i => i.ItemType == ItemType.Gold).Quantity);
+            Assert.DoesNotContain(player.Cards, c => c.Id == pulled.Id);
+        }
+
+        private static List<DeckData> Decks(RawPlayer player)
+        {
+            player.Send(new CardRequest(CardRequestType.GetDecks));
+            return player.Receive(BmMessageType.CardResponse).CardResponse.DeckDatas;
+        }
+
         private static ClientHarness Home()
         {
             var harness = ClientHarness.Boot();
