@@ -14,6 +14,8 @@ namespace GalnoVex.Tests
     {
         public EconomyTests()
         {
+            // A boot in another class leaves the bundle's abilities and curves in StaticData.
+            Dispose();
             StaticData.CardAbilities.Add(new CardAbility { id = "fire", bmType = BmType.Red, redAttack = 10, hp = 100, Budget = 5 });
             StaticData.CardAbilities.Add(new CardAbility { id = "leaf", bmType = BmType.Green, greenAttack = 20, hp = 50, Budget = 5 });
             StaticData.ExecutiveAbilities.Add(new ExecutiveAbility { id = "boss", hp = 1000 });

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using MeldaRa;
 using MeldaRa.Shared.Formulas;
 using Xunit;
@@ -17,6 +18,16 @@ namespace GalnoVex.Tests
         internal static PolyStatCurve Curve(double start, double end, double constant, double coefficient, double exponent)
         {
             return new PolyStatCurve { Range = new DoubleRange(start, end), Polynomial = new Polynomial(constant, coefficient, exponent) };
+        }
+
+        /// <summary>
+        /// A boot in another class leaves the bundle's curves in StaticData and may have cached the
+        /// player level progression built from them.
+        /// </summary>
+        public ProgressionTests()
+        {
+            Dispose();
+            typeof(LevelProgression).GetField("PlayerLevelProgression", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
         public void Dispose()
