@@ -31,13 +31,19 @@ namespace GameServer
             switch (request.PlayerDataRequestType)
             {
                 case PlayerDataRequestType.GetPlayerData:
-                    response.PlayerData = data;
+                    response.PlayerData = WithGuildItems(session.Player);
+                    break;
+                case PlayerDataRequestType.GetGuildMessages:
+                    GuildJoinRequests(session.Player, response.PlayerData);
                     break;
                 case PlayerDataRequestType.GetMessages:
                     // The messages sent to the player, with the installs of their senders.
                     response.PlayerData.PlayerMessages = data.PlayerMessages;
                     response.PlayerData.GameInstalls = data.PlayerMessages.Select(m => m.From).Distinct()
                         .Where(State.PlayersByShortId.ContainsKey).Select(shortId => State.PlayersByShortId[shortId].Install).ToList();
+                    break;
+                case PlayerDataRequestType.GetFriends:
+                    response.PlayerData.Friends = data.Friends;
                     break;
                 case PlayerDataRequestType.GetPlayerQuests:
                     response.PlayerData.PlayerQuests = data.PlayerQuests;
