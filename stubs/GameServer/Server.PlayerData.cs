@@ -64,6 +64,9 @@ namespace GameServer
                             || (i.Nickname ?? string.Empty).Contains(text, StringComparison.OrdinalIgnoreCase)))
                         .ToList();
                     break;
+                case PlayerDataRequestType.GameSearch:
+                    response.Games = SearchGames(request.GameSearchSpec ?? new GameSearchSpec());
+                    break;
                 default:
                     Ignored(message, request.PlayerDataRequestType);
                     return;

@@ -248,6 +248,50 @@ namespace GalnoVex.Tests
             Assert.DoesNotContain(player.Cards, c => c.Id == pulled.Id);
         }
 
+        [Fact]
+        public void TheGroupFinderOffersQuickJoinToTheOpenZonesAndSearchesForBattlesEverySecond()
+        {
+            using var harness = Home();
+            // As the zone's story does once read through: its battle opens.
+            harness.Context.QuestManager.CompleteClientConfirmObjective("B1-C1-Z1-1");
+            var finder = Scene.Build<GroupFinderController>();
+            int answers = 0;
+            harness.Context.PlayerDataManager.OnGameSearch += games => answers++;
+            Scene.Wake(finder);
+
+            Assert.True(harness.RunUntil(() => answers == 2));
+            Assert.True(Scene.Get<Button>(finder, "QuickJoinButton").interactable);
+            Assert.False(Scene.Get<GameObject>(finder, "LoadingPanel").activeSelf);
+            Assert.Empty(Scene.Get<IList>(finder, "Battles"));
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void AGameSearchListsTheBattlesOfItsTypeThatAreStillOpen()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer host = harness.AddRawPlayer(), second = harness.AddRawPlayer();
+            List<GameMeta> found = null;
+            harness.Context.PlayerDataManager.OnGameSearch += games => found = games;
+            Func<GameType, List<GameMeta>> search = type =>
+            {
+                found = null;
+                harness.Context.PlayerDataManager.GameSearch(new GameSearchSpec { GameType = type });
+                Assert.True(harness.RunUntil(() => found != null));
+                return found;
+            };
+            host.Send(new JoinGameRequest { GameType = GameType.Pvp, JoinGameStage = JoinGameStage.Join });
+            long id = host.Receive(BmMessageType.JoinGameResponse).JoinGameResponse.GameId;
+
+            GameMeta open = Assert.Single(search(GameType.Pvp));
+            Assert.Equal(id, open.GameId);
+            Assert.Equal(host.Install.ShortId, open.TeamsMeta.Teams[0].Players[0].ShortId);
+            Assert.Empty(search(GameType.Pve));
+            second.Send(new JoinGameRequest { GameType = GameType.Pvp, JoinGameStage = JoinGameStage.Join });
+            second.Receive(BmMessageType.JoinGameResponse);
+            Assert.Empty(search(GameType.Pvp));
+        }
+
         private static List<DeckData> Decks(RawPlayer player)
         {
             player.Send(new CardRequest(CardRequestType.GetDecks));

@@ -1,0 +1,42 @@
+// Stands in for the game's server: the search for battles to join (the group finder's, the
+// lobbies'), over the running battles of Server.Battle.cs.
+using System.Collections.Generic;
+using System.Linq;
+using MeldaRa;
+
+namespace GameServer
+{
+    public partial class Server
+    {
+        /// <summary>
+        /// The battles not started yet (those another player may still join) of the search's game
+        /// type and, when it names any, of its encounters; each team with its players and its limit,
+        /// one a team in PvP and, in PvE, a player and the party of three the battle preparation
+        /// takes.
+        /// </summary>
+        private List<GameMeta> SearchGames(GameSearchSpec spec)
+        {
+            return Battles.Values
+                .Where(b => !b.Started && b.Game.GameType == spec.GameType && (spec.Encounters.Count == 0 || spec.Encounters.Contains(b.Game.Name)))
+                .Select(b => new GameMeta
+                {
+                    GameId = b.Game.Id,
+                    GameType = b.Game.GameType,
+                    GameSubType = b.Game.GameSubType,
+                    GameName = b.Game.Name,
+                    ChatChannelName = b.Game.ChatChannelName,
+                    CreatorId = b.Game.Teams.SelectMany(t => t.Players).Select(p => State.PlayersByShortId[p.ShortId].Install.Id).FirstOrDefault(),
+                    TeamsMeta = new TeamsMeta
+                    {
+                        Teams = b.Game.Teams.Select(t => new TeamMeta
+                        {
+                            Name = t.Name,
+                            Players = t.Players.Select(p => State.PlayersByShortId[p.ShortId].Install).ToList(),
+                            PlayerLimit = b.Game.GameType == GameType.Pvp ? 1 : 4
+                        }).ToList()
+                    }
+                })
+                .ToList();
+        }
+    }
+}
