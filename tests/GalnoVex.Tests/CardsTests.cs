@@ -120,22 +120,30 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
-        public void APullIsRefusedWhenThePlayerIsShortOfItsPriceAndGivesNothing()
+        public void ASpecialPullMovesItsGachaToTheNextStepWhosePriceIsRefusedWhenThePlayerIsShortOfIt()
         {
             using var harness = Home();
             var trades = harness.Context.TradeManager;
-            TradeResponse refused = null;
-            trades.OnGachaResponse += response => refused = response;
-            long multi = GachaView.GachaViews().First(view => view.GachaSteps().Count == 1).MultiPull.Id;
+            TradeResponse answer = null;
+            trades.OnGachaResponse += response => answer = response;
+            GachaView special = GachaView.GachaViews().First(view => view.GachaSteps().Count == 2);
+            Func<TradeResponse> pull = () =>
+            {
+                answer = null;
+                trades.GachaPurchase(special.MultiPull.Id, CurrencyPricePref.UseTickets);
+                Assert.True(harness.RunUntil(() => answer != null));
+                return answer;
+            };
+
+            Assert.Equal(TradeResult.Success, pull().TradeResult);
+            Assert.Equal(1, harness.Context.EntityManager.GetSystemPool(GameInstalls.Current.Id).GachaSystem.GetCurrentGachaStepIndex(special.MultiPull.Id));
+            Assert.Equal(10, PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems));
             int cards = harness.Context.CardManager.OwnedPlayerCards().Count;
-
-            trades.GachaPurchase(multi, CurrencyPricePref.UsePremium);
-
-            Assert.True(harness.RunUntil(() => refused != null));
+            TradeResponse refused = pull();
             Assert.Equal(TradeResult.Fail, refused.TradeResult);
-            Assert.Equal("Not enough PremiumCurrencyItem", refused.Error);
+            Assert.Equal("Not enough Gems", refused.Error);
             Assert.Equal(cards, harness.Context.CardManager.OwnedPlayerCards().Count);
-            Assert.Equal(50, PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems));
+            Assert.Equal(10, PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems));
         }
 
         [Fact]
