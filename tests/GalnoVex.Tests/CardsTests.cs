@@ -17,26 +17,26 @@ namespace GalnoVex.Tests
         public void TheDeckEditorOpenedFromTheInventoryMovesACardIntoAnotherStaffSlotAndSavesIt()
         {
             using var harness = Home();
-            var inventory = Scene.Build<MyCardInventoryController>();
-            var editor = Scene.Get<MyDeckEditorController>(inventory, "DeckEditor");
+            var inventory = SceneObjects.Build<MyCardInventoryController>();
+            var editor = SceneObjects.Get<MyDeckEditorController>(inventory, "DeckEditor");
             editor.gameObject.SetActive(false);
-            var picker = Scene.Build<MyCardSelectorController>(editor.transform);
+            var picker = SceneObjects.Build<MyCardSelectorController>(editor.transform);
             MyCardSelector red = Slot(editor, picker, BmType.Red, 0), blue = Slot(editor, picker, BmType.Blue, 1);
-            Scene.Wake(Scene.Build<MyCardSortingHelper>(), inventory);
+            SceneObjects.Wake(SceneObjects.Build<MyCardSortingHelper>(), inventory);
             ClientCard card = harness.Context.CardManager.CurrentDeck().GetSlot(BmType.Red).Cards[0];
 
-            Scene.Press(Scene.Get<Button>(inventory, "DeckEditorButton"));
+            SceneObjects.Press(SceneObjects.Get<Button>(inventory, "DeckEditorButton"));
             Assert.Equal(card.Id, red.CurrentCard.Id);
-            Scene.Press(red.CardDisplayButton);
-            Scene.Press(Scene.Get<Button>(picker, "RemoveCardButton"));
+            SceneObjects.Press(red.CardDisplayButton);
+            SceneObjects.Press(SceneObjects.Get<Button>(picker, "RemoveCardButton"));
             Assert.True(red.IsEmpty());
-            Scene.Press(blue.PlusButton);
-            Assert.Equal(card.Id, Scene.Get<MyCardDisplay>(picker, "SelectedCardDisplay").ClientCard.Id);
-            Scene.Press(Scene.Get<Button>(picker, "AddCardButton"));
+            SceneObjects.Press(blue.PlusButton);
+            Assert.Equal(card.Id, SceneObjects.Get<MyCardDisplay>(picker, "SelectedCardDisplay").ClientCard.Id);
+            SceneObjects.Press(SceneObjects.Get<Button>(picker, "AddCardButton"));
             Assert.Equal(card.Id, blue.CurrentCard.Id);
-            Scene.Press(Scene.Get<Button>(editor, "SaveButton"));
+            SceneObjects.Press(SceneObjects.Get<Button>(editor, "SaveButton"));
 
-            Assert.True(harness.RunUntil(() => Scene.Popup("Updated") != null));
+            Assert.True(harness.RunUntil(() => SceneObjects.Popup("Updated") != null));
             DeckData saved = harness.Context.CardManager.CurrentDeck();
             Assert.Empty(saved.GetSlot(BmType.Red).Cards);
             Assert.Equal(card.Id, saved.GetSlot(BmType.Blue).Cards[1].Id);
@@ -47,32 +47,32 @@ namespace GalnoVex.Tests
         public void TheInventoryFiltersTheCardsShownAndAPressedCardShowsItsDetails()
         {
             using var harness = Home();
-            var details = Scene.Build<CardInfoPopupController>();
-            var inventory = Scene.Build<MyCardInventoryController>();
-            Scene.Get<MyDeckEditorController>(inventory, "DeckEditor").gameObject.SetActive(false);
-            var filters = Scene.Get<List<InventoryFilterItem>>(Scene.Get<InventoryFilterController>(inventory, "FilterController"), "FilterItems");
+            var details = SceneObjects.Build<CardInfoPopupController>();
+            var inventory = SceneObjects.Build<MyCardInventoryController>();
+            SceneObjects.Get<MyDeckEditorController>(inventory, "DeckEditor").gameObject.SetActive(false);
+            var filters = SceneObjects.Get<List<InventoryFilterItem>>(SceneObjects.Get<InventoryFilterController>(inventory, "FilterController"), "FilterItems");
             InventoryFilterType[] types = { InventoryFilterType.Red, InventoryFilterType.Green, InventoryFilterType.Exec };
             for (int i = 0; i < types.Length; i++)
             {
-                Scene.Set(filters[i], "FilterType", types[i]);
+                SceneObjects.Set(filters[i], "FilterType", types[i]);
             }
 
-            Scene.Wake(details, inventory);
-            var shown = Scene.Get<List<MyCardDisplay>>(inventory, "CardDisplays");
+            SceneObjects.Wake(details, inventory);
+            var shown = SceneObjects.Get<List<MyCardDisplay>>(inventory, "CardDisplays");
             Func<string[]> abilities = () => shown.Select(d => d.ClientCard.AbilityId).ToArray();
             Assert.True(harness.RunUntil(() => shown.Count == 6));
-            Scene.Press(Scene.Get<Button>(filters[0], "ItemButton"));
+            SceneObjects.Press(SceneObjects.Get<Button>(filters[0], "ItemButton"));
             Assert.Equal(new[] { "staff-red-1" }, abilities());
-            Scene.Press(Scene.Get<Button>(filters[1], "ItemButton"));
+            SceneObjects.Press(SceneObjects.Get<Button>(filters[1], "ItemButton"));
             Assert.Equal(new[] { "staff-green-1" }, abilities());
-            Scene.Press(Scene.Get<Button>(filters[2], "ItemButton"));
+            SceneObjects.Press(SceneObjects.Get<Button>(filters[2], "ItemButton"));
             Assert.Equal(new[] { "exec-red-1" }, abilities());
-            Assert.Equal(Scene.Get<Image>(filters[2], "ImageComponent").sprite, Scene.Get<Sprite>(filters[2], "OnSprite"));
+            Assert.Equal(SceneObjects.Get<Image>(filters[2], "ImageComponent").sprite, SceneObjects.Get<Sprite>(filters[2], "OnSprite"));
 
-            Scene.Press(shown[0].Button);
+            SceneObjects.Press(shown[0].Button);
             Assert.True(details.IsShowingPopup());
-            Assert.Equal("Aidan", Scene.Get<Text>(details, "CardNameText").text);
-            Scene.Press(Scene.Get<Button>(filters[2], "ItemButton"));
+            Assert.Equal("Aidan", SceneObjects.Get<Text>(details, "CardNameText").text);
+            SceneObjects.Press(SceneObjects.Get<Button>(filters[2], "ItemButton"));
             Assert.Equal(6, shown.Count);
             Assert.Empty(harness.Log);
         }
@@ -81,8 +81,8 @@ namespace GalnoVex.Tests
         public void TheCardsOfferedForASlotLeaveOutTheDeckAndPutTheSlotsColourFirst()
         {
             using var harness = Home();
-            var sorting = Scene.Build<MyCardSortingHelper>();
-            Scene.Wake(sorting);
+            var sorting = SceneObjects.Build<MyCardSortingHelper>();
+            SceneObjects.Wake(sorting);
             var empty = new DeckData();
             empty.CreateSlots();
 
@@ -95,25 +95,25 @@ namespace GalnoVex.Tests
         public void AMultiPullPaidInTicketsRevealsTenCardsAddsTheNewOnesAndTakesItsPrice()
         {
             using var harness = Home();
-            var gacha = Scene.Build<GachaController>(null, "SharedPanel");
-            var results = Scene.Get<List<GachaPullResultDisplay>>(gacha, "PullResultDisplays");
+            var gacha = SceneObjects.Build<GachaController>(null, "SharedPanel");
+            var results = SceneObjects.Get<List<GachaPullResultDisplay>>(gacha, "PullResultDisplays");
             for (int i = 0; i < results.Count; i++)
             {
                 results[i].StarRating = new[] { StarRating.Three, StarRating.Four, StarRating.Five }[i];
-                Scene.Get<GameObject>(results[i], "AnimationPrefab").AddComponent<Animator>();
+                SceneObjects.Get<GameObject>(results[i], "AnimationPrefab").AddComponent<Animator>();
             }
 
-            var reveal = Scene.Get<GachaCardDisplayController>(gacha, "GachaCardDisplayController");
-            var spin = Scene.Get<Animator>(Scene.Get<GachaCardSpinDisplay>(reveal, "CardSpinDisplay"), "Animator");
+            var reveal = SceneObjects.Get<GachaCardDisplayController>(gacha, "GachaCardDisplayController");
+            var spin = SceneObjects.Get<Animator>(SceneObjects.Get<GachaCardSpinDisplay>(reveal, "CardSpinDisplay"), "Animator");
             spin.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip() } };
-            Scene.Wake(gacha);
+            SceneObjects.Wake(gacha);
             harness.RunUntil(() => false, 0.2f);
             int gems = PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems);
 
-            Scene.Press(Scene.Get<Button>(Scene.Get<PurchaseItemPanel>(gacha, "MultiItemPullPanel"), "PurchaseButton"));
-            Scene.Press(Scene.Popup("USE GEMS?").transform.Find("OK").GetComponent<Button>());
+            SceneObjects.Press(SceneObjects.Get<Button>(SceneObjects.Get<PurchaseItemPanel>(gacha, "MultiItemPullPanel"), "PurchaseButton"));
+            SceneObjects.Press(SceneObjects.Popup("USE GEMS?").transform.Find("OK").GetComponent<Button>());
 
-            Assert.True(harness.RunUntil(() => Scene.Get<IList>(reveal, "GetPanelCardDisplays").Count == 10 && !reveal.IsProcessing(), 30));
+            Assert.True(harness.RunUntil(() => SceneObjects.Get<IList>(reveal, "GetPanelCardDisplays").Count == 10 && !reveal.IsProcessing(), 30));
             Assert.Equal(gems - 45, PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems));
             Assert.Contains(harness.Context.CardManager.OwnedPlayerCards(), c => c.AbilityId == "exec-red-2" || c.AbilityId == "exec-red-3");
             Assert.Empty(harness.Log);
@@ -157,35 +157,35 @@ namespace GalnoVex.Tests
             cards.GetDecks();
             Assert.True(harness.RunUntil(() => cards.DeckDatas.Count == 2));
             BattlePreparationScreen.CurrentQuest = StaticData.GetQuestByName("B1-C1-Z1-2");
-            var screen = Scene.Build<BattlePreparationScreen>();
-            var party = Scene.Build<BattlePreparationPartySelection>();
-            Scene.Wake(screen, party);
+            var screen = SceneObjects.Build<BattlePreparationScreen>();
+            var party = SceneObjects.Build<BattlePreparationPartySelection>();
+            SceneObjects.Wake(screen, party);
             harness.RunUntil(() => false, 0.1f);
 
-            Assert.Equal("First Day", Scene.Get<Text>(screen, "nameOfBattleText").text);
-            Assert.Equal(1, Scene.Get<IList>(Scene.Get<BattlePreparationEnemyPanel>(screen, "enemyPanel"), "activeItems").Count);
-            var decks = Scene.Get<DeckSelectionController>(screen, "deckSelection");
+            Assert.Equal("First Day", SceneObjects.Get<Text>(screen, "nameOfBattleText").text);
+            Assert.Equal(1, SceneObjects.Get<IList>(SceneObjects.Get<BattlePreparationEnemyPanel>(screen, "enemyPanel"), "activeItems").Count);
+            var decks = SceneObjects.Get<DeckSelectionController>(screen, "deckSelection");
             Func<string> selected = () => (string)typeof(GameManager).GetProperty("SelectedDeckId", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(harness.Context.GameManager);
             Assert.Equal(cards.CurrentDeckId, selected());
-            Scene.Press(Scene.Get<Button>(decks, "rightSelectorButton"));
+            SceneObjects.Press(SceneObjects.Get<Button>(decks, "rightSelectorButton"));
             Assert.Equal("second", selected());
-            Assert.Equal("Second", Scene.Get<Text>(Scene.Get<BattlePreparationDeckItem>(decks, "deckItem"), "nameText").text);
-            Assert.False(Scene.Get<Button>(decks, "rightSelectorButton").gameObject.activeSelf);
+            Assert.Equal("Second", SceneObjects.Get<Text>(SceneObjects.Get<BattlePreparationDeckItem>(decks, "deckItem"), "nameText").text);
+            Assert.False(SceneObjects.Get<Button>(decks, "rightSelectorButton").gameObject.activeSelf);
 
             var players = Enumerable.Range(1, 4).Select(i => new GameInstall { ShortId = "P" + i, Nickname = "Player " + (5 - i), Level = i }).ToList();
             party.PopulatePartyList(players.Take(2).ToList(), players.Skip(2).ToList());
-            var items = Scene.Get<List<BattlePreparationPartyItem>>(party, "activeItems");
+            var items = SceneObjects.Get<List<BattlePreparationPartyItem>>(party, "activeItems");
             Assert.Equal(new[] { "Player 1", "Player 2", "Player 3", "Player 4" }, items.Select(i => i.Name));
-            items.ToList().ForEach(i => Scene.Press(Scene.Get<Button>(i, "itemButton")));
+            items.ToList().ForEach(i => SceneObjects.Press(SceneObjects.Get<Button>(i, "itemButton")));
             Assert.Equal(new[] { "P4", "P3", "P2" }, party.GetSelectedFriends().Select(i => i.ShortId));
-            Assert.Equal("3/3", Scene.Get<Text>(party, "countText").text);
-            Scene.Press(Scene.Get<Button>(items[0], "itemButton"));
-            Assert.Equal("2/3", Scene.Get<Text>(party, "countText").text);
-            Assert.True(Scene.Get<GameObject>(party, "inactiveObject").activeSelf);
-            var partyTypes = Scene.Get<List<RadioButton>>(Scene.Get<BattlePreparationPartyTypeSelector>(party, "radioButtonSelector"), "RadioButtons");
-            Scene.Press(Scene.Get<Button>(partyTypes[2], "Button"));
+            Assert.Equal("3/3", SceneObjects.Get<Text>(party, "countText").text);
+            SceneObjects.Press(SceneObjects.Get<Button>(items[0], "itemButton"));
+            Assert.Equal("2/3", SceneObjects.Get<Text>(party, "countText").text);
+            Assert.True(SceneObjects.Get<GameObject>(party, "inactiveObject").activeSelf);
+            var partyTypes = SceneObjects.Get<List<RadioButton>>(SceneObjects.Get<BattlePreparationPartyTypeSelector>(party, "radioButtonSelector"), "RadioButtons");
+            SceneObjects.Press(SceneObjects.Get<Button>(partyTypes[2], "Button"));
             Assert.Equal(BattlePreparationPartyType.CustomParty, party.GetPartyType());
-            Assert.False(Scene.Get<GameObject>(party, "inactiveObject").activeSelf);
+            Assert.False(SceneObjects.Get<GameObject>(party, "inactiveObject").activeSelf);
             Assert.Empty(harness.Log);
         }
 
@@ -262,15 +262,15 @@ namespace GalnoVex.Tests
             using var harness = Home();
             // As the zone's story does once read through: its battle opens.
             harness.Context.QuestManager.CompleteClientConfirmObjective("B1-C1-Z1-1");
-            var finder = Scene.Build<GroupFinderController>();
+            var finder = SceneObjects.Build<GroupFinderController>();
             int answers = 0;
             harness.Context.PlayerDataManager.OnGameSearch += games => answers++;
-            Scene.Wake(finder);
+            SceneObjects.Wake(finder);
 
             Assert.True(harness.RunUntil(() => answers == 2));
-            Assert.True(Scene.Get<Button>(finder, "QuickJoinButton").interactable);
-            Assert.False(Scene.Get<GameObject>(finder, "LoadingPanel").activeSelf);
-            Assert.Empty(Scene.Get<IList>(finder, "Battles"));
+            Assert.True(SceneObjects.Get<Button>(finder, "QuickJoinButton").interactable);
+            Assert.False(SceneObjects.Get<GameObject>(finder, "LoadingPanel").activeSelf);
+            Assert.Empty(SceneObjects.Get<IList>(finder, "Battles"));
             Assert.Empty(harness.Log);
         }
 
@@ -311,10 +311,10 @@ namespace GalnoVex.Tests
             var harness = ClientHarness.Boot();
             Assert.True(harness.RunUntil(() => harness.Context.CardManager.DeckDatas != null && harness.Context.EntityManager.HasSharedEntityPool(GameInstalls.Current.Id)));
             PlayerPrefs.SetInt(MenuTutorialController.SkippedMenuTutorialKey, 1);
-            var tutorials = Scene.Build<MenuTutorialController>();
+            var tutorials = SceneObjects.Build<MenuTutorialController>();
             tutorials.ForcedShow = true;
-            Scene.Wake(tutorials);
-            Scene.Art();
+            SceneObjects.Wake(tutorials);
+            SceneObjects.Art();
             return harness;
         }
 
@@ -323,7 +323,7 @@ namespace GalnoVex.Tests
         /// </summary>
         private static MyCardSelector Slot(MyDeckEditorController editor, MyCardSelectorController picker, BmType colour, int place)
         {
-            var slot = Scene.Build<MyCardSelector>(editor.transform, "CardSelectorController");
+            var slot = SceneObjects.Build<MyCardSelector>(editor.transform, "CardSelectorController");
             slot.CardSelectorController = picker;
             slot.SlotBmType = colour;
             slot.SlotIndex = DeckData.BmTypeToSlot[colour];
@@ -340,7 +340,7 @@ namespace GalnoVex.Tests
     /// object of the field's name, three to an array or list, with the named children the code
     /// looks up; the art is blank.
     /// </summary>
-    internal static class Scene
+    internal static class SceneObjects
     {
         private static readonly Dictionary<string, string[]> NamedChildren = new Dictionary<string, string[]>
         {
