@@ -234,7 +234,7 @@ namespace GalnoVex
 			targetGoldAmount = ClientContext.Default().PlayerDataManager.GetItemQuantity(ItemType.Gold);
 			targetGemsAmount = ClientContext.Default().PlayerDataManager.GetItemQuantity(ItemType.Gems);
 
-			if (item.PlayerItemType == PlayerItemType.Item)
+			if (item.PlayerItemType == PlayerItemType.Currency)
 			{
 				if (item.Item.ItemType == ItemType.Gold && targetGoldAmount > currentGoldAmount)
 				{
