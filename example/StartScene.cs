@@ -13,9 +13,10 @@ using UnityEngine.UI;
 namespace Example
 {
     /// <summary>
-    /// Builds the Start scene (GameLoader, DevClientUI, ClusterInfoService and the views and
-    /// managers the boot finds by Instance), then boots it as a player does: play on the dev
-    /// panel, start on the start screen, frames until the Home scene or an error popup.
+    /// Builds the Start scene (GameLoader, DevClientUI, ClusterInfoService, the views and
+    /// managers the boot finds by Instance, the admin overlay), then boots it as a player does:
+    /// play on the dev panel, start on the start screen, frames until the Home scene or an error
+    /// popup.
     /// </summary>
     public static class StartScene
     {
@@ -81,12 +82,32 @@ namespace Example
             dynamicUI.ItemDisplayConfig = dynamicUI.gameObject.AddComponent<ItemDisplayConfig>();
             dynamicUI.CardDisplaySpritePicker = dynamicUI.gameObject.AddComponent<MyCardDisplaySpritePicker>();
 
+            // The debug build's admin overlay: its panel, closed, holds the item granter and the
+            // executive move tester with the buttons that call them. A move's button, copied from
+            // the template, calls PlayExecutiveCard with itself through the editor's listener, which
+            // the engine stand-in does not copy: a host calls it with the copy.
+            var adminUI = Make<AdminUI>("AdminUI");
+            var adminPanel = Child<RectTransform>(adminUI, "Panel");
+            adminPanel.gameObject.SetActive(false);
+            Set(adminUI, "Panel", adminPanel.gameObject);
+            var itemGranter = Child<ItemGranter>(adminPanel, "ItemGranter");
+            itemGranter.ItemDropdown = Child<Dropdown>(itemGranter, "ItemDropdown");
+            Child<Button>(itemGranter, "GrantButton").onClick.AddListener(itemGranter.GrantItem);
+            var moveTester = Child<ExecutiveMoveTester>(adminPanel, "ExecutiveMoveTester");
+            moveTester.ExecutiveMoveContainer = Child<RectTransform>(moveTester, "Moves").transform;
+            var moveButton = Child<Button>(moveTester, "ExecutiveButtonTemplate");
+            Child<Text>(moveButton, "Text");
+            moveButton.gameObject.SetActive(false);
+            moveTester.ExecutiveButtonTemplate = moveButton.gameObject;
+            Child<Button>(moveTester, "ShowButton").onClick.AddListener(moveTester.ShowExecutiveMoves);
+
             Component[] awake =
             {
                 gameLoader, Make<ClusterInfoService>("ClusterInfoService"), devClientUI, staticDataRetriever,
                 Make<BundleAssetLoader>("BundleAssetLoader"), Make<GameLoadedHandler>("GameLoadedHandler"),
                 Make<PopupManager>("PopupManager"), Make<SceneLoader>("SceneLoader"), Make<LoadingHelper>("LoadingHelper"),
-                Make<AudioManager>("AudioManager"), dynamicUI, Make<NewsDataManager>("NewsDataManager")
+                Make<AudioManager>("AudioManager"), dynamicUI, Make<NewsDataManager>("NewsDataManager"),
+                adminUI, Make<AdminUiController>("AdminUiController")
             };
             foreach (Component component in awake)
             {

@@ -135,7 +135,8 @@ namespace GalnoVex
 		/// </summary>
 		public void InitializeGlobal()
 		{
-			ConnectionScope = new ConnectionScope();
+			// The dev panel's IAP choice, set on the scope before the login, carries over.
+			ConnectionScope = new ConnectionScope { ForceIapInvalidation = ConnectionScope.ForceIapInvalidation };
 			UpdateManager = new UpdateManager(this);
 			QuestManager = new QuestManager(this);
 			PlayerMessageManager = new PlayerMessageManager(this);

@@ -1,7 +1,8 @@
 namespace GalnoVex
 {
     /// <summary>
-    /// State that lives as long as one connection; ClientContext makes a new one for every login.
+    /// State that lives as long as one connection; ClientContext makes a new one for every login,
+    /// carrying over only the dev panel's ForceIapInvalidation.
     /// </summary>
     public class ConnectionScope
     {

@@ -1,0 +1,227 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using GalnoVex.Iap;
+using MeldaRa;
+using MeldaRa.Iap;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+using static GalnoVex.Tests.SceneParts;
+
+namespace GalnoVex.Tests
+{
+    /// <summary>
+    /// The in-app store: the catalog's offers listed on the store panel and bought through the
+    /// stand-in store, which leaves a purchase unpaid unless a test pays it; the server verifies
+    /// no receipt, so a paid purchase's invoice is refused and grants nothing.
+    /// </summary>
+    public class StoreTests
+    {
+        [Fact]
+        public void AnOfferTheStoreLeavesUnpaidSendsNoInvoiceAndOneItPaysIsRefusedByTheServerGrantingNothing()
+        {
+            using var harness = ClientHarness.Boot();
+            IapManager store = Store(harness);
+            var invoices = new System.Collections.Generic.List<TradeResponse>();
+            harness.Context.TradeManager.OnInvoiceResponse += invoices.Add;
+            IapPanelController panel = StorePanel(harness);
+            IapListedItem[] rows = panel.GetComponentsInChildren<IapListedItem>();
+            Assert.Equal(new[] { "galnovex.gems50", "galnovex.welcomepack" }, rows.Select(r => Get<Text>(r, "ItemNameText").text));
+            Assert.Equal("A handful of gems", Get<Text>(rows[0], "ExtraItemInfoText").text);
+            int gems = harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gems);
+
+            Button buy = Get<Button>(rows[0], "ButtonComponent");
+            buy.OnPointerClick(null);
+            Assert.True(Get<RectTransform>(panel, "LoadingPanel").gameObject.activeSelf);
+            Assert.True(harness.RunUntil(() => !Get<RectTransform>(panel, "LoadingPanel").gameObject.activeSelf));
+            harness.RunUntil(() => invoices.Count > 0, 0.5f);
+            Assert.Empty(invoices);
+
+            UnityPurchasing.PayPurchasesForTests = true;
+            buy.OnPointerClick(null);
+            Assert.True(harness.RunUntil(() => invoices.Count == 1));
+            IapProductInvoice invoice = invoices[0].Trade.IapProductInvoice;
+            Assert.Equal((TradeResult.Fail, ProcessIapInvoiceResponseType.ReceiptValidationFailed), (invoices[0].TradeResult, invoices[0].ProcessIapInvoiceResponseType));
+            Assert.Equal(("galnovex.gems50", IapPurchaseStoreType.OtherApplePurchaseMethod, false), (invoice.ProductId, invoice.IapPurchaseStoreType, invoice.PassedLocalVerification));
+            Assert.Equal(store.GetUnityProductById("galnovex.gems50").transactionID, invoice.TransactionId);
+            AssertNothingGranted(harness, gems);
+        }
+
+        [Fact]
+        public void TheWelcomePackBoughtWithIapValidationForcedOffGoesAsADebugInvoiceAndIsRefused()
+        {
+            using var harness = ClientHarness.Build();
+            // The dev panel's "Iap Validation" button, pressed before play.
+            UnityEngine.Object.FindObjectOfType<DevClientUI>().ToggleIapValidation();
+            Assert.True(Example.StartScene.Boot());
+            Store(harness);
+            TradeResponse refused = null;
+            harness.Context.TradeManager.OnInvoiceResponse += response => refused = response;
+            IapPanelController panel = StorePanel(harness);
+            int gems = harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gems);
+
+            Get<Button>(panel.GetComponentsInChildren<IapListedItem>()[1], "ButtonComponent").OnPointerClick(null);
+            var welcome = UnityEngine.Object.FindObjectOfType<WelcomePackPanel>();
+            Assert.NotNull(welcome);
+            UnityPurchasing.PayPurchasesForTests = true;
+            Get<Button>(welcome, "BuyButton").OnPointerClick(null);
+            Assert.True(harness.RunUntil(() => refused != null));
+            Assert.Equal(IapPurchaseStoreType.Debug, refused.Trade.IapProductInvoice.IapPurchaseStoreType);
+            Assert.Equal(TradeResult.Fail, refused.TradeResult);
+            Assert.True(welcome == null);
+            AssertNothingGranted(harness, gems);
+        }
+
+        [Fact]
+        public void AnOfferIsListedFromItsLevelUntilTheItemsItGrantsReachItsLimitButAOneTimePromoByItsListingAlone()
+        {
+            using var harness = ClientHarness.Boot();
+            IapManager store = Store(harness);
+            Assert.Equal(new[] { "galnovex.gems50", "galnovex.welcomepack" }, store.GetAllAvailableProducts().Select(p => p.id));
+            Assert.Null(store.ProductOpenedAtThisLevel(5));
+
+            GameInstalls.Current.Level = 5;
+            Assert.Equal("galnovex.growthpack1", store.ProductOpenedAtThisLevel(5).definition.id);
+            // One bundle owned: the growth pack, one a player, is bought; the welcome pack is not asked.
+            harness.Context.CheatManager.GrantItem(new Item(ItemType.Bundle, 1));
+            harness.Context.PlayerDataManager.GetPlayerData();
+            Assert.True(harness.RunUntil(() => harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Bundle) == 1));
+            Assert.Equal(new[] { "galnovex.gems50", "galnovex.welcomepack" }, store.GetAllAvailableProducts().Select(p => p.id));
+            Assert.False(store.IsItemAvailable("galnovex.unknown"));
+            Assert.Empty(harness.Log);
+        }
+
+        /// <summary>
+        /// The store's manager as the Home scene holds it, with its promotional panels (the welcome
+        /// and growth packs), once the store has started.
+        /// </summary>
+        private static IapManager Store(ClientHarness harness)
+        {
+            var store = Make<IapManager>("IapManager");
+            var promos = Make<PromotionalPanelController>("PromotionalPanels", store);
+            promos.gameObject.SetActive(true);
+            Type panelsForItems = typeof(PromotionalPanelController).GetNestedType("PanelsForItems", BindingFlags.NonPublic);
+            var panels = Array.CreateInstance(panelsForItems, 2);
+            foreach (var (index, type) in new[] { (0, "WelcomePack"), (1, "GrowthPack1") })
+            {
+                GameObject prefabObject = Engine.CreatePrefab(type + "Panel");
+                BasePromoPanel prefab = Wire(index == 0 ? prefabObject.AddComponent<WelcomePackPanel>() : prefabObject.AddComponent<BasePromoPanel>());
+                Child<Text>(Get<Button>(prefab, "BuyButton"), "Text");
+                object entry = Activator.CreateInstance(panelsForItems, true);
+                Set(Set(entry, "panelType", Enum.Parse(typeof(PromotionalPanelController.PromoPanelType), type)), "panelPrefab", prefab);
+                panels.SetValue(entry, index);
+            }
+
+            Set(promos, "Panels", panels);
+            store.PromoPanelController = promos;
+            store.gameObject.SetActive(true);
+            Assert.True(harness.RunUntil(() => store.IsInitialized));
+            return store;
+        }
+
+        /// <summary>
+        /// The store panel as the store (Iap) scene shows it over Home, listing its offers.
+        /// </summary>
+        private static IapPanelController StorePanel(ClientHarness harness)
+        {
+            bool loaded = false;
+            SceneLoader.Instance.LoadScene(SceneName.Iap, UnityEngine.SceneManagement.LoadSceneMode.Additive, scene => loaded = true);
+            Assert.True(harness.RunUntil(() => loaded));
+            var canvas = new GameObject("Canvas").AddComponent<Canvas>();
+            var row = Wire(Engine.CreatePrefab("IapListedItem").AddComponent<IapListedItem>());
+            var panel = Wire(Set(Engine.CreatePrefab("IapPanel").AddComponent<IapPanelController>(), "IapListedItemPrefab", row));
+            Get<RectTransform>(panel, "LoadingPanel").gameObject.SetActive(false);
+            var iapScene = Make<IapSceneController>("IapScene");
+            Set(Set(iapScene, "SceneCanvas", canvas), "IapPanelPrefab", panel);
+            iapScene.gameObject.SetActive(true);
+
+            iapScene.ShowPanel();
+            IapPanelController shown = canvas.GetComponentInChildren<IapPanelController>();
+            Assert.True(harness.RunUntil(() => shown.GetComponentsInChildren<IapListedItem>().Length > 0));
+            return shown;
+        }
+
+        private static void AssertNothingGranted(ClientHarness harness, int gems)
+        {
+            bool reloaded = false;
+            harness.Context.PlayerDataManager.OnPlayerData += data => reloaded = true;
+            harness.Context.PlayerDataManager.GetPlayerData();
+            Assert.True(harness.RunUntil(() => reloaded));
+            Assert.Equal(gems, harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gems));
+            Assert.Equal(gems, harness.Server.State.Players[GameInstalls.Current.Id].Data.Items.Where(i => i.ItemType == ItemType.Gems).Sum(i => i.Quantity));
+            Assert.Empty(harness.Log);
+        }
+    }
+
+    /// <summary>
+    /// Scene objects as the editor holds them, for the store, lobby and admin tests.
+    /// </summary>
+    internal static class SceneParts
+    {
+        /// <summary>
+        /// An object with the component, inactive until the test wakes it, under parent if given.
+        /// </summary>
+        internal static T Make<T>(string name, Component parent = null) where T : Component
+        {
+            var gameObject = new GameObject(name);
+            gameObject.SetActive(false);
+            gameObject.transform.SetParent(parent?.transform, false);
+            return gameObject.AddComponent<T>();
+        }
+
+        internal static T Child<T>(Component parent, string name) where T : Component
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child.GetComponent<T>() ?? child.AddComponent<T>();
+        }
+
+        /// <summary>
+        /// Gives each serialized object or component field the component's own classes declare and
+        /// leave empty a child of its own, named after the field, whose own such fields are given
+        /// likewise.
+        /// </summary>
+        internal static T Wire<T>(T component, int depth = 0) where T : Component
+        {
+            for (Type type = component.GetType(); type.Assembly != typeof(Component).Assembly; type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type fieldType = field.FieldType;
+                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) == null && depth < 3
+                        && (fieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(fieldType)))
+                    {
+                        var child = new GameObject(field.Name);
+                        child.transform.SetParent(component.transform, false);
+                        field.SetValue(component, fieldType == typeof(GameObject) ? child
+                            : Wire((Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(fieldType).Invoke(child, null), depth + 1));
+                    }
+                }
+            }
+
+            return component;
+        }
+
+        internal static FieldInfo Field(object target, string name)
+        {
+            for (Type type = target.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return field;
+                }
+            }
+        }
+
+        internal static T Get<T>(object target, string field) => (T)Field(target, field).GetValue(target);
+
+        internal static T Set<T>(T target, string field, object value)
+        {
+            Field(target, field).SetValue(target, value);
+            return target;
+        }
+    }
+}
