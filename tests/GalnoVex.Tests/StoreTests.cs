@@ -180,8 +180,8 @@ namespace GalnoVex.Tests
 
         /// <summary>
         /// Gives each serialized object or component field the component's own classes declare and
-        /// leave empty a child of its own, named after the field, whose own such fields are given
-        /// likewise.
+        /// leave empty a child of its own, named after the field (a template, inactive, for a
+        /// prefab field; a button with its image), whose own such fields are given likewise.
         /// </summary>
         internal static T Wire<T>(T component, int depth = 0) where T : Component
         {
@@ -190,11 +190,17 @@ namespace GalnoVex.Tests
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     Type fieldType = field.FieldType;
-                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) == null && depth < 3
+                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) == null && depth < 4
                         && (fieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(fieldType)))
                     {
                         var child = new GameObject(field.Name);
                         child.transform.SetParent(component.transform, false);
+                        child.SetActive(!field.Name.EndsWith("Prefab"));
+                        if (fieldType == typeof(Button))
+                        {
+                            child.AddComponent<Image>();
+                        }
+
                         field.SetValue(component, fieldType == typeof(GameObject) ? child
                             : Wire((Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(fieldType).Invoke(child, null), depth + 1));
                     }
