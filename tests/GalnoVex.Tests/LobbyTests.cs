@@ -37,6 +37,7 @@ namespace GalnoVex.Tests
             long gameId = owner.Receive(BmMessageType.LobbyResponse).LobbyResponse.GameId;
             Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Battle.ToString()));
             // As the Battle scene's GameController joins the game chosen, and the owner its own.
+            harness.Context.GameManager.onGameJoinResponse += response => { };
             harness.Context.GameManager.JoinGame();
             owner.Send(new JoinGameRequest { GameId = gameId, JoinGameStage = JoinGameStage.Join });
             Assert.True(harness.RunUntil(() => harness.Context.ClientGame?.Teams.Count == 2));
