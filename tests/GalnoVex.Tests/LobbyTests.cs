@@ -28,7 +28,7 @@ namespace GalnoVex.Tests
             Assert.True(Get<Text>(war.GetComponentInChildren<GuildWarBattleItem>(), "formingText").gameObject.activeSelf);
 
             Get<Button>(slots[1], "avatarImage").OnPointerClick(null);
-            LobbyController party = Party(harness, SceneName.GuildNewParty);
+            LobbyController party = Party(harness);
             Assert.True(harness.RunUntil(() => Members(party).SequenceEqual(new[] { owner.Install.Nickname, GameInstalls.Current.Nickname, null })));
             Assert.False(Get<Button>(party, "StartQueueButton").gameObject.activeSelf);
             Assert.True(Get<Button>(party, "LeaveButton").interactable);
@@ -53,7 +53,7 @@ namespace GalnoVex.Tests
             using var harness = ClientHarness.Boot();
             GuildWarActiveController war = WarRoom(harness);
             Get<Button>(war, "NewPartyButton").OnPointerClick(null);
-            LobbyController party = Party(harness, SceneName.GuildNewParty);
+            LobbyController party = Party(harness);
             Assert.True(harness.RunUntil(() => Members(party).SequenceEqual(new[] { GameInstalls.Current.Nickname, null, null })));
 
             RawPlayer guest = harness.AddRawPlayer();
@@ -95,13 +95,13 @@ namespace GalnoVex.Tests
             LobbyController.SetIsHost(false);
             LobbyController.SetCurrentLobbyId(lobbyId);
             SceneLoader.Instance.LoadScene(SceneName.GuildNewParty, LoadSceneMode.Additive);
-            Party(harness, SceneName.GuildNewParty);
+            Party(harness);
             Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.GuildHub.ToString()));
 
             third.Send(new LobbyRequest { LobbyRequestType = LobbyRequestType.LeaveLobby });
             third.Receive(BmMessageType.LobbyResponse);
             SceneLoader.Instance.LoadScene(SceneName.GuildNewParty, LoadSceneMode.Additive);
-            LobbyController party = Party(harness, SceneName.GuildNewParty);
+            LobbyController party = Party(harness);
             Assert.True(harness.RunUntil(() => Members(party).SequenceEqual(new[] { owner.Install.Nickname, second.Install.Nickname, GameInstalls.Current.Nickname })));
             Assert.False(Get<Button>(party, "StartQueueButton").gameObject.activeSelf);
             owner.Send(new LobbyRequest { LobbyRequestType = LobbyRequestType.LeaveLobby });
@@ -129,11 +129,11 @@ namespace GalnoVex.Tests
         }
 
         /// <summary>
-        /// The party screen as the scene the player is sent to holds it, once that scene is loaded.
+        /// The party screen as its scene (GuildNewParty) holds it, once that scene is loaded.
         /// </summary>
-        private static LobbyController Party(ClientHarness harness, SceneName scene)
+        private static LobbyController Party(ClientHarness harness)
         {
-            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == scene.ToString()));
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.GuildNewParty.ToString()));
             var party = Make<LobbyController>("Party");
             Set(party, "DeckSelectionController", Make<DeckSelectionController>("DeckSelection", party));
             Wire(party);

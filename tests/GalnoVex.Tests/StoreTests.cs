@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using GalnoVex.Iap;
@@ -24,7 +25,7 @@ namespace GalnoVex.Tests
         {
             using var harness = ClientHarness.Boot();
             IapManager store = Store(harness);
-            var invoices = new System.Collections.Generic.List<TradeResponse>();
+            var invoices = new List<TradeResponse>();
             harness.Context.TradeManager.OnInvoiceResponse += invoices.Add;
             IapPanelController panel = StorePanel(harness);
             IapListedItem[] rows = panel.GetComponentsInChildren<IapListedItem>();
