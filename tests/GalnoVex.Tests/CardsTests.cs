@@ -1,0 +1,523 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using MeldaRa;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace GalnoVex.Tests
+{
+    public class CardsTests
+    {
+        [Fact]
+        public void TheDeckEditorOpenedFromTheInventoryMovesACardIntoAnotherStaffSlotAndSavesIt()
+        {
+            using var harness = Home();
+            var inventory = SceneObjects.Build<MyCardInventoryController>();
+            var editor = SceneObjects.Get<MyDeckEditorController>(inventory, "DeckEditor");
+            editor.gameObject.SetActive(false);
+            var picker = SceneObjects.Build<MyCardSelectorController>(editor.transform);
+            MyCardSelector red = Slot(editor, picker, BmType.Red, 0), blue = Slot(editor, picker, BmType.Blue, 1);
+            SceneObjects.Wake(SceneObjects.Build<MyCardSortingHelper>(), inventory);
+            ClientCard card = harness.Context.CardManager.CurrentDeck().GetSlot(BmType.Red).Cards[0];
+
+            SceneObjects.Press(SceneObjects.Get<Button>(inventory, "DeckEditorButton"));
+            Assert.Equal(card.Id, red.CurrentCard.Id);
+            SceneObjects.Press(red.CardDisplayButton);
+            SceneObjects.Press(SceneObjects.Get<Button>(picker, "RemoveCardButton"));
+            Assert.True(red.IsEmpty());
+            SceneObjects.Press(blue.PlusButton);
+            Assert.Equal(card.Id, SceneObjects.Get<MyCardDisplay>(picker, "SelectedCardDisplay").ClientCard.Id);
+            SceneObjects.Press(SceneObjects.Get<Button>(picker, "AddCardButton"));
+            Assert.Equal(card.Id, blue.CurrentCard.Id);
+            SceneObjects.Press(SceneObjects.Get<Button>(editor, "SaveButton"));
+
+            Assert.True(harness.RunUntil(() => SceneObjects.Popup("Updated") != null));
+            DeckData saved = harness.Context.CardManager.CurrentDeck();
+            Assert.Empty(saved.GetSlot(BmType.Red).Cards);
+            Assert.Equal(card.Id, saved.GetSlot(BmType.Blue).Cards[1].Id);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheInventoryFiltersTheCardsShownAndAPressedCardShowsItsDetails()
+        {
+            using var harness = Home();
+            var details = SceneObjects.Build<CardInfoPopupController>();
+            var inventory = SceneObjects.Build<MyCardInventoryController>();
+            SceneObjects.Get<MyDeckEditorController>(inventory, "DeckEditor").gameObject.SetActive(false);
+            var filters = SceneObjects.Get<List<InventoryFilterItem>>(SceneObjects.Get<InventoryFilterController>(inventory, "FilterController"), "FilterItems");
+            InventoryFilterType[] types = { InventoryFilterType.Red, InventoryFilterType.Green, InventoryFilterType.Exec };
+            for (int i = 0; i < types.Length; i++)
+            {
+                SceneObjects.Set(filters[i], "FilterType", types[i]);
+            }
+
+            SceneObjects.Wake(details, inventory);
+            var shown = SceneObjects.Get<List<MyCardDisplay>>(inventory, "CardDisplays");
+            Func<string[]> abilities = () => shown.Select(d => d.ClientCard.AbilityId).ToArray();
+            Assert.True(harness.RunUntil(() => shown.Count == 6));
+            SceneObjects.Press(SceneObjects.Get<Button>(filters[0], "ItemButton"));
+            Assert.Equal(new[] { "staff-red-1" }, abilities());
+            SceneObjects.Press(SceneObjects.Get<Button>(filters[1], "ItemButton"));
+            Assert.Equal(new[] { "staff-green-1" }, abilities());
+            SceneObjects.Press(SceneObjects.Get<Button>(filters[2], "ItemButton"));
+            Assert.Equal(new[] { "exec-red-1" }, abilities());
+            Assert.Equal(SceneObjects.Get<Image>(filters[2], "ImageComponent").sprite, SceneObjects.Get<Sprite>(filters[2], "OnSprite"));
+
+            SceneObjects.Press(shown[0].Button);
+            Assert.True(details.IsShowingPopup());
+            Assert.Equal("Aidan", SceneObjects.Get<Text>(details, "CardNameText").text);
+            SceneObjects.Press(SceneObjects.Get<Button>(filters[2], "ItemButton"));
+            Assert.Equal(6, shown.Count);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheCardsOfferedForASlotLeaveOutTheDeckAndPutTheSlotsColourFirst()
+        {
+            using var harness = Home();
+            var sorting = SceneObjects.Build<MyCardSortingHelper>();
+            SceneObjects.Wake(sorting);
+            var empty = new DeckData();
+            empty.CreateSlots();
+
+            Assert.Equal(new[] { "staff-green-1", "staff-red-1", "staff-light-1", "staff-dark-1", "staff-blue-1" },
+                sorting.GetAvailableCards(empty, BmType.Green).Where(c => c.IsStaffCard()).Select(c => c.AbilityId));
+            Assert.Empty(sorting.GetAvailableCards(harness.Context.CardManager.CurrentDeck(), BmType.Green));
+        }
+
+        [Fact]
+        public void AMultiPullPaidInTicketsRevealsTenCardsAddsTheNewOnesAndTakesItsPrice()
+        {
+            using var harness = Home();
+            var gacha = SceneObjects.Build<GachaController>(null, "SharedPanel");
+            var results = SceneObjects.Get<List<GachaPullResultDisplay>>(gacha, "PullResultDisplays");
+            for (int i = 0; i < results.Count; i++)
+            {
+                results[i].StarRating = new[] { StarRating.Three, StarRating.Four, StarRating.Five }[i];
+                SceneObjects.Get<GameObject>(results[i], "AnimationPrefab").AddComponent<Animator>();
+            }
+
+            var reveal = SceneObjects.Get<GachaCardDisplayController>(gacha, "GachaCardDisplayController");
+            var spin = SceneObjects.Get<Animator>(SceneObjects.Get<GachaCardSpinDisplay>(reveal, "CardSpinDisplay"), "Animator");
+            spin.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip() } };
+            SceneObjects.Wake(gacha);
+            harness.RunUntil(() => false, 0.2f);
+            int gems = PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems);
+
+            SceneObjects.Press(SceneObjects.Get<Button>(SceneObjects.Get<PurchaseItemPanel>(gacha, "MultiItemPullPanel"), "PurchaseButton"));
+            SceneObjects.Press(SceneObjects.Popup("USE GEMS?").transform.Find("OK").GetComponent<Button>());
+
+            Assert.True(harness.RunUntil(() => SceneObjects.Get<IList>(reveal, "GetPanelCardDisplays").Count == 10 && !reveal.IsProcessing(), 30));
+            Assert.Equal(gems - 45, PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems));
+            Assert.Contains(harness.Context.CardManager.OwnedPlayerCards(), c => c.AbilityId == "exec-red-2" || c.AbilityId == "exec-red-3");
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void ASpecialPullMovesItsGachaToTheNextStepWhosePriceIsRefusedWhenThePlayerIsShortOfIt()
+        {
+            using var harness = Home();
+            var trades = harness.Context.TradeManager;
+            TradeResponse answer = null;
+            trades.OnGachaResponse += response => answer = response;
+            GachaView special = GachaView.GachaViews().First(view => view.GachaSteps().Count == 2);
+            Func<TradeResponse> pull = () =>
+            {
+                answer = null;
+                trades.GachaPurchase(special.MultiPull.Id, CurrencyPricePref.UseTickets);
+                Assert.True(harness.RunUntil(() => answer != null));
+                return answer;
+            };
+
+            Assert.Equal(TradeResult.Success, pull().TradeResult);
+            Assert.Equal(1, harness.Context.EntityManager.GetSystemPool(GameInstalls.Current.Id).GachaSystem.GetCurrentGachaStepIndex(special.MultiPull.Id));
+            Assert.Equal(10, PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems));
+            int cards = harness.Context.CardManager.OwnedPlayerCards().Count;
+            TradeResponse refused = pull();
+            Assert.Equal(TradeResult.Fail, refused.TradeResult);
+            Assert.Equal("Not enough Gems", refused.Error);
+            Assert.Equal(cards, harness.Context.CardManager.OwnedPlayerCards().Count);
+            Assert.Equal(10, PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.Gems));
+        }
+
+        [Fact]
+        public void TheBattlePreparationShowsTheWavesAndTheDecksAndTakesAPartyOfThreeAtMost()
+        {
+            using var harness = Home();
+            var cards = harness.Context.CardManager;
+            var second = new DeckData { Id = "second", Name = "Second" };
+            second.CreateSlots();
+            harness.Server.State.Players[GameInstalls.Current.Id].Decks.Add(second);
+            cards.GetDecks();
+            Assert.True(harness.RunUntil(() => cards.DeckDatas.Count == 2));
+            BattlePreparationScreen.CurrentQuest = StaticData.GetQuestByName("B1-C1-Z1-2");
+            var screen = SceneObjects.Build<BattlePreparationScreen>();
+            var party = SceneObjects.Build<BattlePreparationPartySelection>();
+            SceneObjects.Wake(screen, party);
+            harness.RunUntil(() => false, 0.1f);
+
+            Assert.Equal("First Day", SceneObjects.Get<Text>(screen, "nameOfBattleText").text);
+            Assert.Equal(1, SceneObjects.Get<IList>(SceneObjects.Get<BattlePreparationEnemyPanel>(screen, "enemyPanel"), "activeItems").Count);
+            var decks = SceneObjects.Get<DeckSelectionController>(screen, "deckSelection");
+            Func<string> selected = () => (string)typeof(GameManager).GetProperty("SelectedDeckId", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(harness.Context.GameManager);
+            Assert.Equal(cards.CurrentDeckId, selected());
+            SceneObjects.Press(SceneObjects.Get<Button>(decks, "rightSelectorButton"));
+            Assert.Equal("second", selected());
+            Assert.Equal("Second", SceneObjects.Get<Text>(SceneObjects.Get<BattlePreparationDeckItem>(decks, "deckItem"), "nameText").text);
+            Assert.False(SceneObjects.Get<Button>(decks, "rightSelectorButton").gameObject.activeSelf);
+
+            var players = Enumerable.Range(1, 4).Select(i => new GameInstall { ShortId = "P" + i, Nickname = "Player " + (5 - i), Level = i }).ToList();
+            party.PopulatePartyList(players.Take(2).ToList(), players.Skip(2).ToList());
+            var items = SceneObjects.Get<List<BattlePreparationPartyItem>>(party, "activeItems");
+            Assert.Equal(new[] { "Player 1", "Player 2", "Player 3", "Player 4" }, items.Select(i => i.Name));
+            items.ToList().ForEach(i => SceneObjects.Press(SceneObjects.Get<Button>(i, "itemButton")));
+            Assert.Equal(new[] { "P4", "P3", "P2" }, party.GetSelectedFriends().Select(i => i.ShortId));
+            Assert.Equal("3/3", SceneObjects.Get<Text>(party, "countText").text);
+            SceneObjects.Press(SceneObjects.Get<Button>(items[0], "itemButton"));
+            Assert.Equal("2/3", SceneObjects.Get<Text>(party, "countText").text);
+            Assert.True(SceneObjects.Get<GameObject>(party, "inactiveObject").activeSelf);
+            var partyTypes = SceneObjects.Get<List<RadioButton>>(SceneObjects.Get<BattlePreparationPartyTypeSelector>(party, "radioButtonSelector"), "RadioButtons");
+            SceneObjects.Press(SceneObjects.Get<Button>(partyTypes[2], "Button"));
+            Assert.Equal(BattlePreparationPartyType.CustomParty, party.GetPartyType());
+            Assert.False(SceneObjects.Get<GameObject>(party, "inactiveObject").activeSelf);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheServerKeepsADeckWhoseUpdateHoldsAnotherPlayersCardAnExecutiveAsStaffOrTooManyStaff()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer player = harness.AddRawPlayer(), other = harness.AddRawPlayer();
+            DeckData deck = Decks(player)[0], foreign = Decks(other)[0];
+            Func<DeckData, DeckData> update = changed =>
+            {
+                player.Send(new CardRequest(CardRequestType.UpdateDeck) { DeckUpdate = new DeckUpdate { DeckData = changed } });
+                return player.Receive(BmMessageType.CardResponse).CardResponse.DeckData;
+            };
+            Func<Action<DeckData>, DeckData> edit = change =>
+            {
+                DeckData changed = deck.Clone();
+                change(changed);
+                return changed;
+            };
+
+            Assert.Empty(update(edit(d => d.GetSlot(BmType.Red).Cards.Add(foreign.GetSlot(BmType.Red).Cards[0]))).GetSlot(BmType.Red).Cards.Skip(1));
+            Assert.NotNull(update(edit(d =>
+            {
+                DeckSlot red = d.GetSlot(BmType.Red);
+                red.Cards.Add(red.ExecutiveCard);
+                red.ExecutiveCard = null;
+            })).GetSlot(BmType.Red).ExecutiveCard);
+            Assert.Single(update(edit(d => d.GetSlot(BmType.Blue).Cards.AddRange(d.GetStaffCards().Where(c => c.AbilityId != "staff-blue-1")))).GetSlot(BmType.Blue).Cards);
+            DeckData moved = update(edit(d =>
+            {
+                d.GetSlot(BmType.Blue).Cards.AddRange(d.GetSlot(BmType.Red).Cards);
+                d.GetSlot(BmType.Red).Cards.Clear();
+            }));
+            Assert.Equal(new[] { "staff-blue-1", "staff-red-1" }, moved.GetSlot(BmType.Blue).Cards.Select(c => c.AbilityId));
+            Assert.Equal(moved.GetAllCards().Select(c => c.Id), Decks(player)[0].GetAllCards().Select(c => c.Id));
+        }
+
+        [Fact]
+        public void CardsEvolveAtTheirEvolveLevelForPlaquesAndSellForGoldOutsideADeck()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer raw = harness.AddRawPlayer();
+            GameServer.Player player = harness.Server.State.Players[raw.Install.Id];
+            ClientCard executive = player.Cards.First(c => c.AbilityId == "exec-red-1");
+            Func<TradeType, ClientCard, TradeResponse> trade = (type, card) =>
+            {
+                raw.Send(new TradeRequest { Trade = { TradeType = type, BuyerItems = new TradeItems { PlayerCards = { card } } } });
+                return raw.Receive(BmMessageType.TradeResponse).TradeResponse;
+            };
+
+            Assert.Equal("No card to evolve", trade(TradeType.EvolveCard, executive).Error);
+            executive.Level = 20;
+            Assert.Equal("Not enough Plaque", trade(TradeType.EvolveCard, executive).Error);
+            player.Data.Items.Add(new Item(ItemType.Plaque, raw.Install.Id, 5, ItemAvailability.Available, null));
+            Assert.Equal(21, trade(TradeType.EvolveCard, executive).Trade.SellerItems.PlayerCards[0].Level);
+            Assert.Equal(0, player.Data.Items.Single(i => i.ItemType == ItemType.Plaque).Quantity);
+            Assert.Equal("Cards not sellable", trade(TradeType.SellCard, executive).Error);
+
+            raw.Send(new TradeRequest { Trade = { TradeType = TradeType.Gacha, GachaRequest = new GachaRequest(GachaRequestType.Purchase, 3) { CurrencyPricePref = CurrencyPricePref.UseTickets } } });
+            GachaResult pull = raw.Receive(BmMessageType.TradeResponse).TradeResponse.Trade.GachaResponse.GachaResult;
+            Assert.Equal(10, pull.RollResults.Count);
+            Assert.Equal(pull.RollResults.Select(r => r.Id), pull.ItemsGranted.Select(g => g.PlayerItemDefId));
+            ClientCard pulled = pull.ItemsGranted.First(g => g.PlayerItemType == PlayerItemType.Card).ClientCard;
+            int gold = player.Data.Items.Single(i => i.ItemType == ItemType.Gold).Quantity;
+            Assert.Equal(35, trade(TradeType.SellCard, pulled).Trade.SellerItems.Items[0].Quantity);
+            Assert.Equal(gold + 35, player.Data.Items.Single(i => i.ItemType == ItemType.Gold).Quantity);
+            Assert.DoesNotContain(player.Cards, c => c.Id == pulled.Id);
+        }
+
+        [Fact]
+        public void TheGroupFinderOffersQuickJoinToTheOpenZonesAndSearchesForBattlesEverySecond()
+        {
+            using var harness = Home();
+            // As the zone's story does once read through: its battle opens.
+            harness.Context.QuestManager.CompleteClientConfirmObjective("B1-C1-Z1-1");
+            var finder = SceneObjects.Build<GroupFinderController>();
+            int answers = 0;
+            harness.Context.PlayerDataManager.OnGameSearch += games => answers++;
+            SceneObjects.Wake(finder);
+
+            Assert.True(harness.RunUntil(() => answers == 2));
+            Assert.True(SceneObjects.Get<Button>(finder, "QuickJoinButton").interactable);
+            Assert.False(SceneObjects.Get<GameObject>(finder, "LoadingPanel").activeSelf);
+            Assert.Empty(SceneObjects.Get<IList>(finder, "Battles"));
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void AGameSearchListsTheBattlesOfItsTypeThatAreStillOpen()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer host = harness.AddRawPlayer(), second = harness.AddRawPlayer();
+            List<GameMeta> found = null;
+            harness.Context.PlayerDataManager.OnGameSearch += games => found = games;
+            Func<GameType, List<GameMeta>> search = type =>
+            {
+                found = null;
+                harness.Context.PlayerDataManager.GameSearch(new GameSearchSpec { GameType = type });
+                Assert.True(harness.RunUntil(() => found != null));
+                return found;
+            };
+            host.Send(new JoinGameRequest { GameType = GameType.Pvp, JoinGameStage = JoinGameStage.Join });
+            long id = host.Receive(BmMessageType.JoinGameResponse).JoinGameResponse.GameId;
+
+            GameMeta open = Assert.Single(search(GameType.Pvp));
+            Assert.Equal(id, open.GameId);
+            Assert.Equal(host.Install.ShortId, open.TeamsMeta.Teams[0].Players[0].ShortId);
+            Assert.Empty(search(GameType.Pve));
+            second.Send(new JoinGameRequest { GameType = GameType.Pvp, JoinGameStage = JoinGameStage.Join });
+            second.Receive(BmMessageType.JoinGameResponse);
+            Assert.Empty(search(GameType.Pvp));
+        }
+
+        private static List<DeckData> Decks(RawPlayer player)
+        {
+            player.Send(new CardRequest(CardRequestType.GetDecks));
+            return player.Receive(BmMessageType.CardResponse).CardResponse.DeckDatas;
+        }
+
+        private static ClientHarness Home()
+        {
+            var harness = ClientHarness.Boot();
+            Assert.True(harness.RunUntil(() => harness.Context.CardManager.DeckDatas != null && harness.Context.EntityManager.HasSharedEntityPool(GameInstalls.Current.Id)));
+            PlayerPrefs.SetInt(MenuTutorialController.SkippedMenuTutorialKey, 1);
+            var tutorials = SceneObjects.Build<MenuTutorialController>();
+            tutorials.ForcedShow = true;
+            SceneObjects.Wake(tutorials);
+            SceneObjects.Art();
+            return harness;
+        }
+
+        /// <summary>
+        /// One staff place of a colour's slot in the deck editor, opening the card selector.
+        /// </summary>
+        private static MyCardSelector Slot(MyDeckEditorController editor, MyCardSelectorController picker, BmType colour, int place)
+        {
+            var slot = SceneObjects.Build<MyCardSelector>(editor.transform, "CardSelectorController");
+            slot.CardSelectorController = picker;
+            slot.SlotBmType = colour;
+            slot.SlotIndex = DeckData.BmTypeToSlot[colour];
+            slot.StaffCardIndex = place;
+            slot.PlusImage.gameObject.AddComponent<Animator>();
+            slot.gameObject.SetActive(true);
+            return slot;
+        }
+    }
+
+    /// <summary>
+    /// A screen's objects as its scene holds them: the component on an inactive object, each of
+    /// its serialized fields (and those of the project's components under it) set to a new child
+    /// object of the field's name, three to an array or list, with the named children the code
+    /// looks up; the art is blank.
+    /// </summary>
+    internal static class SceneObjects
+    {
+        private static readonly Dictionary<string, string[]> NamedChildren = new Dictionary<string, string[]>
+        {
+            ["CardStatsDisplay"] = new[] { "LevelTitleText" },
+            ["AddCardButton"] = new[] { "Text" },
+            ["CardAbilityPanel"] = new[] { "AbilityText" },
+            ["DuplicateGo"] = new[] { "Plaque/Text", "Stars" }
+        };
+
+        public static T Build<T>(Transform parent = null, params string[] unset) where T : Component
+        {
+            return (T)Make(typeof(T), typeof(T).Name, parent, 0, unset, active: false);
+        }
+
+        public static void Wake(params Component[] components)
+        {
+            foreach (Component component in components)
+            {
+                component.gameObject.SetActive(true);
+            }
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            return (T)Field(target.GetType(), field).GetValue(target);
+        }
+
+        public static void Set(object target, string field, object value)
+        {
+            Field(target.GetType(), field).SetValue(target, value);
+        }
+
+        public static void Press(Button button)
+        {
+            button.OnPointerClick(null);
+        }
+
+        /// <summary>
+        /// The popup with that title the PopupManager shows, else null.
+        /// </summary>
+        public static GameObject Popup(string title)
+        {
+            return PopupManager.Instance.GetComponentsInChildren<Text>().FirstOrDefault(t => t.name == "Title" && t.text == title)?.transform.parent.gameObject;
+        }
+
+        /// <summary>
+        /// Blank sprites for the card displays' backgrounds and gems of every colour, and their
+        /// outlines, as the DynamicUI object of the Start scene holds them.
+        /// </summary>
+        public static void Art()
+        {
+            var picker = DynamicUI.Instance.CardDisplaySpritePicker;
+            BmTypeSpriteContainer[] colours = Enum.GetValues(typeof(BmType)).Cast<BmType>()
+                .Select(t => new BmTypeSpriteContainer { bmType = t, sprite = CatalogImages.Placeholder(t.ToString()) }).ToArray();
+            Set(picker, "BackgroundsSprites", colours);
+            Set(picker, "GemSprites", colours);
+            Set(picker, "CardOutlineSprites", new[] { CatalogImages.Placeholder("Large"), CatalogImages.Placeholder("Small") });
+            Set(picker, "GuildCardOutlineSprites", new[] { CatalogImages.Placeholder("Large"), CatalogImages.Placeholder("Small") });
+            Set(DynamicUI.Instance.ItemDisplayConfig, "ItemDisplayImageConfigs", new List<ItemDisplayImageConfig>());
+            Set(DynamicUI.Instance.ItemDisplayConfig, "GenericImageConfig", new ItemDisplayImageConfig());
+        }
+
+        private static object Make(Type type, string name, Transform parent, int depth, string[] unset, bool active = true)
+        {
+            if (type == typeof(Sprite))
+            {
+                return CatalogImages.Placeholder(name);
+            }
+
+            if (!typeof(Object).IsAssignableFrom(type))
+            {
+                object value = Activator.CreateInstance(type);
+                Fill(value, parent, depth, unset);
+                return value;
+            }
+
+            var gameObject = new GameObject(name);
+            gameObject.SetActive(active);
+            gameObject.transform.SetParent(parent, false);
+            if (NamedChildren.TryGetValue(name, out string[] children))
+            {
+                foreach (string path in children)
+                {
+                    Transform holder = gameObject.transform;
+                    foreach (string part in path.Split('/'))
+                    {
+                        holder = holder.Find(part) ?? Make(typeof(Text), part, holder, depth + 1, unset).As<Text>().transform;
+                    }
+                }
+            }
+
+            if (type == typeof(GameObject))
+            {
+                return gameObject;
+            }
+
+            Component component = type == typeof(Transform) ? gameObject.transform
+                : (Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(gameObject, null);
+            if (type.Assembly == typeof(ClientContext).Assembly)
+            {
+                Fill(component, gameObject.transform, depth, unset);
+            }
+
+            return component;
+        }
+
+        private static void Fill(object target, Transform holder, int depth, string[] unset)
+        {
+            if (depth > 4)
+            {
+                return;
+            }
+
+            for (Type type = target.GetType(); type != typeof(MonoBehaviour) && type != typeof(object); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    object value = field.GetValue(target);
+                    bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField));
+                    if (!serialized || field.IsDefined(typeof(NonSerializedAttribute)) || unset.Contains(field.Name)
+                        || !(value == null || (value is Object unityObject && unityObject == null) || (value is IList list && list.Count == 0)))
+                    {
+                        continue;
+                    }
+
+                    Type fieldType = field.FieldType;
+                    Type element = fieldType.IsArray ? fieldType.GetElementType()
+                        : fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>) ? fieldType.GetGenericArguments()[0] : null;
+                    if (element != null && Buildable(element))
+                    {
+                        IList items = fieldType.IsArray ? Array.CreateInstance(element, 3) : (IList)Activator.CreateInstance(fieldType);
+                        for (int i = 0; i < 3; i++)
+                        {
+                            object item = Make(element, field.Name + i, holder, depth + 1, unset);
+                            if (fieldType.IsArray)
+                            {
+                                items[i] = item;
+                            }
+                            else
+                            {
+                                items.Add(item);
+                            }
+                        }
+
+                        field.SetValue(target, items);
+                    }
+                    else if (element == null && Buildable(fieldType))
+                    {
+                        field.SetValue(target, Make(fieldType, field.Name, holder, depth + 1, unset));
+                    }
+                }
+            }
+        }
+
+        private static bool Buildable(Type type)
+        {
+            return (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) || type == typeof(GameObject) || type == typeof(Sprite)
+                || (type.IsClass && type.IsDefined(typeof(SerializableAttribute)) && type.Assembly == typeof(ClientContext).Assembly && type.GetConstructor(Type.EmptyTypes) != null);
+        }
+
+        private static FieldInfo Field(Type type, string name)
+        {
+            for (; type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return field;
+                }
+            }
+
+            throw new MissingFieldException(name);
+        }
+
+        private static T As<T>(this object value)
+        {
+            return (T)value;
+        }
+    }
+}
