@@ -579,7 +579,7 @@ namespace GalnoVex.Tests
         /// <summary>
         /// The billboards as the Battle scene holds them (inactive): a display on each side with its
         /// particle and an inactive template of each effect, whose fading parts have canvas groups;
-        /// the monster ability's text fades in and out in half a second and stays a second.
+        /// the monster ability's text and the card played fade in in half a second and stay a second.
         /// </summary>
         internal static BillboardController BuildBillboards()
         {
@@ -588,6 +588,11 @@ namespace GalnoVex.Tests
             {
                 BillboardDisplay display = Wire(Child<BillboardDisplay>(billboards, side));
                 Set(billboards, side, display);
+                foreach (MyCardStatsDisplay stats in display.GetComponentsInChildren<MyCardStatsDisplay>(true))
+                {
+                    Wire(stats);
+                }
+
                 foreach (BillboardEffect effect in display.GetComponentsInChildren<BillboardEffect>(true))
                 {
                     foreach (Transform part in effect.GetComponentsInChildren<Transform>(true).Where(t => t.GetComponent<CanvasGroup>() == null))
@@ -601,6 +606,9 @@ namespace GalnoVex.Tests
                 var monsterAbility = display.GetComponentInChildren<BillboardMonsterAbilityActivatedEffect>(true);
                 Set(monsterAbility, "TextFadeSpeed", 2f);
                 Set(monsterAbility, "TextWaitBeforeFadeDelay", 1f);
+                var cardActivated = display.GetComponentInChildren<BillboardCardActivatedEffect>(true);
+                Set(cardActivated, "CardFadeSpeed", 2f);
+                Set(cardActivated, "CardWaitBeforeFadeDelay", 1f);
             }
 
             return billboards;

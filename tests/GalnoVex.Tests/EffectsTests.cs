@@ -89,6 +89,38 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
+        public void BillboardsPlayOneAtATimeInTheOrderOfTheirEvents()
+        {
+            using var harness = ClientHarness.Boot();
+            var context = harness.Context;
+            ClientBoard board = EnterBattleScene(harness);
+            SceneObjects.Art();
+            BillboardDisplay south = BillboardController.Instance.GetComponentsInChildren<BillboardDisplay>().Single(d => d.name == "SouthBillboardDisplay");
+            int windows = 0, used = 0;
+            context.TurnStateHandler.OnStartSwapWindow += () => windows++;
+            context.ServerGameEvents.onMonsterAbilityUsed += (monster, ability) => used++;
+
+            // The player's executive card on the south billboard, by whom it was used.
+            context.ServerGameApi.PlayExecutiveCard(context.GameManager.BattleDeckData.GetExecutiveCards().First());
+            BillboardCardActivatedEffect card = null;
+            Assert.True(harness.RunUntil(() => (card = south.GetComponentInChildren<BillboardCardActivatedEffect>()) != null));
+            Text[] texts = card.GetComponentsInChildren<Text>();
+            Assert.Equal(new[] { "AIDAN", "USED BY " + GameInstalls.Current.Nickname.ToUpper() }, new[] { "CardOnlyCardNameText", "CardOnlyPlayerNameText" }.Select(name => texts.Single(t => t.name == name).text));
+
+            // The monster strikes while the card shows: its billboard waits for the card's to end.
+            Assert.True(context.ServerGameApi.RequestSwap(Swap(board, makesRun: false)));
+            Assert.True(harness.RunUntil(() => windows == 1));
+            Assert.True(context.ServerGameApi.RequestSwap(Swap(board, makesRun: false)));
+            Assert.True(harness.RunUntil(() => used == 1));
+            Engine.RunFrame(0.02f);
+            Assert.False(card == null);
+            Assert.Null(BillboardController.Instance.GetComponentInChildren<BillboardMonsterAbilityActivatedEffect>());
+            Assert.True(harness.RunUntil(() => BillboardController.Instance.GetComponentInChildren<BillboardMonsterAbilityActivatedEffect>() != null));
+            Assert.True(card == null);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
         public void HitsOnOneSpotAddUpIntoOneNumberAndTheHitEffectGrowsWithTheShareOfHealthLost()
         {
             Engine.Reset();
