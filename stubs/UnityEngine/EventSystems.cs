@@ -23,13 +23,15 @@ namespace UnityEngine.EventSystems
 
         /// <summary>
         /// The raycast targets (graphics on active objects) whose rect holds the point, in screen
-        /// units that are the UI's world units (an overlay canvas), the last drawn first.
+        /// units that are the UI's world units (an overlay canvas), the last drawn first; a raycast
+        /// filter on the graphic's object may refuse it.
         /// </summary>
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             foreach (UI.Graphic graphic in FindObjectsOfType<UI.Graphic>().Reverse())
             {
-                if (graphic.raycastTarget && graphic.rectTransform.rect.Contains(graphic.transform.InverseTransformPoint(eventData.position)))
+                if (graphic.raycastTarget && graphic.rectTransform.rect.Contains(graphic.transform.InverseTransformPoint(eventData.position))
+                    && graphic.GetComponent<ICanvasRaycastFilter>()?.IsRaycastLocationValid(eventData.position, null) != false)
                 {
                     raycastResults.Add(new RaycastResult { gameObject = graphic.gameObject });
                 }

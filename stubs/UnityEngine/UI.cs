@@ -20,7 +20,7 @@ namespace UnityEngine
         LowerRight
     }
 
-    /// <summary>Lets a component veto raycasts on its graphic; nothing raycasts here, so it is never asked.</summary>
+    /// <summary>Lets a component veto raycasts on the graphic of its object.</summary>
     public interface ICanvasRaycastFilter
     {
         bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera);
