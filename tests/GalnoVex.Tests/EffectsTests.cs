@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Linq;
+using System.Reflection;
 using MeldaRa;
 using MeldaRa.ClientModels;
 using UnityEngine;
