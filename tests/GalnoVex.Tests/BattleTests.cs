@@ -437,7 +437,7 @@ namespace GalnoVex.Tests
         /// <summary>
         /// Each tile of the board drawn at its cell, with its colour's gem.
         /// </summary>
-        internal static void AssertDrawn(ClientBoard board, BoardDisplay display)
+        private static void AssertDrawn(ClientBoard board, BoardDisplay display)
         {
             Assert.Equal(board.Tiles.Count, display.TileControllers.Count);
             Assert.All(board.Tiles, tile =>
@@ -515,7 +515,7 @@ namespace GalnoVex.Tests
         /// <summary>
         /// The particle effects as the Battle and TutorialBattle scenes hold them (inactive): each
         /// pool of the controller with one object of its prefab, the effect its callers take it for
-        /// (its parts given, playing for a second), indexed pools for the indexes 0 to 3, and the
+        /// (its parts given, playing for a tenth of a second), indexed pools for the indexes 0 to 3, and the
         /// game-ended effect's status text.
         /// </summary>
         internal static ParticleEffectsController BuildParticleEffects()
@@ -569,7 +569,7 @@ namespace GalnoVex.Tests
                 Child<Text>(prefab, "StatusText");
             }
 
-            type.GetField("effectDuration", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(prefab, 1f);
+            type.GetField("effectDuration", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(prefab, 0.1f);
             var pool = new EffectObjectPool();
             Set(pool, "prefab", prefab);
             Set(pool, "startingPoolSize", 1);
@@ -579,7 +579,7 @@ namespace GalnoVex.Tests
         /// <summary>
         /// The billboards as the Battle scene holds them (inactive): a display on each side with its
         /// particle and an inactive template of each effect, whose fading parts have canvas groups;
-        /// the monster ability's text and the card played fade in in half a second and stay a second.
+        /// the monster ability's text fades in in half a second and stays a second, a card used five.
         /// </summary>
         internal static BillboardController BuildBillboards()
         {
@@ -608,7 +608,7 @@ namespace GalnoVex.Tests
                 Set(monsterAbility, "TextWaitBeforeFadeDelay", 1f);
                 var cardActivated = display.GetComponentInChildren<BillboardCardActivatedEffect>(true);
                 Set(cardActivated, "CardFadeSpeed", 2f);
-                Set(cardActivated, "CardWaitBeforeFadeDelay", 1f);
+                Set(cardActivated, "CardWaitBeforeFadeDelay", 5f);
             }
 
             return billboards;

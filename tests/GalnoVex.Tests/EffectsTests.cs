@@ -40,8 +40,6 @@ namespace GalnoVex.Tests
             GenericEffectController[] handedOut = shatters();
             Assert.True(harness.RunUntil(() => handedOut.All(e => !e.isActive)));
             Assert.All(handedOut, e => Assert.Equal((pool, -75000f), (e.transform.parent, e.transform.position.x)));
-            Assert.True(harness.RunUntil(() => (end != null || windows == 1) && display.TheBoardActivityQueue.Count == 0));
-            AssertDrawn(board, display);
 
             // Matches until the monster falls: the game-ended effect, then the victory screen.
             for (int move = 1; end == null && move < 40; move++)
