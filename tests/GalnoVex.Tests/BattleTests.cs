@@ -394,7 +394,7 @@ namespace GalnoVex.Tests
         /// As the battle scene's GameController and SwapController do: the story battle chosen
         /// from the quest, joined when the scene starts, and the swap done once its lock is given.
         /// </summary>
-        internal static void JoinStoryBattle(ClientHarness harness)
+        private static void JoinStoryBattle(ClientHarness harness)
         {
             var context = harness.Context;
             context.GameManager.onGameJoinResponse += response => { };
@@ -451,7 +451,8 @@ namespace GalnoVex.Tests
         /// <summary>
         /// The objects of the Battle scene that drawing the boards and swapping on them need, as the
         /// scene holds them: the game and board controllers, the board and tile prefabs, the grid
-        /// camera, the card popup and the loading splash.
+        /// camera, the card popup, the loading splash, the chain bonus, the particle effects and the
+        /// billboards.
         /// </summary>
         internal static void BuildBattleScene()
         {
@@ -515,8 +516,8 @@ namespace GalnoVex.Tests
         /// <summary>
         /// The particle effects as the Battle and TutorialBattle scenes hold them (inactive): each
         /// pool of the controller with one object of its prefab, the effect its callers take it for
-        /// (its parts given, playing for a tenth of a second), indexed pools for the indexes 0 to 3, and the
-        /// game-ended effect's status text.
+        /// (its parts given, playing for a tenth of a second), indexed pools for the indexes 0 to 3,
+        /// and the game-ended effect's status text.
         /// </summary>
         internal static ParticleEffectsController BuildParticleEffects()
         {
