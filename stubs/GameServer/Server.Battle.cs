@@ -57,7 +57,9 @@ namespace GameServer
             }
             else
             {
-                EncounterData encounter = State.StaticData.Read<EncounterData>("EncounterCatalog", "Encounters").FirstOrDefault(e => e.name == request.GameName);
+                // A group finder's quick join names no game: an encounter of the zones it offers.
+                EncounterData encounter = State.StaticData.Read<EncounterData>("EncounterCatalog", "Encounters").FirstOrDefault(e => string.IsNullOrEmpty(request.GameName)
+                    ? request.ZoneIds.Contains(QuestTree.EncounterNameToZoneId(e.name)) : e.name == request.GameName);
                 battle = encounter == null ? null : NewBattle(encounter.name, GameType.Pve, encounter);
             }
 
@@ -69,7 +71,7 @@ namespace GameServer
                 return;
             }
 
-            player = player ?? AddPlayer(battle, session.Player);
+            player = player ?? AddPlayer(battle, session.Player, request.DeckId);
             battle.Sessions[player.Id] = session;
             session.Player.Install.CurrentGameId = battle.Game.Id;
             session.Send(new JoinGameResponse(battle.Game.Id, request.JoinGameStage, GameFlowStatus.Success));
@@ -444,12 +446,12 @@ namespace GameServer
 
         /// <summary>
         /// The player in a team of its own, with a board (facing the current wave's first monster,
-        /// in PvE) and a copy of its current deck whose staff cards' health is the team's.
+        /// in PvE) and a copy of the deck it chose (else its current deck), whose staff cards' health is the team's.
         /// </summary>
-        private ClientPlayer AddPlayer(Battle battle, Player account)
+        private ClientPlayer AddPlayer(Battle battle, Player account, string deckId = null)
         {
             GameInstall install = account.Install;
-            DeckData deck = (account.Decks.FirstOrDefault(d => d.Id == account.CurrentDeckId) ?? account.Decks.First()).Clone();
+            DeckData deck = (account.Decks.FirstOrDefault(d => d.Id == (string.IsNullOrEmpty(deckId) ? account.CurrentDeckId : deckId)) ?? account.Decks.First()).Clone();
             deck.CreateSlotCounters(0);
             ClientBoard board = NewBoard(battle);
             board.MonsterId = battle.Game.CurrentWave()?.NextAliveMonster()?.Id ?? 0;

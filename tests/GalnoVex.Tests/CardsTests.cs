@@ -257,7 +257,7 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
-        public void TheGroupFinderOffersQuickJoinToTheOpenZonesAndSearchesForBattlesEverySecond()
+        public void TheGroupFinderSearchesForBattlesEverySecondAndQuickJoinsABattleOfTheOpenZones()
         {
             using var harness = Home();
             // As the zone's story does once read through: its battle opens.
@@ -271,6 +271,15 @@ namespace GalnoVex.Tests
             Assert.True(SceneObjects.Get<Button>(finder, "QuickJoinButton").interactable);
             Assert.False(SceneObjects.Get<GameObject>(finder, "LoadingPanel").activeSelf);
             Assert.Empty(SceneObjects.Get<IList>(finder, "Battles"));
+
+            // Quick join: the battle scene's controller sends the join with the open zones.
+            JoinGameResponse joined = null;
+            harness.Context.GameManager.onGameJoinResponse += response => joined = response;
+            SceneObjects.Get<Button>(finder, "QuickJoinButton").onClick.Invoke();
+            harness.Context.GameManager.JoinGame();
+            Assert.True(harness.RunUntil(() => harness.Context.ClientGame != null));
+            Assert.Equal(GameFlowStatus.Success, joined.Status);
+            Assert.Equal("B1-C1-Z1-2", harness.Context.ClientGame.Name);
             Assert.Empty(harness.Log);
         }
 
