@@ -3,7 +3,7 @@ using MeldaRa;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static GalnoVex.Tests.SceneParts;
+using static GalnoVex.Tests.SceneObjects;
 
 namespace GalnoVex.Tests
 {

@@ -9,6 +9,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 using Xunit;
+using static GalnoVex.Tests.SceneObjects;
 
 namespace GalnoVex.Tests
 {
@@ -153,7 +154,7 @@ namespace GalnoVex.Tests
             BuildChat();
             var screen = Wire(Inactive("VictoryScreen").AddComponent<VictoryScreenController>());
             Set(screen, "numberIncrementSpeed", 2f);
-            LootDisplayElement loot = (LootDisplayElement)typeof(VictoryScreenController).GetField("LootDisplayElementPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            LootDisplayElement loot = Get<LootDisplayElement>(screen, "LootDisplayElementPrefab");
             loot.gameObject.SetActive(false);
             screen.gameObject.SetActive(true);
 
@@ -496,10 +497,7 @@ namespace GalnoVex.Tests
             var splash = Inactive("PveSplash").AddComponent<PveSplashController>();
             Set(splash, "CanvasGroup", splash.gameObject.AddComponent<CanvasGroup>());
             var chainBonus = Wire(Inactive("ChainBonus").AddComponent<ChainBonusController>());
-            foreach (Component component in new Component[] { camera.AddComponent<GridCameraController>(), popup, boards, game, splash, BuildParticleEffects(), chainBonus, BuildBillboards() })
-            {
-                component.gameObject.SetActive(true);
-            }
+            Wake(camera.AddComponent<GridCameraController>(), popup, boards, game, splash, BuildParticleEffects(), chainBonus, BuildBillboards());
         }
 
         /// <summary>
@@ -613,59 +611,6 @@ namespace GalnoVex.Tests
             }
 
             return billboards;
-        }
-
-        /// <summary>
-        /// Gives the serialized parts of a scene object (objects, components, and lists of them)
-        /// that are not set yet a child each, named as the field, its own parts given likewise.
-        /// </summary>
-        internal static T Wire<T>(T component, int depth = 0) where T : Component
-        {
-            foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && depth < 3 && (f.GetValue(component) ?? new object[0]) is System.Collections.ICollection { Count: 0 }))
-            {
-                Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.IsGenericType ? field.FieldType.GetGenericArguments()[0] : field.FieldType;
-                if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
-                {
-                    continue;
-                }
-
-                var child = new GameObject(field.Name);
-                child.transform.SetParent(component.transform, false);
-                Func<string, Component> call = name => (Component)typeof(GameObject).GetMethods().Single(m => m.Name == name && m.IsGenericMethod && m.GetParameters().Length == 0)
-                    .MakeGenericMethod(type).Invoke(child, null);
-                Component part = type == typeof(GameObject) ? null : call("GetComponent") ?? Wire(call("AddComponent"), depth + 1);
-                object value = type == typeof(GameObject) ? child : part;
-                if (field.FieldType.IsArray || field.FieldType.IsGenericType)
-                {
-                    var list = (System.Collections.IList)Activator.CreateInstance(field.FieldType.IsArray ? typeof(List<>).MakeGenericType(type) : field.FieldType);
-                    list.Add(value);
-                    value = field.FieldType.IsArray ? list.GetType().GetMethod("ToArray").Invoke(list, null) : list;
-                }
-
-                field.SetValue(component, value);
-            }
-
-            return component;
-        }
-
-        internal static GameObject Inactive(string name)
-        {
-            var gameObject = new GameObject(name);
-            gameObject.SetActive(false);
-            return gameObject;
-        }
-
-        internal static T Child<T>(Component parent, string name) where T : Component
-        {
-            var child = new GameObject(name);
-            child.transform.SetParent(parent.transform, false);
-            return child.GetComponent<T>() ?? child.AddComponent<T>();
-        }
-
-        internal static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
         }
 
         private static ClientTile TileAt(ClientBoard board, int x, int y)

@@ -10,6 +10,7 @@ using UnityEngine.UI;
 using Object = UnityEngine.Object;
 using Xunit;
 using static GalnoVex.Tests.BattleTests;
+using static GalnoVex.Tests.SceneObjects;
 
 namespace GalnoVex.Tests
 {
@@ -92,7 +93,7 @@ namespace GalnoVex.Tests
             using var harness = ClientHarness.Boot();
             var context = harness.Context;
             ClientBoard board = EnterBattleScene(harness);
-            SceneObjects.Art();
+            Art();
             BillboardDisplay south = BillboardController.Instance.GetComponentsInChildren<BillboardDisplay>().Single(d => d.name == "SouthBillboardDisplay");
             int windows = 0, used = 0;
             context.TurnStateHandler.OnStartSwapWindow += () => windows++;

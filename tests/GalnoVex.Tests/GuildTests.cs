@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using MeldaRa;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GalnoVex.Tests.SceneObjects;
 
 namespace GalnoVex.Tests
 {
@@ -20,8 +20,8 @@ namespace GalnoVex.Tests
         public void AGuildMadeOnTheBrowseScreenIsFoundByNameAndJoinedByASecondPlayerTheLeaderAccepts()
         {
             using var harness = ClientHarness.Boot();
-            var browse = Fill(Make<GuildBrowseController>("GuildBrowse"));
-            Set(browse, "GuildItemPrefab", Fill(Make<GuildItemDisplay>("GuildItem", browse)));
+            var browse = Wire(Make<GuildBrowseController>("GuildBrowse"), engineOnly: true);
+            Set(browse, "GuildItemPrefab", Wire(Make<GuildItemDisplay>("GuildItem", browse), engineOnly: true));
             foreach (string input in new[] { "CreateGuildNameInput", "SearchGuildNameInput" })
             {
                 Get<InputField>(browse, input).placeholder = new GameObject("Placeholder").AddComponent<Text>();
@@ -54,8 +54,8 @@ namespace GalnoVex.Tests
             player.Send(new GuildRequest(GuildRequestType.JoinRequest) { GuildId = found });
             Assert.True(player.Receive(BmMessageType.GuildResponse).GuildResponse.Success);
 
-            var applications = Fill(Make<GuildApplicationsTabController>("Applications"));
-            Set(applications, "itemPrefab", Fill(Engine.CreatePrefab("Application").AddComponent<GuildApplicationsItemDisplay>()));
+            var applications = Wire(Make<GuildApplicationsTabController>("Applications"), engineOnly: true);
+            Set(applications, "itemPrefab", Wire(Engine.CreatePrefab("Application").AddComponent<GuildApplicationsItemDisplay>(), engineOnly: true));
             applications.gameObject.SetActive(true);
             applications.Activate();
             var asking = Get<List<GuildApplicationsItemDisplay>>(applications, "items");
@@ -84,7 +84,7 @@ namespace GalnoVex.Tests
             player.Send(new GuildRequest(GuildRequestType.JoinRequest) { GuildId = GameInstalls.Current.GuildId });
             player.Receive(BmMessageType.GuildResponse);
 
-            var admin = Fill(Make<GuildAdminController>("GuildAdmin"));
+            var admin = Wire(Make<GuildAdminController>("GuildAdmin"), engineOnly: true);
             new GameObject("Name").AddComponent<Text>().transform.SetParent(admin.PlayerMessageTemplate.transform, false);
             new GameObject("Accept").transform.SetParent(admin.PlayerMessageTemplate.transform, false);
             admin.gameObject.SetActive(true);
@@ -107,8 +107,8 @@ namespace GalnoVex.Tests
         {
             using var harness = ClientHarness.Boot();
             (ClientGuild guild, RawPlayer player) = GuildWithMember(harness, "Day Shift");
-            var tab = Fill(Make<GuildMembersTabController>("Members"));
-            Set(tab, "itemPrefab", Fill(Make<GuildMembersItemDisplay>("Member", tab)));
+            var tab = Wire(Make<GuildMembersTabController>("Members"), engineOnly: true);
+            Set(tab, "itemPrefab", Wire(Make<GuildMembersItemDisplay>("Member", tab), engineOnly: true));
             tab.gameObject.SetActive(true);
             tab.Activate();
             var rows = Get<List<GuildMembersItemDisplay>>(tab, "items");
@@ -197,10 +197,10 @@ namespace GalnoVex.Tests
             var colours = Enum.GetValues(typeof(BmType)).Cast<BmType>().Select(c => new BmTypeSpriteContainer { bmType = c }).ToArray();
             Set(Set(art, "GemSprites", colours), "BackgroundsSprites", colours);
             Set(Set(art, "CardOutlineSprites", new Sprite[2]), "GuildCardOutlineSprites", new Sprite[2]);
-            var shop = Fill(Make<GuildMembersShopController>("MembersShop"));
-            var item = Fill(Make<GuildMemberShopItemDisplay>("ShopItem", shop));
-            var card = Fill(Make<MyCardDisplay>("Card", item));
-            card.CardStatsDisplay = Fill(Make<MyCardStatsDisplay>("Stats", card));
+            var shop = Wire(Make<GuildMembersShopController>("MembersShop"), engineOnly: true);
+            var item = Wire(Make<GuildMemberShopItemDisplay>("ShopItem", shop), engineOnly: true);
+            var card = Wire(Make<MyCardDisplay>("Card", item), engineOnly: true);
+            card.CardStatsDisplay = Wire(Make<MyCardStatsDisplay>("Stats", card), engineOnly: true);
             card.CardStatsDisplay.gameObject.SetActive(true);
             card.gameObject.SetActive(true);
             new GameObject("LevelTitleText").transform.SetParent(card.CardStatsDisplay.transform, false);
@@ -238,9 +238,9 @@ namespace GalnoVex.Tests
             rival.Send(new GuildRequest(GuildRequestType.Create) { GuildName = "Rival Shift" });
             rival.Receive(BmMessageType.GuildResponse);
             (ClientGuild guild, RawPlayer player) = GuildWithMember(harness, "Home Shift");
-            var war = Set(Fill(Make<GuildWarActiveController>("GuildWarActive")), "RefreshBattlesInterval", 60f);
-            Set(war, "GuildWarRivalItemPrefab", Fill(Make<GuildWarRivalItem>("Rival", war)));
-            var tickets = Fill(Make<GuildBattleTicketController>("Tickets", war));
+            var war = Set(Wire(Make<GuildWarActiveController>("GuildWarActive"), engineOnly: true), "RefreshBattlesInterval", 60f);
+            Set(war, "GuildWarRivalItemPrefab", Wire(Make<GuildWarRivalItem>("Rival", war), engineOnly: true));
+            var tickets = Wire(Make<GuildBattleTicketController>("Tickets", war), engineOnly: true);
             Get<GameObject>(tickets, "BattleTicketItemPrefab").AddComponent<Image>();
             tickets.gameObject.SetActive(true);
             var representatives = Make<GuildRepresentativesController>("Representatives", war);
@@ -266,8 +266,8 @@ namespace GalnoVex.Tests
         {
             using var harness = ClientHarness.Boot();
             GuildWithMember(harness, "Graveyard Shift");
-            var rankings = Fill(Make<GuildRankingsController>("Rankings"));
-            var tickets = Fill(Make<GuildBattleTicketController>("Tickets", rankings));
+            var rankings = Wire(Make<GuildRankingsController>("Rankings"), engineOnly: true);
+            var tickets = Wire(Make<GuildBattleTicketController>("Tickets", rankings), engineOnly: true);
             Get<GameObject>(tickets, "BattleTicketItemPrefab").AddComponent<Image>();
             Set(rankings, "BattleTicketController", tickets);
             foreach (string row in new[] { "LeaderboardRowPrefab", "RankingsRowPrefab" })
@@ -278,12 +278,12 @@ namespace GalnoVex.Tests
                 }
             }
 
-            var rewards = Fill(Make<GuildSeasonRewardsController>("SeasonRewards"));
+            var rewards = Wire(Make<GuildSeasonRewardsController>("SeasonRewards"), engineOnly: true);
             Set(rewards, "BattleTicketController", tickets);
             Set(rewards, "RewardItemContainers", new[] { (1, 1, 500), (2, 10, 100) }.Select(tier => new GuildSeasonRewardsController.RewardItemContainer
             {
                 DoubleRange = new DoubleRange(tier.Item1, tier.Item2),
-                RewardItem = Set(Fill(Make<GuildSeasonRewardItem>("Tier", rewards)), "RewardQuantity", tier.Item3)
+                RewardItem = Set(Wire(Make<GuildSeasonRewardItem>("Tier", rewards), engineOnly: true), "RewardQuantity", tier.Item3)
             }).ToArray());
             Get<GuildSeasonRewardsController.RewardItemContainer[]>(rewards, "RewardItemContainers").ToList().ForEach(tier => tier.RewardItem.gameObject.SetActive(true));
             try
@@ -315,7 +315,7 @@ namespace GalnoVex.Tests
             Assert.Empty(harness.Log);
         }
 
-        // Helpers: a guild with a member, the campus, scene objects as the editor holds them.
+        // Helpers: a guild with a member, the campus.
 
         /// <summary>
         /// The client's player leads a new guild; a raw player asks to join it and is accepted.
@@ -361,7 +361,7 @@ namespace GalnoVex.Tests
         /// </summary>
         private static GuildFurnitureUpgradeController FurnitureScreen(ClientHarness harness)
         {
-            var campus = Fill(Make<GuildFurnitureUpgradeController>("Campus"));
+            var campus = Wire(Make<GuildFurnitureUpgradeController>("Campus"), engineOnly: true);
             foreach (string text in new[] { "CostText", "UpgradeText", "BuyText" })
             {
                 new GameObject(text).AddComponent<Text>().transform.SetParent(Get<Button>(campus, "UpgradeButton").transform, false);
@@ -401,71 +401,9 @@ namespace GalnoVex.Tests
             public override DateTimeOffset UtcNow => Now;
         }
 
-
-        /// <summary>
-        /// A scene object with the component, inactive until the test wakes it (Awake runs on
-        /// activation), under parent if given.
-        /// </summary>
-        private static T Make<T>(string name, Component parent = null) where T : Component
-        {
-            var gameObject = new GameObject(name);
-            gameObject.SetActive(false);
-            if (parent != null)
-            {
-                gameObject.transform.SetParent(parent.transform, false);
-            }
-
-            return gameObject.AddComponent<T>();
-        }
-
-        /// <summary>
-        /// Gives each serialized engine field (text, button, image, object...) the component's own
-        /// classes declare and leave empty a child object of its own, named after the field.
-        /// </summary>
-        private static T Fill<T>(T component) where T : Component
-        {
-            for (Type type = component.GetType(); type.Assembly != typeof(Component).Assembly; type = type.BaseType)
-            {
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    Type fieldType = field.FieldType;
-                    bool engine = fieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(fieldType) && fieldType.Assembly == typeof(Component).Assembly;
-                    if (engine && field.GetValue(component) == null && (field.IsPublic || field.IsDefined(typeof(SerializeField))))
-                    {
-                        var child = new GameObject(field.Name);
-                        child.transform.SetParent(component.transform, false);
-                        field.SetValue(component, fieldType == typeof(GameObject) ? child
-                            : typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(fieldType).Invoke(child, null));
-                    }
-                }
-            }
-
-            return component;
-        }
-
-        private static FieldInfo Field(object target, string name)
-        {
-            for (Type type = target.GetType(); ; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null)
-                {
-                    return field;
-                }
-            }
-        }
-
-        private static T Get<T>(object target, string field) => (T)Field(target, field).GetValue(target);
-
-        private static T Set<T>(T target, string field, object value)
-        {
-            Field(target, field).SetValue(target, value);
-            return target;
-        }
-
         private static void Click(object target, string button)
         {
-            (button == "Button" ? ((Component)target).GetComponent<Button>() : Get<Button>(target, button)).OnPointerClick(null);
+            Press(button == "Button" ? ((Component)target).GetComponent<Button>() : Get<Button>(target, button));
         }
     }
 }

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using MeldaRa;
 using MeldaRa.GameMessages;
 using MeldaRa.Quests;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GalnoVex.Tests.SceneObjects;
 
 namespace GalnoVex.Tests
 {
@@ -25,7 +25,7 @@ namespace GalnoVex.Tests
             Player(harness).Data.PlayerQuests.FindById("DailyPlayStoryBattles3").Complete();
             int gold = harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gold);
 
-            var tab = Screen<TasksDailyTabController>("TasksDaily");
+            var tab = Make<TasksDailyTabController>("TasksDaily");
             Transform list = Child<RectTransform>(tab, "List");
             tab.TaskItemPrefab = Template<TaskItem>(list, "TaskItem", "NameText", "DescriptionText", "ProgressText");
             Set(tab.TaskItemPrefab, "CollectButton", Child<Button>(tab.TaskItemPrefab, "Collect"));
@@ -59,7 +59,7 @@ namespace GalnoVex.Tests
         {
             using var harness = ClientHarness.Boot();
             Assert.True(harness.RunUntil(() => NewsDataManager.Instance.SortedNewsItems().Count == 1));
-            var news = Screen<HomeNewsController>("HomeNews");
+            var news = Make<HomeNewsController>("HomeNews");
             Set(news, "leftArrowButton", Child<Button>(news, "Left"));
             Set(news, "rightArrowButton", Child<Button>(news, "Right"));
             Set(news, "newsBlipsTransform", Child<RectTransform>(news, "Blips").transform);
@@ -83,13 +83,13 @@ namespace GalnoVex.Tests
         public void TheStoryTabOrdersChaptersZonesAndBattlesAndOpensTheBattleOnceTheStoryIsConfirmed()
         {
             using var harness = ClientHarness.Boot();
-            var storyPrefabs = Screen<StoryPrefabs>("StoryPrefabs");
+            var storyPrefabs = Make<StoryPrefabs>("StoryPrefabs");
             var story = Engine.CreatePrefab("B1-C1-Z1-1").AddComponent<StoryController>();
             story.EncounterName = "The Interview";
             storyPrefabs.Prefabs = new List<StoryController> { story };
             storyPrefabs.gameObject.SetActive(true);
 
-            var tab = Screen<QuestStoryTabController>("QuestStory");
+            var tab = Make<QuestStoryTabController>("QuestStory");
             Set(tab, "ZonesLoadingGo", Child<RectTransform>(tab, "Loading").gameObject);
             Set(tab, "ChapterText", Child<Text>(tab, "Chapter"));
             Set(tab, "NextChapterButton", Child<Button>(tab, "Next"));
@@ -251,7 +251,7 @@ namespace GalnoVex.Tests
             using var harness = ClientHarness.Boot();
             RawPlayer other = harness.AddRawPlayer();
             SettingsController.SettingsMode = SettingsMode.Menu;
-            var settings = Screen<SettingsController>("Settings");
+            var settings = Make<SettingsController>("Settings");
             foreach (string button in new[] { "CloseButton", "ChangeNameButton", "LogoutButton", "ExitBattle" })
             {
                 Set(settings, button, Child<Button>(settings, button));
@@ -353,7 +353,7 @@ namespace GalnoVex.Tests
             Assert.Equal((ItemType.None, 0), (nothing.ItemType, nothing.Quantity));
             Assert.Equal(DateTimeOffset.UtcNow.Date.AddDays(1).AddSeconds(-1), nothing.ExpiryTime);
 
-            var item = Screen<MailboxItem>("MailboxItem");
+            var item = Make<MailboxItem>("MailboxItem");
             foreach (string text in new[] { "TitleText", "BodyText", "TimeRemainingText" })
             {
                 Set(item, text, Child<Text>(item, text));
@@ -372,11 +372,11 @@ namespace GalnoVex.Tests
         public void AChatBubbleShowsAnotherPlayersTextCensoredWordByWordAndItsTimeOfDay()
         {
             using var harness = ClientHarness.Boot();
-            var chat = Screen<ChatController>("Chat");
+            var chat = Make<ChatController>("Chat");
             chat.gameObject.AddComponent<Canvas>();
             chat.CloseChatButton = Child<Button>(chat, "Close");
             chat.gameObject.SetActive(true);
-            var item = Screen<ChatDisplayItem>("ChatItem");
+            var item = Make<ChatDisplayItem>("ChatItem");
             foreach (string container in new[] { "MeChatMessageContainer", "OtherChatMessageContainer", "AlertChatMessageContainer" })
             {
                 var display = Child<ChatMessageDisplay>(item, container);
@@ -402,23 +402,6 @@ namespace GalnoVex.Tests
         }
 
         private static GameServer.Player Player(ClientHarness harness) => harness.Server.State.Players[GameInstalls.Current.Id];
-
-        /// <summary>
-        /// A screen's object, inactive until its serialized fields are set.
-        /// </summary>
-        private static T Screen<T>(string name) where T : Component
-        {
-            var gameObject = new GameObject(name);
-            gameObject.SetActive(false);
-            return gameObject.AddComponent<T>();
-        }
-
-        private static T Child<T>(Component parent, string name) where T : Component
-        {
-            var child = new GameObject(name);
-            child.transform.SetParent(parent.transform, false);
-            return child.AddComponent<T>();
-        }
 
         private static GameObject Child(Component parent, string name) =>
             parent.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
@@ -447,21 +430,5 @@ namespace GalnoVex.Tests
         /// </summary>
         private static string[] Battles(QuestsBattlePanel panel) => Rows<QuestsBattleItem>(panel.transform)
             .Select(b => $"{Text(b, "NameText")}:{Child(b, "Icon").GetComponent<Image>().sprite.name}:{b.GetComponentInChildren<Button>().interactable}").ToArray();
-
-        /// <summary>
-        /// Sets a serialized field as the editor would (private ones and those of base classes too).
-        /// </summary>
-        private static void Set(object target, string field, object value)
-        {
-            for (Type type = target.GetType(); ; type = type.BaseType)
-            {
-                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (info != null)
-                {
-                    info.SetValue(target, value);
-                    return;
-                }
-            }
-        }
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-using static GalnoVex.Tests.SceneParts;
+using static GalnoVex.Tests.SceneObjects;
 
 namespace GalnoVex.Tests
 {
@@ -122,7 +122,7 @@ namespace GalnoVex.Tests
         /// </summary>
         private static GuildWarActiveController WarRoom(ClientHarness harness)
         {
-            var war = Wire(Set(Make<GuildWarActiveController>("GuildWarActive"), "RefreshBattlesInterval", 2f));
+            var war = Wire(Set(Make<GuildWarActiveController>("GuildWarActive"), "RefreshBattlesInterval", 2f), levels: 4, editor: true);
             Guild(war);
             war.gameObject.SetActive(true);
             return war;
@@ -136,7 +136,7 @@ namespace GalnoVex.Tests
             Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.GuildNewParty.ToString()));
             var party = Make<LobbyController>("Party");
             Set(party, "DeckSelectionController", Make<DeckSelectionController>("DeckSelection", party));
-            Wire(party);
+            Wire(party, levels: 4, editor: true);
             Child<Text>(Get<Button>(Get<GuildPartyMemberDisplay>(party, "GuildPartyMemberItemPrefab"), "NotReadyButton"), "Text");
             Guild(party);
             party.gameObject.SetActive(true);

@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
-using static GalnoVex.Tests.SceneParts;
+using static GalnoVex.Tests.SceneObjects;
 
 namespace GalnoVex.Tests
 {
@@ -108,7 +108,7 @@ namespace GalnoVex.Tests
             foreach (var (index, type) in new[] { (0, "WelcomePack"), (1, "GrowthPack1") })
             {
                 GameObject prefabObject = Engine.CreatePrefab(type + "Panel");
-                BasePromoPanel prefab = Wire(index == 0 ? prefabObject.AddComponent<WelcomePackPanel>() : prefabObject.AddComponent<BasePromoPanel>());
+                BasePromoPanel prefab = Wire(index == 0 ? prefabObject.AddComponent<WelcomePackPanel>() : prefabObject.AddComponent<BasePromoPanel>(), levels: 4, editor: true);
                 Child<Text>(Get<Button>(prefab, "BuyButton"), "Text");
                 object entry = Activator.CreateInstance(panelsForItems, true);
                 Set(Set(entry, "panelType", Enum.Parse(typeof(PromotionalPanelController.PromoPanelType), type)), "panelPrefab", prefab);
@@ -131,8 +131,8 @@ namespace GalnoVex.Tests
             SceneLoader.Instance.LoadScene(SceneName.Iap, UnityEngine.SceneManagement.LoadSceneMode.Additive, scene => loaded = true);
             Assert.True(harness.RunUntil(() => loaded));
             var canvas = new GameObject("Canvas").AddComponent<Canvas>();
-            var row = Wire(Engine.CreatePrefab("IapListedItem").AddComponent<IapListedItem>());
-            var panel = Wire(Set(Engine.CreatePrefab("IapPanel").AddComponent<IapPanelController>(), "IapListedItemPrefab", row));
+            var row = Wire(Engine.CreatePrefab("IapListedItem").AddComponent<IapListedItem>(), levels: 4, editor: true);
+            var panel = Wire(Set(Engine.CreatePrefab("IapPanel").AddComponent<IapPanelController>(), "IapListedItemPrefab", row), levels: 4, editor: true);
             Get<RectTransform>(panel, "LoadingPanel").gameObject.SetActive(false);
             var iapScene = Make<IapSceneController>("IapScene");
             Set(Set(iapScene, "SceneCanvas", canvas), "IapPanelPrefab", panel);
@@ -153,82 +153,6 @@ namespace GalnoVex.Tests
             Assert.Equal(gems, harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gems));
             Assert.Equal(gems, harness.Server.State.Players[GameInstalls.Current.Id].Data.Items.Where(i => i.ItemType == ItemType.Gems).Sum(i => i.Quantity));
             Assert.Empty(harness.Log);
-        }
-    }
-
-    /// <summary>
-    /// Scene objects as the editor holds them, for the store, lobby and admin tests.
-    /// </summary>
-    internal static class SceneParts
-    {
-        /// <summary>
-        /// An object with the component, inactive until the test wakes it, under parent if given.
-        /// </summary>
-        internal static T Make<T>(string name, Component parent = null) where T : Component
-        {
-            var gameObject = new GameObject(name);
-            gameObject.SetActive(false);
-            gameObject.transform.SetParent(parent?.transform, false);
-            return gameObject.AddComponent<T>();
-        }
-
-        internal static T Child<T>(Component parent, string name) where T : Component
-        {
-            var child = new GameObject(name);
-            child.transform.SetParent(parent.transform, false);
-            return child.GetComponent<T>() ?? child.AddComponent<T>();
-        }
-
-        /// <summary>
-        /// Gives each serialized object or component field the component's own classes declare and
-        /// leave empty a child of its own, named after the field (a template, inactive, for a
-        /// prefab field; a button with its image), whose own such fields are given likewise.
-        /// </summary>
-        internal static T Wire<T>(T component, int depth = 0) where T : Component
-        {
-            for (Type type = component.GetType(); type.Assembly != typeof(Component).Assembly; type = type.BaseType)
-            {
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    Type fieldType = field.FieldType;
-                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) == null && depth < 4
-                        && (fieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(fieldType)))
-                    {
-                        var child = new GameObject(field.Name);
-                        child.transform.SetParent(component.transform, false);
-                        child.SetActive(!field.Name.EndsWith("Prefab"));
-                        if (fieldType == typeof(Button))
-                        {
-                            child.AddComponent<Image>();
-                        }
-
-                        field.SetValue(component, fieldType == typeof(GameObject) ? child
-                            : Wire((Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(fieldType).Invoke(child, null), depth + 1));
-                    }
-                }
-            }
-
-            return component;
-        }
-
-        internal static FieldInfo Field(object target, string name)
-        {
-            for (Type type = target.GetType(); ; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null)
-                {
-                    return field;
-                }
-            }
-        }
-
-        internal static T Get<T>(object target, string field) => (T)Field(target, field).GetValue(target);
-
-        internal static T Set<T>(T target, string field, object value)
-        {
-            Field(target, field).SetValue(target, value);
-            return target;
         }
     }
 }

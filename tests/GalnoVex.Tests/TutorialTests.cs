@@ -8,6 +8,7 @@ using UnityEngine.UI;
 using Object = UnityEngine.Object;
 using Xunit;
 using static GalnoVex.Tests.BattleTests;
+using static GalnoVex.Tests.SceneObjects;
 
 namespace GalnoVex.Tests
 {
@@ -230,11 +231,7 @@ namespace GalnoVex.Tests
             var execEffect = Inactive("ExecEffect").AddComponent<TutorialExecEffectAnimation>();
             execEffect.damageTexts = new[] { DamageNumber("ExecDamage") };
             Wire(execEffect);
-            Component[] awake = { hud.transform, events, BuildParticleEffects(), board, controller, dialogues, particles, spawns, enemy, Wire(Inactive("Player").AddComponent<TutorialPlayerController>()), card, execEffect };
-            foreach (Component component in awake)
-            {
-                component.gameObject.SetActive(true);
-            }
+            Wake(hud.transform, events, BuildParticleEffects(), board, controller, dialogues, particles, spawns, enemy, Wire(Inactive("Player").AddComponent<TutorialPlayerController>()), card, execEffect);
         }
 
         /// <summary>
