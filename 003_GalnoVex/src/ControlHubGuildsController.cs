@@ -88,7 +88,7 @@ namespace GalnoVex
             var currentNewPlayerObj = systemPool.NewPlayerObjectiveSystem.GetNextObjective();
             // The objective is advanced only when it currently points at this hub, so opening the
             // hub at any other stage leaves progress alone.
-            if (currentNewPlayerObj.ObjectiveType.type == ObjectiveType.Type.ControlHubGuilds)
+            if (currentNewPlayerObj != null && currentNewPlayerObj.ObjectiveType.type == ObjectiveType.Type.ControlHubGuilds)
             {
                 EntityActionRequest request = new EntityActionRequest(EntityActionType.SelectDialogChoice, typeof(NewPlayerObjectiveSystem));
                 ClientContext.Default().EntityManager.RequestEntityAction(request, systemPool.NewPlayerObjectiveSystem.GetNextObjective().Id, GameInstalls.Current.Id);

@@ -30,6 +30,9 @@ namespace GalnoVex
 
         public Text Title;
 
+        private PlayerDataManager.OnGuildMessagesEvent GuildMessagesHandler;
+        private GuildManager.OnGuildInfoResponse GuildInfoHandler;
+
         private void Awake()
         {
             GuildManager = ClientContext.Default().GuildManager;
@@ -55,6 +58,8 @@ namespace GalnoVex
             GuildManager.OnJoin -= OnJoin;
             GuildManager.OnAcceptJoin -= OnAcceptJoin;
             GuildManager.OnGuildMembers -= OnGuildMembers;
+            ClientContext.Default().PlayerDataManager.OnGuildMessages = (ClientContext.Default().PlayerDataManager.OnGuildMessages - GuildMessagesHandler) ?? ((a, b) => { });
+            GuildManager.OnGuildInfo = (GuildManager.OnGuildInfo - GuildInfoHandler) ?? ((a, b, c) => { });
         }
 
         private void Start()
@@ -106,9 +111,9 @@ namespace GalnoVex
         /// </summary>
         private void RequestUpdates()
         {
-            ClientContext.Default().PlayerDataManager.OnGuildMessages = (messages, gameInstalls) =>
+            ClientContext.Default().PlayerDataManager.OnGuildMessages = GuildMessagesHandler = (messages, gameInstalls) =>
             {
-                GuildManager.OnGuildInfo = (success, error, clientGuild) =>
+                GuildManager.OnGuildInfo = GuildInfoHandler = (success, error, clientGuild) =>
                 {
                     // Members are passed as an empty list here, so no member rows are built and no
                     // accept button is hidden for an existing member.

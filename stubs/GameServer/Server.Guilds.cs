@@ -244,7 +244,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The leader takes the player who asked into the guild, while it has room.
+        /// The leader takes the player who asked into the guild, while it has room; the player, when
+        /// online, is told as an accepted join.
         /// </summary>
         private string AcceptJoin(Player player, string messageId)
         {
@@ -267,6 +268,7 @@ namespace GameServer
             }
 
             MoveToGuild(asking, guild, GuildRank.Member);
+            SendToPlayers(new[] { asking }, new GuildResponse(GuildRequestType.AcceptJoinRequest, true) { ClientGuild = guild });
             return null;
         }
 

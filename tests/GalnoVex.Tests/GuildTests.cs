@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MeldaRa;
+using MeldaRa.Ecs;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -99,6 +100,90 @@ namespace GalnoVex.Tests
             admin.OnSetInfoSubmit();
             Assert.True(harness.RunUntil(() => admin.Title.text == "Late Shift"));
             Assert.Equal("Late Shift", guilds.GetPlayerGuild().Name);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheGuildHubOpensForAPlayerWithoutAndWithAPendingNewPlayerObjective()
+        {
+            using var harness = ClientHarness.Boot();
+            EntityManager entities = harness.Context.EntityManager;
+            SharedEntityPool pool = harness.Server.State.Players[GameInstalls.Current.Id].Data.SharedEntityPool;
+            foreach (bool pending in new[] { false, true })
+            {
+                lock (harness.Server.State)
+                {
+                    new NewPlayerObjectiveSystem(pool).GetEntities().ForEach(o => o.GetNewPlayerObjective().IsCompleted = true);
+                    if (pending)
+                    {
+                        SharedEntity objective = pool.CreateEntity("Open the guild hub", FeatureCategory.NewPlayerObjectives);
+                        objective.AddComponent(new NewPlayerObjective { Title = "Open the guild hub" });
+                        objective.GetObjectiveType().type = ObjectiveType.Type.ControlHubGuilds;
+                    }
+                }
+
+                SharedEntityPool before = entities.SharedEntityPools[GameInstalls.Current.Id];
+                entities.GetEntityPool(GameInstalls.Current.Id);
+                Assert.True(harness.RunUntil(() => entities.SharedEntityPools[GameInstalls.Current.Id] != before));
+                Assert.Equal(pending, entities.GetSystemPool(GameInstalls.Current.Id).NewPlayerObjectiveSystem.GetNextObjective() != null);
+
+                var hub = Wire(Make<ControlHubGuildsController>("GuildHub"), engineOnly: true);
+                Get<Button>(hub, "membersButton").gameObject.AddComponent<CanvasGroup>();
+                hub.gameObject.SetActive(true);
+                Assert.True(harness.RunUntil(() => Get<Text>(hub, "guildLevelText").text.StartsWith("LEVEL")));
+                Assert.Equal(GameServer.Server.NpcGuildName, Get<Text>(hub, "guildNameText").text);
+                UnityEngine.Object.Destroy(hub.gameObject);
+                Assert.Empty(harness.Log);
+            }
+        }
+
+        [Fact]
+        public void AfterTheAdminScreenHasClosedTheApplicationsTabListsAJoinRequestAndAcceptsIt()
+        {
+            using var harness = ClientHarness.Boot();
+            harness.Context.GuildManager.Create("Split Shift", string.Empty);
+            Assert.True(harness.RunUntil(() => GameInstalls.Current.GuildRank == GuildRank.Leader));
+            var admin = Wire(Make<GuildAdminController>("GuildAdmin"), engineOnly: true);
+            admin.gameObject.SetActive(true);
+            Assert.True(harness.RunUntil(() => admin.Title.text == "Split Shift"));
+            UnityEngine.Object.Destroy(admin.gameObject);
+            RawPlayer player = harness.AddRawPlayer();
+            player.Send(new GuildRequest(GuildRequestType.JoinRequest) { GuildId = GameInstalls.Current.GuildId });
+            player.Receive(BmMessageType.GuildResponse);
+
+            var applications = Wire(Make<GuildApplicationsTabController>("Applications"), engineOnly: true);
+            Set(applications, "itemPrefab", Wire(Engine.CreatePrefab("Application").AddComponent<GuildApplicationsItemDisplay>(), engineOnly: true));
+            applications.gameObject.SetActive(true);
+            applications.Activate();
+            var asking = Get<List<GuildApplicationsItemDisplay>>(applications, "items");
+            Assert.True(harness.RunUntil(() => asking.Count == 1));
+            Click(asking[0], "acceptButton");
+            GameInstall member = harness.Server.State.PlayersByShortId[player.Install.ShortId].Install;
+            Assert.True(harness.RunUntil(() => member.GuildId == GameInstalls.Current.GuildId));
+            Engine.RunFrame(0.1f);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void AnApplicantAcceptedByAnotherPlayersLeaderSeesItsNewGuildWithoutLoggingInAgain()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer leader = harness.AddRawPlayer();
+            leader.Send(new GuildRequest(GuildRequestType.Create) { GuildName = "Graveyard Shift" });
+            string guildId = leader.Receive(BmMessageType.GuildResponse).GuildResponse.ClientGuild.Id;
+            GuildManager guilds = harness.Context.GuildManager;
+            bool asked = false;
+            guilds.OnJoin += (success, error) => asked = success;
+            guilds.Join(guildId);
+            Assert.True(harness.RunUntil(() => asked));
+            Assert.True(guilds.GetPlayerGuild().IsNpcGuild());
+
+            leader.Send(new PlayerDataRequest { PlayerDataRequestType = PlayerDataRequestType.GetGuildMessages });
+            PlayerMessage request = leader.Receive(BmMessageType.PlayerDataResponse).PlayerDataResponse.PlayerData.PlayerMessages.Single();
+            leader.Send(new GuildRequest(GuildRequestType.AcceptJoinRequest) { JoinRequestMessageId = request.Id });
+            Assert.True(leader.Receive(BmMessageType.GuildResponse).GuildResponse.Success);
+            Assert.True(harness.RunUntil(() => GameInstalls.Current.GuildId == guildId));
+            Assert.Equal("Graveyard Shift", guilds.GetPlayerGuild().Name);
             Assert.Empty(harness.Log);
         }
 
