@@ -133,7 +133,7 @@ namespace MeldaRa
     };
 
     /// <summary>
-    /// Each entry pairs the gems granted with the gold it costs; the enum name serves as the item
+    /// Each entry pairs its price in gems with the gold it gives; the enum name serves as the item
     /// id.
     /// </summary>
     public static readonly List<ShopItem> GoldShop = new List<ShopItem>()

@@ -9,8 +9,9 @@ namespace GalnoVex
     /// The client's settings: the settings file shipped with it (Resources/ClientSettings.json:
     /// environment, server ports, CDN and storage URLs, the battle's board size, moves and executive
     /// uses a turn, chain bonus and monster ids, the NPC guild, the guild and ticket limits, the
-    /// name of a new player's deck), read on first use, and the developer's choices from the dev
-    /// panel, kept in PlayerPrefs over the file's environment.
+    /// event tickets' refill price in gems, the name of a new player's deck), read on first use,
+    /// and the developer's choices from the dev panel, kept in PlayerPrefs over the file's
+    /// environment.
     /// </summary>
     public static class PlayerSettings
     {
@@ -45,6 +46,7 @@ namespace GalnoVex
             public string NpcGuildName;
             public int MaxGuildMembers;
             public int MaxTicketQuantity;
+            public int EventTicketRefreshGemCost;
             public string DefaultDeckName;
         }
 
@@ -85,6 +87,7 @@ namespace GalnoVex
             Defaults.NpcGuildName = Loaded.NpcGuildName;
             Defaults.MaxGuildMembers = Loaded.MaxGuildMembers;
             Defaults.MaxTicketQuantity = Loaded.MaxTicketQuantity;
+            Defaults.EventTicketRefreshGemCost = Loaded.EventTicketRefreshGemCost;
             Defaults.DefaultDeckName = Loaded.DefaultDeckName;
             AssetBundleHelper.CdnBaseUrl = Loaded.CdnBaseUrl;
             AssetBundleHelper.StorageBaseUrl = Loaded.StorageBaseUrl;

@@ -1,5 +1,5 @@
-// Stands in for the game's server: the card trades (gacha pulls, evolving and selling cards), paid
-// from and paid into the player's items.
+// Stands in for the game's server: the card trades (gacha pulls, evolving and selling cards, the
+// guild's cards), paid from and paid into the player's items (a guild card from the guild's funds).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -148,6 +148,42 @@ namespace GameServer
 
             ChangeCurrency(session, ItemType.Gold, gold);
             request.Trade.SellerItems = new TradeItems { Items = { new Item(ItemType.Gold, gold) } };
+            session.Send(new TradeResponse(TradeResult.Success) { Trade = request.Trade });
+        }
+
+        /// <summary>
+        /// Buys the guild card of the ability the client's card names for the player's guild, paid
+        /// from the guild's funds at its ShopData price; refused for an ability that is no guild
+        /// card or that the guild has, and when the funds are short (the NPC guild has none).
+        /// </summary>
+        [HandlesTrade(TradeType.BuyGuildCard)]
+        private void OnBuyGuildCard(Session session, TradeRequest request)
+        {
+            string guildId = session.Player.Install.GuildId ?? string.Empty;
+            string abilityId = request.Trade.BuyerItems?.PlayerCards.FirstOrDefault()?.AbilityId;
+            Ability ability = PlayerAbilities().FirstOrDefault(a => a.id == abilityId && a.CardCategory == CardCategory.Guild);
+            List<ClientCard> cards = State.GuildCards.GetValueOrDefault(guildId) ?? new List<ClientCard>();
+            Item funds = State.GuildItems.GetValueOrDefault(guildId)?.FirstOrDefault(i => i.ItemType == ItemType.GuildFunds);
+            if (ability == null || cards.Any(c => c.AbilityId == abilityId))
+            {
+                RefuseTrade(session, request, ability == null ? "No such guild card" : "The guild has this card");
+                return;
+            }
+
+            int cost = ShopData.GetCardBuyCost(true, ability);
+            if ((funds?.Quantity ?? 0) < cost)
+            {
+                RefuseTrade(session, request, "Not enough " + ItemType.GuildFunds);
+                return;
+            }
+
+            funds.Quantity -= cost;
+            SendGuildItem(funds, PlayerItemUpdateType.Update, -cost);
+            var card = new ClientCard { Id = Guid.NewGuid().ToString(), AbilityId = ability.id, Level = 1, AcquiredAt = MeldaRa.TimeProvider.Current.UtcNow.ToString("o"), OwnerId = guildId };
+            State.GuildCards[guildId] = cards;
+            cards.Add(card);
+            session.Send(new PlayerItemUpdate(card.ToPlayerItem(), PlayerItemUpdateType.Add, 1));
+            request.Trade.SellerItems = new TradeItems { PlayerCards = { card } };
             session.Send(new TradeResponse(TradeResult.Success) { Trade = request.Trade });
         }
 

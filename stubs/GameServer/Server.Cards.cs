@@ -1,4 +1,5 @@
 // Stands in for the game's server: the logged-in player's cards and decks.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using MeldaRa;
@@ -17,11 +18,18 @@ namespace GameServer
                 case CardRequestType.GetDecks:
                     session.Send(new CardResponse(CardRequestType.GetDecks)
                     {
-                        Cards = player.Cards,
+                        Cards = player.Cards.Concat(State.GuildCards.GetValueOrDefault(player.Install.GuildId ?? string.Empty) ?? new List<ClientCard>()).ToList(),
                         DeckDatas = player.Decks,
                         CurrentDeckId = player.CurrentDeckId,
                         CurrentGuildBattleDeckId = player.CurrentGuildBattleDeckId
                     });
+                    break;
+                case CardRequestType.CreateDeck:
+                    // A new empty deck of the name asked for, answered as kept.
+                    var created = new DeckData { Id = Guid.NewGuid().ToString(), Name = request.NewDeckName };
+                    created.CreateSlots();
+                    player.Decks.Add(created);
+                    session.Send(new CardResponse(CardRequestType.CreateDeck) { DeckData = created });
                     break;
                 case CardRequestType.UpdateDeck:
                     session.Send(new CardResponse(CardRequestType.UpdateDeck) { DeckData = UpdateDeck(player, request.DeckUpdate?.DeckData) });

@@ -36,6 +36,11 @@ namespace GameServer
         public Dictionary<string, GuildHqData> GuildHqs { get; } = new Dictionary<string, GuildHqData>();
 
         public Dictionary<string, List<Item>> GuildItems { get; } = new Dictionary<string, List<Item>>();
+
+        /// <summary>
+        /// The guild cards each guild has bought, by guild id.
+        /// </summary>
+        public Dictionary<string, List<ClientCard>> GuildCards { get; } = new Dictionary<string, List<ClientCard>>();
     }
 
     /// <summary>

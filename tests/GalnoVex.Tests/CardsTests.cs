@@ -249,10 +249,58 @@ namespace GalnoVex.Tests
             Assert.Equal(10, pull.RollResults.Count);
             Assert.Equal(pull.RollResults.Select(r => r.Id), pull.ItemsGranted.Select(g => g.PlayerItemDefId));
             ClientCard pulled = pull.ItemsGranted.First(g => g.PlayerItemType == PlayerItemType.Card).ClientCard;
-            int gold = player.Data.Items.Single(i => i.ItemType == ItemType.Gold).Quantity;
+            Item purse = player.Data.Items.Single(i => i.ItemType == ItemType.Gold && i.ItemAvailability == ItemAvailability.Available);
+            int gold = purse.Quantity;
             Assert.Equal(35, trade(TradeType.SellCard, pulled).Trade.SellerItems.Items[0].Quantity);
-            Assert.Equal(gold + 35, player.Data.Items.Single(i => i.ItemType == ItemType.Gold).Quantity);
+            Assert.Equal(gold + 35, purse.Quantity);
             Assert.DoesNotContain(player.Cards, c => c.Id == pulled.Id);
+        }
+
+        [Fact]
+        public void AGuildCardIsBoughtFromTheGuildsFundsAtItsPriceOnceAndRefusedInTheNpcGuildWhichHasNone()
+        {
+            using var harness = ClientHarness.Boot();
+            TradeResponse answer = null;
+            harness.Context.TradeManager.OnGuildCardBought += response => answer = response;
+            Func<TradeResponse> buy = () =>
+            {
+                answer = null;
+                harness.Context.TradeManager.BuyGuildCard(new ClientCard { Id = Guid.NewGuid().ToString(), AbilityId = "guild-green-5", OwnerId = GameInstalls.Current.GuildId });
+                Assert.True(harness.RunUntil(() => answer != null));
+                return answer;
+            };
+
+            Assert.Equal((TradeResult.Fail, "Not enough GuildFunds"), (buy().TradeResult, answer.Error));
+            GuildManager guilds = harness.Context.GuildManager;
+            guilds.Create("Swing Shift", string.Empty);
+            Assert.True(harness.RunUntil(() => guilds.GetPlayerGuildItem(ItemType.GuildFunds) != null));
+            ClientCard bought = buy().Trade.SellerItems.PlayerCards.Single();
+            // Mint has five stars: 60,000 of the new guild's 100,000.
+            Assert.Equal(40000, guilds.GetPlayerGuildItem(ItemType.GuildFunds).Quantity);
+            Assert.Equal(("guild-green-5", bought.Id), (bought.AbilityId, Assert.Single(harness.Context.CardManager.OwnedGuildCards()).Id));
+            Assert.Equal("The guild has this card", buy().Error);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void ANewDeckIsCreatedEmptyUnderItsNameAndListedWithThePlayersDecks()
+        {
+            using var harness = ClientHarness.Boot();
+            CardManager cards = harness.Context.CardManager;
+            CardResponse created = null;
+            bool listed = false;
+            cards.OnCreateDeck += response => created = response;
+            cards.OnDecksUpdated += () => listed = created != null;
+            cards.CreateDeck("Night Deck");
+            Assert.True(harness.RunUntil(() => created != null));
+            Assert.Equal("Night Deck", created.DeckData.Name);
+            Assert.Empty(created.DeckData.GetAllCards());
+
+            cards.GetDecks();
+            Assert.True(harness.RunUntil(() => listed));
+            Assert.Equal(new[] { "Deck 1", "Night Deck" }, cards.DeckDatas.Select(d => d.Name));
+            Assert.Equal(created.DeckData.Id, cards.DeckDatas[1].Id);
+            Assert.Empty(harness.Log);
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using MeldaRa;
 using MeldaRa.Iap;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static GalnoVex.Tests.SceneObjects;
@@ -16,7 +17,8 @@ namespace GalnoVex.Tests
     /// <summary>
     /// The in-app store: the catalog's offers listed on the store panel and bought through the
     /// stand-in store, which leaves a purchase unpaid unless a test pays it; the server verifies
-    /// no receipt, so a paid purchase's invoice is refused and grants nothing.
+    /// no receipt, so a paid purchase's invoice is refused and grants nothing. Beside it, what the
+    /// player buys with gems (gold, event tickets) and the mailbox where unclaimed items wait.
     /// </summary>
     public class StoreTests
     {
@@ -94,6 +96,111 @@ namespace GalnoVex.Tests
             Assert.Empty(harness.Log);
         }
 
+        [Fact]
+        public void TheInboxOpensTheMailboxWhoseRowsClaimTheWelcomeGiftIntoThePurseOnceAndTheBadgeCountsWhatIsLeft()
+        {
+            using var harness = ClientHarness.Boot();
+            Store(harness);
+            Art();
+            PlayerPrefs.SetInt(MenuTutorialController.SkippedMenuTutorialKey, 1);
+            Wake(Set(Build<MenuTutorialController>(), "ForcedShow", true));
+            var home = Build<ControlHubHomeController>();
+            Get<Button>(home, "AvatarProfileButton").gameObject.AddComponent<Image>();
+            Image badge = Get<Image>(home, "InboxNotifications");
+            Text count = Child<Text>(badge, "NotificationText");
+            Wake(home);
+            Assert.Equal("2", count.text);
+            PlayerDataManager data = harness.Context.PlayerDataManager;
+            int gold = data.GetItemQuantity(ItemType.Gold), gems = data.GetItemQuantity(ItemType.Gems);
+
+            Press(Get<Button>(home, "inboxButton"));
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == "Mailbox"));
+            var mailbox = Build<MailboxController>();
+            Get<MailboxItem>(mailbox, "MailboxItemPrefab").gameObject.SetActive(false);
+            Wake(mailbox);
+            MailboxItem[] rows = mailbox.GetComponentsInChildren<MailboxItem>();
+            Assert.Equal(new[] { "Gold x 500", "Gems x 10" }, rows.Select(r => Get<Text>(r, "BodyText").text));
+
+            // Pressed twice before the answer: the second claim finds nothing left to claim.
+            Press(Get<Button>(rows[0], "CollectButton"));
+            Press(Get<Button>(rows[0], "CollectButton"));
+            Assert.True(harness.RunUntil(() => Popup("Failed") != null));
+            Assert.Equal("Nothing to claim", Popup("Failed").transform.Find("Message").GetComponent<Text>().text);
+            Assert.Equal((gold + 500, "1"), (data.GetItemQuantity(ItemType.Gold), count.text));
+            Assert.Single(mailbox.GetComponentsInChildren<MailboxItem>());
+
+            Press(Get<Button>(rows[1], "CollectButton"));
+            Assert.True(harness.RunUntil(() => !badge.gameObject.activeSelf));
+            Assert.Equal(gems + 10, data.GetItemQuantity(ItemType.Gems));
+            Assert.Empty(mailbox.GetComponentsInChildren<MailboxItem>());
+            Assert.Equal(gems + 10, harness.Server.State.Players[GameInstalls.Current.Id].Data.Items.Where(i => i.ItemType == ItemType.Gems).Sum(i => i.Quantity));
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheGoldShopSellsGoldForGemsAndTheServerRefusesAnOfferThePlayerCannotPay()
+        {
+            using var harness = ClientHarness.Boot();
+            PlayerDataManager data = harness.Context.PlayerDataManager;
+            harness.Context.CheatManager.GrantItem(new Item(ItemType.Gems, 100));
+            data.GetPlayerData();
+            Assert.True(harness.RunUntil(() => data.GetItemQuantity(ItemType.Gems) == 150));
+            int gold = data.GetItemQuantity(ItemType.Gold);
+            bool loaded = false;
+            SceneLoader.Instance.LoadScene(SceneName.GoldShop, LoadSceneMode.Additive, scene => loaded = true);
+            Assert.True(harness.RunUntil(() => loaded));
+            var shop = Build<GoldShopController>();
+            Get<GoldShopItemDisplay>(shop, "GoldShopItemPrefab").gameObject.SetActive(false);
+            Wake(shop);
+            GoldShopItemDisplay[] rows = shop.GetComponentsInChildren<GoldShopItemDisplay>();
+            Assert.Equal(new[] { "25,000:100", "100,000:350", "500,000:1,600", "1,000,000:3,000" }, rows.Select(r => Get<Text>(r, "GoldText").text + ":" + Get<Text>(r, "PriceText").text));
+            Action<int, string> buy = (row, answer) =>
+            {
+                Press(Get<Button>(rows[row], "BuyButton"));
+                Press(Popup("Are you sure?").transform.Find("OK").GetComponent<Button>());
+                Assert.True(harness.RunUntil(() => Popup(answer) != null));
+            };
+
+            buy(0, "SUCCESS");
+            Assert.Equal((gold + 25000, 50), (data.GetItemQuantity(ItemType.Gold), data.GetItemQuantity(ItemType.Gems)));
+            Assert.Equal(gold + 25000, harness.Server.State.Players[GameInstalls.Current.Id].Data.Items.Single(i => i.ItemType == ItemType.Gold && i.ItemAvailability == ItemAvailability.Available).Quantity);
+            buy(0, "Failed");
+            Assert.Equal("Not enough Gems", Popup("Failed").transform.Find("Message").GetComponent<Text>().text);
+            Assert.Equal((gold + 25000, 50), (data.GetItemQuantity(ItemType.Gold), data.GetItemQuantity(ItemType.Gems)));
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheEventTicketsAreRefilledToTheirLimitForTheSettingsGemPriceAndRefusedWhenGemsAreShort()
+        {
+            using var harness = ClientHarness.Boot();
+            var answers = new List<TradeResponse>();
+            harness.Context.TradeManager.OnBoughtPlayerItem += answers.Add;
+            Func<TradeResponse> refill = () =>
+            {
+                harness.Context.TradeManager.PurchaseEventTickets();
+                Assert.True(harness.RunUntil(() => answers.Count > 0));
+                return answers[answers.Count - 1];
+            };
+            PlayerDataManager data = harness.Context.PlayerDataManager;
+
+            Assert.Equal(5, refill().Trade.SellerItems.Items.Single(i => i.ItemType == ItemType.EventTicket).Quantity);
+            Assert.Equal((Defaults.MaxTicketQuantity, 50 - Defaults.EventTicketRefreshGemCost), (data.GetItemQuantity(ItemType.EventTicket), data.GetItemQuantity(ItemType.Gems)));
+            lock (harness.Server.State)
+            {
+                harness.Server.State.Players[GameInstalls.Current.Id].Data.Items.Single(i => i.ItemType == ItemType.EventTicket).Quantity = 2;
+            }
+
+            answers.Clear();
+            Assert.Equal(3, refill().Trade.SellerItems.Items[0].Quantity);
+            Assert.Equal((5, 10), (data.GetItemQuantity(ItemType.EventTicket), data.GetItemQuantity(ItemType.Gems)));
+            answers.Clear();
+            TradeResponse refused = refill();
+            Assert.Equal((TradeResult.Fail, "Not enough Gems"), (refused.TradeResult, refused.Error));
+            Assert.Equal(10, data.GetItemQuantity(ItemType.Gems));
+            Assert.Empty(harness.Log);
+        }
+
         /// <summary>
         /// The store's manager as the Home scene holds it, with its promotional panels (the welcome
         /// and growth packs), once the store has started.
@@ -151,7 +258,7 @@ namespace GalnoVex.Tests
             harness.Context.PlayerDataManager.GetPlayerData();
             Assert.True(harness.RunUntil(() => reloaded));
             Assert.Equal(gems, harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gems));
-            Assert.Equal(gems, harness.Server.State.Players[GameInstalls.Current.Id].Data.Items.Where(i => i.ItemType == ItemType.Gems).Sum(i => i.Quantity));
+            Assert.Equal(gems, harness.Server.State.Players[GameInstalls.Current.Id].Data.Items.Where(i => i.ItemType == ItemType.Gems && i.ItemAvailability == ItemAvailability.Available).Sum(i => i.Quantity));
             Assert.Empty(harness.Log);
         }
     }
