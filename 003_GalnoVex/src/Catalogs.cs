@@ -91,6 +91,10 @@ namespace GalnoVex
                 StaticData.PlayerMatchDamageCurves = ProgressionCatalog.PlayerMatchDamageCurves;
                 StaticData.PlayerCardHealthCurves = ProgressionCatalog.PlayerCardHealthCurves;
                 StaticData.CardMatchDamageCurves = ProgressionCatalog.CardMatchDamageCurves;
+                StaticData.DeckScorePlayerMulti = ProgressionCatalog.DeckScorePlayerMulti;
+                StaticData.DeckScoreCardHealthMulti = ProgressionCatalog.DeckScoreCardHealthMulti;
+                StaticData.DeckScoreCardDamageMulti = ProgressionCatalog.DeckScoreCardDamageMulti;
+                StaticData.DeckScoreBudgetMulti = ProgressionCatalog.DeckScoreBudgetMulti;
             }
 
             OnStaticDataLoaded();

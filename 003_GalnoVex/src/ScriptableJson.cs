@@ -138,5 +138,9 @@ namespace GalnoVex
         public List<MeldaRa.PolyStatCurve> MonsterMatchDamageCurves = new List<MeldaRa.PolyStatCurve>();
         public List<MeldaRa.PolyStatCurve> PlayerCardHealthCurves = new List<MeldaRa.PolyStatCurve>();
         public List<MeldaRa.PolyStatCurve> CardMatchDamageCurves = new List<MeldaRa.PolyStatCurve>();
+        public float DeckScorePlayerMulti;
+        public float DeckScoreCardHealthMulti;
+        public float DeckScoreCardDamageMulti;
+        public float DeckScoreBudgetMulti;
     }
 }

@@ -77,7 +77,7 @@ namespace GameServer
 
         /// <summary>
         /// A new player's purse, the quests of the static data, an entity pool of the static data's
-        /// entities (the gachas), and one deck that is current: in each colour's slot the first
+        /// entities (starter missions and gachas), and one deck that is current: in each colour's slot the first
         /// player (not guild or event) staff cards of that colour, as many as a slot holds, and the
         /// first such executive card, all at level 1.
         /// </summary>
