@@ -43,6 +43,26 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
+        public void TheDeckEditorAndTheBattlePreparationShowTheDeckScoreOfTheStaticDataWeights()
+        {
+            using var harness = Home();
+            var inventory = SceneObjects.Build<MyCardInventoryController>();
+            var editor = SceneObjects.Get<MyDeckEditorController>(inventory, "DeckEditor");
+            editor.gameObject.SetActive(false);
+            SceneObjects.Wake(SceneObjects.Build<MyCardSortingHelper>(), inventory);
+            SceneObjects.Press(SceneObjects.Get<Button>(inventory, "DeckEditorButton"));
+            BattlePreparationScreen.CurrentQuest = StaticData.GetQuestByName("B1-C1-Z1-2");
+            var preparation = SceneObjects.Build<BattlePreparationScreen>();
+            SceneObjects.Wake(preparation);
+
+            // Five level-1 staff cards: health 5 x 100, damage 5 x 10 and budget 5 x 10, each weighed 1.
+            Assert.Equal("(600)", SceneObjects.Get<Text>(SceneObjects.Get<MyDeckStatsDisplay>(editor, "DeckStatsDisplay"), "DeckScoreText").text);
+            var deck = SceneObjects.Get<BattlePreparationDeckItem>(SceneObjects.Get<DeckSelectionController>(preparation, "deckSelection"), "deckItem");
+            Assert.True(harness.RunUntil(() => SceneObjects.Get<Text>(deck, "scoreText").text == "600"));
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
         public void TheInventoryFiltersTheCardsShownAndAPressedCardShowsItsDetails()
         {
             using var harness = Home();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MeldaRa;
+using MeldaRa.Ecs;
 using MeldaRa.GameMessages;
 using MeldaRa.Quests;
 using UnityEngine;
@@ -51,6 +52,40 @@ namespace GalnoVex.Tests
             harness.Context.QuestManager.CollectTaskReward("DailyPlayStoryBattles3");
             Assert.True(harness.RunUntil(() => again != null));
             Assert.False(again.Success);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheGuildHubCompletesTheFirstStarterMissionWhoseRewardIsCollectedOnce()
+        {
+            using var harness = ClientHarness.Boot();
+            var entities = harness.Context.EntityManager;
+            Assert.True(harness.RunUntil(() => entities.HasSharedEntityPool(GameInstalls.Current.Id)));
+            Art();
+            Func<SharedEntity> next = () => entities.GetSystemPool(GameInstalls.Current.Id).NewPlayerObjectiveSystem.GetNextObjective();
+            SharedEntity first = next();
+            // The guild hub steps the objective that points at it when it starts.
+            var hub = Build<ControlHubGuildsController>();
+            Get<Button>(hub, "membersButton").gameObject.AddComponent<CanvasGroup>();
+            Wake(hub);
+            Assert.True(harness.RunUntil(() => next().Id != first.Id));
+            int gems = harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gems);
+
+            var missions = Build<StarterMissionsController>();
+            Wake(missions);
+            Assert.Equal("Starter Mission #001", Get<Text>(missions, "TitleText").text);
+            Assert.Equal("Visit your guild", Get<Text>(missions, "DescriptionText").text);
+            Assert.True(Get<Button>(missions, "CollectButton").interactable);
+            Press(Get<Button>(missions, "CollectButton"));
+            Assert.True(harness.RunUntil(() => Get<Text>(missions, "TitleText").text == "Starter Mission #002"));
+            Assert.Equal(gems + 20, harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gems));
+            Assert.False(Get<Button>(missions, "CollectButton").interactable);
+
+            EntityActionRequest again = null;
+            entities.OnEntityAction += (request, entity, owner) => again = request;
+            entities.RequestEntityAction(new EntityActionRequest(EntityActionType.CollectItemReward, typeof(NewPlayerObjectiveSystem)), first.Id, GameInstalls.Current.Id);
+            Assert.True(harness.RunUntil(() => again != null));
+            Assert.Equal(gems + 20, Player(harness).Data.Items.Single(i => i.ItemType == ItemType.Gems).Quantity);
             Assert.Empty(harness.Log);
         }
 

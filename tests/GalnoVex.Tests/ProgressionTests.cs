@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using MeldaRa;
 using MeldaRa.Shared.Formulas;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
+using static GalnoVex.Tests.SceneObjects;
 
 namespace GalnoVex.Tests
 {
@@ -63,6 +66,41 @@ namespace GalnoVex.Tests
             Assert.Equal(15, health.HealthForLevel(5) - health.HealthForLevel(4), 6);
             Assert.Equal(5, health.LevelForHealth(175), 6);
             Assert.Equal(3, damage.DamageForLevel(21) - damage.DamageForLevel(19), 6);
+        }
+
+        [Fact]
+        public void ABattleWonToTheNextLevelShowsTheLevelUpPopupWithTheHealthAndDamageGainedOnTheVictoryScreen()
+        {
+            using var harness = ClientHarness.Boot();
+            var context = harness.Context;
+            // As two battles won before would leave it: 100 short of level 2 (300).
+            harness.Server.State.Players[GameInstalls.Current.Id].Install.Experience = 200;
+            BattleTests.JoinStoryBattle(harness);
+            GameEndResponse end = null;
+            int windows = 0;
+            context.ServerGameEvents.onGameEnd += response => end = response;
+            context.TurnStateHandler.OnStartSwapWindow += () => windows++;
+            for (int move = 0; end == null && move < 40; move++)
+            {
+                Assert.True(context.ServerGameApi.RequestSwap(BattleTests.Swap(context.ClientGame.GetMainPlayerBoard(), makesRun: true)));
+                Assert.True(harness.RunUntil(() => end != null || windows > move));
+            }
+
+            VictoryScreenController.SetScreenData(end, context.ClientGame.GetPlayerTeam().Players, context.ClientGame.GameType, context.ClientGame.Name);
+            SceneLoader.Instance.LoadScene(SceneName.Victory);
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Victory.ToString()));
+            BattleTests.BuildChat();
+            var screen = Wire(Inactive("VictoryScreen").AddComponent<VictoryScreenController>());
+            screen.gameObject.SetActive(true);
+
+            var popup = Get<LevelUpPopupDisplay>(screen, "LevelUpPopupDisplay");
+            Assert.True(popup.gameObject.activeSelf);
+            Assert.Equal("LEVEL 2", Get<Text>(popup, "LevelText").text);
+            var gains = Get<MyDeckStatsDisplay>(popup, "StatsIncrease");
+            Assert.Equal("+10", Get<Text>(gains, "HealthText").text);
+            Assert.Equal("+1", Get<Text>(gains, "PurpleText").text);
+            Assert.Equal(2, GameInstalls.Current.Level);
+            Assert.Empty(harness.Log);
         }
 
         [Fact]
