@@ -4,10 +4,13 @@
 // match-3 engine: a swap exchanges two tiles; runs of three or more tiles of one colour in a row or
 // column are removed, the tiles above fall and new ones drop in, until no run is left; each removed
 // tile deals its colour's attack of the player's deck to the monster the board faces (PvE) or to the
-// other team (PvP); after the last move of a turn the monster strikes back and a new turn starts.
+// other team (PvP); after the last move of a turn, or once its swap window runs out with no move
+// made, the monster strikes back and a new turn starts. A running PvE battle takes other players
+// of its zone into its team (Server.GameSearch.cs lists it), each with a board of its own.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using MeldaRa;
 using MeldaRa.ClientModels;
 using MeldaRa.Quests;
@@ -25,11 +28,17 @@ namespace GameServer
         private const int ChainBonusTiles = 30;
         private const int FirstPlayerId = 1000;
         private const int FirstTeamId = 2000;
-        private const double SwapSeconds = 60;
+        private const int PartySize = 3;
         private const int LootGoldPerLevel = 100;
         private const int ExperiencePerLevel = 100;
 
         private static readonly BmType[] TileColours = { BmType.Red, BmType.Green, BmType.Blue, BmType.Light, BmType.Dark };
+
+        /// <summary>
+        /// The length of a swap window, which the client reads from the turn update (TurnStateEnd
+        /// less TurnStateStart).
+        /// </summary>
+        public double SwapSeconds { get; set; } = 60;
 
         private readonly Dictionary<long, Battle> Battles = new Dictionary<long, Battle>();
 
@@ -40,7 +49,8 @@ namespace GameServer
         /// <summary>
         /// Story battle: by game name, a new battle each time. By game id: the player's own running
         /// battle (a rejoin gets the game again), or an open PvP battle. PvP without an id: the open
-        /// PvP battle, else a new one. The game starts once it has all its players (PvP: two).
+        /// PvP battle, else a new one. The game starts once it has all its players (PvP: two). A
+        /// running PvE battle open to the player (OpenTo) takes it into its team; the allies are told.
         /// </summary>
         [Handles(BmMessageType.JoinGameRequest)]
         private void OnJoinGameRequest(Session session, BmMessage message)
@@ -64,18 +74,23 @@ namespace GameServer
             }
 
             ClientPlayer player = battle?.Game.GetPlayerByShortId(session.Player.Install.ShortId);
-            if (battle == null || (player == null && battle.Started))
+            bool joinsTeam = player == null && battle?.Started == true && OpenTo(battle, session.Player);
+            if (battle == null || (player == null && battle.Started && !joinsTeam))
             {
                 var status = battle == null ? GameFlowStatus.GameNotFound : GameFlowStatus.GameAlreadyStarted;
                 session.Send(new JoinGameResponse(request.GameId, request.JoinGameStage, status));
                 return;
             }
 
-            player = player ?? AddPlayer(battle, session.Player, request.DeckId);
+            player = player ?? AddPlayer(battle, session.Player, request.DeckId, joinsTeam ? battle.Game.Teams[0] : null);
             battle.Sessions[player.Id] = session;
             session.Player.Install.CurrentGameId = battle.Game.Id;
             session.Send(new JoinGameResponse(battle.Game.Id, request.JoinGameStage, GameFlowStatus.Success));
-            if (battle.Started)
+            if (joinsTeam)
+            {
+                AllyJoined(battle, player);
+            }
+            else if (battle.Started)
             {
                 SendGame(battle, player);
             }
@@ -157,10 +172,19 @@ namespace GameServer
             session.Send(new GameResponse { responseType = GameResponse.ResponseType.GetSwapToken, result = GameResponse.Result.Success, SwapToken = battle.SwapTokens[player.Id] });
             if (battle.MovesUsed[player.Id] < MovesPerTurn)
             {
-                Broadcast(battle, Turns(Turn(battle, player, PlayerTurnState.SwapWindow, TurnStateTrigger.StartSwapWindow, SwapSeconds)));
+                Broadcast(battle, Turns(SwapWindow(battle, player)));
                 return;
             }
 
+            EndTurn(battle, player);
+        }
+
+        /// <summary>
+        /// The end of the player's turn (its moves used up, or its swap window run out): in PvE the
+        /// monster window, whose strike may end the battle; then the next turn.
+        /// </summary>
+        private void EndTurn(Battle battle, ClientPlayer player)
+        {
             Broadcast(battle, Turns(Turn(battle, player, PlayerTurnState.EndOfTurn, TurnStateTrigger.EndTurn)));
             if (battle.Game.GameType == GameType.Pve)
             {
@@ -352,7 +376,51 @@ namespace GameServer
                     break;
             }
 
-            Broadcast(battle, Turns(Turn(battle, player, PlayerTurnState.StartOfTurn, TurnStateTrigger.StartTurn), Turn(battle, player, PlayerTurnState.SwapWindow, TurnStateTrigger.StartSwapWindow, SwapSeconds)));
+            Broadcast(battle, Turns(Turn(battle, player, PlayerTurnState.StartOfTurn, TurnStateTrigger.StartTurn), SwapWindow(battle, player)));
+        }
+
+        /// <summary>
+        /// Opens the player's swap window for SwapSeconds; once it runs out with the player still in
+        /// it (no move made, the battle not over), the turn ends as if its moves were used up.
+        /// </summary>
+        private TurnUpdate SwapWindow(Battle battle, ClientPlayer player)
+        {
+            int turn = battle.Turns[player.Id], moves = battle.MovesUsed[player.Id];
+            Task.Delay(TimeSpan.FromSeconds(SwapSeconds)).ContinueWith(_ =>
+            {
+                lock (State)
+                {
+                    if (Battles.ContainsKey(battle.Game.Id) && player.PlayerTurnState == PlayerTurnState.SwapWindow && battle.Turns[player.Id] == turn && battle.MovesUsed[player.Id] == moves)
+                    {
+                        battle.SwapLocks.Remove(player.Id);
+                        EndTurn(battle, player);
+                    }
+                }
+            });
+            return Turn(battle, player, PlayerTurnState.SwapWindow, TurnStateTrigger.StartSwapWindow, SwapSeconds);
+        }
+
+        /// <summary>
+        /// A player joined the running battle: first its allies get its board (as a created board),
+        /// the game as it is now and its join, then the player gets the game and the join of each ally.
+        /// </summary>
+        private void AllyJoined(Battle battle, ClientPlayer player)
+        {
+            var allies = battle.Game.GetPlayerTeam(player.Id).Players.Where(p => p != player).ToList();
+            foreach (ClientPlayer ally in allies)
+            {
+                Send(battle, ally.Id, new GameResponse { responseType = GameResponse.ResponseType.ShuffleTiles, result = GameResponse.Result.Success, ClientBoards = { battle.Game.GetBoardById(player.BoardId) } });
+                Send(battle, ally.Id, new GameResponse { responseType = GameResponse.ResponseType.GameCreated, result = GameResponse.Result.Success, ClientGame = battle.Game });
+                Send(battle, ally.Id, Joined(player));
+            }
+
+            SendGame(battle, player);
+            allies.ForEach(ally => Send(battle, player.Id, Joined(ally)));
+        }
+
+        private static PlayerStateChange Joined(ClientPlayer player)
+        {
+            return new PlayerStateChange { PlayerId = player.Id, PlayerGameState = PlayerGameState.Join, ShortId = player.ShortId, ConnectedPlayerNickname = player.Nickname, ConnectedPlayerPortraitId = player.PortraitId };
         }
 
         private void PlayExecutiveCard(Battle battle, ClientPlayer player, string cardId)
@@ -445,10 +513,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player in a team of its own, with a board (facing the current wave's first monster,
-        /// in PvE) and a copy of the deck it chose (else its current deck), whose staff cards' health is the team's.
+        /// The player in a team of its own (else in the team given), with a board (facing the current
+        /// wave's first monster, in PvE) and a copy of the deck it chose (else its current deck),
+        /// whose staff cards' health is a new team's.
         /// </summary>
-        private ClientPlayer AddPlayer(Battle battle, Player account, string deckId = null)
+        private ClientPlayer AddPlayer(Battle battle, Player account, string deckId = null, ClientTeam team = null)
         {
             GameInstall install = account.Install;
             DeckData deck = (account.Decks.FirstOrDefault(d => d.Id == (string.IsNullOrEmpty(deckId) ? account.CurrentDeckId : deckId)) ?? account.Decks.First()).Clone();
@@ -462,13 +531,17 @@ namespace GameServer
                 Level = install.Level, BoardId = board.Id, PlayerGameState = PlayerGameState.Join
             };
             float health = deck.GetStaffCards().Sum(card => battle.Ability(card.AbilityId).hp);
-            var team = new ClientTeam { Id = FirstTeamId + battle.Game.Teams.Count + 1, Name = install.Nickname, HealthPool = new ClientHealthPool { Health = health, BaseHealth = health } };
+            if (team == null)
+            {
+                team = new ClientTeam { Id = FirstTeamId + battle.Game.Teams.Count + 1, Name = install.Nickname, HealthPool = new ClientHealthPool { Health = health, BaseHealth = health } };
+                battle.Game.Teams.Add(team);
+            }
+
             team.Players.Add(player);
-            battle.Game.Teams.Add(team);
             battle.Players[player.Id] = account;
             battle.Decks[player.Id] = deck;
             battle.Turns[player.Id] = 0;
-            battle.ChainBonus[team.Id] = new ChainBonusUpdate(ChainBonusStage.Matching, 0);
+            battle.ChainBonus.TryAdd(team.Id, new ChainBonusUpdate(ChainBonusStage.Matching, 0));
             return player;
         }
 

@@ -65,7 +65,7 @@ namespace GameServer
                         .ToList();
                     break;
                 case PlayerDataRequestType.GameSearch:
-                    response.Games = SearchGames(request.GameSearchSpec ?? new GameSearchSpec());
+                    response.Games = SearchGames(request.GameSearchSpec ?? new GameSearchSpec(), session.Player);
                     break;
                 default:
                     Ignored(message, request.PlayerDataRequestType);

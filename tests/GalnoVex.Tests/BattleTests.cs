@@ -1,10 +1,12 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using MeldaRa;
 using MeldaRa.ClientModels;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -220,6 +222,91 @@ namespace GalnoVex.Tests
             Assert.Equal(other.Install.ShortId, game.GetOpponentTeam().Players.Single().ShortId);
             Assert.Equal(2, game.GetPvpBoards(PvpTurnPhase.One).Count);
             Assert.Equal(PvpTurnPhase.One, context.TurnStateHandler.PvpTurnPhase);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheGroupFinderListsABattleAnotherPlayerIsPlayingInAnOpenZoneAndJoiningItMakesThemAllies()
+        {
+            using var harness = ClientHarness.Boot();
+            var context = harness.Context;
+            RawPlayer host = harness.AddRawPlayer();
+            host.Send(new JoinGameRequest { GameType = GameType.Pve, GameName = StoryBattle, JoinGameStage = JoinGameStage.Join });
+            long id = host.Receive(BmMessageType.JoinGameResponse).JoinGameResponse.GameId;
+            // As the zone's story does once read through: its battles open.
+            context.QuestManager.CompleteClientConfirmObjective("B1-C1-Z1-1");
+            var finder = Build<GroupFinderController>();
+            Get<Button>(Get<GroupFinderItemDisplay>(finder, "GroupFinderItemPrefab"), "Button").gameObject.AddComponent<Image>();
+            Wake(finder);
+            var battles = Get<IList>(finder, "Battles");
+            Assert.True(harness.RunUntil(() => battles.Count == 1));
+            var item = (GroupFinderItemDisplay)battles[0];
+            Assert.Equal(id, item.GameMeta.GameId);
+            Assert.Equal(host.Install.Nickname, Get<Text>(item, "CreatorNameText").text);
+            Assert.Equal("1/4", Get<Text>(item, "PlayerCountText").text);
+
+            // Joined from the list: the battle scene, whose player displays and ally alert show the ally.
+            Press(Get<Button>(item, "Button"));
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Battle.ToString()));
+            var alert = Build<AllyJoinAlertController>();
+            Set(alert, "ShowDuration", 5f);
+            CanvasGroup shown = Get<CanvasGroup>(alert, "CanvasGroup");
+            shown.alpha = 0f;
+            var displays = Build<PlayerDisplayController>();
+            Get<List<PlayerDisplay>>(displays, "PvePlayerDisplays").ForEach(d => Set(d, "GameDisplayType", GameType.Pve));
+            Wake(alert, displays);
+            BuildBattleScene();
+            Assert.True(harness.RunUntil(() => shown.alpha == 1f));
+            ClientGame game = context.ClientGame;
+            Assert.Equal(id, game.Id);
+            Assert.Equal(new[] { host.Install.ShortId, GameInstalls.Current.ShortId }, game.GetPlayerTeam().Players.Select(p => p.ShortId));
+            Assert.NotEqual(game.GetMainPlayer().BoardId, game.GetPlayerByShortId(host.Install.ShortId).BoardId);
+            PlayerDisplay ally = displays.GetPlayerDisplayById(game.GetPlayerByShortId(host.Install.ShortId).Id);
+            Assert.Equal(host.Install.Nickname.ToUpper(), Get<Text>(ally, "NicknameText").text);
+            PlayerStateChange joined = host.Receive(BmMessageType.PlayerStateChange).PlayerStateChange;
+            Assert.Equal((game.GetMainPlayer().Id, PlayerGameState.Join, GameInstalls.Current.ShortId), (joined.PlayerId, joined.PlayerGameState, joined.ShortId));
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void ASwapWindowThatRunsOutEndsTheTurnWithTheMonstersStrikeAndTheNewTurnTakesSwipes()
+        {
+            using var harness = ClientHarness.Boot();
+            var context = harness.Context;
+            harness.Server.SwapSeconds = 1;
+            context.GameManager.SetSelectedGameName(StoryBattle);
+            GameController.LoadPveGame();
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Battle.ToString()));
+            BuildBattleScene();
+            Wake(Make<EventSystem>("EventSystem"));
+            Assert.True(harness.RunUntil(() => context.ClientGame?.GetMainPlayer()?.PlayerTurnState == PlayerTurnState.SwapWindow));
+            // The next turn's window is the usual one.
+            harness.Server.SwapSeconds = 60;
+            ClientPlayer player = context.ClientGame.GetMainPlayer();
+            double end = player.TurnStateEnd;
+            Assert.Equal(1, end - player.TurnStateStart, 3);
+            var strikes = new List<DamageResult>();
+            int swaps = 0;
+            context.ServerGameEvents.onDamageResult += strikes.Add;
+            context.ServerGameEvents.onTileSwap += () => swaps++;
+
+            Assert.True(harness.RunUntil(() => context.TurnStateHandler.CurrentTurnUpdate.Turn == 2));
+            Assert.True(player.TurnStateStart >= end);
+            DamageResult strike = Assert.Single(strikes);
+            Assert.Equal((DamageTargetType.Player, player.Id), (strike.targetType, strike.targetId));
+            Assert.Equal(PlayerTurnState.SwapWindow, player.PlayerTurnState);
+
+            ClientBoard board = context.ClientGame.GetMainPlayerBoard();
+            BoardDisplay display = BoardDisplayController.Instance.GetBoardDisplayById(board.Id);
+            ClientTileSwap swap = Swap(board, makesRun: false);
+            Vector2 from = display.GetTileById(swap.FromId).transform.position, to = display.GetTileById(swap.ToId).transform.position;
+            Assert.True(harness.RunUntil(() => display.TheBoardActivityQueue.Count == 0));
+            Engine.Point(from, true);
+            Engine.RunFrame(0.02f);
+            Engine.Point((from + to) / 2, true);
+            Engine.RunFrame(0.02f);
+            Engine.Point((from + to) / 2, false);
+            Assert.True(harness.RunUntil(() => swaps == 1 && board.GetById(swap.FromId).coords.Equals(swap.ToPosition)));
             Assert.Empty(harness.Log);
         }
 
