@@ -85,7 +85,7 @@ namespace GalnoVex.Tests
             entities.OnEntityAction += (request, entity, owner) => again = request;
             entities.RequestEntityAction(new EntityActionRequest(EntityActionType.CollectItemReward, typeof(NewPlayerObjectiveSystem)), first.Id, GameInstalls.Current.Id);
             Assert.True(harness.RunUntil(() => again != null));
-            Assert.Equal(gems + 20, Player(harness).Data.Items.Single(i => i.ItemType == ItemType.Gems).Quantity);
+            Assert.Equal(gems + 20, Player(harness).Data.Items.Single(i => i.ItemType == ItemType.Gems && i.ItemAvailability == ItemAvailability.Available).Quantity);
             Assert.Empty(harness.Log);
         }
 
