@@ -8,7 +8,8 @@ namespace GalnoVex
 	/// <summary>
 	/// Guild tab of the chat window. The guild's chat topic is its guild id: activating the tab
 	/// asks for the topic's history and rebuilds the list from it, and chat messages to the topic
-	/// are added while the tab is shown and counted as unread while it is not.
+	/// are added while the tab is shown and counted as unread while it is not, or while the chat
+	/// window is closed (its Canvas disabled).
 	/// </summary>
 	public class ChatGuildTabController : TabController
 	{
@@ -100,7 +101,7 @@ namespace GalnoVex
 				return;
 			}
 
-			if (IsShown)
+			if (IsShown && ChatController.Instance.GetComponent<Canvas>().enabled)
 			{
 				AddItem(playerMessage);
 			}

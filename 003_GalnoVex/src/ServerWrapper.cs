@@ -78,7 +78,7 @@ namespace GalnoVex
             {
                 PlayerDataManager.OnPlayerMessages -= handler;
                 string myShortId = GameInstalls.Current.ShortId;
-                callback(messages.Where(m => m.PlayerMessageType == PlayerMessageType.FriendRequest && m.To == myShortId).ToList(), gameInstalls);
+                callback(messages.Where(m => m.PlayerMessageType == PlayerMessageType.FriendRequest && m.To == myShortId && !LocalNotificationController.Instance.ShouldIgnoreNotification(m.Id)).ToList(), gameInstalls);
             };
             PlayerDataManager.OnPlayerMessages += handler;
             PlayerDataManager.GetMessages();

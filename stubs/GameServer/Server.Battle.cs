@@ -385,6 +385,7 @@ namespace GameServer
             {
                 account.Install.CurrentGameId = 0;
                 var response = new GameEndResponse { GameEndStatus = winners?.Players.Any(p => p.Id == id) == true ? GameEndStatus.TeamWon : GameEndStatus.OpponentWon };
+                AdvanceQuests(account, battle.Game, response.GameEndStatus == GameEndStatus.TeamWon);
                 if (response.GameEndStatus == GameEndStatus.TeamWon)
                 {
                     var gold = new Item(ItemType.Gold, account.Install.Id, LootGoldPerLevel * level, ItemAvailability.Available, null);
@@ -397,7 +398,6 @@ namespace GameServer
 
                     purse.Quantity += gold.Quantity;
                     account.Install.Experience += ExperiencePerLevel * level;
-                    account.Data.PlayerQuests?.Quests.SelectMany(q => q.GamesWonObjectives).Where(o => o.GameName == battle.Game.Name).ToList().ForEach(o => o.CurrentQuantity++);
                 }
 
                 response.TotalPlayerExperience = (float)account.Install.Experience;

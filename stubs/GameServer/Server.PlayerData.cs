@@ -79,7 +79,7 @@ namespace GameServer
         /// A new player's purse, the quests of the static data, an entity pool of the static data's
         /// entities (the gachas), and one deck that is current: in each colour's slot the first
         /// player (not guild or event) staff cards of that colour, as many as a slot holds, and the
-        /// first such executive card, all at level 1.
+        /// first such executive card, all at level 1; its portrait is the image of the first card.
         /// </summary>
         private void GiveStartingData(Player player)
         {
@@ -110,6 +110,8 @@ namespace GameServer
             }
 
             player.Cards.AddRange(deck.GetAllCards());
+            // Its portrait: the image of the first card it starts with.
+            player.Install.PortraitId = player.Data.PortraitId = staff.Concat<Ability>(executives).FirstOrDefault(a => a.id == player.Cards.FirstOrDefault()?.AbilityId)?.CardImage.ToString();
             player.Decks.Add(deck);
             player.CurrentDeckId = deck.Id;
         }

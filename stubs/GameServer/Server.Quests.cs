@@ -1,7 +1,9 @@
 // Stands in for the game's server: the player's quests as the client's QuestManager asks (the
-// list, a story's client-confirmed objective, a completed task's reward).
+// list, a story's client-confirmed objective, a completed task's reward), and their steps by the
+// battles played.
 using System.Linq;
 using MeldaRa;
+using MeldaRa.ClientModels;
 using MeldaRa.GameMessages;
 using MeldaRa.Quests;
 
@@ -64,6 +66,39 @@ namespace GameServer
             }
 
             session.Send(response);
+        }
+
+        /// <summary>
+        /// A battle played counts on the player's quests that it qualifies for and has not completed:
+        /// one on each PlayGameObjective of the battle's kind (a story battle is the encounter of a
+        /// Battle quest, an event battle that of an Event quest) and, when won, on each
+        /// GamesWonObjective of the game's name. An objective is completed at its QuantityRequired,
+        /// a quest once all its objectives are.
+        /// </summary>
+        private static void AdvanceQuests(Player player, ClientGame game, bool won)
+        {
+            PlayerQuests quests = player.Data.PlayerQuests ?? new PlayerQuests();
+            QuestCategory? category = quests.Quests.FirstOrDefault(q => q.EncounterName == game.Name)?.Category;
+            bool story = category == QuestCategory.Battle, inEvent = category == QuestCategory.Event;
+            bool Counts(PlayGameObjective objective) => objective.GameType switch
+            {
+                PlayGameObjective.PlayGameType.StoryBattleOrEventBattle => story || inEvent,
+                PlayGameObjective.PlayGameType.StoryBattle => story,
+                PlayGameObjective.PlayGameType.EventBattle => inEvent,
+                PlayGameObjective.PlayGameType.GuildBattle => game.GameType == GameType.GuildBattle,
+                _ => false
+            };
+            foreach (Quest quest in quests.Quests.Where(q => !q.IsCompleted && quests.IsQualifiedFor(q)).ToList())
+            {
+                var played = quest.PlayGameObjectives.Where(o => !o.IsCompleted && Counts(o)).ToList();
+                var wins = quest.GamesWonObjectives.Where(o => won && !o.IsCompleted && o.GameName == game.Name).ToList();
+                played.ForEach(o => { if (++o.CurrentQuantity >= o.QuantityRequired) o.SetCompleted(); });
+                wins.ForEach(o => { if (++o.CurrentQuantity >= o.QuantityRequired) o.SetCompleted(); });
+                if (played.Count + wins.Count > 0 && quest.Objectives().All(o => o.IsCompleted))
+                {
+                    quest.Complete();
+                }
+            }
         }
 
         /// <summary>

@@ -146,9 +146,16 @@ namespace BestHTTP.WebSocket
             }
         }
 
-        /// <summary>Starts the close handshake; OnClosed follows when the server answers it.</summary>
+        /// <summary>Starts the close handshake; OnClosed follows when the server answers it, or on the next frame on a socket no longer open.</summary>
         public void Close()
         {
+            if (!IsOpen)
+            {
+                socket.Abort();
+                Engine.Post(() => OnClosed?.Invoke(this, (ushort)WebSocketCloseStatus.NormalClosure, string.Empty), generation);
+                return;
+            }
+
             lock (sendLock)
             {
                 sending = sending.ContinueWith(_ => socket.State == WebSocketState.Open

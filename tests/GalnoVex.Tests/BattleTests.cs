@@ -395,7 +395,7 @@ namespace GalnoVex.Tests
         /// As the battle scene's GameController and SwapController do: the story battle chosen
         /// from the quest, joined when the scene starts, and the swap done once its lock is given.
         /// </summary>
-        private static void JoinStoryBattle(ClientHarness harness)
+        internal static void JoinStoryBattle(ClientHarness harness)
         {
             var context = harness.Context;
             context.GameManager.onGameJoinResponse += response => { };

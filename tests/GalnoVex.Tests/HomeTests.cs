@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GalnoVex.Iap;
 using MeldaRa;
 using MeldaRa.GameMessages;
 using MeldaRa.Quests;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static GalnoVex.Tests.SceneObjects;
@@ -25,16 +27,7 @@ namespace GalnoVex.Tests
             Player(harness).Data.PlayerQuests.FindById("DailyPlayStoryBattles3").Complete();
             int gold = harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gold);
 
-            var tab = Make<TasksDailyTabController>("TasksDaily");
-            Transform list = Child<RectTransform>(tab, "List");
-            tab.TaskItemPrefab = Template<TaskItem>(list, "TaskItem", "NameText", "DescriptionText", "ProgressText");
-            Set(tab.TaskItemPrefab, "CollectButton", Child<Button>(tab.TaskItemPrefab, "Collect"));
-            tab.LoadingPanel = Child<RectTransform>(tab, "Loading").gameObject;
-            tab.NoTasksPanel = Child<RectTransform>(tab, "NoTasks").gameObject;
-            tab.CollectingRewardPanel = Child<RectTransform>(tab, "Collecting").gameObject;
-            Set(tab, "DailyTimeLeftText", Child<Text>(tab, "TimeLeft"));
-            tab.gameObject.SetActive(true);
-
+            TasksDailyTabController tab = DailyTasks(out Transform list);
             tab.Activate();
             Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 1));
             TaskItem row = Rows<TaskItem>(list)[0];
@@ -51,6 +44,35 @@ namespace GalnoVex.Tests
             harness.Context.QuestManager.CollectTaskReward("DailyPlayStoryBattles3");
             Assert.True(harness.RunUntil(() => again != null));
             Assert.False(again.Success);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void ADailyTaskIsFinishedByPlayingTheStoryBattleAndItsRewardCollected()
+        {
+            using var harness = ClientHarness.Boot();
+            // As two story battles played earlier today would leave it.
+            Player(harness).Data.PlayerQuests.FindById("DailyPlayStoryBattles3").PlayGameObjectives.Single().CurrentQuantity = 2;
+            BattleTests.JoinStoryBattle(harness);
+            GameEndResponse end = null;
+            int windows = 0;
+            harness.Context.ServerGameEvents.onGameEnd += response => end = response;
+            harness.Context.TurnStateHandler.OnStartSwapWindow += () => windows++;
+            for (int move = 0; end == null && move < 40; move++)
+            {
+                Assert.True(harness.Context.ServerGameApi.RequestSwap(BattleTests.Swap(harness.Context.ClientGame.GetMainPlayerBoard(), makesRun: true)));
+                Assert.True(harness.RunUntil(() => end != null || windows > move));
+            }
+
+            TasksDailyTabController tab = DailyTasks(out Transform list);
+            tab.Activate();
+            Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 1));
+            TaskItem row = Rows<TaskItem>(list)[0];
+            Assert.Equal("Play 3 story battles", Text(row, "NameText"));
+            Assert.True(row.GetComponentInChildren<Button>().interactable);
+            int gold = Player(harness).Data.Items.Where(i => i.ItemType == ItemType.Gold).Sum(i => i.Quantity);
+            Press(row.GetComponentInChildren<Button>());
+            Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 0 && harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gold) == gold + 10000));
             Assert.Empty(harness.Log);
         }
 
@@ -401,7 +423,106 @@ namespace GalnoVex.Tests
             Assert.Empty(harness.Log);
         }
 
+        [Fact]
+        public void APortraitPickedOnTheSecondPageOfThePortraitScreenShowsOnHome()
+        {
+            using var harness = ClientHarness.Boot();
+            Make<IapManager>("IapManager").gameObject.SetActive(true);
+            PlayerPrefs.SetInt(MenuTutorialController.SkippedMenuTutorialKey, 1);
+            Wake(Set(Make<MenuTutorialController>("MenuTutorials"), "ForcedShow", true));
+            var home = Wire(Make<ControlHubHomeController>("Home"), levels: 1, editor: true);
+            Child<Text>(Get<Image>(home, "InboxNotifications"), "NotificationText");
+            home.gameObject.SetActive(true);
+            Button avatar = Get<Button>(home, "AvatarProfileButton");
+            Assert.True(harness.RunUntil(() => avatar.image.sprite?.name == GameInstalls.Current.PortraitId + "_Small"));
+
+            Press(avatar);
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.ChangePortrait.ToString()));
+            var screen = Make<PortraitChangeController>("ChangePortrait");
+            var pages = Wire(Child<ScrollSnapController>(screen, "ScrollSnap"), engineOnly: true);
+            Transform content = Get<Transform>(pages, "Content");
+            var page = Child<Image>(content, "Avatar");
+            page.gameObject.SetActive(false);
+            Wire(Set(Set(screen, "ScrollSnapController", pages), "AvatarImagePrefab", page), engineOnly: true);
+            screen.gameObject.SetActive(true);
+            string[] shown = Rows<Image>(content).Select(i => i.sprite.name).ToArray();
+            Assert.Equal(GameInstalls.Current.PortraitId + "_SymbolOnly", shown[0]);
+
+            Press(Get<Button>(pages, "NextButton"));
+            Press(Get<Button>(screen, "SelectPortraitButton"));
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Home.ToString()));
+            Assert.Equal(shown[1].Replace("_SymbolOnly", "_Small"), avatar.image.sprite.name);
+            Assert.Equal(shown[1].Replace("_SymbolOnly", "_Full"), Get<Image>(home, "characterImage").sprite.name);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void AGuildChatMessageThatComesWhileTheChatIsClosedIsCountedUnread()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer member = harness.AddRawPlayer();
+            var chat = Make<ChatController>("Chat");
+            chat.gameObject.AddComponent<Canvas>();
+            chat.CloseChatButton = Child<Button>(chat, "Close");
+            chat.gameObject.SetActive(true);
+            var guild = Wire(Make<ChatGuildTabController>("GuildTab", chat), engineOnly: true);
+            bool history = false;
+            harness.Context.PlayerMessageManager.OnChatHistory += (topic, messages) => history = true;
+            guild.Activate();
+            Assert.True(harness.RunUntil(() => history));
+            Press(chat.CloseChatButton);
+
+            member.Send(new PlayerMessage(member.Install.ShortId, GameInstalls.Current.GuildId, "anyone in?", PlayerMessageType.Chat));
+            Assert.True(harness.RunUntil(() => chat.TotalUnreadMessages() == 1));
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void AnInviteDeniedIsLeftOutOfTheInvitesTabOnTheNextVisit()
+        {
+            using var harness = ClientHarness.Boot();
+            RawPlayer denied = harness.AddRawPlayer(), kept = harness.AddRawPlayer();
+            foreach (RawPlayer other in new[] { denied, kept })
+            {
+                other.Send(new PlayerMessage(other.Install.ShortId, GameInstalls.Current.ShortId, PlayerMessageType.FriendRequest));
+                other.Receive(BmMessageType.PlayerMessageResponse);
+            }
+
+            var tab = Wire(Make<FriendsInvitesTabController>("Invites"), engineOnly: true);
+            Set(tab, "itemPrefab", Wire(Engine.CreatePrefab("Invite").AddComponent<FriendsInviteGameInstallDisplay>(), engineOnly: true));
+            string[] Invites() => Rows<FriendsInviteGameInstallDisplay>(Get<Transform>(tab, "contentTransform")).Select(i => i.GameInstall.ShortId).ToArray();
+            Assert.True(harness.RunUntil(() => LocalNotificationController.Instance.GetFriendRequestNotifications().Count == 2));
+            tab.Activate();
+            Assert.True(harness.RunUntil(() => Invites().Length == 2));
+            var row = Rows<FriendsInviteGameInstallDisplay>(Get<Transform>(tab, "contentTransform")).Single(i => i.GameInstall.ShortId == denied.Install.ShortId);
+            Press(Get<Button>(row, "denyButton"));
+            Assert.True(harness.RunUntil(() => Invites().Length == 1));
+
+            tab.Deactivate();
+            tab.Activate();
+            Assert.True(harness.RunUntil(() => !Get<GameObject>(tab, "loadingGo").activeSelf));
+            Assert.Equal(new[] { kept.Install.ShortId }, Invites());
+            Assert.Empty(harness.Log);
+        }
+
         private static GameServer.Player Player(ClientHarness harness) => harness.Server.State.Players[GameInstalls.Current.Id];
+
+        /// <summary>
+        /// The tasks screen's daily tab, its rows' template in its list.
+        /// </summary>
+        private static TasksDailyTabController DailyTasks(out Transform list)
+        {
+            var tab = Make<TasksDailyTabController>("TasksDaily");
+            list = Child<RectTransform>(tab, "List");
+            tab.TaskItemPrefab = Template<TaskItem>(list, "TaskItem", "NameText", "DescriptionText", "ProgressText");
+            Set(tab.TaskItemPrefab, "CollectButton", Child<Button>(tab.TaskItemPrefab, "Collect"));
+            tab.LoadingPanel = Child<RectTransform>(tab, "Loading").gameObject;
+            tab.NoTasksPanel = Child<RectTransform>(tab, "NoTasks").gameObject;
+            tab.CollectingRewardPanel = Child<RectTransform>(tab, "Collecting").gameObject;
+            Set(tab, "DailyTimeLeftText", Child<Text>(tab, "TimeLeft"));
+            tab.gameObject.SetActive(true);
+            return tab;
+        }
 
         private static GameObject Child(Component parent, string name) =>
             parent.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;

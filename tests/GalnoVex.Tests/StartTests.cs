@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.WebSockets;
 using Example;
 using MeldaRa;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static GalnoVex.Tests.SceneObjects;
 
 namespace GalnoVex.Tests
 {
@@ -94,6 +97,27 @@ namespace GalnoVex.Tests
             Assert.Equal(1, reloads);
             Assert.Equal(install, GameInstalls.Current.Id);
             Assert.True(harness.Context.Client.HasConnection());
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void AfterTheServerDropsTheConnectionFocusReturningReconnectsAndLoadsHomeAgain()
+        {
+            using var harness = ClientHarness.Boot();
+            string install = GameInstalls.Current.Id;
+            var marker = new GameObject("OnTheHomeScene");
+            // The server drops the connection, as its restart or a lost network would.
+            lock (harness.Server.State)
+            {
+                Get<List<GameServer.Server.Session>>(harness.Server, "Sessions").ForEach(s => Get<WebSocket>(s, "<Socket>k__BackingField").Abort());
+            }
+
+            Assert.True(harness.RunUntil(() => !harness.Context.Client.HasConnection()));
+            Engine.SetApplicationFocus(false);
+            Engine.SetApplicationFocus(true);
+            Assert.True(harness.RunUntil(() => marker == null && SceneManager.GetActiveScene().name == SceneName.Home.ToString()));
+            Assert.True(harness.Context.Client.HasConnection());
+            Assert.Equal(install, GameInstalls.Current.Id);
             Assert.Empty(harness.Log);
         }
     }
