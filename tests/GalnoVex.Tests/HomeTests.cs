@@ -105,7 +105,7 @@ namespace GalnoVex.Tests
             TaskItem row = Rows<TaskItem>(list)[0];
             Assert.Equal("Play 3 story battles", Text(row, "NameText"));
             Assert.True(row.GetComponentInChildren<Button>().interactable);
-            int gold = Player(harness).Data.Items.Where(i => i.ItemType == ItemType.Gold).Sum(i => i.Quantity);
+            int gold = Player(harness).Data.Items.Single(i => i.ItemType == ItemType.Gold && i.ItemAvailability == ItemAvailability.Available).Quantity;
             Press(row.GetComponentInChildren<Button>());
             Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 0 && harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gold) == gold + 10000));
             Assert.Empty(harness.Log);
