@@ -21,34 +21,6 @@ namespace GalnoVex.Tests
     public class HomeTests
     {
         [Fact]
-        public void TheDailyTaskTabCollectsACompletedTasksRewardOnceAndDropsItsRow()
-        {
-            using var harness = ClientHarness.Boot();
-            // As three story battles played today would leave it on the server.
-            Player(harness).Data.PlayerQuests.FindById("DailyPlayStoryBattles3").Complete();
-            int gold = harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gold);
-
-            TasksDailyTabController tab = DailyTasks(out Transform list);
-            tab.Activate();
-            Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 1));
-            TaskItem row = Rows<TaskItem>(list)[0];
-            Assert.Equal("Play 3 story battles", Text(row, "NameText"));
-            Assert.True(row.GetComponentInChildren<Button>().interactable);
-            Assert.EndsWith(" left", tab.GetComponentsInChildren<Text>().First(t => t.name == "TimeLeft").text);
-
-            row.GetComponentInChildren<Button>().onClick.Invoke();
-            Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 0 && harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gold) == gold + 10000));
-            Assert.False(tab.CollectingRewardPanel.activeSelf);
-
-            QuestResponse again = null;
-            harness.Context.QuestManager.onRewardCollected += response => again = response;
-            harness.Context.QuestManager.CollectTaskReward("DailyPlayStoryBattles3");
-            Assert.True(harness.RunUntil(() => again != null));
-            Assert.False(again.Success);
-            Assert.Empty(harness.Log);
-        }
-
-        [Fact]
         public void TheGuildHubCompletesTheFirstStarterMissionWhoseRewardIsCollectedOnce()
         {
             using var harness = ClientHarness.Boot();
@@ -83,7 +55,7 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
-        public void ADailyTaskIsFinishedByPlayingTheStoryBattleAndItsRewardCollected()
+        public void ADailyTaskIsFinishedByPlayingTheStoryBattleAndItsRewardCollectedOnce()
         {
             using var harness = ClientHarness.Boot();
             // As two story battles played earlier today would leave it.
@@ -105,9 +77,17 @@ namespace GalnoVex.Tests
             TaskItem row = Rows<TaskItem>(list)[0];
             Assert.Equal("Play 3 story battles", Text(row, "NameText"));
             Assert.True(row.GetComponentInChildren<Button>().interactable);
+            Assert.EndsWith(" left", tab.GetComponentsInChildren<Text>().First(t => t.name == "TimeLeft").text);
             int gold = Player(harness).Data.Items.Single(i => i.ItemType == ItemType.Gold && i.ItemAvailability == ItemAvailability.Available).Quantity;
             Press(row.GetComponentInChildren<Button>());
             Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 0 && harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gold) == gold + 10000));
+            Assert.False(tab.CollectingRewardPanel.activeSelf);
+
+            QuestResponse again = null;
+            harness.Context.QuestManager.onRewardCollected += response => again = response;
+            harness.Context.QuestManager.CollectTaskReward("DailyPlayStoryBattles3");
+            Assert.True(harness.RunUntil(() => again != null));
+            Assert.False(again.Success);
             Assert.Empty(harness.Log);
         }
 
