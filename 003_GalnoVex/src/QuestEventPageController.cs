@@ -99,7 +99,7 @@ namespace GalnoVex
                 });
 
             int ticketPotionCount = ClientContext.Default().PlayerDataManager.GetItemQuantity(ItemType.EventTicketPotion);
-            int gemCount = ClientContext.Default().PlayerDataManager.GetItemQuantity(ItemType.PremiumCurrencyItem);
+            int gemCount = ClientContext.Default().PlayerDataManager.GetItemQuantity(ItemType.Gems);
             // Potions take priority over gems; with neither the player is sent to the store.
             if (ticketPotionCount > 0)
             {
@@ -129,7 +129,7 @@ namespace GalnoVex
 
             // Success is judged by tickets appearing in the trade; anything else shows the
             // response error.
-            if (response.Trade.SellerItems.Items.Any(i => i.ItemType == ItemType.TicketQuest))
+            if (response.Trade.SellerItems.Items.Any(i => i.ItemType == ItemType.EventTicket))
             {
                 UpdateTicketDisplay();
                 AudioManager.Instance.PlayEffect(SoundEffect.BattleHealed);
@@ -157,7 +157,7 @@ namespace GalnoVex
         void UpdateTicketDisplay()
         {
             // First throws if no ticket currency item exists.
-            var item = PlayerItems.Instance.GetCurrencyItems(ItemType.TicketQuest, ItemAvailability.Tutorial, null).First();
+            var item = PlayerItems.Instance.GetCurrencyItems(ItemType.EventTicket).First();
             // Equality only: a quantity above the maximum would not count as full.
             AreEventTicketsFull = item.Quantity == Defaults.MaxTicketQuantity;
             NextTicketTimeLeftText.gameObject.SetActive(!AreEventTicketsFull);

@@ -68,8 +68,6 @@ namespace GalnoVex {
         }
 
         void OnQuestsLoaded(PlayerQuests playerQuests) {
-            // The tree is rebuilt on every load, but Chapters is never cleared in ShowChapters, so
-            // each reload appends the chapters again.
             QuestTree = new QuestTree(StaticData.EncounterDatas, StaticData.Stories);
             QuestTree.Create();
             PlayerQuests = playerQuests;
@@ -124,6 +122,7 @@ namespace GalnoVex {
         /// </summary>
         void ShowChapters(QuestNode questNode) {
             ZonesLoadingGo.SetActive(false);
+            Chapters.Clear();
             int lastAvailableChapterNumber = -1;
             var children = questNode.GetChildren();
             QuestNode node = null;

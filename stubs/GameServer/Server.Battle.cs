@@ -51,6 +51,8 @@ namespace GameServer
         /// battle (a rejoin gets the game again), or an open PvP battle. PvP without an id: the open
         /// PvP battle, else a new one. The game starts once it has all its players (PvP: two). A
         /// running PvE battle open to the player (OpenTo) takes it into its team; the allies are told.
+        /// An event battle (QuestMode, the event page's) takes one of the player's event tickets; it
+        /// is refused (PermissionDenied) when the player has none.
         /// </summary>
         [Handles(BmMessageType.JoinGameRequest)]
         private void OnJoinGameRequest(Session session, BmMessage message)
@@ -65,12 +67,21 @@ namespace GameServer
             {
                 battle = Battles.Values.FirstOrDefault(b => b.Game.GameType == GameType.Pvp && !b.Started) ?? NewBattle(request.GameName, GameType.Pvp, null);
             }
+            else if (request.GameType == GameType.QuestMode && CurrencyQuantity(session.Player, ItemType.EventTicket) == 0)
+            {
+                session.Send(new JoinGameResponse(request.GameId, request.JoinGameStage, GameFlowStatus.PermissionDenied));
+                return;
+            }
             else
             {
                 // A group finder's quick join names no game: an encounter of the zones it offers.
                 EncounterData encounter = State.StaticData.Read<EncounterData>("EncounterCatalog", "Encounters").FirstOrDefault(e => string.IsNullOrEmpty(request.GameName)
                     ? request.ZoneIds.Contains(QuestTree.EncounterNameToZoneId(e.name)) : e.name == request.GameName);
                 battle = encounter == null ? null : NewBattle(encounter.name, GameType.Pve, encounter);
+                if (battle != null && request.GameType == GameType.QuestMode)
+                {
+                    ChangeCurrency(session, ItemType.EventTicket, -1);
+                }
             }
 
             ClientPlayer player = battle?.Game.GetPlayerByShortId(session.Player.Install.ShortId);

@@ -76,8 +76,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A new player's purse, the quests of the static data, an entity pool of the static data's
-        /// entities (starter missions and gachas), and one deck that is current: in each colour's slot the first
+        /// A new player's purse (gold, gems and its event tickets, MaxTicketQuantity), the quests of
+        /// the static data, an entity pool of the static data's entities (starter missions and
+        /// gachas), and one deck that is current: in each colour's slot the first
         /// player (not guild or event) staff cards of that colour, as many as a slot holds, and the
         /// first such executive card, all at level 1. Its welcome gift waits in its mailbox.
         /// </summary>
@@ -87,6 +88,7 @@ namespace GameServer
             string now = MeldaRa.TimeProvider.Current.UtcNow.ToString("o");
             player.Data.Items.Add(new Item(ItemType.Gold, owner, StartingGold, ItemAvailability.Available, null));
             player.Data.Items.Add(new Item(ItemType.Gems, owner, StartingGems, ItemAvailability.Available, null));
+            player.Data.Items.Add(new Item(ItemType.EventTicket, owner, MaxTicketQuantity, ItemAvailability.Available, null));
             GiveWelcomeGift(player);
             player.Data.PlayerQuests = new PlayerQuests
             {

@@ -187,6 +187,50 @@ namespace GalnoVex.Tests
             Rows<QuestsZoneItem>(zones)[0].GetComponentInChildren<Button>().onClick.Invoke();
             Assert.True(harness.RunUntil(() => Battles(panel).Length == 2));
             Assert.Equal(new[] { "The Interview:Book:True", "First Day:Battle:True" }, Battles(panel));
+            // Reloaded twice (the completion, the tab again), it lists each chapter once.
+            tab.Activate();
+            Assert.True(harness.RunUntil(() => Text(tab, "Chapter") == "CHAPTER 10"));
+            Assert.Equal(10, Get<System.Collections.IList>(tab, "Chapters").Count);
+            Assert.Empty(harness.Log);
+        }
+
+        [Fact]
+        public void TheEventPageShowsTheTicketsEachEventBattleTakesAndRefillsThemForTheSettingsGemPrice()
+        {
+            using var harness = ClientHarness.Boot();
+            var context = harness.Context;
+            QuestEventPageController.MyEventGroup = StaticData.ActiveEventGroups().Single();
+            var page = Build<QuestEventPageController>();
+            Get<QuestEventBattleItemDisplay>(page, "BattleItemDisplayPrefab").gameObject.SetActive(false);
+            Wake(page);
+            QuestEventBattleItemDisplay battle = page.GetComponentsInChildren<QuestEventBattleItemDisplay>().First();
+            JoinGameResponse joined = null;
+            context.GameManager.onGameJoinResponse += response => joined = response;
+            // The battle's row picks it, the battle preparation's start joins it.
+            Func<GameFlowStatus> play = () =>
+            {
+                joined = null;
+                Press(Get<Button>(battle, "Button"));
+                context.GameManager.JoinGame();
+                Assert.True(harness.RunUntil(() => joined != null));
+                return joined.Status;
+            };
+            Func<string, bool> shown = tickets => harness.RunUntil(() => Text(page, "EventTicketCountText") == tickets + " / 5");
+
+            Assert.True(shown("5"));
+            for (int left = 4; left >= 0; left--)
+            {
+                Assert.Equal(GameFlowStatus.Success, play());
+                Assert.True(shown(left.ToString()));
+            }
+
+            Assert.Equal(GameFlowStatus.PermissionDenied, play());
+            int gems = context.PlayerDataManager.GetItemQuantity(ItemType.Gems);
+            Press(Get<Button>(page, "EventTicketAddButton"));
+            Assert.Equal($"Use {Defaults.EventTicketRefreshGemCost} Gems to refresh Extra Loot Tickets?", Text(Popup("Are you sure?").transform, "Message"));
+            Press(Popup("Are you sure?").transform.Find("OK").GetComponent<Button>());
+            Assert.True(shown("5"));
+            Assert.Equal(gems - Defaults.EventTicketRefreshGemCost, context.PlayerDataManager.GetItemQuantity(ItemType.Gems));
             Assert.Empty(harness.Log);
         }
 

@@ -182,15 +182,20 @@ namespace GalnoVex.Tests
                 Assert.True(harness.RunUntil(() => answers.Count > 0));
                 return answers[answers.Count - 1];
             };
+            // The tickets the server holds, as battles played would leave them (a new player's are full).
+            Action<int> left = tickets =>
+            {
+                lock (harness.Server.State)
+                {
+                    harness.Server.State.Players[GameInstalls.Current.Id].Data.Items.Single(i => i.ItemType == ItemType.EventTicket).Quantity = tickets;
+                }
+            };
             PlayerDataManager data = harness.Context.PlayerDataManager;
 
+            left(0);
             Assert.Equal(5, refill().Trade.SellerItems.Items.Single(i => i.ItemType == ItemType.EventTicket).Quantity);
             Assert.Equal((Defaults.MaxTicketQuantity, 50 - Defaults.EventTicketRefreshGemCost), (data.GetItemQuantity(ItemType.EventTicket), data.GetItemQuantity(ItemType.Gems)));
-            lock (harness.Server.State)
-            {
-                harness.Server.State.Players[GameInstalls.Current.Id].Data.Items.Single(i => i.ItemType == ItemType.EventTicket).Quantity = 2;
-            }
-
+            left(2);
             answers.Clear();
             Assert.Equal(3, refill().Trade.SellerItems.Items[0].Quantity);
             Assert.Equal((5, 10), (data.GetItemQuantity(ItemType.EventTicket), data.GetItemQuantity(ItemType.Gems)));
