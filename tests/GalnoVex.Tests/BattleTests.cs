@@ -279,9 +279,11 @@ namespace GalnoVex.Tests
             Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Battle.ToString()));
             BuildBattleScene();
             Wake(Make<EventSystem>("EventSystem"));
-            Assert.True(harness.RunUntil(() => context.ClientGame?.GetMainPlayer()?.PlayerTurnState == PlayerTurnState.SwapWindow));
-            // The next turn's window is the usual one.
+            // The first window opens as the server takes the join; the next turn's is the usual one.
+            GameInstall install = harness.Server.State.Players[GameInstalls.Current.Id].Install;
+            Assert.True(harness.RunUntil(() => { lock (harness.Server.State) { return install.CurrentGameId != 0; } }));
             harness.Server.SwapSeconds = 60;
+            Assert.True(harness.RunUntil(() => context.ClientGame?.GetMainPlayer()?.PlayerTurnState == PlayerTurnState.SwapWindow));
             ClientPlayer player = context.ClientGame.GetMainPlayer();
             double end = player.TurnStateEnd;
             Assert.Equal(1, end - player.TurnStateStart, 3);
