@@ -392,12 +392,14 @@ namespace GameServer
 
         /// <summary>
         /// Opens the player's swap window for SwapSeconds; once it runs out with the player still in
-        /// it (no move made, the battle not over), the turn ends as if its moves were used up.
+        /// it (no move made, the battle not over), the turn ends as if its moves were used up. The
+        /// timer's clock is not the server time, so it waits 10 ms past the window's end: the next
+        /// turn never starts before the window's end that the client was sent.
         /// </summary>
         private TurnUpdate SwapWindow(Battle battle, ClientPlayer player)
         {
             int turn = battle.Turns[player.Id], moves = battle.MovesUsed[player.Id];
-            Task.Delay(TimeSpan.FromSeconds(SwapSeconds)).ContinueWith(_ =>
+            Task.Delay(TimeSpan.FromSeconds(SwapSeconds + 0.01)).ContinueWith(_ =>
             {
                 lock (State)
                 {
