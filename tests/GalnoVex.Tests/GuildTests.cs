@@ -55,11 +55,7 @@ namespace GalnoVex.Tests
             player.Send(new GuildRequest(GuildRequestType.JoinRequest) { GuildId = found });
             Assert.True(player.Receive(BmMessageType.GuildResponse).GuildResponse.Success);
 
-            var applications = Wire(Make<GuildApplicationsTabController>("Applications"), engineOnly: true);
-            Set(applications, "itemPrefab", Wire(Engine.CreatePrefab("Application").AddComponent<GuildApplicationsItemDisplay>(), engineOnly: true));
-            applications.gameObject.SetActive(true);
-            applications.Activate();
-            var asking = Get<List<GuildApplicationsItemDisplay>>(applications, "items");
+            var asking = ApplicationsTab();
             Assert.True(harness.RunUntil(() => asking.Count == 1));
             Assert.Equal(player.Install.ShortId, asking[0].GameInstall.ShortId);
 
@@ -151,11 +147,7 @@ namespace GalnoVex.Tests
             player.Send(new GuildRequest(GuildRequestType.JoinRequest) { GuildId = GameInstalls.Current.GuildId });
             player.Receive(BmMessageType.GuildResponse);
 
-            var applications = Wire(Make<GuildApplicationsTabController>("Applications"), engineOnly: true);
-            Set(applications, "itemPrefab", Wire(Engine.CreatePrefab("Application").AddComponent<GuildApplicationsItemDisplay>(), engineOnly: true));
-            applications.gameObject.SetActive(true);
-            applications.Activate();
-            var asking = Get<List<GuildApplicationsItemDisplay>>(applications, "items");
+            var asking = ApplicationsTab();
             Assert.True(harness.RunUntil(() => asking.Count == 1));
             Click(asking[0], "acceptButton");
             GameInstall member = harness.Server.State.PlayersByShortId[player.Install.ShortId].Install;
@@ -429,6 +421,18 @@ namespace GalnoVex.Tests
         /// <summary>
         /// A part (text or button) of the popup shown.
         /// </summary>
+        /// <summary>
+        /// The members' applications tab, shown and activated; its rows as it lists them.
+        /// </summary>
+        private static List<GuildApplicationsItemDisplay> ApplicationsTab()
+        {
+            var applications = Wire(Make<GuildApplicationsTabController>("Applications"), engineOnly: true);
+            Set(applications, "itemPrefab", Wire(Engine.CreatePrefab("Application").AddComponent<GuildApplicationsItemDisplay>(), engineOnly: true));
+            applications.gameObject.SetActive(true);
+            applications.Activate();
+            return Get<List<GuildApplicationsItemDisplay>>(applications, "items");
+        }
+
         private static Text Popup(string part)
         {
             return PopupManager.Instance.transform.Find("Popup").Find(part).GetComponent<Text>();
