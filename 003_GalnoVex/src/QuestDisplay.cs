@@ -25,15 +25,24 @@ namespace GalnoVex
 		}
 
 		/// <summary>
-		/// Completed objectives over all objectives, e.g. "1/3".
+		/// Completed objectives over all objectives, e.g. "1/3". An objective's own completed flag
+		/// does not cross the wire, so one counts as done when the quest is completed or, where it
+		/// has them, when its CurrentQuantity reaches its QuantityRequired.
 		/// </summary>
 		public string Progress
 		{
 			get
 			{
 				var objectives = Quest.Objectives();
-				return string.Format("{0}/{1}", objectives.Count(o => o.IsCompleted), objectives.Count);
+				return string.Format("{0}/{1}", objectives.Count(o => Quest.IsCompleted || QuantityReached(o)), objectives.Count);
 			}
+		}
+
+		private static bool QuantityReached(QuestObjective objective)
+		{
+			var current = objective.GetType().GetField("CurrentQuantity");
+			var required = objective.GetType().GetField("QuantityRequired");
+			return current != null && required != null && (int) current.GetValue(objective) >= (int) required.GetValue(objective);
 		}
 
 		/// <summary>

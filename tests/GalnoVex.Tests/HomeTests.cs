@@ -60,6 +60,10 @@ namespace GalnoVex.Tests
             using var harness = ClientHarness.Boot();
             // As two story battles played earlier today would leave it.
             Player(harness).Data.PlayerQuests.FindById("DailyPlayStoryBattles3").PlayGameObjectives.Single().CurrentQuantity = 2;
+            TasksDailyTabController tab = DailyTasks(out Transform list);
+            tab.Activate();
+            Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 1));
+            Assert.Equal("0/1", Text(Rows<TaskItem>(list)[0], "ProgressText"));
             BattleTests.JoinStoryBattle(harness);
             GameEndResponse end = null;
             int windows = 0;
@@ -71,11 +75,11 @@ namespace GalnoVex.Tests
                 Assert.True(harness.RunUntil(() => end != null || windows > move));
             }
 
-            TasksDailyTabController tab = DailyTasks(out Transform list);
             tab.Activate();
-            Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 1));
+            Assert.True(harness.RunUntil(() => Rows<TaskItem>(list).Length == 1 && Rows<TaskItem>(list)[0].QuestDisplay.RewardAvailabile()));
             TaskItem row = Rows<TaskItem>(list)[0];
             Assert.Equal("Play 3 story battles", Text(row, "NameText"));
+            Assert.Equal("1/1", Text(row, "ProgressText"));
             Assert.True(row.GetComponentInChildren<Button>().interactable);
             Assert.EndsWith(" left", tab.GetComponentsInChildren<Text>().First(t => t.name == "TimeLeft").text);
             int gold = Player(harness).Data.Items.Single(i => i.ItemType == ItemType.Gold && i.ItemAvailability == ItemAvailability.Available).Quantity;
