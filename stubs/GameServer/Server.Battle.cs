@@ -51,13 +51,15 @@ namespace GameServer
         /// battle (a rejoin gets the game again), or an open PvP battle. PvP without an id: the open
         /// PvP battle, else a new one. The game starts once it has all its players (PvP: two). A
         /// running PvE battle open to the player (OpenTo) takes it into its team; the allies are told.
-        /// An event battle (QuestMode, the event page's) takes one of the player's event tickets; it
-        /// is refused (PermissionDenied) when the player has none.
+        /// An event battle (one named as the GamesWonObjective of one of the player's event quests,
+        /// whatever the join type) takes one of the player's event tickets; it is refused
+        /// (PermissionDenied) when the player has none.
         /// </summary>
         [Handles(BmMessageType.JoinGameRequest)]
         private void OnJoinGameRequest(Session session, BmMessage message)
         {
             var request = message.JoinGameRequest;
+            bool eventBattle = EventQuest(session.Player, request.GameName) != null;
             Battle battle = null;
             if (request.GameId != 0)
             {
@@ -67,7 +69,7 @@ namespace GameServer
             {
                 battle = Battles.Values.FirstOrDefault(b => b.Game.GameType == GameType.Pvp && !b.Started) ?? NewBattle(request.GameName, GameType.Pvp, null);
             }
-            else if (request.GameType == GameType.QuestMode && CurrencyQuantity(session.Player, ItemType.EventTicket) == 0)
+            else if (eventBattle && CurrencyQuantity(session.Player, ItemType.EventTicket) == 0)
             {
                 session.Send(new JoinGameResponse(request.GameId, request.JoinGameStage, GameFlowStatus.PermissionDenied));
                 return;
@@ -78,7 +80,7 @@ namespace GameServer
                 EncounterData encounter = State.StaticData.Read<EncounterData>("EncounterCatalog", "Encounters").FirstOrDefault(e => string.IsNullOrEmpty(request.GameName)
                     ? request.ZoneIds.Contains(QuestTree.EncounterNameToZoneId(e.name)) : e.name == request.GameName);
                 battle = encounter == null ? null : NewBattle(encounter.name, GameType.Pve, encounter);
-                if (battle != null && request.GameType == GameType.QuestMode)
+                if (battle != null && eventBattle)
                 {
                     ChangeCurrency(session, ItemType.EventTicket, -1);
                 }
@@ -424,16 +426,22 @@ namespace GameServer
             {
                 Send(battle, ally.Id, new GameResponse { responseType = GameResponse.ResponseType.ShuffleTiles, result = GameResponse.Result.Success, ClientBoards = { battle.Game.GetBoardById(player.BoardId) } });
                 Send(battle, ally.Id, new GameResponse { responseType = GameResponse.ResponseType.GameCreated, result = GameResponse.Result.Success, ClientGame = battle.Game });
-                Send(battle, ally.Id, Joined(player));
+                SendJoined(battle, ally.Id, player);
             }
 
             SendGame(battle, player);
-            allies.ForEach(ally => Send(battle, player.Id, Joined(ally)));
+            allies.ForEach(ally => SendJoined(battle, player.Id, ally));
         }
 
-        private static PlayerStateChange Joined(ClientPlayer player)
+        /// <summary>
+        /// Tells a player of another's join: Join (its name and portrait), then Connected.
+        /// </summary>
+        private void SendJoined(Battle battle, int toPlayerId, ClientPlayer player)
         {
-            return new PlayerStateChange { PlayerId = player.Id, PlayerGameState = PlayerGameState.Join, ShortId = player.ShortId, ConnectedPlayerNickname = player.Nickname, ConnectedPlayerPortraitId = player.PortraitId };
+            foreach (PlayerGameState state in new[] { PlayerGameState.Join, PlayerGameState.Connected })
+            {
+                Send(battle, toPlayerId, new PlayerStateChange { PlayerId = player.Id, PlayerGameState = state, ShortId = player.ShortId, ConnectedPlayerNickname = player.Nickname, ConnectedPlayerPortraitId = player.PortraitId });
+            }
         }
 
         private void PlayExecutiveCard(Battle battle, ClientPlayer player, string cardId)
@@ -456,7 +464,8 @@ namespace GameServer
 
         /// <summary>
         /// Each player gets the end from its own side; the winners the loot (gold by the encounter's
-        /// level, put in their purse), experience, and a step on their quests won by this game.
+        /// level, put in their purse), experience, a step on their quests won by this game and, for
+        /// an event battle, its points.
         /// </summary>
         private bool EndBattle(Battle battle, ClientTeam winners)
         {
@@ -479,6 +488,7 @@ namespace GameServer
 
                     purse.Quantity += gold.Quantity;
                     account.Install.Experience += ExperiencePerLevel * level;
+                    AwardEventPoints(battle, id, account);
                 }
 
                 response.TotalPlayerExperience = (float)account.Install.Experience;
@@ -486,6 +496,29 @@ namespace GameServer
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// The player's event quest (QuestCategory.Event) won by a game of this name; null when the
+        /// game is no event battle of the player's.
+        /// </summary>
+        private static Quest EventQuest(Player player, string gameName)
+        {
+            return player.Data.PlayerQuests?.Quests.FirstOrDefault(q => q.Category == QuestCategory.Event && q.GamesWonObjectives.Any(o => o.GameName == gameName));
+        }
+
+        /// <summary>
+        /// A won event battle adds its quest's PointsAwarded to the player's points of the event,
+        /// the dynamic currency item named by the event group's id.
+        /// </summary>
+        private void AwardEventPoints(Battle battle, int playerId, Player account)
+        {
+            Quest quest = EventQuest(account, battle.Game.Name);
+            EventGroup group = quest == null ? null : State.StaticData.Read<EventGroup>("QuestCatalog", "EventGroups").FirstOrDefault(g => g.GetQuestIds().Contains(quest.Id));
+            if (group != null && battle.Sessions.TryGetValue(playerId, out Session session) && Sessions.Contains(session))
+            {
+                ChangeCurrency(session, ItemType.DynamicItemType, group.EventGroupEventDatas.First(d => d.QuestId == quest.Id).PointsAwarded, group.Id);
+            }
         }
 
         private Battle NewBattle(string name, GameType gameType, EncounterData encounter)

@@ -212,16 +212,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Adds change (taken when negative) to the player's available item of that type, made when
-        /// missing, and tells the client the item's new quantity.
+        /// Adds change (taken when negative) to the player's available item of that type (and dynamic
+        /// item type), made when missing, and tells the client the item's new quantity.
         /// </summary>
-        private static void ChangeCurrency(Session session, ItemType itemType, int change)
+        private static void ChangeCurrency(Session session, ItemType itemType, int change, string dynamicItemType = null)
         {
             var player = session.Player;
-            Item item = player.Data.Items.FirstOrDefault(i => i.ItemType == itemType && i.ItemAvailability == ItemAvailability.Available && i.OwnerId == player.Install.Id);
+            Item item = player.Data.Items.FirstOrDefault(i => i.ItemType == itemType && i.DynamicItemType == dynamicItemType && i.ItemAvailability == ItemAvailability.Available && i.OwnerId == player.Install.Id);
             if (item == null)
             {
-                item = new Item(itemType, player.Install.Id, 0, ItemAvailability.Available, null);
+                item = dynamicItemType == null ? new Item(itemType, player.Install.Id, 0, ItemAvailability.Available, null)
+                    : new Item(dynamicItemType, player.Install.Id, 0, ItemAvailability.Available, null);
                 player.Data.Items.Add(item);
             }
 

@@ -1,5 +1,6 @@
 // Stands in for the game's server: the debug build's cheats. GrantItem adds the items it carries to
-// the player's purse (the next player data shows them); the client sends no other cheat.
+// the player's purse and tells the client at once, as the other trades do; the client sends no
+// other cheat.
 using MeldaRa;
 
 namespace GameServer
@@ -19,7 +20,7 @@ namespace GameServer
                 return;
             }
 
-            request.Items.ForEach(item => GiveCurrency(session.Player, item.ItemType, item.Quantity));
+            request.Items.ForEach(item => ChangeCurrency(session, item.ItemType, item.Quantity));
             session.Send(request);
         }
     }

@@ -14,7 +14,7 @@ namespace GalnoVex.Tests
     public class AdminTests
     {
         [Fact]
-        public void TheItemGranterGrantsTheChosenItemWhichTheNextPlayerDataShows()
+        public void TheItemGranterGrantsTheChosenItemWhichThePurseShowsAtOnce()
         {
             using var harness = ClientHarness.Boot();
             int gems = harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gems);
@@ -22,8 +22,6 @@ namespace GalnoVex.Tests
             granter.ItemDropdown.value = granter.ItemDropdown.options.FindIndex(o => o.text == nameof(ItemType.Gems));
 
             granter.transform.Find("GrantButton").GetComponent<Button>().OnPointerClick(null);
-            // The server answers requests in the order they come.
-            harness.Context.PlayerDataManager.GetPlayerData();
             Assert.True(harness.RunUntil(() => harness.Context.PlayerDataManager.GetItemQuantity(ItemType.Gems) == gems + 100000));
             Assert.Empty(harness.Log);
         }

@@ -256,7 +256,8 @@ namespace GalnoVex.Tests
             Get<List<PlayerDisplay>>(displays, "PvePlayerDisplays").ForEach(d => Set(d, "GameDisplayType", GameType.Pve));
             Wake(alert, displays);
             BuildBattleScene();
-            Assert.True(harness.RunUntil(() => shown.alpha == 1f));
+            Text message = Get<Text>(alert, "MessageText");
+            Assert.True(harness.RunUntil(() => shown.alpha == 1f && message.text == host.Install.Nickname + " has joined to help!"));
             ClientGame game = context.ClientGame;
             Assert.Equal(id, game.Id);
             Assert.Equal(new[] { host.Install.ShortId, GameInstalls.Current.ShortId }, game.GetPlayerTeam().Players.Select(p => p.ShortId));
@@ -301,13 +302,8 @@ namespace GalnoVex.Tests
             ClientBoard board = context.ClientGame.GetMainPlayerBoard();
             BoardDisplay display = BoardDisplayController.Instance.GetBoardDisplayById(board.Id);
             ClientTileSwap swap = Swap(board, makesRun: false);
-            Vector2 from = display.GetTileById(swap.FromId).transform.position, to = display.GetTileById(swap.ToId).transform.position;
             Assert.True(harness.RunUntil(() => display.TheBoardActivityQueue.Count == 0));
-            Engine.Point(from, true);
-            Engine.RunFrame(0.02f);
-            Engine.Point((from + to) / 2, true);
-            Engine.RunFrame(0.02f);
-            Engine.Point((from + to) / 2, false);
+            Swipe(display, swap);
             Assert.True(harness.RunUntil(() => swaps == 1 && board.GetById(swap.FromId).coords.Equals(swap.ToPosition)));
             Assert.Empty(harness.Log);
         }
@@ -493,6 +489,19 @@ namespace GalnoVex.Tests
             context.GameManager.SetSelectedGameName(StoryBattle);
             context.GameManager.JoinGame();
             Assert.True(harness.RunUntil(() => context.ClientGame?.GetMainPlayer()?.PlayerTurnState == PlayerTurnState.SwapWindow));
+        }
+
+        /// <summary>
+        /// The player's swipe, with the mouse, of the swap's first tile towards its second.
+        /// </summary>
+        internal static void Swipe(BoardDisplay display, ClientTileSwap swap)
+        {
+            Vector2 from = display.GetTileById(swap.FromId).transform.position, to = display.GetTileById(swap.ToId).transform.position;
+            Engine.Point(from, true);
+            Engine.RunFrame(0.02f);
+            Engine.Point((from + to) / 2, true);
+            Engine.RunFrame(0.02f);
+            Engine.Point((from + to) / 2, false);
         }
 
         private static ClientTileSwap Swap(ClientBoard board, int fromX, int fromY, int toX, int toY)

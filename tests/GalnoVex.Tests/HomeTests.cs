@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using GalnoVex.Iap;
 using MeldaRa;
+using MeldaRa.ClientModels;
 using MeldaRa.Ecs;
 using MeldaRa.GameMessages;
 using MeldaRa.Quests;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -201,42 +203,67 @@ namespace GalnoVex.Tests
         }
 
         [Fact]
-        public void TheEventPageShowsTheTicketsEachEventBattleTakesAndRefillsThemForTheSettingsGemPrice()
+        public void AnEventBattleStartedFromTheEventPageTakesATicketAndEarnsItsPointsAndNoTicketLeftRefusesIt()
         {
             using var harness = ClientHarness.Boot();
             var context = harness.Context;
             QuestEventPageController.MyEventGroup = StaticData.ActiveEventGroups().Single();
-            var page = Build<QuestEventPageController>();
-            Get<QuestEventBattleItemDisplay>(page, "BattleItemDisplayPrefab").gameObject.SetActive(false);
-            Wake(page);
-            QuestEventBattleItemDisplay battle = page.GetComponentsInChildren<QuestEventBattleItemDisplay>().First();
-            JoinGameResponse joined = null;
-            context.GameManager.onGameJoinResponse += response => joined = response;
-            // The battle's row picks it, the battle preparation's start joins it.
-            Func<GameFlowStatus> play = () =>
-            {
-                joined = null;
-                Press(Get<Button>(battle, "Button"));
-                context.GameManager.JoinGame();
-                Assert.True(harness.RunUntil(() => joined != null));
-                return joined.Status;
-            };
+            BattleTests.BuildChat();
+            var page = EventPage();
             Func<string, bool> shown = tickets => harness.RunUntil(() => Text(page, "EventTicketCountText") == tickets + " / 5");
-
             Assert.True(shown("5"));
-            for (int left = 4; left >= 0; left--)
+
+            // Battle 1 played to the win with the mouse, the victory screen's way back to the events.
+            StartEventBattle(harness, page);
+            Wake(Make<EventSystem>("EventSystem"));
+            GameEndResponse end = null;
+            int windows = 0;
+            context.ServerGameEvents.onGameEnd += response => end = response;
+            context.TurnStateHandler.OnStartSwapWindow += () => windows++;
+            Assert.True(harness.RunUntil(() => windows == 1));
+            for (int move = 1; end == null && move < 20; move++)
             {
-                Assert.Equal(GameFlowStatus.Success, play());
-                Assert.True(shown(left.ToString()));
+                ClientBoard board = context.ClientGame.GetMainPlayerBoard();
+                BoardDisplay display = BoardDisplayController.Instance.GetBoardDisplayById(board.Id);
+                Assert.True(harness.RunUntil(() => display.TheBoardActivityQueue.Count == 0));
+                BattleTests.Swipe(display, BattleTests.Swap(board, makesRun: true));
+                Assert.True(harness.RunUntil(() => end != null || windows > move));
             }
 
-            Assert.Equal(GameFlowStatus.PermissionDenied, play());
+            Assert.Equal(GameEndStatus.TeamWon, end?.GameEndStatus);
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Victory.ToString()));
+            var victory = Wire(Inactive("VictoryScreen").AddComponent<VictoryScreenController>());
+            Get<LootDisplayElement>(victory, "LootDisplayElementPrefab").gameObject.SetActive(false);
+            victory.gameObject.SetActive(true);
+            Press(Get<Button>(victory, "BackToEventsButton"));
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.EventPage.ToString()));
+            page = EventPage();
+            Assert.True(shown("4"));
+
+            Press(Get<Button>(page, "RewardsButton"));
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.EventRewards.ToString()));
+            var rewards = Build<EventRewardsController>();
+            Get<EventRewardsItemDisplay>(rewards, "EventRewardItemPrefab").gameObject.SetActive(false);
+            Wake(rewards);
+            Assert.Equal("100", Get<Text>(rewards, "MyPointsText").text);
+            Press(Get<Button>(rewards, "BackButton"));
+
             int gems = context.PlayerDataManager.GetItemQuantity(ItemType.Gems);
             Press(Get<Button>(page, "EventTicketAddButton"));
             Assert.Equal($"Use {Defaults.EventTicketRefreshGemCost} Gems to refresh Extra Loot Tickets?", Text(Popup("Are you sure?").transform, "Message"));
             Press(Popup("Are you sure?").transform.Find("OK").GetComponent<Button>());
             Assert.True(shown("5"));
             Assert.Equal(gems - Defaults.EventTicketRefreshGemCost, context.PlayerDataManager.GetItemQuantity(ItemType.Gems));
+
+            // As five more event battles would leave the tickets: the start is refused, back Home.
+            lock (harness.Server.State)
+            {
+                Player(harness).Data.Items.Single(i => i.ItemType == ItemType.EventTicket).Quantity = 0;
+            }
+
+            StartEventBattle(harness, page);
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Home.ToString() && Popup("Failed") != null));
+            Assert.Equal("Failed to join battle, please try again!", Text(Popup("Failed").transform, "Message"));
             Assert.Empty(harness.Log);
         }
 
@@ -585,6 +612,32 @@ namespace GalnoVex.Tests
             Set(tab, "DailyTimeLeftText", Child<Text>(tab, "TimeLeft"));
             tab.gameObject.SetActive(true);
             return tab;
+        }
+
+        /// <summary>
+        /// The event page of QuestEventPageController.MyEventGroup, its battle rows' template inactive.
+        /// </summary>
+        private static QuestEventPageController EventPage()
+        {
+            var page = Build<QuestEventPageController>();
+            Get<QuestEventBattleItemDisplay>(page, "BattleItemDisplayPrefab").gameObject.SetActive(false);
+            Wake(page);
+            return page;
+        }
+
+        /// <summary>
+        /// The page's first battle row pressed, then the Start of the battle preparation it opens,
+        /// and the Battle scene's objects, which join the battle.
+        /// </summary>
+        private static void StartEventBattle(ClientHarness harness, QuestEventPageController page)
+        {
+            Press(Get<Button>(page.GetComponentsInChildren<QuestEventBattleItemDisplay>().First(), "Button"));
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.BattlePreparation.ToString()));
+            var preparation = Build<BattlePreparationScreen>();
+            Wake(preparation);
+            Press(Get<Button>(preparation, "startBattleButton"));
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.Battle.ToString()));
+            BattleTests.BuildBattleScene();
         }
 
         private static GameObject Child(Component parent, string name) =>
