@@ -431,6 +431,10 @@ namespace MeldaRa.Quests
                 ReinforceGuildBattlesObjectives.Remove((ReinforceGuildBattlesObjective)objective);
             else if (objective is LoginObjective)
                 LoginObjectives.Remove((LoginObjective)objective);
+            else if (objective is PlayerLevelUpObjective)
+                PlayerLevelUpObjectives.Remove((PlayerLevelUpObjective)objective);
+            else if (objective is PlayGameObjective)
+                PlayGameObjectives.Remove((PlayGameObjective)objective);
         }
     }
 }
