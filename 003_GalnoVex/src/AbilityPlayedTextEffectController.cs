@@ -51,6 +51,7 @@ namespace GalnoVex {
                 transform.localScale -= new Vector3(increment, increment, 0f);
                 yield return new WaitForFixedUpdate();
             }
+            transform.localScale = new Vector3(startScale.x, startScale.y, transform.localScale.z);
 		}
 
         IEnumerator FadeInCo() {
