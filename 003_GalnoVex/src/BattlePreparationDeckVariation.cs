@@ -40,6 +40,10 @@ namespace GalnoVex
 
 			var total = 0f;
 			deckScores.Values.ToList().ForEach(x => total += x);
+			if (total == 0f)
+			{
+				return;
+			}
 
 			// Bars are matched to colours by position in dictionary enumeration order (Red, Blue,
 			// Green, Black, White as inserted), so deckVariations must be ordered the same way.
