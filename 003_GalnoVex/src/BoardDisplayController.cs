@@ -193,8 +193,8 @@ namespace GalnoVex
         }
 
         /// <summary>
-        /// The replacement keeps the old world position. Its no-op callback means onBoardCreated is
-        /// not raised. Throws if no display has board.Id.
+        /// The replacement keeps the old world position. It is given the caller's callback, so
+        /// onBoardCreated is not raised. Throws if no display has board.Id.
         /// </summary>
         public void ReplaceBoard(ClientBoard board, Action callback)
         {
@@ -204,7 +204,7 @@ namespace GalnoVex
             // list first to stop lookups from returning the dying display.
             boardDisplays.RemoveAll(bd => bd.BoardId == board.Id);
             GameObject.Destroy(existingBoardDisplay.gameObject);
-            var replacementBoardDisplay = CreateBoardDisplay(board, () => { });
+            var replacementBoardDisplay = CreateBoardDisplay(board, () => callback?.Invoke());
             replacementBoardDisplay.transform.position = pos;
             boardDisplays.Add(replacementBoardDisplay);
         }
