@@ -23,6 +23,14 @@ namespace GalnoVex
 			ClientContext.Default().TurnStateHandler.OnStartMonsterWindow += UpdateBuffs;
 		}
 
+		void OnDestroy()
+		{
+			ClientContext.Default().ServerGameEvents.onBuffAdded -= OnBuffAdded;
+			ClientContext.Default().ServerGameEvents.onBuffRemoved -= OnBuffRemoved;
+			ClientContext.Default().TurnStateHandler.OnStartTurn -= OnStartTurn;
+			ClientContext.Default().TurnStateHandler.OnStartMonsterWindow -= UpdateBuffs;
+		}
+
 		void OnBuffAdded(ClientBuff buff)
 		{
 			UpdateBuffs();
