@@ -16,9 +16,9 @@ namespace GalnoVex
             // Censored words list, with few modifications & clean ups
             var textAsset = Resources.Load("censored") as TextAsset;
             Data = textAsset.text;
-            // Splits on the platform newline, so a list saved with other line endings stays as one
-            // line per file. Blank lines are dropped.
-            var lines = Data.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            // Splits on CRLF, LF or CR, so a list saved with any line endings gives one entry per
+            // line. Blank lines are dropped.
+            var lines = Data.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.RemoveEmptyEntries).ToList();
             Censor = new Censor(lines);
         }
 
