@@ -142,9 +142,9 @@ namespace GalnoVex
                         if (global::MenuTutorialController.HasShownFinalMessageToGoAndBattle())
                         {
                             // Guild prompt only for a player still in an NPC guild at level 5 or
-                            // higher, and only once. This assumes GetPlayerGuild returns non-null
-                            // here.
-                            if (ClientContext.Default().GuildManager.GetPlayerGuild().IsNpcGuild() && GameInstalls.Current.Level >= 5 && !global::MenuTutorialController.HasShownGuildPrompt())
+                            // higher, and only once. A guild that has not loaded yet skips the
+                            // prompt.
+                            if (ClientContext.Default().GuildManager.GetPlayerGuild() != null && ClientContext.Default().GuildManager.GetPlayerGuild().IsNpcGuild() && GameInstalls.Current.Level >= 5 && !global::MenuTutorialController.HasShownGuildPrompt())
                             {
                                 global::MenuTutorialController.Instance.Show(global::MenuTutorialController.HasShownGuildPromptKey, true);
                                 // Setting the key to 1 marks the prompt as shown, so the next
