@@ -105,7 +105,7 @@ namespace GalnoVex
 			SetupCurrencyValues();
 
 			// This is a second listener on cardsButton besides the scene load; clearing the flag
-			// makes CardInventory count as the GuildHub tab in GetSceneNameParentFromActiveScene.
+			// makes CardInventory count as the cards tab in GetSceneNameParentFromActiveScene.
 			cardsButton.onClick.AddListener(() =>
 				{
 					MyCardInventoryController.IsGuildShop = false;
@@ -351,7 +351,7 @@ namespace GalnoVex
 		{
 			if (sceneName == SceneName.CardInventory)
 			{
-				return MyCardInventoryController.IsGuildShop ? SceneName.Shop : SceneName.GuildHub;
+				return MyCardInventoryController.IsGuildShop ? SceneName.GuildHub : SceneName.CardInventory;
 			}
 			else
 			{
