@@ -81,8 +81,9 @@ namespace GalnoVex
             this.deckItem.UpdateDeck(currentDeck, cards);
             CurrentDecks = ClientContext.Default().CardManager.DeckDatas.ToList();
             // true sorts before false descending, so the current deck lands at index 0 and the
-            // rest follow alphabetically; CurrentDeckIndex is not reset here.
+            // rest follow alphabetically; CurrentDeckIndex is reset to 0 here.
             CurrentDecks = CurrentDecks.OrderByDescending(dd => dd.Id == currentDeck.Id).ThenBy(dd => dd.Name).ToList();
+            CurrentDeckIndex = 0;
             this.SetArrowSelectorStates();
         }
 
