@@ -21,6 +21,7 @@ namespace GalnoVex
         Text DialogueTextComponent;
         Text NameTextComponent;
         Image DialogueBGImageComponent;
+        string ShownDialogueText;
 
         const string NoneCharacterName = "None";
         const string NarratorCharacterName = "Narrator";
@@ -32,9 +33,9 @@ namespace GalnoVex
             NameTextComponent = storyContainer.NameTextComponent;
             DialogueBGImageComponent = storyContainer.DialogueBGImageComponent;
 
-            // Replace overwrites the serialized text, so after the first call the placeholder is
-            // gone and later nickname changes are not picked up.
-            DialogueText = DialogueText.Replace(PlayerNameWildCard, GameInstalls.Current.Nickname);
+            // Replace writes to a separate field, so the serialized text keeps the placeholder and
+            // later nickname changes are picked up.
+            ShownDialogueText = DialogueText.Replace(PlayerNameWildCard, GameInstalls.Current.Nickname);
 
             if (ShowDialogueBackgroundImage)
             {
@@ -55,7 +56,7 @@ namespace GalnoVex
 
         public void FastForwardToEndOfDialogue()
         {
-            DialogueTextComponent.text = DialogueText;
+            DialogueTextComponent.text = ShownDialogueText;
         }
     }
 }
