@@ -70,22 +70,31 @@ namespace GalnoVex
 				break;
 
 			case EntityRequestType.GetEntity:
-				// The indexer throws KeyNotFoundException if this owner's pool has not been
-				// received yet. The same holds for the action and event cases below.
-				SharedEntityPools[entityResponse.OwnerId].UpdateEntity(entityResponse.SharedEntity);
+				// The cache is only updated if this owner's pool has been received; the callback
+				// fires either way. The same holds for the action and event cases below.
+				UpdateCachedEntity(entityResponse.OwnerId, entityResponse.SharedEntity);
 				OnGetEntity(entityResponse.SharedEntity, entityResponse.OwnerId);
 				break;
 
 			case EntityRequestType.EntityAction:
-				SharedEntityPools[entityResponse.OwnerId].UpdateEntity(entityResponse.SharedEntity);
+				UpdateCachedEntity(entityResponse.OwnerId, entityResponse.SharedEntity);
 				OnEntityAction(entityResponse.EntityAction, entityResponse.SharedEntity, entityResponse.OwnerId);
 				break;
 
 			case EntityRequestType.EntityEvent:
-				SharedEntityPools[entityResponse.OwnerId].UpdateEntity(entityResponse.SharedEntity);
+				UpdateCachedEntity(entityResponse.OwnerId, entityResponse.SharedEntity);
 				OnEntityEvent(entityResponse.SharedEntity, entityResponse.OwnerId);
 				break;
 			}		
+		}
+
+		private void UpdateCachedEntity(string ownerId, SharedEntity entity)
+		{
+			SharedEntityPool pool;
+			if (SharedEntityPools.TryGetValue(ownerId, out pool))
+			{
+				pool.UpdateEntity(entity);
+			}
 		}
 
 		public void RequestEntityAction(EntityActionRequest entityAction, int entityId, string ownerId)
