@@ -203,11 +203,13 @@ namespace GalnoVex
 
             CardDisplay.ShowCardBack();
             
-            // Euler angles read back in 0–360, so a step below 0 reads near 360 and ends this loop
-            // rather than running forever.
-            while (CardDisplay.transform.localEulerAngles.y > 0)
+            // Euler angles read back in 0–360, so the angle is tracked here and clamped at 0 to
+            // end this loop.
+            var angle = CardDisplay.transform.localEulerAngles.y;
+            while (angle > 0)
             {
-                CardDisplay.transform.localEulerAngles -= new Vector3(0f, rotationSpeed, 0f);
+                angle = Mathf.Max(angle - rotationSpeed, 0f);
+                CardDisplay.transform.localEulerAngles = new Vector3(0f, angle, 0f);
                 yield return new WaitForFixedUpdate();
             }
         }
