@@ -115,11 +115,14 @@ namespace GalnoVex
 
 			SpecialGachaCanvasGroup.alpha = 1;
 
-			GachaStep normalSinglePullGachaStep = GetCurrentStepForGacha(pool, NormalGachaView.SinglePull.Id);
-			GachaStep normalMultiPullGachaStep = GetCurrentStepForGacha(pool, NormalGachaView.MultiPull.Id);
+			if (NormalGachaView != null)
+			{
+				GachaStep normalSinglePullGachaStep = GetCurrentStepForGacha(pool, NormalGachaView.SinglePull.Id);
+				GachaStep normalMultiPullGachaStep = GetCurrentStepForGacha(pool, NormalGachaView.MultiPull.Id);
 
-			SetGachaButtonGraphics(NormalGachaView.SinglePull.Id, NormalGachaView.SinglePull, SingleItemPullPanel);
-			SetGachaButtonGraphics(NormalGachaView.MultiPull.Id, NormalGachaView.MultiPull, MultiItemPullPanel);
+				SetGachaButtonGraphics(NormalGachaView.SinglePull.Id, NormalGachaView.SinglePull, SingleItemPullPanel);
+				SetGachaButtonGraphics(NormalGachaView.MultiPull.Id, NormalGachaView.MultiPull, MultiItemPullPanel);
+			}
 
 			if (SpecialGachaView != null
 			&& SpecialGachaView.IsActive())
