@@ -254,8 +254,8 @@ namespace GalnoVex
             {
                 GameResponse response = bmMessage.GameResponse;
 
-                // Only successful responses update local state. Events below are raised whatever
-                // the result, so handlers must check result themselves.
+                // Only successful responses update local state. Events below, except GameCreated,
+                // are raised whatever the result, so handlers must check result themselves.
                 if (response.result == GameResponse.Result.Success)
                 {
                     // The client game has to exist before GameUpdateHandler.Update runs on the
@@ -276,7 +276,11 @@ namespace GalnoVex
                         break;
 
                     case GameResponse.ResponseType.GameCreated:
-                        ServerGameEvents.onGameCreated();
+                        if (response.result == GameResponse.Result.Success)
+                        {
+                            ServerGameEvents.onGameCreated();
+                        }
+
                         break;
 
                     case GameResponse.ResponseType.DeckUpdate:
