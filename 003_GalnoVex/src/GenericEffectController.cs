@@ -27,8 +27,10 @@ namespace GalnoVex
                 {
                     ParticleSystem.MainModule main = allParticles[i].main;
                     // Scales simulation against the time scale, e.g. 0.5 time scale gives 2x
-                    // simulation speed; a time scale of 0 gives infinity.
-                    main.simulationSpeed = 1 / Time.timeScale;
+                    // simulation speed; a time scale of 0 switches to unscaled time at normal speed.
+                    bool paused = Time.timeScale <= 0f;
+                    main.useUnscaledTime = paused;
+                    main.simulationSpeed = paused ? 1f : 1 / Time.timeScale;
                 }
             }
         }

@@ -106,10 +106,17 @@ namespace UnityEngine
                 get { return system.simulationSpeed; }
                 set { system.simulationSpeed = value; }
             }
+
+            public bool useUnscaledTime
+            {
+                get { return system.useUnscaledTime; }
+                set { system.useUnscaledTime = value; }
+            }
         }
 
         [SerializeField] float duration = 1f;
         [SerializeField] float simulationSpeed = 1f;
+        [SerializeField] bool useUnscaledTime;
 
         public MainModule main => new MainModule(this);
 
