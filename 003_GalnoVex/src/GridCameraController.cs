@@ -64,6 +64,11 @@ namespace GalnoVex
             }
             else
             {
+                if (MoveCoroutine != null)
+                {
+                    StopCoroutine(MoveCoroutine);
+                    MoveCoroutine = null;
+                }
                 var newCameraPosition = new Vector3(PositionToMoveTo.x, PositionToMoveTo.y, MyTransform.position.z);
                 MyTransform.position = newCameraPosition;
             }
