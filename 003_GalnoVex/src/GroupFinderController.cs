@@ -52,6 +52,10 @@ public class GroupFinderController : MonoBehaviour {
             RefreshBattles();
         }
     }
+
+    private void OnDestroy() {
+        ClientContext.Default().PlayerDataManager.OnGameSearch -= OnGameSearch;
+    }
     #endregion
     private void RefreshBattles() {
         GameSearchSpec groupFinderSearch = new GameSearchSpec {
@@ -61,6 +65,7 @@ public class GroupFinderController : MonoBehaviour {
 
         // Subscribes for each search; OnGameSearch unsubscribes when a result arrives and the
         // player has not joined a battle.
+        ClientContext.Default().PlayerDataManager.OnGameSearch -= OnGameSearch;
         ClientContext.Default().PlayerDataManager.OnGameSearch += OnGameSearch;
         ClientContext.Default().PlayerDataManager.GameSearch(groupFinderSearch);
     }
