@@ -50,7 +50,7 @@ namespace GalnoVex
 		public void Select(bool state)
 		{
 			BgImage.color = state ? Color.red : Color.white;
-			transform.localScale = state ? new Vector2(1.1f, 1.1f) : new Vector2(1,1);
+			transform.localScale = state ? new Vector3(1.1f, 1.1f, 1f) : new Vector3(1, 1, 1);
 		}
 
 		private void Awake()
