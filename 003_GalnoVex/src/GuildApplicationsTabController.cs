@@ -50,7 +50,10 @@ namespace GalnoVex
 		{
 			foreach (GuildApplicationsItemDisplay item in items)
 			{
-				Object.Destroy(item.gameObject);
+				if (item != null)
+				{
+					Object.Destroy(item.gameObject);
+				}
 			}
 			items.Clear();
 		}
