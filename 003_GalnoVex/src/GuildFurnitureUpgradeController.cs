@@ -130,10 +130,14 @@ namespace GalnoVex
         void OnEnable()
         {
             // Funds text follows item updates only while enabled; the matching removal happens in
-            // OnDestroy rather than OnDisable, so each disable and re-enable adds one more
-            // subscription.
+            // OnDisable, so each enable holds exactly one subscription.
             MeldaRa.PlayerItems.Instance.OnPlayerItemUpdate += OnPlayerItemUpdate;
             HideUpgradePanel();
+        }
+
+        void OnDisable()
+        {
+            MeldaRa.PlayerItems.Instance.OnPlayerItemUpdate -= OnPlayerItemUpdate;
         }
 
         void OnDestroy()
