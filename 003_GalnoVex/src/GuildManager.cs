@@ -270,10 +270,9 @@ namespace GalnoVex
                     OnLeave(response.Success, response.Error);
                     break;
                 case GuildRequestType.GuildInfo:
-                    // Reads ClientGuild.Id without checking success first, so a reply with no team
-                    // throws here. Only the player's own team updates GuildId; other teams are
-                    // cached only.
-                    if (GameInstalls.Current.GuildId == response.ClientGuild.Id)
+                    // A reply with no team does not touch GuildId here. Only the player's own
+                    // team updates GuildId; other teams are cached only.
+                    if (response.ClientGuild != null && GameInstalls.Current.GuildId == response.ClientGuild.Id)
                     {
                         SetPlayerGuild(response);
                     }
