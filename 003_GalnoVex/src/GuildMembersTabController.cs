@@ -155,7 +155,11 @@ namespace GalnoVex
 		{
 			// Only the matching row is updated. The list is not re-sorted, so Rank order can go
 			// stale.
-			items.FirstOrDefault(x => x.GameInstall.ShortId == shortId).UpdateRank(rank);
+			GuildMembersItemDisplay item = success ? items.FirstOrDefault(x => x.GameInstall.ShortId == shortId) : null;
+			if (item != null)
+			{
+				item.UpdateRank(rank);
+			}
 		}
 
 		private void OnGuildMembers(IEnumerable<GameInstall> guildMembers)
