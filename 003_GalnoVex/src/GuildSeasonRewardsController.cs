@@ -66,6 +66,10 @@ namespace GalnoVex
             // The first container whose range contains the rank wins, so the order in the
             // inspector decides between overlapping ranges.
             var rewardItemContainer = RewardItemContainers.FirstOrDefault(x => x.DoubleRange.Contains(ClientContext.Default().GuildManager.GetPlayerGuild().Rank));
+            if (rewardItemContainer == null)
+            {
+                return;
+            }
             var activeRewardItem = rewardItemContainer.RewardItem;
             activeRewardItem.Select(true);
 
