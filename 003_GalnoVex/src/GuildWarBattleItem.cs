@@ -65,7 +65,7 @@ namespace GalnoVex
                 }
                 formingText.gameObject.SetActive(false);
                 opponentTeamText.gameObject.SetActive(true);
-                opponentTeamText.text = string.Format("{0}" ,team.Name);
+                opponentTeamText.text = string.Format("{0}" ,team != null ? team.Name : string.Empty);
                 opponentTeamRankText.gameObject.SetActive(false);
             }
         }
@@ -76,7 +76,7 @@ namespace GalnoVex
             formingText.gameObject.SetActive(false);
             opponentTeamText.gameObject.SetActive(true);
             var team = gameMeta.TeamsMeta.Teams.FirstOrDefault(t => t.Name != ClientContext.Default().GuildManager.GetPlayerGuild().Name);
-            opponentTeamText.text = string.Format("{0}" ,team.Name);
+            opponentTeamText.text = string.Format("{0}" ,team != null ? team.Name : string.Empty);
             opponentTeamRankText.gameObject.SetActive(false);
         }
     }
