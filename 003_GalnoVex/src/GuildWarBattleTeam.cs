@@ -118,6 +118,7 @@ namespace GalnoVex
                 var member = Instantiate(GuildWarBattleTeamMemberPrefab, GuildWarBattleTeamMemberPrefab.transform.parent);
                 member.gameObject.SetActive(true);
                 member.transform.localScale = Vector3.one;
+                member.SetupEmptySlot();
                 member.SetClientGameLobby(lobby);
                 LobbyMembers.Add(member);
             }
