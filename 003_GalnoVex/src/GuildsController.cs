@@ -39,6 +39,11 @@ namespace GalnoVex
             RequestUpdates();
         }
 
+        private void OnDestroy()
+        {
+            ClientContext.Default().PlayerDataManager.OnPlayerMessages -= OnPlayerMessages;
+        }
+
         public void OnAdminSubmit()
         {
             // Unsubscribes before leaving the scene so the event does not call back into this
