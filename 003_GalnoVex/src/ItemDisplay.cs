@@ -45,6 +45,10 @@ namespace GalnoVex {
 			ColorHidden.a = 0;
 			ColorMid.a = 0.01f;
 
+			if (QuantityLabelGoHandle == null)
+			{
+				QuantityLabelGoHandle = GetComponentInChildren<Text> ().gameObject;
+			}
 			QuantityLabel = QuantityLabelGoHandle.GetComponent<Text>();
 		}
 
