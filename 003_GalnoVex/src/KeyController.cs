@@ -30,6 +30,11 @@ namespace GalnoVex
             sge.onJoin -= OnJoin;
         }
 
+        private void OnDestroy()
+        {
+            ClientContext.Default().TurnStateHandler.OnTurnUpdate -= OnTurnUpdate;
+        }
+
         /// <summary>
         /// Unsubscribes after the first join so the slots are built only once. Outside PvP the
         /// whole object is removed.
