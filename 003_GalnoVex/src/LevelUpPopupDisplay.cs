@@ -28,6 +28,8 @@ namespace GalnoVex
         [SerializeField]
         private Text ExecutiveSlotText;
 
+        private UnityEngine.Events.UnityAction closeListener;
+
         public void Show(int oldLevel, int level, Action closeCallback)
         {
             gameObject.SetActive(true);
@@ -52,10 +54,16 @@ namespace GalnoVex
 
             ExecutiveSlotText.gameObject.SetActive(DidUnlockExecSlot(oldLevel, level));
 
-            // Each Show adds another listener, so calling Show again runs earlier callbacks too;
+            // Each Show replaces the previous close listener, so only the latest callback runs;
             // Awake's listeners also hide the popup.
-            OkayButton.onClick.AddListener(() => closeCallback());
-            CloseButton.onClick.AddListener(() => closeCallback());
+            if (closeListener != null)
+            {
+                OkayButton.onClick.RemoveListener(closeListener);
+                CloseButton.onClick.RemoveListener(closeListener);
+            }
+            closeListener = () => closeCallback();
+            OkayButton.onClick.AddListener(closeListener);
+            CloseButton.onClick.AddListener(closeListener);
         }
 
         private bool DidUnlockExecSlot(int oldLevel, int newLevel)
