@@ -54,7 +54,8 @@ namespace GalnoVex
 
         public void SetupAi(GameInstall gameInstall, bool isInGame)
         {
-            // Only SetupAi stores SlotSetup, which JoinGame reads for street-fight slots.
+            // Only SetupAi stores SlotSetup, which JoinGame reads for street-fight slots; a
+            // player's or an empty slot joins with no slot id.
             SlotSetup = gameInstall;
             aiIconImage.gameObject.SetActive(true);
             nicknameText.color = Color.white;
@@ -94,7 +95,7 @@ namespace GalnoVex
         {
             if (GameMeta.IsGameAvailable())
             {
-                if (GameMeta.GameSubType == GameSubType.PVP_STREET_FIGHT)
+                if (GameMeta.GameSubType == GameSubType.PVP_STREET_FIGHT && SlotSetup != null)
                 {
                     ClientContext.Default().GameManager.SetSelectedPvpGameSlotId(SlotSetup.ShortId);
                 }
