@@ -28,15 +28,16 @@ namespace GalnoVex
             }
             set
             {
+                int previousManaThisTurn = totalManaThisTurn;
                 totalManaThisTurn = value;
                 if (totalManaThisTurn > MaxManaPerTurn)
                 {
                     totalManaThisTurn = MaxManaPerTurn;
                 }
                 // This gives the tiles still missing for the next card, a value from 1 to
-                // TilesPerCardPlayed. For example, with 5 tiles per card, 7 tiles this turn and a
+                // TilesPerCardPlayed. For example, with 5 tiles per card, 7 newly added tiles and a
                 // previous value of 5, the result is 5 - (7+5-5)%5 = 3.
-                ManaForNextItem = Defaults.TilesPerCardPlayed - (totalManaThisTurn + Defaults.TilesPerCardPlayed - ManaForNextItem) % Defaults.TilesPerCardPlayed;
+                ManaForNextItem = Defaults.TilesPerCardPlayed - ((totalManaThisTurn - previousManaThisTurn) + Defaults.TilesPerCardPlayed - ManaForNextItem) % Defaults.TilesPerCardPlayed;
             }
         }
 
@@ -75,6 +76,7 @@ namespace GalnoVex
                 if (newTurn)
                 {
                     // A new turn replaces the running total instead of adding to it.
+                    totalManaThisTurn = 0;
                     TotalManaThisTurn = tileCountForMana;
                 }
                 else
