@@ -20,7 +20,7 @@ public class MenuTutorialPopupDisplay : MonoBehaviour
 	public void SetKey(string key)
 	{
 		this.Key = key;
-		TutorialGo.GetComponentInChildren<MenuTutorialDialogue>().SetKey(key);
+		TutorialGo.GetComponentInChildren<MenuTutorialDialogue>(true).SetKey(key);
 	}
 
 	//-------------------------------------------------------------------------
