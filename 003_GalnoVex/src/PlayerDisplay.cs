@@ -24,6 +24,8 @@ namespace GalnoVex
 
         public int GameEntityId { get; private set; }
 
+        private bool boardsMatched;
+
         public void PlayerActivatedAbility(int playerId, string abilityName)
         {
             // The ability text is offset half a unit up and a quarter unit left of this display.
@@ -38,14 +40,21 @@ namespace GalnoVex
 
         private void OnEnable()
         {
-            // This only waits for board creation. The game event handlers are added once the game
-            // type is known to match.
+            // Until boards are created this only waits for them. The game event handlers are added
+            // once the game type is known to match.
+            if (boardsMatched)
+            {
+                ClientContext.Default().ServerGameEvents.onPlayerStateChange += OnPlayerStateChange;
+                ClientContext.Default().ServerGameEvents.onExecutiveCardPlayed += ExecutiveCardPlayed;
+                ClientContext.Default().ServerGameEvents.onCardPlayed += OnCardPlayed;
+                return;
+            }
             ClientContext.Default().ServerGameEvents.onBoardsCreated += BoardsCreated;
         }
         private void OnDisable()
         {
-            // onBoardsCreated is not removed here. If the object is disabled before boards are
-            // created, BoardsCreated still runs later.
+            // onBoardsCreated is removed here as well, so BoardsCreated never runs while disabled.
+            ClientContext.Default().ServerGameEvents.onBoardsCreated -= BoardsCreated;
             ClientContext.Default().ServerGameEvents.onPlayerStateChange -= OnPlayerStateChange;
             ClientContext.Default().ServerGameEvents.onExecutiveCardPlayed -= ExecutiveCardPlayed;
             ClientContext.Default().ServerGameEvents.onCardPlayed -= OnCardPlayed;
@@ -65,6 +74,7 @@ namespace GalnoVex
                 return;
             }
 
+            boardsMatched = true;
             ClientContext.Default().ServerGameEvents.onPlayerStateChange += OnPlayerStateChange;
             ClientContext.Default().ServerGameEvents.onExecutiveCardPlayed += ExecutiveCardPlayed;
             ClientContext.Default().ServerGameEvents.onCardPlayed += OnCardPlayed;
