@@ -20,13 +20,18 @@ namespace GalnoVex
 
         void Start()
         {
-            // Subscribed with += but never removed here, so the handler outlives this component if
-            // the manager lives longer.
+            // Subscribed with += and removed in OnDestroy, so the handler does not outlive this
+            // component if the manager lives longer.
             ClientContext.Default().PlayerDataManager.OnPlayerData += OnPlayerData;
             // Assigned with = rather than +=, so this replaces any response handler set elsewhere.
             ClientContext.Default().PlayerMessageManager.OnPlayerMessageResponse = OnPlayerMessageResponse;
             ShortId.text = GameInstalls.Current.ShortId;
             GetUpdates();
+        }
+
+        void OnDestroy()
+        {
+            ClientContext.Default().PlayerDataManager.OnPlayerData -= OnPlayerData;
         }
 
         void GetUpdates()
