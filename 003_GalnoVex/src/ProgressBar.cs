@@ -74,6 +74,10 @@ namespace GalnoVex
         /// </summary>
         public void DoRemovedFillEffect(float amount)
         {
+            if (isFillEffectActive && !isFillEffectRemoving)
+            {
+                CurrentValue = FillEffectValue;
+            }
             isFillEffectActive = true;
             fillEffectTimer = Time.fixedTime + fillEffectWaitTime;
             isFillEffectRemoving = true;
@@ -95,7 +99,7 @@ namespace GalnoVex
             fillEffectTimer = Time.fixedTime + fillEffectWaitTime;
             isFillEffectRemoving = false;
             // The cyan trail jumps ahead by the amount and the bar catches up after the wait.
-            FillEffectValue += amount;
+            FillEffectValue = CurrentValue + amount;
             fillEffectImage.color = Color.cyan;
         }
 
