@@ -45,6 +45,8 @@ namespace GalnoVex
 
         private int StoryIndex = 0;
 
+        private bool IsCompleting = false;
+
         /// <summary>
         /// Must be set before this object is activated, because segments substitute it into their
         /// text on Awake.
@@ -217,6 +219,11 @@ namespace GalnoVex
 
         private void OnCompletedPrologue()
         {
+            if (IsCompleting)
+            {
+                return;
+            }
+            IsCompleting = true;
             if (SongToPlayAtComplete != MusicClip.None)
             {
                 AudioManager.Instance.PlayMusic(SongToPlayAtComplete, false);
