@@ -27,6 +27,7 @@ namespace GalnoVex
         private int CurrentSequence = 0;
 
         private Coroutine AutoAdvanceCoroutine;
+        private bool IsCompleting;
 
         protected virtual void Awake()
         {
@@ -115,6 +116,13 @@ namespace GalnoVex
 
         protected virtual void OnComplete()
         {
+            // The objective is completed only once, even if a tap or skip arrives again.
+            if (IsCompleting)
+            {
+                return;
+            }
+            IsCompleting = true;
+
             // Assumes the quest has at least one client-confirm objective; First() throws on an
             // empty list.
             var objectiveId = Quest.ClientConfirmObjectives.First().Id;
