@@ -147,7 +147,7 @@ namespace GalnoVex
 		{
 			Vector3 WorldObject_ScreenPosition = new Vector3();
 			Vector3 ScreenPosition = new Vector3();
-			WorldObject_ScreenPosition = ThisRectTransform.TransformPoint(transform.position);
+			WorldObject_ScreenPosition = ThisRectTransform.position;
 			//Always uses center of screen for Y Axis source
 			Rect TileVisibility = camera.pixelRect;
 			// Only the middle 68% of the camera's height counts as visible. For a 1000 px view,
