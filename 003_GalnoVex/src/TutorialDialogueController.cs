@@ -41,7 +41,7 @@ namespace GalnoVex
         public void HideDialogueInstant()
         {
             // -1 means no dialogue has been shown yet, so there is nothing to hide.
-            if (JennyDialogueIndex > -1)
+            if (JennyDialogueIndex > -1 && JennyDialogueIndex < Dialogues.Count)
             {
                 TutorialDialogue dialogue = Dialogues[JennyDialogueIndex];
                 dialogue.gameObject.SetActive(false);
