@@ -279,10 +279,11 @@ namespace GalnoVex
                 if (prefab == null)
                 {
                     Debug.Log("Story prefab not found: " + NextQuest.Name);
+                    return;
                 }
 
-                // If no prefab matches, the missing prefab is only logged and the Story scene
-                // still loads, so Instantiate in the callback receives null.
+                // If no prefab matches, the missing prefab is logged and the Story scene is not
+                // loaded, so Instantiate in the callback always receives a prefab.
                 SceneLoader.Instance.LoadScene(SceneName.Story, LoadSceneMode.Single,
                     (sceneName) =>
                     {
