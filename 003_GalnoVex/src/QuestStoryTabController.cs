@@ -198,12 +198,12 @@ namespace GalnoVex {
                 if(prefab == null)
                 {
                     Debug.Log("Story prefab not found: " + quest.Name);
+                    return;
                 }
                 // Single mode unloads the current scene, so the story is instantiated in the
                 // callback once the story scene is loaded.
                 SceneLoader.Instance.LoadScene(SceneName.Story, LoadSceneMode.Single, sceneName =>
                 {
-                    // If no prefab matched, prefab is null here and only the log above marks it.
                     StoryController encounter = Instantiate(prefab);
                     encounter.Quest = quest;
                     encounter.ShowStory();
