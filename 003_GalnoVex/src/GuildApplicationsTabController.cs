@@ -63,15 +63,19 @@ namespace GalnoVex
 			loadingGo.SetActive(false);
 			foreach (PlayerMessage message in guildMessages)
 			{
+				// The applicant is matched by ShortId against the message sender. An application
+				// with no matching install gets no row, as a row cannot be set up without one.
+				var gameInstall = gameInstalls.FirstOrDefault(gm => gm.ShortId == message.From);
+				if (gameInstall == null)
+				{
+					continue;
+				}
+
 				var gameInstallsDisplay = Instantiate<GuildApplicationsItemDisplay>(itemPrefab);
 				gameInstallsDisplay.transform.SetParent(contentTransform);
 				// SetParent keeps world scale by default, so the scale is reset to match the
 				// container.
 				gameInstallsDisplay.transform.localScale = Vector3.one;
-
-				// The applicant is matched by ShortId against the message sender. If no install
-				// matches, Setup receives null.
-				var gameInstall = gameInstalls.FirstOrDefault(gm => gm.ShortId == message.From);
 
 				gameInstallsDisplay.onSelected += OnItemSelected;
 				gameInstallsDisplay.Setup(gameInstall, message.Id);
