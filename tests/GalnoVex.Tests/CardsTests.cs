@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using MeldaRa;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -16,6 +17,14 @@ namespace GalnoVex.Tests
         public void TheDeckEditorOpenedFromTheInventoryMovesACardIntoAnotherStaffSlotAndSavesIt()
         {
             using var harness = Home();
+            var tabs = SceneObjects.Build<ControlHubSharedPanelController>();
+            SceneObjects.Wake(tabs);
+            SceneObjects.Press(SceneObjects.Get<Button>(tabs, "cardsButton"));
+            Assert.True(harness.RunUntil(() => SceneManager.GetActiveScene().name == SceneName.CardInventory.ToString()));
+            tabs = SceneObjects.Build<ControlHubSharedPanelController>();
+            SceneObjects.Wake(tabs);
+            Assert.Equal(new Vector3(1.1f, 1.1f, 1f), SceneObjects.Get<Button>(tabs, "cardsButton").transform.localScale);
+            Assert.Equal(Vector3.one, SceneObjects.Get<Button>(tabs, "megacorpButton").transform.localScale);
             var inventory = SceneObjects.Build<MyCardInventoryController>();
             var editor = SceneObjects.Get<MyDeckEditorController>(inventory, "DeckEditor");
             editor.gameObject.SetActive(false);
