@@ -32,6 +32,11 @@ namespace GalnoVex
             TimerText.text = string.Format("{0:0}", Defaults.GameStartDelay);
         }
 
+        private void OnDestroy()
+        {
+            ClientContext.Default().ServerGameEvents.onJoin -= OnJoinGame;
+        }
+
         /// <summary>
         /// Any state other than Waiting means the match is already running, so no countdown is
         /// shown.

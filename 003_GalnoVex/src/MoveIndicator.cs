@@ -41,6 +41,12 @@ namespace GalnoVex
 			sge.OnChainBonusUpdate += OnChainBonusUpdate;
 		}
 		
+		private void OnDestroy()
+		{
+			ClientContext.Default().TurnStateHandler.OnTurnUpdate -= TurnUpdate;
+			ClientContext.Default().ServerGameEvents.OnChainBonusUpdate -= OnChainBonusUpdate;
+		}
+		
 		private void FixedUpdate()
 		{
 			UpdateBar();
