@@ -50,7 +50,7 @@ namespace GameServer
         /// The static-data bundle shipped with the client, relative to the working directory (the
         /// repository root).
         /// </summary>
-        public const string DefaultDataFile = "003_GalnoVex/StaticData/CoreData.bundle";
+        public const string DefaultDataFile = "GalnoVex/StaticData/CoreData.bundle";
 
         private static readonly GameDataSerializer Serializer = new GameDataSerializer();
 
