@@ -269,7 +269,7 @@ namespace GalnoVex
         {
             // One adjective per 10 tiles: 0-9 gives the first, 35 gives index 3, and anything from
             // 120 up stays on the last.
-            var index = Mathf.FloorToInt((float)tilesDestroyed / 10f);
+            var index = Mathf.FloorToInt(tilesDestroyed / 10f);
 
             if (index > (ChainAdjectives.Length - 1))
             {

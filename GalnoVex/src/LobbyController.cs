@@ -383,7 +383,7 @@ namespace GalnoVex
 
         private void CreatePartyMember(GameInstall gameInstall, bool isHost)
         {
-            GuildPartyMemberDisplay guildPartyMember = (GuildPartyMemberDisplay)Instantiate(GuildPartyMemberItemPrefab);
+            GuildPartyMemberDisplay guildPartyMember = Instantiate(GuildPartyMemberItemPrefab);
             guildPartyMember.gameObject.SetActive(true);
             // Clones are put under the prefab's own parent, so the inactive prefab acts as a
             // template in the layout.

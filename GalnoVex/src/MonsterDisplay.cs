@@ -49,7 +49,7 @@ namespace GalnoVex
             {
                 // Damage is scaled by the target's base health; 50 damage to a 200-health monster
                 // gives 0.25.
-                float amount = (float)damageResult.totalDamage / ClientContext.Default().ClientGame.GetMonsterById(damageResult.targetId).BaseHealth;           
+                float amount = damageResult.totalDamage / ClientContext.Default().ClientGame.GetMonsterById(damageResult.targetId).BaseHealth;           
                 ParticleEffectsController.instance.PlayEnemyTookDamageEffect(amount, transform.position); // there is no sound
             }
         }

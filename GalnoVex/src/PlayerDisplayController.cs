@@ -56,7 +56,7 @@ namespace GalnoVex
                 ClientTeam playerTeam = ClientContext.Default().ClientGame.GetPlayerTeam(damageResult.targetId);
                 // Damage is scaled against the team's base health. For example, 30 damage on a
                 // base of 200 gives 0.15.
-                var percentDamage = ((float)damageResult.totalDamage / (float)playerTeam.HealthPool.BaseHealth);
+                var percentDamage = (damageResult.totalDamage / playerTeam.HealthPool.BaseHealth);
 
                 ParticleEffectsController.instance.PlayPlayerTookDamageEffect(percentDamage, playerDisplay.transform.position);
             }

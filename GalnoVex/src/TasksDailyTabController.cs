@@ -83,7 +83,7 @@ namespace GalnoVex
             // Measures to 23:59:59 UTC today rather than midnight. For example, at 21:30:00 UTC
             // that is 2:29:59, shown as "2h left"; under one hour only minutes show, so 0:00:30
             // reads "0m left".
-            var timeLeft = MeldaRa.TimeProvider.Current.UtcNow.UtcDateTime.Date.AddDays(1).AddSeconds(-1) - ((DateTimeOffset) MeldaRa.TimeProvider.Current.UtcNow);
+            var timeLeft = MeldaRa.TimeProvider.Current.UtcNow.UtcDateTime.Date.AddDays(1).AddSeconds(-1) - MeldaRa.TimeProvider.Current.UtcNow;
             DailyTimeLeftText.gameObject.SetActive(true);
             DailyTimeLeftText.text = timeLeft.Hours > 0 ? string.Format("{0}h left", timeLeft.Hours) : string.Format("{0}m left", timeLeft.Minutes);
 
@@ -95,7 +95,7 @@ namespace GalnoVex
             }
             foreach (QuestDisplay q in quests)
             {
-                var taskItem = Instantiate(TaskItemPrefab) as TaskItem;
+                var taskItem = Instantiate(TaskItemPrefab);
                 taskItem.gameObject.SetActive(true);
                 // New rows join the prefab's own parent, so the prefab object must sit inside the
                 // list container.

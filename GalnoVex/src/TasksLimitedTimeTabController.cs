@@ -75,7 +75,7 @@ namespace GalnoVex
             }
             foreach (QuestDisplay q in quests)
             {
-                var taskItem = Instantiate(TaskItemPrefab) as TaskItem;
+                var taskItem = Instantiate(TaskItemPrefab);
                 taskItem.gameObject.SetActive(true);
                 // Rows attach to the prefab's parent, so the prefab must live in the list
                 // container.

@@ -104,7 +104,7 @@ namespace GalnoVex
 
         T SpawnParticle<T>(T prefab, Vector3 position, float destroyAfter) where T : MonoBehaviour
         {
-            var clone = (T)Instantiate(prefab);
+            var clone = Instantiate(prefab);
             clone.gameObject.SetActive(true);
             clone.gameObject.transform.SetParent(prefab.transform.parent);
             clone.gameObject.transform.localScale = Vector3.one;
@@ -116,7 +116,7 @@ namespace GalnoVex
         public void SpawnSpecialTileParticle(Vector3 position)
         {
             AudioManager.Instance.PlayEffect(SoundEffect.BattleSpecialTileCreated);
-            var clone = (GenericEffectController)Instantiate(TutorialController.Instance.SpecialTileSpawnedPrefab);
+            var clone = Instantiate(TutorialController.Instance.SpecialTileSpawnedPrefab);
             clone.gameObject.SetActive(true);
             clone.gameObject.transform.SetParent(TutorialController.Instance.SpecialTileSpawnedPrefab.transform.parent);
             clone.gameObject.transform.localScale = Vector3.one;

@@ -5,8 +5,8 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
         // Only an exact ClientBuff is accepted and a derived type throws. This writer knows only
         // ClientBuff's fields, and Read always constructs a plain ClientBuff, so a subclass could
         // not round-trip.
-        if ((((object)(instance)).GetType() != typeof(MeldaRa.ClientModels.ClientBuff))) {
-            ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.ClientModels.ClientBuff), ((object)(instance)).GetType());
+        if ((instance.GetType() != typeof(MeldaRa.ClientModels.ClientBuff))) {
+            ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.ClientModels.ClientBuff), instance.GetType());
         }
         checked {
             // Every field below is written only when it differs from zero, None or false. A field
@@ -632,8 +632,8 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel
     /// </summary>
     private static void Write(MeldaRa.ClientTileSwap instance, ProtoBuf.ProtoWriter dest)
     {
-        if ((((object)(instance)).GetType() != typeof(MeldaRa.ClientTileSwap))) {
-            ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.ClientTileSwap), ((object)(instance)).GetType());
+        if ((instance.GetType() != typeof(MeldaRa.ClientTileSwap))) {
+            ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.ClientTileSwap), instance.GetType());
         }
         checked {
             // BoardId, FromId and ToId are omitted when zero, so 0 cannot be told apart from "not

@@ -277,39 +277,39 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 // The instance is created lazily on the first field and registered with
                 // NoteObject. The reader can then track it as the current object for reference
                 // handling.
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.ClientCard()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.ClientCard(), source);
                 string id = source.ReadString();
                 if(id != null) value.Id = id;
                 break;
             case 3:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.ClientCard()), source);
-                int level = (int)source.ReadInt32();
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.ClientCard(), source);
+                int level = source.ReadInt32();
                 value.Level = level;
                 break;
             case 4:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.ClientCard()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.ClientCard(), source);
                 string abilityId = source.ReadString();
                 if(abilityId != null) value.AbilityId = abilityId;
                 break;
             case 5:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.ClientCard()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.ClientCard(), source);
                 string acquiredAt = source.ReadString();
                 if(acquiredAt != null) value.AcquiredAt = acquiredAt;
                 break;
             case 6:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.ClientCard()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.ClientCard(), source);
                 string ownerId = source.ReadString();
                 if(ownerId != null) value.OwnerId = ownerId;
                 break;
             default:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.ClientCard()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.ClientCard(), source);
                 // Unknown field numbers, including 2, which this type does not map, are skipped.
                 // Data from peers with extra fields still reads, but those fields are dropped.
                 source.SkipField();
                 break;
             }
         // An empty message still yields a new, registered instance, so Read never returns null.
-        if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.ClientCard()), source);
+        if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.ClientCard(), source);
         return value;
     }
 
@@ -364,22 +364,22 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         while((field = source.ReadFieldHeader()) > 0)
             switch (field) {
             case 1:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.DeckChange()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.DeckChange(), source);
                 string cardId = source.ReadString();
                 if(cardId != null) value.CardId = cardId;
                 break;
             case 2:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.DeckChange()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.DeckChange(), source);
                 string fromDeck = source.ReadString();
                 if(fromDeck != null) value.FromDeck = fromDeck;
                 break;
             case 3:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.DeckChange()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.DeckChange(), source);
                 string toDeck = source.ReadString();
                 if(toDeck != null) value.ToDeck = toDeck;
                 break;
             case 4:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.DeckChange()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.DeckChange(), source);
                 // Only the listed numbers are accepted. An unknown deck change type throws before
                 // the property is assigned.
                 int deckChangeNumber = source.ReadInt32();
@@ -396,11 +396,11 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 value.DeckChangeType = deckChangeType;
                 break;
             default:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.DeckChange()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.DeckChange(), source);
                 source.SkipField();
                 break;
             }
-        if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.DeckChange()), source);
+        if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.DeckChange(), source);
         return value;
     }
 
@@ -515,7 +515,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         while((field = source.ReadFieldHeader()) > 0)
             switch (field) {
             case 1:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.GameSearchSpec()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.GameSearchSpec(), source);
                 // Only the listed numbers are accepted for the game type. Other numbers throw
                 // before the property is touched.
                 int gameTypeNumber = source.ReadInt32();
@@ -546,7 +546,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 value.GameType = gameType;
                 break;
             case 2:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.GameSearchSpec()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.GameSearchSpec(), source);
                 List<string> existingEncounters = value.Encounters;
                 List<string> encounters = existingEncounters;
                 // An existing list is reused, so incoming entries are appended to what the
@@ -565,12 +565,12 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 if(existingEncounters != null) value.Encounters = existingEncounters;
                 break;
             case 3:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.GameSearchSpec()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.GameSearchSpec(), source);
                 string zone = source.ReadString();
                 if(zone != null) value.Zone = zone;
                 break;
             case 4:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.GameSearchSpec()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.GameSearchSpec(), source);
                 List<global::MeldaRa.GameSubType> existingSubTypes = value.GameSubTypes;
                 List<global::MeldaRa.GameSubType> subTypes = existingSubTypes;
                 if(existingSubTypes == null) subTypes = new List<global::MeldaRa.GameSubType>();
@@ -637,7 +637,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 if(existingSubTypes != null) value.GameSubTypes = existingSubTypes;
                 break;
             case 5:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.GameSearchSpec()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.GameSearchSpec(), source);
                 // Only the listed numbers are accepted. Anything else throws, leaving GameSearchType
                 // unchanged.
                 int searchTypeNumber = source.ReadInt32();
@@ -652,11 +652,11 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 value.GameSearchType = gameSearchType;
                 break;
             default:
-                if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.GameSearchSpec()), source);
+                if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.GameSearchSpec(), source);
                 source.SkipField();
                 break;
             }
-        if(value == null) ProtoReader.NoteObject((object)(value = new global::MeldaRa.GameSearchSpec()), source);
+        if(value == null) ProtoReader.NoteObject(value = new global::MeldaRa.GameSearchSpec(), source);
         return value;
     }
 

@@ -48,7 +48,7 @@
                             // object already held a list, entries were appended to it in place.
                             // Merging into an existing ChatHistory therefore keeps its earlier
                             // messages and adds the new ones after them, duplicates included.
-                            var newList = (object)oldTail == (object)tmp ? null : tmp;
+                            var newList = oldTail == tmp ? null : tmp;
                             if (newList != null) obj.ChatMessages = newList;
                             break;
                         }
@@ -77,8 +77,8 @@
         {
             // Only the exact type is accepted. A derived instance throws instead of being written
             // with just the base fields.
-            if (((object)obj).GetType() != typeof(global::MeldaRa.ChatHistoryRequest)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.ChatHistoryRequest), (((object)obj)).GetType());
-            var tmp = (global::MeldaRa.ChatHistoryRequest)obj;
+            if (obj.GetType() != typeof(global::MeldaRa.ChatHistoryRequest)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.ChatHistoryRequest), obj.GetType());
+            var tmp = obj;
             // An enum whose underlying value is zero is not written at all. On read the property
             // then keeps whatever the constructor gave it. If that starting value is not zero, a
             // round trip changes it.
@@ -91,12 +91,12 @@
                 {
                     case global::MeldaRa.ChatHistoryRequestType.ChatHistoryRequestTypeUnknown:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(0, (dest));
                             break;
                         }
                     case global::MeldaRa.ChatHistoryRequestType.Add:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(1, (dest));
                             break;
                         }
                     case global::MeldaRa.ChatHistoryRequestType.Store: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
@@ -223,8 +223,8 @@
         /// </summary>
         private static void Write(global::MeldaRa.EntityRequest obj, global::ProtoBuf.ProtoWriter dest)
         {
-            if (((object)obj).GetType() != typeof(global::MeldaRa.EntityRequest)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.EntityRequest), (((object)obj)).GetType());
-            var tmp = (global::MeldaRa.EntityRequest)obj;
+            if (obj.GetType() != typeof(global::MeldaRa.EntityRequest)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.EntityRequest), obj.GetType());
+            var tmp = obj;
             // The wire numbers here must match those in the EntityResponse writer and in both
             // readers, because the two messages share one enum.
             if (tmp.EntityRequestType != default(global::MeldaRa.EntityRequestType))
@@ -234,22 +234,22 @@
                 {
                     case global::MeldaRa.EntityRequestType.EntityRequestTypeUnknown:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(0, (dest));
                             break;
                         }
                     case global::MeldaRa.EntityRequestType.Create:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(1, (dest));
                             break;
                         }
                     case global::MeldaRa.EntityRequestType.Acquire:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(2, (dest));
                             break;
                         }
                     case global::MeldaRa.EntityRequestType.Release:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(3, (dest));
                             break;
                         }
                     case global::MeldaRa.EntityRequestType.GetEntityPool: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
@@ -370,8 +370,8 @@
 
         private static void Write(global::MeldaRa.EntityResponse obj, global::ProtoBuf.ProtoWriter dest)
         {
-            if (((object)obj).GetType() != typeof(global::MeldaRa.EntityResponse)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.EntityResponse), (((object)obj)).GetType());
-            var tmp = (global::MeldaRa.EntityResponse)obj;
+            if (obj.GetType() != typeof(global::MeldaRa.EntityResponse)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.EntityResponse), obj.GetType());
+            var tmp = obj;
             if (tmp.EntityRequestType != default(global::MeldaRa.EntityRequestType))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
@@ -382,22 +382,22 @@
                 {
                     case global::MeldaRa.EntityRequestType.EntityRequestTypeUnknown:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(0, (dest));
                             break;
                         }
                     case global::MeldaRa.EntityRequestType.Create:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(1, (dest));
                             break;
                         }
                     case global::MeldaRa.EntityRequestType.Acquire:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(2, (dest));
                             break;
                         }
                     case global::MeldaRa.EntityRequestType.Release:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(3, (dest));
                             break;
                         }
                     case global::MeldaRa.EntityRequestType.GetEntityPool: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
@@ -549,12 +549,12 @@
             {
                 case global::MeldaRa.AuthenticationType.AuthenticationTypeUnknown:
                     {
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                        global::ProtoBuf.ProtoWriter.WriteInt32(0, (dest));
                         break;
                     }
                 case global::MeldaRa.AuthenticationType.Ios:
                     {
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                        global::ProtoBuf.ProtoWriter.WriteInt32(1, (dest));
                         break;
                     }
                 case global::MeldaRa.AuthenticationType.InstallId: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
@@ -603,8 +603,8 @@
         /// </summary>
         private static void Write(global::MeldaRa.GameInstall obj, global::ProtoBuf.ProtoWriter dest)
         {
-            if (((object)obj).GetType() != typeof(global::MeldaRa.GameInstall)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.GameInstall), (((object)obj)).GetType());
-            var tmp = (global::MeldaRa.GameInstall)obj;
+            if (obj.GetType() != typeof(global::MeldaRa.GameInstall)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.GameInstall), obj.GetType());
+            var tmp = obj;
             if (tmp.Id != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
@@ -647,22 +647,22 @@
                 {
                     case global::MeldaRa.GuildRank.GuildRankUnknown:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(0, (dest));
                             break;
                         }
                     case global::MeldaRa.GuildRank.Leader:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(1, (dest));
                             break;
                         }
                     case global::MeldaRa.GuildRank.Officer:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(2, (dest));
                             break;
                         }
                     case global::MeldaRa.GuildRank.Member:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(3, (dest));
                             break;
                         }
                     case global::MeldaRa.GuildRank.None: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
@@ -694,12 +694,12 @@
                 {
                     case global::MeldaRa.OnlineStatus.OnlineStatusUnknown:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(0, (dest));
                             break;
                         }
                     case global::MeldaRa.OnlineStatus.Online:
                         {
-                            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                            global::ProtoBuf.ProtoWriter.WriteInt32(1, (dest));
                             break;
                         }
                     case global::MeldaRa.OnlineStatus.Offline: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
@@ -919,17 +919,17 @@
             {
                 case global::MeldaRa.AuthenticationResponse.FailureReason.AuthenticationFailureReasonUnknown:
                     {
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)0, (dest));
+                        global::ProtoBuf.ProtoWriter.WriteInt32(0, (dest));
                         break;
                     }
                 case global::MeldaRa.AuthenticationResponse.FailureReason.NonceRejected:
                     {
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)1, (dest));
+                        global::ProtoBuf.ProtoWriter.WriteInt32(1, (dest));
                         break;
                     }
                 case global::MeldaRa.AuthenticationResponse.FailureReason.AccountDetailsRejected:
                     {
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)2, (dest));
+                        global::ProtoBuf.ProtoWriter.WriteInt32(2, (dest));
                         break;
                     }
                 case global::MeldaRa.AuthenticationResponse.FailureReason.NotExisting: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;

@@ -16,7 +16,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
         int raw = reader.ReadInt32();
         switch (raw) {
             case 0:
-                result = (MeldaRa.EntityRequestType) 0; break;
+                result = 0; break;
             case 1:
                 result = (MeldaRa.EntityRequestType) 1; break;
             case 2:
@@ -36,21 +36,21 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
     private static void Write(MeldaRa.Ecs.EntityActionRequest request, ProtoBuf.ProtoWriter writer) {
         // Only the exact type is accepted; a derived instance throws rather than silently losing
         // its extra members.
-        if (!((object)request.GetType() == (object)typeof(MeldaRa.Ecs.EntityActionRequest))) { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.Ecs.EntityActionRequest), request.GetType()); }
+        if (!(request.GetType() == (object)typeof(MeldaRa.Ecs.EntityActionRequest))) { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.Ecs.EntityActionRequest), request.GetType()); }
         MeldaRa.Ecs.EntityActionType actionType = request.EntityActionType;
         // A zero action type writes nothing, so the case 0 branch below is never reached, and a
         // reader leaves the property at its default.
-        if ((actionType) != (MeldaRa.Ecs.EntityActionType) 0) {
+        if ((actionType) != 0) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             MeldaRa.Ecs.EntityActionType actionValue = actionType;
             // Unknown enum values throw instead of writing a number the reader would reject.
             switch (actionValue) {
-                case (MeldaRa.Ecs.EntityActionType) 0:
-                    ProtoBuf.ProtoWriter.WriteInt32((int) 0, writer); break;
+                case 0:
+                    ProtoBuf.ProtoWriter.WriteInt32(0, writer); break;
                 case (MeldaRa.Ecs.EntityActionType) 1:
-                    ProtoBuf.ProtoWriter.WriteInt32((int) 1, writer); break;
+                    ProtoBuf.ProtoWriter.WriteInt32(1, writer); break;
                 case MeldaRa.Ecs.EntityActionType.SelectDialogChoice:
-                    ProtoBuf.ProtoWriter.WriteInt32((int) 2, writer); break;
+                    ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(writer, actionValue); break;
             }
@@ -78,11 +78,11 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
                 case 1:
                     // NoteObject registers the new instance with the reader before its fields are
                     // filled.
-                    if ((object)request == null) { MeldaRa.Ecs.EntityActionRequest created = new MeldaRa.Ecs.EntityActionRequest(); ProtoBuf.ProtoReader.NoteObject(created, reader); request = created; }
+                    if (request == null) { MeldaRa.Ecs.EntityActionRequest created = new MeldaRa.Ecs.EntityActionRequest(); ProtoBuf.ProtoReader.NoteObject(created, reader); request = created; }
                     int raw = reader.ReadInt32();
                     switch (raw) {
                         case 0:
-                            actionType = (MeldaRa.Ecs.EntityActionType) 0; break;
+                            actionType = 0; break;
                         case 1:
                             actionType = (MeldaRa.Ecs.EntityActionType) 1; break;
                         case 2:
@@ -93,7 +93,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
                     request.EntityActionType = actionType;
                     continue;
                 case 2:
-                    if ((object)request == null) { MeldaRa.Ecs.EntityActionRequest created = new MeldaRa.Ecs.EntityActionRequest(); ProtoBuf.ProtoReader.NoteObject(created, reader); request = created; }
+                    if (request == null) { MeldaRa.Ecs.EntityActionRequest created = new MeldaRa.Ecs.EntityActionRequest(); ProtoBuf.ProtoReader.NoteObject(created, reader); request = created; }
                     string handlerName = reader.ReadString();
                     // A null read leaves any existing handler name in place.
                     if ((handlerName) != default(string)) {
@@ -101,13 +101,13 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
                     }
                     continue;
                 default:
-                    if ((object)request == null) { MeldaRa.Ecs.EntityActionRequest created = new MeldaRa.Ecs.EntityActionRequest(); ProtoBuf.ProtoReader.NoteObject(created, reader); request = created; }
+                    if (request == null) { MeldaRa.Ecs.EntityActionRequest created = new MeldaRa.Ecs.EntityActionRequest(); ProtoBuf.ProtoReader.NoteObject(created, reader); request = created; }
                     // Unknown field numbers are skipped, so data written with extra fields still
                     // loads.
                     reader.SkipField(); continue;
             }
         }
-        if ((object)request == null) { MeldaRa.Ecs.EntityActionRequest created = new MeldaRa.Ecs.EntityActionRequest(); ProtoBuf.ProtoReader.NoteObject(created, reader); request = created; }
+        if (request == null) { MeldaRa.Ecs.EntityActionRequest created = new MeldaRa.Ecs.EntityActionRequest(); ProtoBuf.ProtoReader.NoteObject(created, reader); request = created; }
         return request;
     }
 
@@ -116,10 +116,10 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
     /// field 2 at all.
     /// </summary>
     private static void Write(MeldaRa.Ecs.SharedEntityPool pool, ProtoBuf.ProtoWriter writer) {
-        if (!((object)pool.GetType() == (object)typeof(MeldaRa.Ecs.SharedEntityPool))) { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.Ecs.SharedEntityPool), pool.GetType()); }
+        if (!(pool.GetType() == (object)typeof(MeldaRa.Ecs.SharedEntityPool))) { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.Ecs.SharedEntityPool), pool.GetType()); }
         int nextEntityId = pool.NextEntityId;
         // Zero is omitted, so on read NextEntityId keeps whatever value the new pool already had.
-        if ((nextEntityId) != (int) 0) {
+        if ((nextEntityId) != 0) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(nextEntityId, writer);
         }
@@ -145,12 +145,12 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
         while ((field = reader.ReadFieldHeader()) > 0) {
             switch (field) {
                 case 1:
-                    if ((object)pool == null) { MeldaRa.Ecs.SharedEntityPool created = new MeldaRa.Ecs.SharedEntityPool(); ProtoBuf.ProtoReader.NoteObject(created, reader); pool = created; }
+                    if (pool == null) { MeldaRa.Ecs.SharedEntityPool created = new MeldaRa.Ecs.SharedEntityPool(); ProtoBuf.ProtoReader.NoteObject(created, reader); pool = created; }
                     int nextEntityId = reader.ReadInt32();
                     pool.NextEntityId = nextEntityId;
                     continue;
                 case 2:
-                    if ((object)pool == null) { MeldaRa.Ecs.SharedEntityPool created = new MeldaRa.Ecs.SharedEntityPool(); ProtoBuf.ProtoReader.NoteObject(created, reader); pool = created; }
+                    if (pool == null) { MeldaRa.Ecs.SharedEntityPool created = new MeldaRa.Ecs.SharedEntityPool(); ProtoBuf.ProtoReader.NoteObject(created, reader); pool = created; }
                     // Entities are appended to the pool's existing list rather than replacing it,
                     // so reading into a pool that already holds entities merges both sets.
                     List<MeldaRa.Ecs.SharedEntity> existing = pool.Entities;
@@ -171,16 +171,16 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
                     } while (reader.TryReadFieldHeader(fieldNumber));
                     // The property is only set when a new list had to be created; an existing list
                     // was already filled in place.
-                    if ((object)existing != (object)entities) {
+                    if (existing != entities) {
                         pool.Entities = entities;
                     }
                     continue;
                 default:
-                    if ((object)pool == null) { MeldaRa.Ecs.SharedEntityPool created = new MeldaRa.Ecs.SharedEntityPool(); ProtoBuf.ProtoReader.NoteObject(created, reader); pool = created; }
+                    if (pool == null) { MeldaRa.Ecs.SharedEntityPool created = new MeldaRa.Ecs.SharedEntityPool(); ProtoBuf.ProtoReader.NoteObject(created, reader); pool = created; }
                     reader.SkipField(); continue;
             }
         }
-        if ((object)pool == null) { MeldaRa.Ecs.SharedEntityPool created = new MeldaRa.Ecs.SharedEntityPool(); ProtoBuf.ProtoReader.NoteObject(created, reader); pool = created; }
+        if (pool == null) { MeldaRa.Ecs.SharedEntityPool created = new MeldaRa.Ecs.SharedEntityPool(); ProtoBuf.ProtoReader.NoteObject(created, reader); pool = created; }
         return pool;
     }
 
@@ -189,11 +189,11 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
     /// written.
     /// </summary>
     private static void Write(MeldaRa.Ecs.SharedEntity entity, ProtoBuf.ProtoWriter writer) {
-        if (!((object)entity.GetType() == (object)typeof(MeldaRa.Ecs.SharedEntity))) { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.Ecs.SharedEntity), entity.GetType()); }
+        if (!(entity.GetType() == (object)typeof(MeldaRa.Ecs.SharedEntity))) { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.Ecs.SharedEntity), entity.GetType()); }
         int id = entity.Id;
         // Zero ids, null strings, false flags and zero enum values are all omitted, so each reads
         // back as the property's default.
-        if ((id) != (int) 0) {
+        if ((id) != 0) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(id, writer);
         }
@@ -204,18 +204,18 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
         }
         MeldaRa.Ecs.FeatureCategory category = entity.FeatureCategory;
         // Only values 1 to 3 are written; anything else throws during the write.
-        if ((category) != (MeldaRa.Ecs.FeatureCategory) 0) {
+        if ((category) != 0) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             MeldaRa.Ecs.FeatureCategory categoryValue = category;
             switch (categoryValue) {
-                case (MeldaRa.Ecs.FeatureCategory) 0:
-                    ProtoBuf.ProtoWriter.WriteInt32((int) 0, writer); break;
+                case 0:
+                    ProtoBuf.ProtoWriter.WriteInt32(0, writer); break;
                 case (MeldaRa.Ecs.FeatureCategory) 1:
-                    ProtoBuf.ProtoWriter.WriteInt32((int) 1, writer); break;
+                    ProtoBuf.ProtoWriter.WriteInt32(1, writer); break;
                 case (MeldaRa.Ecs.FeatureCategory) 2:
-                    ProtoBuf.ProtoWriter.WriteInt32((int) 2, writer); break;
+                    ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
                 case (MeldaRa.Ecs.FeatureCategory) 3:
-                    ProtoBuf.ProtoWriter.WriteInt32((int) 3, writer); break;
+                    ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(writer, categoryValue); break;
             }
@@ -226,7 +226,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.WriteBoolean(isDirty, writer);
         }
         int nextComponentId = entity.NextComponentId;
-        if ((nextComponentId) != (int) 0) {
+        if ((nextComponentId) != 0) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(nextComponentId, writer);
         }
@@ -238,7 +238,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
         // Each component below is optional: when null it writes no field, so an entity with no
         // components has only its scalar fields.
         MeldaRa.Ecs.Group group = entity.Group;
-        if ((object)group != null) {
+        if (group != null) {
             // Wire type String here means length-delimited; the component's own fields are nested
             // inside it.
             ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.String, writer);
@@ -247,91 +247,91 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.Sequence sequence = entity.Sequence;
-        if ((object)sequence != null) {
+        if (sequence != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(sequence, writer);
             Write(sequence, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.EncounterDef encounterDef = entity.EncounterDef;
-        if ((object)encounterDef != null) {
+        if (encounterDef != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(encounterDef, writer);
             Write(encounterDef, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.NewPlayerObjective newPlayerObjective = entity.NewPlayerObjective;
-        if ((object)newPlayerObjective != null) {
+        if (newPlayerObjective != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(newPlayerObjective, writer);
             Write(newPlayerObjective, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.ObjectiveType objectiveType = entity.ObjectiveType;
-        if ((object)objectiveType != null) {
+        if (objectiveType != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(objectiveType, writer);
             Write(objectiveType, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.ItemReward itemReward = entity.ItemReward;
-        if ((object)itemReward != null) {
+        if (itemReward != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(itemReward, writer);
             Write(itemReward, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.CompletionCount completionCount = entity.CompletionCount;
-        if ((object)completionCount != null) {
+        if (completionCount != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(completionCount, writer);
             Write(completionCount, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.DeckScoreComponent deckScore = entity.DeckScoreComponent;
-        if ((object)deckScore != null) {
+        if (deckScore != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(deckScore, writer);
             Write(deckScore, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.ClientActionComponent clientAction = entity.ClientActionComponent;
-        if ((object)clientAction != null) {
+        if (clientAction != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(clientAction, writer);
             Write(clientAction, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.TestFeature testFeature = entity.TestFeature;
-        if ((object)testFeature != null) {
+        if (testFeature != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(testFeature, writer);
             Write(testFeature, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.AttachedTo attachedTo = entity.AttachedTo;
-        if ((object)attachedTo != null) {
+        if (attachedTo != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(attachedTo, writer);
             Write(attachedTo, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.TestA testA = entity.TestA;
-        if ((object)testA != null) {
+        if (testA != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(testA, writer);
             Write(testA, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.TestB testB = entity.TestB;
-        if ((object)testB != null) {
+        if (testB != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(19, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(testB, writer);
             Write(testB, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.Gacha gacha = entity.Gacha;
-        if ((object)gacha != null) {
+        if (gacha != null) {
             // From field 16 upward the header takes two varint bytes; for field 20 that is (20 <<
             // 3) | 2 = 162, encoded as 0xA2 0x01.
             ProtoBuf.ProtoWriter.WriteFieldHeader(20, ProtoBuf.WireType.String, writer);
@@ -340,28 +340,28 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.GachaStep gachaStep = entity.GachaStep;
-        if ((object)gachaStep != null) {
+        if (gachaStep != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(21, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(gachaStep, writer);
             Write(gachaStep, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.TimePeriod timePeriod = entity.TimePeriod;
-        if ((object)timePeriod != null) {
+        if (timePeriod != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(22, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(timePeriod, writer);
             Write(timePeriod, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.CurrencyPrice currencyPrice = entity.CurrencyPrice;
-        if ((object)currencyPrice != null) {
+        if (currencyPrice != null) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(23, ProtoBuf.WireType.String, writer);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(currencyPrice, writer);
             Write(currencyPrice, writer);
             ProtoBuf.ProtoWriter.EndSubItem(token, writer);
         }
         MeldaRa.Ecs.GachaStepReward gachaStepReward = entity.GachaStepReward;
-        if ((object)gachaStepReward != null) {
+        if (gachaStepReward != null) {
             // Field 24 is the highest number in use, with header (24 << 3) | 2 = 194 written as
             // 0xC2 0x01; a new component should take an unused number rather than reuse one.
             ProtoBuf.ProtoWriter.WriteFieldHeader(24, ProtoBuf.WireType.String, writer);

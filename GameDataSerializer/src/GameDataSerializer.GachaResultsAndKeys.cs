@@ -35,7 +35,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 // place, so no reassignment is needed. If RollResults already holds 2 items and
                 // the stream carries 3, the result holds 5. The existing items are kept, not
                 // replaced.
-                rollResults = ((object)__keepvar_s2!=(object)rollList) ? rollList : null;
+                rollResults = (__keepvar_s2 != rollList) ? rollList : null;
 				
                 if(rollResults != null){instance.RollResults=rollResults;}
                 continue;
@@ -58,7 +58,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
 					}
 					ProtoBuf.ProtoReader.EndSubItem(_,source);
                 } while (source.TryReadFieldHeader(fieldNumber2));
-                itemsGranted = ((object)__keepvar_s8!=(object)itemList) ? itemList : null;
+                itemsGranted = (__keepvar_s8 != itemList) ? itemList : null;
 				
                 if(itemsGranted != null){instance.ItemsGranted=itemsGranted;}
                 continue;
@@ -87,7 +87,7 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
 					}
 					ProtoBuf.ProtoReader.EndSubItem(_,source);
                 } while (source.TryReadFieldHeader(fieldNumber3));
-                currentSteps = ((object)__keepvar_s14!=(object)stepsMap) ? stepsMap : null;
+                currentSteps = (__keepvar_s14 != stepsMap) ? stepsMap : null;
 				
                 if(currentSteps != null){instance.CurrentStepsForGachas=currentSteps;}
                 continue;

@@ -167,7 +167,7 @@ public sealed partial class GameDataSerializer : TypeModel
             __tmp = obj.Id;
             // A zero Id is not sent. The reader then never assigns Id, so the receiver sees
             // whatever value its constructor gives.
-            if (((long)(__tmp) != 0L))
+            if ((__tmp != 0L))
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(__tmp, dest);
@@ -187,7 +187,7 @@ public sealed partial class GameDataSerializer : TypeModel
         {
             int __tmp;
             __tmp = obj.CurrentWaveNumber;
-            if (((int)(__tmp) != 0))
+            if ((__tmp != 0))
             {
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(__tmp, dest);
@@ -477,7 +477,7 @@ public sealed partial class GameDataSerializer : TypeModel
                         while (source.TryReadFieldHeader(num));
                         // The property is set only when a new list was created. An existing list
                         // is filled in place, and any caller holding it sees the new items.
-                        if ((((object)(__tmp)) != ((object)(val)))) obj.Waves = val;
+                        if ((__tmp != val)) obj.Waves = val;
                         break;
                     }
                 case 7:
@@ -499,7 +499,7 @@ public sealed partial class GameDataSerializer : TypeModel
                             val.Add(__item);
                         }
                         while (source.TryReadFieldHeader(num));
-                        if ((((object)(__tmp)) != ((object)(val)))) obj.ClientBoards = val;
+                        if ((__tmp != val)) obj.ClientBoards = val;
                         break;
                     }
                 case 8:
@@ -521,7 +521,7 @@ public sealed partial class GameDataSerializer : TypeModel
                             val.Add(__item);
                         }
                         while (source.TryReadFieldHeader(num));
-                        if ((((object)(__tmp)) != ((object)(val)))) obj.Teams = val;
+                        if ((__tmp != val)) obj.Teams = val;
                         break;
                     }
                 case 9:
@@ -589,7 +589,7 @@ public sealed partial class GameDataSerializer : TypeModel
         {
             int __tmp;
             __tmp = obj.Id;
-            if (((int)(__tmp) != 0))
+            if ((__tmp != 0))
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(__tmp, dest);
@@ -637,7 +637,7 @@ public sealed partial class GameDataSerializer : TypeModel
         {
             int __tmp;
             __tmp = obj.MonsterId;
-            if (((int)(__tmp) != 0))
+            if ((__tmp != 0))
             {
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(__tmp, dest);
@@ -719,7 +719,7 @@ public sealed partial class GameDataSerializer : TypeModel
                         while (source.TryReadFieldHeader(num));
                         // As with Waves, tiles are appended, and the property is reassigned only
                         // when a new list was made.
-                        if ((((object)(__tmp)) != ((object)(val)))) obj.Tiles = val;
+                        if ((__tmp != val)) obj.Tiles = val;
                         break;
                     }
                 case 3:
@@ -791,7 +791,7 @@ public sealed partial class GameDataSerializer : TypeModel
         {
             int __tmp;
             __tmp = obj.GameEntityId;
-            if (((int)(__tmp) != 0))
+            if ((__tmp != 0))
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(__tmp, dest);
@@ -801,7 +801,7 @@ public sealed partial class GameDataSerializer : TypeModel
         {
             int __tmp;
             __tmp = obj.BoardId;
-            if (((int)(__tmp) != 0))
+            if ((__tmp != 0))
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(__tmp, dest);
@@ -964,7 +964,7 @@ public sealed partial class GameDataSerializer : TypeModel
                         }
                         while (source.TryReadFieldHeader(num));
                         // Updates are appended to the existing list and never replace it.
-                        if ((((object)(__tmp)) != ((object)(val)))) obj.Updates = val;
+                        if ((__tmp != val)) obj.Updates = val;
                         break;
                     }
                 default:

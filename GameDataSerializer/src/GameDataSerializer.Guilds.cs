@@ -247,7 +247,7 @@ public sealed partial class GameDataSerializer : TypeModel {
       // The list is only assigned back when a new one was created. If the property already held a
       // list, items were appended to it in place and the setter is not called. After a round trip,
       // an empty list comes back as null, because the writer emits nothing for it.
-      original = (object)original == (object)list ? null : list; if (original!=null) obj.Guilds = original;} break;
+      original = original == list ? null : list; if (original!=null) obj.Guilds = original;} break;
     }
     if(obj==null) ProtoReader.NoteObject(obj=new GuildSearchResult(),reader);
     return obj;
@@ -336,7 +336,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         SubItemToken token=ProtoReader.StartSubItem(reader); GuildHqFurniture item=Read((GuildHqFurniture)null, reader); ProtoReader.EndSubItem(token, reader); target.Add(item); } while(reader.TryReadFieldHeader(fieldNumber));
       // Same merge rule as the guild list. Furniture is appended to an existing GuildHqFurnitures
       // list in place, and a new list is assigned only if the property was null.
-      original = (object)original == (object)list ? null : list; if (original!=null) obj.GuildHqFurnitures = original;} break;
+      original = original == list ? null : list; if (original!=null) obj.GuildHqFurnitures = original;} break;
     }
     if(obj==null) ProtoReader.NoteObject(obj=new GuildHqData(),reader);
     return obj;

@@ -15,7 +15,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         int i = source.ReadInt32();
         if (i == 0)
         {
-            return (MeldaRa.GameFlowStatus)0;
+            return 0;
         }
         else if (i == 1)
         {
@@ -58,13 +58,13 @@ public sealed partial class GameDataSerializer : TypeModel {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
         // Each branch maps a member to its own number. A new enum member needs a branch here and
         // in the matching Read, or it throws on both sides.
-        if (value == (MeldaRa.JoinGameStage)0)
+        if (value == 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(0, sink);
         }
         else if (value == (MeldaRa.JoinGameStage)1)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(1, sink);
         }
         else if (value == MeldaRa.JoinGameStage.Start) { global::ProtoBuf.ProtoWriter.WriteInt32(2, sink); }
         else if (value == MeldaRa.JoinGameStage.Accept) { global::ProtoBuf.ProtoWriter.WriteInt32(3, sink); }
@@ -86,7 +86,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         int i = source.ReadInt32();
         if (i == 0)
         {
-            return (MeldaRa.JoinGameStage)0;
+            return 0;
         }
         else if (i == 1)
         {
@@ -105,25 +105,25 @@ public sealed partial class GameDataSerializer : TypeModel {
     /// </summary>
     static void Write(MeldaRa.CardRequestType value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
-        if (value == (MeldaRa.CardRequestType)0)
+        if (value == 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(0, sink);
         }
         else if (value == (MeldaRa.CardRequestType)1)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(1, sink);
         }
         else if (value == (MeldaRa.CardRequestType)2)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(2, sink);
         }
         else if (value == (MeldaRa.CardRequestType)3)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(3, sink);
         }
         else if (value == (MeldaRa.CardRequestType)4)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)4, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(4, sink);
         }
         else
         {
@@ -139,7 +139,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         int i = source.ReadInt32();
         if (i == 0)
         {
-            return (MeldaRa.CardRequestType)0;
+            return 0;
         }
         else if (i == 1)
         {
@@ -228,37 +228,37 @@ public sealed partial class GameDataSerializer : TypeModel {
     /// </summary>
     static void Write(MeldaRa.LobbyRequestType value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
-        if (value == (MeldaRa.LobbyRequestType)0)
+        if (value == 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(0, sink);
         }
         else if (value == (MeldaRa.LobbyRequestType)1)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(1, sink);
         }
         else if (value == (MeldaRa.LobbyRequestType)2)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(2, sink);
         }
         else if (value == (MeldaRa.LobbyRequestType)3)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(3, sink);
         }
         else if (value == (MeldaRa.LobbyRequestType)4)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)4, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(4, sink);
         }
         else if (value == (MeldaRa.LobbyRequestType)5)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)5, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(5, sink);
         }
         else if (value == (MeldaRa.LobbyRequestType)6)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)6, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(6, sink);
         }
         else if (value == (MeldaRa.LobbyRequestType)7)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)7, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(7, sink);
         }
         else if (value == MeldaRa.LobbyRequestType.FindLobbies) { global::ProtoBuf.ProtoWriter.WriteInt32(8, sink); }
         else if (value == MeldaRa.LobbyRequestType.WatchLobby) { global::ProtoBuf.ProtoWriter.WriteInt32(9, sink); }
@@ -281,7 +281,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         int i = source.ReadInt32();
         if (i == 0)
         {
-            return (MeldaRa.LobbyRequestType)0;
+            return 0;
         }
         else if (i == 1)
         {
@@ -327,41 +327,41 @@ public sealed partial class GameDataSerializer : TypeModel {
     /// </summary>
     static void Write(MeldaRa.LobbyResult value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
-        if (value == (MeldaRa.LobbyResult)0)
+        if (value == 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(0, sink);
         }
         else if (value == (MeldaRa.LobbyResult)1)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(1, sink);
         }
         else if (value == (MeldaRa.LobbyResult)2)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(2, sink);
         }
         else if (value == (MeldaRa.LobbyResult)3)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(3, sink);
         }
         else if (value == (MeldaRa.LobbyResult)4)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)4, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(4, sink);
         }
         else if (value == (MeldaRa.LobbyResult)5)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)5, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(5, sink);
         }
         else if (value == (MeldaRa.LobbyResult)6)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)6, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(6, sink);
         }
         else if (value == (MeldaRa.LobbyResult)7)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)7, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(7, sink);
         }
         else if (value == (MeldaRa.LobbyResult)8)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)8, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(8, sink);
         }
         else if (value == MeldaRa.LobbyResult.Unknown) { global::ProtoBuf.ProtoWriter.WriteInt32(9, sink); }
         else if (value == MeldaRa.LobbyResult.NotEnoughGems) { global::ProtoBuf.ProtoWriter.WriteInt32(10, sink); }
@@ -388,7 +388,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         int i = source.ReadInt32();
         if (i == 0)
         {
-            return (MeldaRa.LobbyResult)0;
+            return 0;
         }
         else if (i == 1)
         {
@@ -454,19 +454,19 @@ public sealed partial class GameDataSerializer : TypeModel {
             global::MeldaRa.GameType val = obj.GameType;
             // A zero GameType is not written. A reader that sees no field 2 keeps whatever
             // GameType the object already holds, so zero and absent look the same on the wire.
-            if (val != (global::MeldaRa.GameType)0) {
+            if (val != 0) {
                 ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
-                if (val == (MeldaRa.GameType)0)
+                if (val == 0)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 }
                 else if (val == (MeldaRa.GameType)1)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 }
                 else if (val == (MeldaRa.GameType)2)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 }
                 else if (val == MeldaRa.GameType.ManyVsMany) { global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); }
                 else if (val == MeldaRa.GameType.Agent) { global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
@@ -494,23 +494,23 @@ public sealed partial class GameDataSerializer : TypeModel {
         { // GameSubType
             global::MeldaRa.GameSubType val = obj.GameSubType;
             // Same rule as GameType: zero is left off the wire, and codes other than 1 to 13 throw.
-            if (val != (global::MeldaRa.GameSubType)0) {
+            if (val != 0) {
                 ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
-                if (val == (MeldaRa.GameSubType)0)
+                if (val == 0)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 }
                 else if (val == (MeldaRa.GameSubType)1)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 }
                 else if (val == (MeldaRa.GameSubType)2)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 }
                 else if (val == (MeldaRa.GameSubType)3)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                 }
                 else if (val == MeldaRa.GameSubType.Regular) { global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); }
                 else if (val == MeldaRa.GameSubType.DeckTesting) { global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); }
@@ -594,7 +594,7 @@ public sealed partial class GameDataSerializer : TypeModel {
                     global::MeldaRa.GameType tmp;
                     if (i == 0)
                     {
-                        tmp = (MeldaRa.GameType)0;
+                        tmp = 0;
                     }
                     else if (i == 1)
                     {
@@ -640,7 +640,7 @@ public sealed partial class GameDataSerializer : TypeModel {
                     global::MeldaRa.GameSubType tmp;
                     if (i == 0)
                     {
-                        tmp = (MeldaRa.GameSubType)0;
+                        tmp = 0;
                     }
                     else if (i == 1)
                     {
@@ -697,7 +697,7 @@ public sealed partial class GameDataSerializer : TypeModel {
                     // so nothing is reassigned. Only a list created here is stored on the lobby.
                     // Field-4 entries that arrive in separate runs therefore accumulate into one
                     // list instead of replacing it.
-                    val = (object)oldVal == (object)val ? null : val;
+                    val = oldVal == val ? null : val;
                     if(val != null) obj.Members = val;
                 }
                 break;
@@ -747,17 +747,17 @@ public sealed partial class GameDataSerializer : TypeModel {
     /// </summary>
     static void Write(MeldaRa.ChainBonusStage value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
-        if (value == (MeldaRa.ChainBonusStage)0)
+        if (value == 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(0, sink);
         }
         else if (value == (MeldaRa.ChainBonusStage)1)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(1, sink);
         }
         else if (value == (MeldaRa.ChainBonusStage)2)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(2, sink);
         }
         else if (value == MeldaRa.ChainBonusStage.Assemble) { global::ProtoBuf.ProtoWriter.WriteInt32(3, sink); }
         else if (value == MeldaRa.ChainBonusStage.Match) { global::ProtoBuf.ProtoWriter.WriteInt32(4, sink); }
@@ -782,7 +782,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         int i = source.ReadInt32();
         if (i == 0)
         {
-            return (MeldaRa.ChainBonusStage)0;
+            return 0;
         }
         else if (i == 1)
         {
@@ -810,33 +810,33 @@ public sealed partial class GameDataSerializer : TypeModel {
     /// </summary>
     static void Write(MeldaRa.CheatType value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
-        if (value == (MeldaRa.CheatType)0)
+        if (value == 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(0, sink);
         }
         else if (value == (MeldaRa.CheatType)1)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(1, sink);
         }
         else if (value == (MeldaRa.CheatType)2)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(2, sink);
         }
         else if (value == (MeldaRa.CheatType)3)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(3, sink);
         }
         else if (value == (MeldaRa.CheatType)4)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)4, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(4, sink);
         }
         else if (value == (MeldaRa.CheatType)5)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)5, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(5, sink);
         }
         else if (value == (MeldaRa.CheatType)6)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)6, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(6, sink);
         }
         else if (value == MeldaRa.CheatType.noop) { global::ProtoBuf.ProtoWriter.WriteInt32(7, sink); }
         else if (value == MeldaRa.CheatType.unlock) { global::ProtoBuf.ProtoWriter.WriteInt32(8, sink); }
@@ -861,7 +861,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         int i = source.ReadInt32();
         if (i == 0)
         {
-            return (MeldaRa.CheatType)0;
+            return 0;
         }
         else if (i == 1)
         {
@@ -905,17 +905,17 @@ public sealed partial class GameDataSerializer : TypeModel {
     /// </summary>
     static void Write(MeldaRa.PlayerItemUpdateType value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
-        if (value == (MeldaRa.PlayerItemUpdateType)0)
+        if (value == 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(0, sink);
         }
         else if (value == (MeldaRa.PlayerItemUpdateType)1)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(1, sink);
         }
         else if (value == (MeldaRa.PlayerItemUpdateType)2)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(2, sink);
         }
         else if (value == MeldaRa.PlayerItemUpdateType.NoChange) { global::ProtoBuf.ProtoWriter.WriteInt32(3, sink); }
         else if (value == MeldaRa.PlayerItemUpdateType.Create) { global::ProtoBuf.ProtoWriter.WriteInt32(4, sink); }
@@ -934,7 +934,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         int i = source.ReadInt32();
         if (i == 0)
         {
-            return (MeldaRa.PlayerItemUpdateType)0;
+            return 0;
         }
         else if (i == 1)
         {
@@ -1024,13 +1024,13 @@ public sealed partial class GameDataSerializer : TypeModel {
     /// </summary>
     static void Write(MeldaRa.ChatHistoryRequestType value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
-        if (value == (MeldaRa.ChatHistoryRequestType)0)
+        if (value == 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(0, sink);
         }
         else if (value == (MeldaRa.ChatHistoryRequestType)1)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(1, sink);
         }
         else if (value == MeldaRa.ChatHistoryRequestType.ChatHistoryRequestTypeUnknown) { global::ProtoBuf.ProtoWriter.WriteInt32(2, sink); }
         else if (value == MeldaRa.ChatHistoryRequestType.Add) { global::ProtoBuf.ProtoWriter.WriteInt32(3, sink); }
@@ -1049,7 +1049,7 @@ public sealed partial class GameDataSerializer : TypeModel {
         int i = source.ReadInt32();
         if (i == 0)
         {
-            return (MeldaRa.ChatHistoryRequestType)0;
+            return 0;
         }
         else if (i == 1)
         {
@@ -1067,21 +1067,21 @@ public sealed partial class GameDataSerializer : TypeModel {
     /// </summary>
     static void Write(MeldaRa.EntityRequestType value, global::ProtoBuf.ProtoWriter sink) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, sink);
-        if (value == (MeldaRa.EntityRequestType)0)
+        if (value == 0)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)0, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(0, sink);
         }
         else if (value == (MeldaRa.EntityRequestType)1)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)1, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(1, sink);
         }
         else if (value == (MeldaRa.EntityRequestType)2)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)2, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(2, sink);
         }
         else if (value == (MeldaRa.EntityRequestType)3)
         {
-            global::ProtoBuf.ProtoWriter.WriteInt32((int)3, sink);
+            global::ProtoBuf.ProtoWriter.WriteInt32(3, sink);
         }
         else if (value == MeldaRa.EntityRequestType.EntityRequestTypeUnknown) { global::ProtoBuf.ProtoWriter.WriteInt32(4, sink); }
         else if (value == MeldaRa.EntityRequestType.Create) { global::ProtoBuf.ProtoWriter.WriteInt32(5, sink); }

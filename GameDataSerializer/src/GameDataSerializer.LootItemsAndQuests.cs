@@ -142,10 +142,10 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 // and reading its number throws.
                 switch(write_4) {
                     case global::MeldaRa.PlayerItemType.Item : 
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)(0), writer);
+                        global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
                     case global::MeldaRa.PlayerItemType.Catalysts : 
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
+                        global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
                     case global::MeldaRa.PlayerItemType.Currency: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
                     case global::MeldaRa.PlayerItemType.Card: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
@@ -392,10 +392,10 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         {global::MeldaRa.GameActionContext.Type write_1 = obj;
         switch(write_1) {
             case global::MeldaRa.GameActionContext.Type.Battlegrounds : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(0), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.GameActionContext.Type.CoopSingleTarget : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
             case global::MeldaRa.GameActionContext.Type.Start: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
             case global::MeldaRa.GameActionContext.Type.End: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
@@ -438,43 +438,43 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         {global::MeldaRa.PlayerMessageType write_1 = obj;
         switch(write_1) {
             case global::MeldaRa.PlayerMessageType.FriendRequest : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(0), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.JoinGame : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.ClaimGuildChampion : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(2), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.ShareGuildQuest : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(3), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.RequestLegendary : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(4), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.InviteRequest : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(5), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.PartyInvite : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(6), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.AllianceRequest : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(7), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.GuildRequest : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(8), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(8, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.AllianceMail : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(9), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(9, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.GuildMail : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(10), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(10, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.Mail : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(11), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(11, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.Claim : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(12), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(12, writer);
                 break;
             case global::MeldaRa.PlayerMessageType.AcceptFriendRequest: global::ProtoBuf.ProtoWriter.WriteInt32(14, writer); break;
             case global::MeldaRa.PlayerMessageType.RemoveFriend: global::ProtoBuf.ProtoWriter.WriteInt32(15, writer); break;
@@ -586,10 +586,10 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
                 {global::MeldaRa.JoinGameStage write_6 = pos_1;
                 switch(write_6) {
                     case global::MeldaRa.JoinGameStage.Start : 
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)(0), writer);
+                        global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
                     case global::MeldaRa.JoinGameStage.Accept : 
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
+                        global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
                     case global::MeldaRa.JoinGameStage.Queue: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
                     case global::MeldaRa.JoinGameStage.Join: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
@@ -688,10 +688,10 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         {global::MeldaRa.PlayerMessageResult write_1 = obj;
         switch(write_1) {
             case global::MeldaRa.PlayerMessageResult.None : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(0), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.PlayerMessageResult.Accept : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
             case global::MeldaRa.PlayerMessageResult.Success: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
             case global::MeldaRa.PlayerMessageResult.Error: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
@@ -729,55 +729,55 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         {global::MeldaRa.GuildRequestType write_1 = obj;
         switch(write_1) {
             case global::MeldaRa.GuildRequestType.RequestJoin : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(0), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.GuildRequestType.RequestAccept : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
             case global::MeldaRa.GuildRequestType.RequestDecline : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(2), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             case global::MeldaRa.GuildRequestType.RequestDemote : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(3), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
             case global::MeldaRa.GuildRequestType.RequestPromote : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(4), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
             case global::MeldaRa.GuildRequestType.RequestKickoff : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(5), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
             case global::MeldaRa.GuildRequestType.AllianceRequest : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(6), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
             case global::MeldaRa.GuildRequestType.AllianceAccept : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(7), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                 break;
             case global::MeldaRa.GuildRequestType.AllianceDecline : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(8), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(8, writer);
                 break;
             case global::MeldaRa.GuildRequestType.AllianceKickOff : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(9), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(9, writer);
                 break;
             case global::MeldaRa.GuildRequestType.AllianceLeave : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(10), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(10, writer);
                 break;
             case global::MeldaRa.GuildRequestType.AllianceConfirmClash : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(11), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(11, writer);
                 break;
             case global::MeldaRa.GuildRequestType.AllianceChampionChosen : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(12), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(12, writer);
                 break;
             case global::MeldaRa.GuildRequestType.RequestTransferLeadership : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(13), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(13, writer);
                 break;
             case global::MeldaRa.GuildRequestType.RequestClaimSeasonReward : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(14), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(14, writer);
                 break;
             case global::MeldaRa.GuildRequestType.RequestAssignAllianceChampion : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(15), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(15, writer);
                 break;
             case global::MeldaRa.GuildRequestType.AllianceConfirmClashProposal : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(16), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(16, writer);
                 break;
             case global::MeldaRa.GuildRequestType.SetGuildInfo: global::ProtoBuf.ProtoWriter.WriteInt32(17, writer); break;
             case global::MeldaRa.GuildRequestType.GetActiveGuilds: global::ProtoBuf.ProtoWriter.WriteInt32(18, writer); break;
@@ -895,16 +895,16 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         {global::MeldaRa.GuildRank write_1 = obj;
         switch(write_1) {
             case global::MeldaRa.GuildRank.Member : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(0), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.GuildRank.SecondInCommand : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
             case global::MeldaRa.GuildRank.Leader : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(2), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             case global::MeldaRa.GuildRank.TrialMember : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(3), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
             case global::MeldaRa.GuildRank.None: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
             case global::MeldaRa.GuildRank.Officer: global::ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
@@ -961,13 +961,13 @@ public sealed partial class GameDataSerializer : global::ProtoBuf.Meta.TypeModel
         {global::MeldaRa.DonationType write_1 = obj;
         switch(write_1) {
             case global::MeldaRa.DonationType.Currency : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(0), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.DonationType.WOD : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(1), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
             case global::MeldaRa.DonationType.Item : 
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)(2), writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             case global::MeldaRa.DonationType.Free: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
             case global::MeldaRa.DonationType.Gold100000: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;

@@ -75,16 +75,16 @@ public sealed partial class GameDataSerializer : TypeModel
             switch(__value11)
             {
                 case global::MeldaRa.PlayerGameState.MatchmakingIdle:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
                 case global::MeldaRa.PlayerGameState.ReadyToStart:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
                 case global::MeldaRa.PlayerGameState.InGameIdle:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
                 case global::MeldaRa.PlayerGameState.PlayerWon:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                     break;
                 case global::MeldaRa.PlayerGameState.Ai: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
                 case global::MeldaRa.PlayerGameState.Connected: global::ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
@@ -143,25 +143,25 @@ public sealed partial class GameDataSerializer : TypeModel
             switch(__value17)
             {
                 case global::MeldaRa.PlayerTurnState.Update:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                     break;
                 case global::MeldaRa.PlayerTurnState.PobPlaceOwnCivic:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                     break;
                 case global::MeldaRa.PlayerTurnState.PobPlaceEnemyCivic:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                     break;
                 case global::MeldaRa.PlayerTurnState.PobPlace1StarPower:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                     break;
                 case global::MeldaRa.PlayerTurnState.PobPlace2StarPower:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)4, writer);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                     break;
                 case global::MeldaRa.PlayerTurnState.PobPlace3StarPower:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)5, writer);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                     break;
                 case global::MeldaRa.PlayerTurnState.PobChoosingMovement:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)6, writer);
+                    global::ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                     break;
                 case global::MeldaRa.PlayerTurnState.None: global::ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
                 case global::MeldaRa.PlayerTurnState.StartOfTurn: global::ProtoBuf.ProtoWriter.WriteInt32(8, writer); break;
@@ -235,7 +235,7 @@ public sealed partial class GameDataSerializer : TypeModel
                         global::ProtoBuf.ProtoReader.NoteObject(__newItem, reader);
                         obj = __newItem;
                     }
-                    string __value6 = (string)reader.ReadString();
+                    string __value6 = reader.ReadString();
                     // A null read keeps the current string instead of clearing it.
                     if(__value6 != null) obj.ShortId = __value6;
                     break;
@@ -246,7 +246,7 @@ public sealed partial class GameDataSerializer : TypeModel
                         global::ProtoBuf.ProtoReader.NoteObject(__newItem, reader);
                         obj = __newItem;
                     }
-                    string __value7 = (string)reader.ReadString();
+                    string __value7 = reader.ReadString();
                     if(__value7 != null) obj.Nickname = __value7;
                     break;
                 case 4:
@@ -256,7 +256,7 @@ public sealed partial class GameDataSerializer : TypeModel
                         global::ProtoBuf.ProtoReader.NoteObject(__newItem, reader);
                         obj = __newItem;
                     }
-                    string __value8 = (string)reader.ReadString();
+                    string __value8 = reader.ReadString();
                     if(__value8 != null) obj.PortraitId = __value8;
                     break;
                 case 5:
@@ -327,7 +327,7 @@ public sealed partial class GameDataSerializer : TypeModel
                         global::ProtoBuf.ProtoReader.NoteObject(__newItem, reader);
                         obj = __newItem;
                     }
-                    string __value13 = (string)reader.ReadString();
+                    string __value13 = reader.ReadString();
                     if(__value13 != null) obj.ConnectedPlayerNickname = __value13;
                     break;
                 case 18:
@@ -396,7 +396,7 @@ public sealed partial class GameDataSerializer : TypeModel
                         global::ProtoBuf.ProtoReader.NoteObject(__newItem, reader);
                         obj = __newItem;
                     }
-                    string __value18 = (string)reader.ReadString();
+                    string __value18 = reader.ReadString();
                     if(__value18 != null) obj.ConnectedPlayerPortraitId = __value18;
                     break;
                 default:
@@ -525,31 +525,31 @@ public sealed partial class GameDataSerializer : TypeModel
         switch(obj)
         {
             case global::MeldaRa.TileUpdate.Action.Place:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.TileUpdate.Action.Remove:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
             case global::MeldaRa.TileUpdate.Action.Move:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             case global::MeldaRa.TileUpdate.Action.ActivateWhiteTile:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
             case global::MeldaRa.TileUpdate.Action.ActivateBlackTile:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)4, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
             case global::MeldaRa.TileUpdate.Action.ActivateSpecialTile:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)5, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
             case global::MeldaRa.TileUpdate.Action.ForceBuff:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)6, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
             case global::MeldaRa.TileUpdate.Action.ForceDebuff:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)7, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                 break;
             case global::MeldaRa.TileUpdate.Action.ReviveTile:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)8, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(8, writer);
                 break;
             case global::MeldaRa.TileUpdate.Action.Add: global::ProtoBuf.ProtoWriter.WriteInt32(9, writer); break;
             case global::MeldaRa.TileUpdate.Action.ChangeBmType: global::ProtoBuf.ProtoWriter.WriteInt32(10, writer); break;
@@ -600,13 +600,13 @@ public sealed partial class GameDataSerializer : TypeModel
         switch(obj)
         {
             case global::MeldaRa.StarRating.One:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.StarRating.Two:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
             case global::MeldaRa.StarRating.Three:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             case global::MeldaRa.StarRating.Four: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
             case global::MeldaRa.StarRating.Five: global::ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
@@ -636,16 +636,16 @@ public sealed partial class GameDataSerializer : TypeModel
         switch(obj)
         {
             case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.Unranked:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.Ranked:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
             case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.AIEasy:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.AIHard:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
             case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.StoryBattleOrEventBattle: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
             case global::MeldaRa.Quests.PlayGameObjective.PlayGameType.StoryBattle: global::ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
@@ -684,13 +684,13 @@ public sealed partial class GameDataSerializer : TypeModel
         switch(obj)
         {
             case global::MeldaRa.Iap.IapPurchaseStoreType.AppleAppStore:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.Iap.IapPurchaseStoreType.GooglePlay:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
             case global::MeldaRa.Iap.IapPurchaseStoreType.SteamStore:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             case global::MeldaRa.Iap.IapPurchaseStoreType.Android: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
             case global::MeldaRa.Iap.IapPurchaseStoreType.iOs: global::ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
@@ -738,7 +738,7 @@ public sealed partial class GameDataSerializer : TypeModel
         switch(obj)
         {
             case global::MeldaRa.GachaRequestType.BasicPurchase:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.GachaRequestType.Purchase: global::ProtoBuf.ProtoWriter.WriteInt32(1, writer); break;
             case global::MeldaRa.GachaRequestType.GachaPull: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
@@ -769,10 +769,10 @@ public sealed partial class GameDataSerializer : TypeModel
         switch(obj)
         {
             case global::MeldaRa.CurrencyPricePref.Hard:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
             case global::MeldaRa.CurrencyPricePref.Soft:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
+                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
             case global::MeldaRa.CurrencyPricePref.Default: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
             case global::MeldaRa.CurrencyPricePref.Alt: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;

@@ -17,7 +17,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		// instance would otherwise lose its extra members without any error.
 		if(instance.GetType() != typeof(MeldaRa.Quests.Quest))
 			ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(MeldaRa.Quests.Quest), instance.GetType());
-		FunEnums.QuestType questType = (FunEnums.QuestType) instance.questType;
+		FunEnums.QuestType questType = instance.questType;
 		// Scheduled, the enum's default, is omitted entirely, so the reader must fall back to
 		// Scheduled when field 1 is missing.
 		if(questType != MeldaRa.QuestType.Scheduled)
@@ -29,13 +29,13 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 			switch(questType)
 			{
 			case MeldaRa.QuestType.PVC:
-				ProtoWriter.WriteInt32((Int32) 0, writer);
+				ProtoWriter.WriteInt32(0, writer);
 				break;
 			case MeldaRa.QuestType.PVCAI:
-				ProtoWriter.WriteInt32((Int32) 1, writer);
+				ProtoWriter.WriteInt32(1, writer);
 				break;
 			case MeldaRa.QuestType.PVCFriendly:
-				ProtoWriter.WriteInt32((Int32) 2, writer);
+				ProtoWriter.WriteInt32(2, writer);
 				break;
 			case MeldaRa.QuestType.Scheduled: ProtoWriter.WriteInt32(3, writer); break;
 			case MeldaRa.QuestType.ScheduledDayOfWeek: ProtoWriter.WriteInt32(4, writer); break;
@@ -107,31 +107,31 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 			switch(category)
 			{
 			case MeldaRa.QuestCategory.Basic:
-				ProtoWriter.WriteInt32((Int32) 0, writer);
+				ProtoWriter.WriteInt32(0, writer);
 				break;
 			case MeldaRa.QuestCategory.Newcomer:
-				ProtoWriter.WriteInt32((Int32) 1, writer);
+				ProtoWriter.WriteInt32(1, writer);
 				break;
 			case MeldaRa.QuestCategory.Daily:
-				ProtoWriter.WriteInt32((Int32) 2, writer);
+				ProtoWriter.WriteInt32(2, writer);
 				break;
 			case MeldaRa.QuestCategory.Progression:
-				ProtoWriter.WriteInt32((Int32) 3, writer);
+				ProtoWriter.WriteInt32(3, writer);
 				break;
 			case MeldaRa.QuestCategory.Special:
-				ProtoWriter.WriteInt32((Int32) 4, writer);
+				ProtoWriter.WriteInt32(4, writer);
 				break;
 			case MeldaRa.QuestCategory.Epic:
-				ProtoWriter.WriteInt32((Int32) 5, writer);
+				ProtoWriter.WriteInt32(5, writer);
 				break;
 			case MeldaRa.QuestCategory.QuestLine:
-				ProtoWriter.WriteInt32((Int32) 6, writer);
+				ProtoWriter.WriteInt32(6, writer);
 				break;
 			case MeldaRa.QuestCategory.Tutorial:
-				ProtoWriter.WriteInt32((Int32) 7, writer);
+				ProtoWriter.WriteInt32(7, writer);
 				break;
 			case MeldaRa.QuestCategory.Colosseum:
-				ProtoWriter.WriteInt32((Int32) 8, writer);
+				ProtoWriter.WriteInt32(8, writer);
 				break;
 			case MeldaRa.QuestCategory.None: ProtoWriter.WriteInt32(9, writer); break;
 			case MeldaRa.QuestCategory.Book: ProtoWriter.WriteInt32(10, writer); break;
@@ -222,7 +222,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		{
 			// Each element is written as its own field-20 entry rather than as one packed block.
 			// Duplicates are kept in list order.
-			foreach(MeldaRa.Quests.OtherQuestQualification q in (List<MeldaRa.Quests.OtherQuestQualification>) field_other_quest_qualifications)
+			foreach(MeldaRa.Quests.OtherQuestQualification q in field_other_quest_qualifications)
 			{
 				ProtoWriter.WriteFieldHeader(20, WireType.String, writer);
 				// StartSubItem and EndSubItem wrap the nested message in a length prefix. They
@@ -230,27 +230,27 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
 				// The cast selects the Write overload for the QuestQualification type. That
 				// overload, not the element's own type, decides what is written.
-				GameDataSerializer.Write((MeldaRa.Quests.QuestQualification) q, writer);
+				GameDataSerializer.Write(q, writer);
 				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 		List<MeldaRa.Quests.CardLevelUpObjective> field_card_level_up_objectives = instance.CardLevelUpObjectives;
 		if(field_card_level_up_objectives != null)
 		{
-			foreach(MeldaRa.Quests.CardLevelUpObjective q in (List<MeldaRa.Quests.CardLevelUpObjective>) field_card_level_up_objectives)
+			foreach(MeldaRa.Quests.CardLevelUpObjective q in field_card_level_up_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(21, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
 				// As with field 20, the cast routes the element through the BasicQuestObjective
 				// overload. The same pattern applies to fields 26, 27, 32, 33, 36 and 37.
-				GameDataSerializer.Write((MeldaRa.Quests.BasicQuestObjective) q, writer);
+				GameDataSerializer.Write(q, writer);
 				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 		List<MeldaRa.ClientConfirmObjective> field_client_confirm_objectives = instance.ClientConfirmObjectives;
 		if(field_client_confirm_objectives != null)
 		{
-			foreach(MeldaRa.ClientConfirmObjective q in (List<MeldaRa.ClientConfirmObjective>) field_client_confirm_objectives)
+			foreach(MeldaRa.ClientConfirmObjective q in field_client_confirm_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(22, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
@@ -262,7 +262,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		List<MeldaRa.Quests.CompleteZoneObjective> field_complete_zone_objectives = instance.CompleteZoneObjectives;
 		if(field_complete_zone_objectives != null)
 		{
-			foreach(MeldaRa.Quests.CompleteZoneObjective q in (List<MeldaRa.Quests.CompleteZoneObjective>) field_complete_zone_objectives)
+			foreach(MeldaRa.Quests.CompleteZoneObjective q in field_complete_zone_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(23, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
@@ -273,7 +273,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		List<MeldaRa.Quests.CurrencyObjective> field_currency_objectives = instance.CurrencyObjectives;
 		if(field_currency_objectives != null)
 		{
-			foreach(MeldaRa.Quests.CurrencyObjective q in (List<MeldaRa.Quests.CurrencyObjective>) field_currency_objectives)
+			foreach(MeldaRa.Quests.CurrencyObjective q in field_currency_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(24, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
@@ -284,7 +284,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		List<MeldaRa.Quests.GamesWonObjective> field_games_won_objectives = instance.GamesWonObjectives;
 		if(field_games_won_objectives != null)
 		{
-			foreach(MeldaRa.Quests.GamesWonObjective q in (List<MeldaRa.Quests.GamesWonObjective>) field_games_won_objectives)
+			foreach(MeldaRa.Quests.GamesWonObjective q in field_games_won_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(25, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
@@ -295,29 +295,29 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		List<MeldaRa.Quests.HelpFriendObjective> field_help_friend_objectives = instance.HelpFriendObjectives;
 		if(field_help_friend_objectives != null)
 		{
-			foreach(MeldaRa.Quests.HelpFriendObjective q in (List<MeldaRa.Quests.HelpFriendObjective>) field_help_friend_objectives)
+			foreach(MeldaRa.Quests.HelpFriendObjective q in field_help_friend_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(26, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
-				GameDataSerializer.Write((MeldaRa.Quests.BasicQuestObjective) q, writer);
+				GameDataSerializer.Write(q, writer);
 				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 		List<MeldaRa.Quests.KillObjective> field_kill_objectives = instance.KillObjectives;
 		if(field_kill_objectives != null)
 		{
-			foreach(MeldaRa.Quests.KillObjective q in (List<MeldaRa.Quests.KillObjective>) field_kill_objectives)
+			foreach(MeldaRa.Quests.KillObjective q in field_kill_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(27, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
-				GameDataSerializer.Write((MeldaRa.Quests.BasicQuestObjective) q, writer);
+				GameDataSerializer.Write(q, writer);
 				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 		List<MeldaRa.Quests.MatchObjective> field_match_objectives = instance.MatchObjectives;
 		if(field_match_objectives != null)
 		{
-			foreach(MeldaRa.Quests.MatchObjective q in (List<MeldaRa.Quests.MatchObjective>) field_match_objectives)
+			foreach(MeldaRa.Quests.MatchObjective q in field_match_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(28, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
@@ -328,7 +328,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		List<MeldaRa.Quests.ObtainCardObjective> field_obtain_card_objectives = instance.ObtainCardObjectives;
 		if(field_obtain_card_objectives != null)
 		{
-			foreach(MeldaRa.Quests.ObtainCardObjective q in (List<MeldaRa.Quests.ObtainCardObjective>) field_obtain_card_objectives)
+			foreach(MeldaRa.Quests.ObtainCardObjective q in field_obtain_card_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(29, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
@@ -339,7 +339,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		List<MeldaRa.Quests.PlayerLevelUpObjective> field_player_level_up_objectives = instance.PlayerLevelUpObjectives;
 		if(field_player_level_up_objectives != null)
 		{
-			foreach(MeldaRa.Quests.PlayerLevelUpObjective q in (List<MeldaRa.Quests.PlayerLevelUpObjective>) field_player_level_up_objectives)
+			foreach(MeldaRa.Quests.PlayerLevelUpObjective q in field_player_level_up_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(30, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
@@ -350,7 +350,7 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		List<MeldaRa.Quests.PlayGameObjective> field_play_game_objectives = instance.PlayGameObjectives;
 		if(field_play_game_objectives != null)
 		{
-			foreach(MeldaRa.Quests.PlayGameObjective q in (List<MeldaRa.Quests.PlayGameObjective>) field_play_game_objectives)
+			foreach(MeldaRa.Quests.PlayGameObjective q in field_play_game_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(31, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
@@ -361,29 +361,29 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		List<MeldaRa.Quests.UseGroupFinderObjective> field_use_group_finder_objectives = instance.UseGroupFinderObjectives;
 		if(field_use_group_finder_objectives != null)
 		{
-			foreach(MeldaRa.Quests.UseGroupFinderObjective q in (List<MeldaRa.Quests.UseGroupFinderObjective>) field_use_group_finder_objectives)
+			foreach(MeldaRa.Quests.UseGroupFinderObjective q in field_use_group_finder_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(32, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
-				GameDataSerializer.Write((MeldaRa.Quests.BasicQuestObjective) q, writer);
+				GameDataSerializer.Write(q, writer);
 				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 		List<MeldaRa.Quests.WinGuildBattleObjective> field_win_guild_battle_objectives = instance.WinGuildBattleObjectives;
 		if(field_win_guild_battle_objectives != null)
 		{
-			foreach(MeldaRa.Quests.WinGuildBattleObjective q in (List<MeldaRa.Quests.WinGuildBattleObjective>) field_win_guild_battle_objectives)
+			foreach(MeldaRa.Quests.WinGuildBattleObjective q in field_win_guild_battle_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(33, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
-				GameDataSerializer.Write((MeldaRa.Quests.BasicQuestObjective) q, writer);
+				GameDataSerializer.Write(q, writer);
 				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 		List<MeldaRa.Quests.CompleteQuestsObjective> field_complete_quests_objectives = instance.CompleteQuestsObjectives;
 		if(field_complete_quests_objectives != null)
 		{
-			foreach(MeldaRa.Quests.CompleteQuestsObjective q in (List<MeldaRa.Quests.CompleteQuestsObjective>) field_complete_quests_objectives)
+			foreach(MeldaRa.Quests.CompleteQuestsObjective q in field_complete_quests_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(34, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
@@ -402,22 +402,22 @@ public sealed partial class GameDataSerializer : ProtoBuf.Meta.TypeModel {
 		List<MeldaRa.Quests.ReinforceGuildBattlesObjective> field_reinforce_guild_battles_objectives = instance.ReinforceGuildBattlesObjectives;
 		if(field_reinforce_guild_battles_objectives != null)
 		{
-			foreach(MeldaRa.Quests.ReinforceGuildBattlesObjective q in (List<MeldaRa.Quests.ReinforceGuildBattlesObjective>) field_reinforce_guild_battles_objectives)
+			foreach(MeldaRa.Quests.ReinforceGuildBattlesObjective q in field_reinforce_guild_battles_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(36, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
-				GameDataSerializer.Write((MeldaRa.Quests.BasicQuestObjective) q, writer);
+				GameDataSerializer.Write(q, writer);
 				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 		List<MeldaRa.Quests.LoginObjective> field_login_objectives = instance.LoginObjectives;
 		if(field_login_objectives != null)
 		{
-			foreach(MeldaRa.Quests.LoginObjective q in (List<MeldaRa.Quests.LoginObjective>) field_login_objectives)
+			foreach(MeldaRa.Quests.LoginObjective q in field_login_objectives)
 			{
 				ProtoWriter.WriteFieldHeader(37, WireType.String, writer);
 				SubItemToken token = ProtoWriter.StartSubItem(q, writer);
-				GameDataSerializer.Write((MeldaRa.Quests.BasicQuestObjective) q, writer);
+				GameDataSerializer.Write(q, writer);
 				ProtoWriter.EndSubItem(token, writer);
 			}
 		}

@@ -13,9 +13,9 @@ public sealed partial class GameDataSerializer : TypeModel
     {
         // Only an exact LobbyResponse is accepted. A subclass would have its extra fields silently
         // dropped, because this writer emits only the fields listed below.
-        if (((object)(le)).GetType() != typeof(LobbyResponse)) 
+        if (le.GetType() != typeof(LobbyResponse)) 
         {
-            ThrowUnexpectedSubtype(typeof(LobbyResponse), ((object)(le)).GetType());
+            ThrowUnexpectedSubtype(typeof(LobbyResponse), le.GetType());
         }
         
 		// The default request type is never written. On read, a missing field 1 leaves the
@@ -234,7 +234,7 @@ public sealed partial class GameDataSerializer : TypeModel
                     
                     // The list is written back only when it was created here. An existing list was
                     // already filled in place.
-                    if(((object)(originalLobbies)) != ((object)(lobbies)))
+                    if(originalLobbies != lobbies)
                         instance.Lobbies = lobbies;
                 break;
                 case 5:
@@ -292,9 +292,9 @@ public sealed partial class GameDataSerializer : TypeModel
     /// </summary>
     private static void Write(ChainBonusUpdate cb, global::ProtoBuf.ProtoWriter writer)
     {
-        if (((object)(cb)).GetType() != typeof(ChainBonusUpdate)) 
+        if (cb.GetType() != typeof(ChainBonusUpdate)) 
         {
-            ThrowUnexpectedSubtype(typeof(ChainBonusUpdate), ((object)(cb)).GetType());
+            ThrowUnexpectedSubtype(typeof(ChainBonusUpdate), cb.GetType());
         }
 
         // Matching is not written, so reading it back gives Matching only if a new
@@ -400,9 +400,9 @@ public sealed partial class GameDataSerializer : TypeModel
     /// </summary>
     private static void Write(CheatRequest cr, global::ProtoBuf.ProtoWriter writer)
     {
-        if (((object)(cr)).GetType() != typeof(CheatRequest))
+        if (cr.GetType() != typeof(CheatRequest))
         {
-            ThrowUnexpectedSubtype(typeof(CheatRequest), ((object)(cr)).GetType());
+            ThrowUnexpectedSubtype(typeof(CheatRequest), cr.GetType());
         }
 
         // None is the omitted value. A request with no field 1 reads back with the instance's
@@ -523,7 +523,7 @@ public sealed partial class GameDataSerializer : TypeModel
                         sourceI.Add(item);
                     } while (source.TryReadFieldHeader(num));
 
-                    if (((object)(originalItems)) != ((object)(items)))
+                    if (originalItems != items)
                         instance.Items = items;
                     break;
                 case 3:
@@ -552,9 +552,9 @@ public sealed partial class GameDataSerializer : TypeModel
 
     private static void Write(MonsterAbilityUsed mau, global::ProtoBuf.ProtoWriter writer)
     {
-        if (((object)(mau)).GetType() != typeof(MonsterAbilityUsed))
+        if (mau.GetType() != typeof(MonsterAbilityUsed))
         {
-            ThrowUnexpectedSubtype(typeof(MonsterAbilityUsed), ((object)(mau)).GetType());
+            ThrowUnexpectedSubtype(typeof(MonsterAbilityUsed), mau.GetType());
         }
 
         // A null AbilityId writes nothing, while an empty one is written and survives the round
@@ -611,9 +611,9 @@ public sealed partial class GameDataSerializer : TypeModel
     }
     private static void Write(PlayerItemUpdate pu, global::ProtoBuf.ProtoWriter writer)
     {
-        if (((object)(pu)).GetType() != typeof(PlayerItemUpdate))
+        if (pu.GetType() != typeof(PlayerItemUpdate))
         {
-            ThrowUnexpectedSubtype(typeof(PlayerItemUpdate), ((object)(pu)).GetType());
+            ThrowUnexpectedSubtype(typeof(PlayerItemUpdate), pu.GetType());
         }
 
         // Add is the omitted value. On read, a missing field 1 keeps the instance's current
@@ -717,9 +717,9 @@ public sealed partial class GameDataSerializer : TypeModel
     /// </summary>
     private static void Write(ChatHistory ch, global::ProtoBuf.ProtoWriter writer)
     {
-        if (((object)(ch)).GetType() != typeof(ChatHistory))
+        if (ch.GetType() != typeof(ChatHistory))
         {
-            ThrowUnexpectedSubtype(typeof(ChatHistory), ((object)(ch)).GetType());
+            ThrowUnexpectedSubtype(typeof(ChatHistory), ch.GetType());
         }
 
         // A null Topic is omitted, while an empty one is written with zero length.

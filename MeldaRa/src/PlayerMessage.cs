@@ -70,7 +70,7 @@ namespace MeldaRa {
         /// error.
         /// </summary>
         public static Item SetupItemDetailsFromPlayerMessage( string message, out string iapProductId, out string displayName ) {
-            var delimiter = ( char )':';
+            var delimiter = ':';
             displayName = "";
             iapProductId = "";
             var itemObtained = new Item();
