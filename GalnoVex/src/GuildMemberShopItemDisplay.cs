@@ -37,9 +37,9 @@ namespace GalnoVex
             // Affordable only when the player's guild salary is at least the price; with 100 salary,
             // an item costing 100 is buyable and one costing 101 is dimmed to 0.75 alpha and
             // disabled.
-            bool a = (PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.GuildSalary) >= shopItem.PurchaseCost.Quantity);
-            CanvasGroup.alpha = a ? 1f : 0.75f;
-            BuyButton.interactable = a;
+            bool canAfford = (PlayerItems.Instance.GetCurrencyItemQuantity(ItemType.GuildSalary) >= shopItem.PurchaseCost.Quantity);
+            CanvasGroup.alpha = canAfford ? 1f : 0.75f;
+            BuyButton.interactable = canAfford;
             IconImage.gameObject.SetActive(shopItem.PurchaseRewardType == PurchaseRewardType.Item);
             CardDisplay.gameObject.SetActive(shopItem.PurchaseRewardType != PurchaseRewardType.Item);
             if (shopItem.PurchaseRewardType == PurchaseRewardType.Item)

@@ -140,8 +140,8 @@ namespace GalnoVex
             {
                 string regex = @"[A-Za-z0-9 ]";
                 // Example: "AB!" drops to "AB", then "ab" becomes "AB".
-                bool mt = !Regex.IsMatch(enteredName[enteredName.Length - 1].ToString(), regex, RegexOptions.CultureInvariant);
-                if (mt)
+                bool endsInDisallowedCharacter = !Regex.IsMatch(enteredName[enteredName.Length - 1].ToString(), regex, RegexOptions.CultureInvariant);
+                if (endsInDisallowedCharacter)
                 {
                     enteredName = enteredName.Remove(enteredName.Length - 1);
                 }
