@@ -42,8 +42,7 @@ namespace GameServer
             switch (request.GuildRequestType)
             {
                 case GuildRequestType.GuildInfo:
-                    // The client reads ClientGuild.Id of every answer, so an unknown guild (or none)
-                    // answers a failure with an empty guild.
+                    // An unknown guild (or none) answers a failure with an empty guild.
                     if (request.GuildId == null || !State.Guilds.TryGetValue(request.GuildId, out ClientGuild guild))
                     {
                         error = "Guild not found";
