@@ -25,8 +25,8 @@ namespace MeldaRa
         /// <summary>
         /// Inverse of BudgetForLevel: the level at which the curves reach the given value.
         /// </summary>
-        public double LevelForBudget(double xp) {
-            return this.GetReverseValue(xp);
+        public double LevelForBudget(double budget) {
+            return this.GetReverseValue(budget);
         }
     }
 }

@@ -248,13 +248,12 @@ namespace MeldaRa
         /// </summary>
         public DeckData Clone()
         {
-            var clone = new DeckData
+            return new DeckData
             {
                 Id = Id,
                 Name = Name,
                 Slots = Slots.Select(slot => slot.Clone()).ToList()
             };
-            return clone;
         }
     }
 }

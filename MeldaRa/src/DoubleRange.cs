@@ -71,8 +71,7 @@ namespace MeldaRa
 
 		public override string ToString()
 		{
-			var text = string.Format("Start: {0} End: {1}", Start, End);
-			return text;
+			return string.Format("Start: {0} End: {1}", Start, End);
 		}
 	}
 }

@@ -80,8 +80,7 @@ namespace MeldaRa
         {
             var result = new List<GuildHqFurniture>();
             result.AddRange(GuildHqFurnitures);
-            var guildHqBuildingType = System.Enum.GetValues(typeof(GuildHqFurnitureType));
-            foreach (GuildHqFurnitureType guildHqFurnitureType in guildHqBuildingType)
+            foreach (GuildHqFurnitureType guildHqFurnitureType in System.Enum.GetValues(typeof(GuildHqFurnitureType)))
             {
                 if (GuildHqFurnitures.Where(f => f.GuildHqFurnitureType == guildHqFurnitureType).Count() == 0)
                 {

@@ -13,11 +13,10 @@ namespace MeldaRa {
         }
 
         /// <summary>
-        /// Inverse of HealthForLevel; despite its name, the parameter is a health value, not
-        /// experience.
+        /// Inverse of HealthForLevel.
         /// </summary>
-        public double LevelForHealth( double xp ) {
-            return GetReverseValue( xp );
+        public double LevelForHealth( double health ) {
+            return GetReverseValue( health );
         }
     }
 }

@@ -97,8 +97,7 @@ namespace MeldaRa
         public int GetCurrencyItemQuantity(string itemType, ItemAvailability itemAvailability = ItemAvailability.Available, string availabilityId = null)
         {
             // No match gives 0; int Sum throws OverflowException rather than wrapping.
-            var quantity = this.GetCurrencyItems(itemType, itemAvailability, availabilityId).Sum(i => i.Quantity);
-            return quantity;
+            return this.GetCurrencyItems(itemType, itemAvailability, availabilityId).Sum(i => i.Quantity);
         }
 
         public List<Item> GetCurrencyItems(ItemType itemType, ItemAvailability itemAvailability = ItemAvailability.Available, string availabilityId = null)
@@ -115,14 +114,12 @@ namespace MeldaRa
         {
             // Trims the stored value but not the argument, compared case-sensitively, across every
             // availability.
-            var playerItemsInDynamicType = this.GetCurrencyItems().Where(i => !string.IsNullOrEmpty(i.DynamicItemType) && i.DynamicItemType.Trim() == dynamicItemType).ToList();
-            return playerItemsInDynamicType;
+            return this.GetCurrencyItems().Where(i => !string.IsNullOrEmpty(i.DynamicItemType) && i.DynamicItemType.Trim() == dynamicItemType).ToList();
         }
 
         public int GetDynamicCurrencyItemQuantity(string dynamicItemType)
         {
-            var quantity = this.GetDynamicCurrencyItems(dynamicItemType).Sum(i => i.Quantity);
-            return quantity;
+            return this.GetDynamicCurrencyItems(dynamicItemType).Sum(i => i.Quantity);
         }
 
         public List<Item> GetCurrencyItems(string itemType, ItemAvailability itemAvailability = ItemAvailability.Available, string availabilityId = null)

@@ -29,9 +29,7 @@ namespace MeldaRa
         /// with the same id are never found.
         /// </summary>
         public QuestNode GetNode(string id) {
-            QuestNode node = Nodes.FirstOrDefault(tn => tn.Id == id );
-            
-            return node;
+            return Nodes.FirstOrDefault(tn => tn.Id == id );
         }
 
         public List<QuestNode> FindByCategory(QuestCategory category) {

@@ -52,9 +52,9 @@ namespace MeldaRa
       int cost = 0;
       // FirstOrDefault yields null when no range matches, which depends on IntRange being a
       // reference type.
-      var type = EvolveCost.Keys.FirstOrDefault(range => range.Contains(level));
-      if (type == null) { return cost; }
-      return EvolveCost[type].First(kvp => kvp.Key == starRating).Value;
+      var levelRange = EvolveCost.Keys.FirstOrDefault(range => range.Contains(level));
+      if (levelRange == null) { return cost; }
+      return EvolveCost[levelRange].First(kvp => kvp.Key == starRating).Value;
     }
 
     public static bool EvolveRequired(StarRating starRating, int level)

@@ -91,16 +91,16 @@ namespace MeldaRa
         /// Puts one unit of the mapped ItemType in SellerItems; throws KeyNotFoundException for the
         /// featured card items.
         /// </summary>
-        public static TradeRequest CreateBuyGuildItemRequest(GuildShopItem itemType)
+        public static TradeRequest CreateBuyGuildItemRequest(GuildShopItem guildShopItem)
         {
             TradeRequest tradeRequest = new TradeRequest();
             // Looked up before anything is filled in, so an unmapped item fails before the request
             // is built.
-            ItemType itemTypeTra = GuildShopToItem[itemType];
+            ItemType tradeItemType = GuildShopToItem[guildShopItem];
             tradeRequest.Trade.TradeType = TradeType.GuildMemberShop;
             tradeRequest.Trade.SellerItems = new TradeItems();
             tradeRequest.Trade.SellerItems.Items = new List<Item>();
-            tradeRequest.Trade.SellerItems.Items.Add(new Item(itemTypeTra, 1));
+            tradeRequest.Trade.SellerItems.Items.Add(new Item(tradeItemType, 1));
             return tradeRequest;
         }
 

@@ -72,9 +72,9 @@ namespace MeldaRa
 
         public static GameEvent CreateAnalyticsEvent(AnalyticsEvent analyticsEvent, EventSource eventSource)
         {
-            var df = new GameEvent(EventType.Analytics, eventSource);
-            df.AnalyticsEvent = analyticsEvent;
-            return df;
+            var gameEvent = new GameEvent(EventType.Analytics, eventSource);
+            gameEvent.AnalyticsEvent = analyticsEvent;
+            return gameEvent;
         }
 
         public GameEvent(EventType eventType, EventSource eventSource, ClientTrackingEvent clientTrackingEvent)

@@ -44,14 +44,13 @@ namespace MeldaRa.ClientModels {
     /// Mana is set to -1 because monsters have no mana; readers take -1 to mean "not shown".
     /// </summary>
     public DisplayableEntity ToDisplayableEntity() {
-      var entity = new DisplayableEntity {
+      return new DisplayableEntity {
         Id = Id,
         Health = Health,
         BaseHealth = BaseHealth,
         Mana = -1,
         BoardId = BoardId
       };
-      return entity;
     }
   }
 }

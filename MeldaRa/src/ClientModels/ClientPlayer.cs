@@ -61,7 +61,7 @@ namespace MeldaRa.ClientModels {
     /// players.
     /// </summary>
     public DisplayableEntity ToDisplayableEntity() {
-      var entity = new DisplayableEntity {
+      return new DisplayableEntity {
         Id = Id,
         Name = Nickname,
         Health = -1,
@@ -69,7 +69,6 @@ namespace MeldaRa.ClientModels {
         Mana = Mana,
         BoardId = BoardId
       };
-      return entity;
     }
   }
 }

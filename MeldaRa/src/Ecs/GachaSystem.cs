@@ -64,9 +64,7 @@ namespace MeldaRa.Ecs
             var currentStepIndex = GetCurrentGachaStepIndex(gachaEntityId);
             var steps = GetGachaStepsForEntity(gachaEntityId);
 
-            var currentStep = steps.First(s => s.Sequence.Number == currentStepIndex);
-
-            return currentStep;
+            return steps.First(s => s.Sequence.Number == currentStepIndex);
         }
 
         /// <summary>
@@ -86,11 +84,9 @@ namespace MeldaRa.Ecs
         /// back to the last step.
         /// </summary>
         SharedEntity GetNextUncompletedGacha(List<SharedEntity> gachaStepEntities) {
-            var uncompletedGachaSteps = gachaStepEntities
+            return gachaStepEntities
                 .OrderBy(e => e.Sequence.Number)
                 .FirstOrDefault(step => step.CompletionCount.Value == 0);
-
-            return uncompletedGachaSteps;
         }
 
         /// <summary>
