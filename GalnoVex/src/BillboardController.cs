@@ -102,18 +102,14 @@ namespace GalnoVex
 		/// </summary>
 		private void OnEnable()
 		{
-			ServerGameEvents obj = ClientContext.Default().ServerGameEvents;
-			obj.onExecutiveCardPlayed = (ServerGameEvents.OnExecutiveCardPlayed)Delegate.Combine(obj.onExecutiveCardPlayed, new ServerGameEvents.OnExecutiveCardPlayed(OnExecutiveCardPlayed));
-			ServerGameEvents obj2 = ClientContext.Default().ServerGameEvents;
-			obj2.onMonsterAbilityUsed = (ServerGameEvents.OnMonsterAbilityUsed)Delegate.Combine(obj2.onMonsterAbilityUsed, new ServerGameEvents.OnMonsterAbilityUsed(OnMonsterAbilityUsed));
+			ClientContext.Default().ServerGameEvents.onExecutiveCardPlayed += OnExecutiveCardPlayed;
+			ClientContext.Default().ServerGameEvents.onMonsterAbilityUsed += OnMonsterAbilityUsed;
 		}
 
 		private void OnDisable()
 		{
-			ServerGameEvents obj = ClientContext.Default().ServerGameEvents;
-			obj.onExecutiveCardPlayed = (ServerGameEvents.OnExecutiveCardPlayed)Delegate.Remove(obj.onExecutiveCardPlayed, new ServerGameEvents.OnExecutiveCardPlayed(OnExecutiveCardPlayed));
-			ServerGameEvents obj2 = ClientContext.Default().ServerGameEvents;
-			obj2.onMonsterAbilityUsed = (ServerGameEvents.OnMonsterAbilityUsed)Delegate.Remove(obj2.onMonsterAbilityUsed, new ServerGameEvents.OnMonsterAbilityUsed(OnMonsterAbilityUsed));
+			ClientContext.Default().ServerGameEvents.onExecutiveCardPlayed -= OnExecutiveCardPlayed;
+			ClientContext.Default().ServerGameEvents.onMonsterAbilityUsed -= OnMonsterAbilityUsed;
 		}
 
 		private void OnEffectEnded()
@@ -132,17 +128,17 @@ namespace GalnoVex
 			{
 				return;
 			}
-			int monsterId2 = ClientContext.Default().ClientGame.GetBoardById(boardId).MonsterId;
+			int boardMonsterId = ClientContext.Default().ClientGame.GetBoardById(boardId).MonsterId;
 			ClientMonster monsterById = ClientContext.Default().ClientGame.GetMonsterById(monsterId);
-			if (monsterById == null || monsterId2 != monsterById.Id)
+			if (monsterById == null || boardMonsterId != monsterById.Id)
 			{
 				return;
 			}
-			MonsterData monsterData = StaticData.GetMonsterById(monsterId2);
+			MonsterData monsterData = StaticData.GetMonsterById(boardMonsterId);
 			MonsterAbility monsterAbilityById = StaticData.GetMonsterAbilityById(abilityId);
 			Action action = delegate
 			{
-				BillboardDisplay billboardDisplay = GetBillboardDisplay(monsterId2);
+				BillboardDisplay billboardDisplay = GetBillboardDisplay(boardMonsterId);
 				billboardDisplay.DoMonsterAbilityEffect(monsterData, monsterAbilityById);
 			};
 			PlayAction(action);

@@ -20,14 +20,12 @@ namespace GalnoVex
 
 		private void OnEnable()
 		{
-			ServerGameEvents serverGameEvents = ClientContext.Default().ServerGameEvents;
-			serverGameEvents.onPlayerStateChange = (ServerGameEvents.OnPlayerStateChange)Delegate.Combine(serverGameEvents.onPlayerStateChange, new ServerGameEvents.OnPlayerStateChange(OnPlayerStateChange));
+			ClientContext.Default().ServerGameEvents.onPlayerStateChange += OnPlayerStateChange;
 		}
 
 		private void OnDisable()
 		{
-			ServerGameEvents serverGameEvents = ClientContext.Default().ServerGameEvents;
-			serverGameEvents.onPlayerStateChange = (ServerGameEvents.OnPlayerStateChange)Delegate.Remove(serverGameEvents.onPlayerStateChange, new ServerGameEvents.OnPlayerStateChange(OnPlayerStateChange));
+			ClientContext.Default().ServerGameEvents.onPlayerStateChange -= OnPlayerStateChange;
 		}
 
 		private void OnPlayerStateChange(int playerId, PlayerGameState playerGameState, string shortId)
@@ -36,10 +34,10 @@ namespace GalnoVex
 			if (ClientContext.Default().ClientGame.GameType == GameType.Pvp2 && playerGameState == PlayerGameState.Playing && ClientContext.Default().ClientGame.IsMainPlayer(playerId))
 			{
 				ClientPlayer playerById = ClientContext.Default().ClientGame.GetPlayerById(playerId);
-				bool flag = ClientContext.Default().ClientGame.HasDoubleIdentity(playerId);
+				bool hasDoubleIdentity = ClientContext.Default().ClientGame.HasDoubleIdentity(playerId);
 				// The panel is hidden when there is no double identity. The text is still set
 				// either way, using the player's own nickname.
-				Panel.SetActive(flag);
+				Panel.SetActive(hasDoubleIdentity);
 				DeckText.text = string.Format("{0}{1}{2}{3}", "YOU ARE USING ", playerById.Nickname.ToUpper(), "'S DECK", "");
 			}
 		}
