@@ -63,8 +63,7 @@ namespace GalnoVex
 			// Returns null when the current deck has no executive in the slot.
 			if (CurrentDeck().HasExecutiveCardInSlot(slotId))
 			{
-				DeckSlot deckSlot = CurrentDeck().GetSlot(slotId);
-				return deckSlot.ExecutiveCard;
+				return CurrentDeck().GetSlot(slotId).ExecutiveCard;
 			}
 			
 			return null;
@@ -89,8 +88,7 @@ namespace GalnoVex
 
 		public List<ClientCard> CardsForDeck(string deckId)
 		{
-			var deck = DeckById(deckId);
-			return deck.GetAllCards();
+			return DeckById(deckId).GetAllCards();
 		}
 
 		public List<ClientCard> OwnedPlayerCards()

@@ -108,8 +108,7 @@ namespace GalnoVex
 
         private Vector2 CalculateTilePosition(ClientTile tile)
         {
-            var coord = boardDisplay.PositionForCoordinate(tile.coords);
-            return coord;
+            return boardDisplay.PositionForCoordinate(tile.coords);
         }
 
         /// <summary>

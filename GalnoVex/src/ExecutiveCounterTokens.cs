@@ -62,10 +62,9 @@ namespace GalnoVex
 
         private int ExecutiveUsesAllowed()
         {
-            var executiveUses = ClientContext.Default().ClientGame.GameType == GameType.Pve
+            return ClientContext.Default().ClientGame.GameType == GameType.Pve
                 ? Defaults.PveExecUses
                 : Defaults.PvpExecUses;
-            return executiveUses;
         }
 
         private void CreateTokens()

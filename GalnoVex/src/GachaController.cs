@@ -374,8 +374,7 @@ namespace GalnoVex
 					// Repopulating refreshes prices and the special banner step, which may have
 					// advanced after this pull.
 					PopulateScreen();
-					string tutorialKey = String.Format(MenuTutorialController.ViewedMenuTutorialKey);
-					PlayerPrefs.SetInt(tutorialKey, 1);
+					PlayerPrefs.SetInt(MenuTutorialController.ViewedMenuTutorialKey, 1);
 
 					var results = response.Trade.GachaResponse.GachaResult.RollResults;
 					var itemsGranted = response.Trade.GachaResponse.GachaResult.ItemsGranted;

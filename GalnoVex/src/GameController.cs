@@ -303,8 +303,7 @@ namespace GalnoVex {
 
         private void ShuffleBoard(List<ClientBoard> clientBoards) {
             // Only the first board is shown; First throws on an empty list.
-            ClientBoard clientBoard = clientBoards.First();
-            boardDisplayController.ReplaceBoard(clientBoard, () => {
+            boardDisplayController.ReplaceBoard(clientBoards.First(), () => {
             });
         }
 

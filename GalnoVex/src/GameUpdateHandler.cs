@@ -43,8 +43,7 @@ namespace GalnoVex
             {
                 Debug.Log("AccountID " + GameInstalls.Current.Id);
 
-                string str = JsonUtility.ToJson(GetClientGame());
-                Debug.Log(str);
+                Debug.Log(JsonUtility.ToJson(GetClientGame()));
             }
         }
 
@@ -55,8 +54,7 @@ namespace GalnoVex
         {
             if (bmMessage.HasMessage(BmMessageType.PlayerStateChange))
             {
-                PlayerStateChange playerStateChange = bmMessage.PlayerStateChange;
-                UpdatePlayerState(playerStateChange);
+                UpdatePlayerState(bmMessage.PlayerStateChange);
             }
             else if (bmMessage.HasMessage(BmMessageType.TurnUpdates))
             {
@@ -64,18 +62,15 @@ namespace GalnoVex
             }
             else if (bmMessage.HasMessage(BmMessageType.StatsUpdate))
             {
-                StatsUpdate statsUpdate = bmMessage.StatsUpdate;
-                StatsUpdate(statsUpdate);
+                StatsUpdate(bmMessage.StatsUpdate);
             }
             else if (bmMessage.HasMessage(BmMessageType.WaveUpdate))
             {
-                WaveUpdate waveUpdate = bmMessage.WaveUpdate;
-                WaveUpdate(waveUpdate);
+                WaveUpdate(bmMessage.WaveUpdate);
             }
             else if (bmMessage.HasMessage(BmMessageType.BuffUpdate))
             {
-                BuffUpdate buffUpdate = bmMessage.BuffUpdate;
-                BuffUpdate(buffUpdate);
+                BuffUpdate(bmMessage.BuffUpdate);
             }
             else if (bmMessage.HasMessage(BmMessageType.GameResponse))
             {

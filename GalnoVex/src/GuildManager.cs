@@ -212,8 +212,7 @@ namespace GalnoVex
         public void GuildHqFurniture()
         {
             // Asks for every headquarters item; the reply is handled in the GuildHq case.
-            var guildRequest = new GuildRequest(GuildRequestType.GuildHq) { GuildHqRequest = new GuildHqRequest(GuildHqRequestType.GetAll) };
-            Client.SendGameMessage(guildRequest);
+            Client.SendGameMessage(new GuildRequest(GuildRequestType.GuildHq) { GuildHqRequest = new GuildHqRequest(GuildHqRequestType.GetAll) });
         }
 
         public void GuildHqFurnitureUpgrade(GuildHqFurniture hqFurniture)

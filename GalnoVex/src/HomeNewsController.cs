@@ -118,8 +118,7 @@ namespace GalnoVex
                 // loaded News scene having become active; First throws if no root object has a
                 // NewsSceneController.
                 var newsSceneController = UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects().First(go => go.GetComponent<NewsSceneController>() != null).GetComponent<NewsSceneController>();
-                int id = newsId;
-                newsSceneController.ShowNewsItemDetail(id);
+                newsSceneController.ShowNewsItemDetail(newsId);
             });
         }
     }

@@ -62,8 +62,7 @@ namespace GalnoVex {
             // A failed sprite lookup is only logged, and the fade still runs.
             try
             {
-				Sprite newSprite = DynamicUI.Instance.ItemDisplayConfig.LookupSprite (itemType, ItemDisplayImageType.Medium);
-                Image.sprite = newSprite;
+                Image.sprite = DynamicUI.Instance.ItemDisplayConfig.LookupSprite (itemType, ItemDisplayImageType.Medium);
                 Image.SetNativeSize();
             }
 			catch (Exception e) 

@@ -99,8 +99,7 @@ namespace GalnoVex
             {
                 if (notifications[i].PlayerMessageType == PlayerMessageType.FriendRequest)
                 {
-                    string idString = notifications[i].Id;
-                    SeeNotification(idString);
+                    SeeNotification(notifications[i].Id);
                     notifications.RemoveAt(i);
                 }
             }

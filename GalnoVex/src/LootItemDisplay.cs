@@ -27,8 +27,7 @@ namespace GalnoVex
 
             if (lootItem.PlayerItemType == MeldaRa.PlayerItemType.Currency)
             {
-				Sprite sprite = DynamicUI.Instance.ItemDisplayConfig.LookupSprite(lootItem.Item.ItemType, ItemDisplayImageType.Medium);
-                IconImage.sprite = sprite;
+                IconImage.sprite = DynamicUI.Instance.ItemDisplayConfig.LookupSprite(lootItem.Item.ItemType, ItemDisplayImageType.Medium);
                 IconImage.SetNativeSize();
                 AmountText.text = string.Format("{0}", lootItem.Item.Quantity > 0 ? "+" + lootItem.Item.Quantity.ToString() : string.Empty);
             }

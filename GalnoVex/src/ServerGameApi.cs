@@ -51,8 +51,7 @@ namespace GalnoVex
 
         private GameRequest CreateGameRequest(GameRequest.RequestType command)
         {
-            var message =  new GameRequest(command);
-            return message;
+            return new GameRequest(command);
         }
 
         public void QuitGame()

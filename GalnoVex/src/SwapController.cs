@@ -280,8 +280,7 @@ namespace GalnoVex
 		
 		private void MoveTileInDirection(TileController tile, Vector2 direction)
 		{
-			Vector2 directionNormalized = direction.normalized;
-			ToTile = GetTileInDirection(directionNormalized);
+			ToTile = GetTileInDirection(direction.normalized);
 			
 			if (ToTile)
 			{

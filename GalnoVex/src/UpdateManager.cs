@@ -20,8 +20,7 @@ namespace GalnoVex
             // Messages of other types are ignored even if routed here.
             if (bmMessage.HasMessage(BmMessageType.PlayerItemUpdate))
             {
-                var update = bmMessage.PlayerItemUpdate;
-                PlayerItems.Instance.Update(update);
+                PlayerItems.Instance.Update(bmMessage.PlayerItemUpdate);
             }
         }
     }
