@@ -119,14 +119,14 @@ namespace GalnoVex
                 if (cardToOverride != null)
                 {
                     //Replacing a current card
-                    var s = ProposedDeckData.GetStaffSlot(cardToOverride.Id);
-                    if (s.HasStaffCard(cardToOverride.Id))
+                    var staffSlot = ProposedDeckData.GetStaffSlot(cardToOverride.Id);
+                    if (staffSlot.HasStaffCard(cardToOverride.Id))
                     {
                         // The index is read before removal so the new card can be inserted at the
                         // same position.
-                        var index = s.Cards.FindIndex(x => x.Id == cardToOverride.Id);
-                        s.RemoveStaffCard(cardToOverride.Id);
-                        s.AddStaffCard(clientCard, index);
+                        var index = staffSlot.Cards.FindIndex(x => x.Id == cardToOverride.Id);
+                        staffSlot.RemoveStaffCard(cardToOverride.Id);
+                        staffSlot.AddStaffCard(clientCard, index);
                     }
                 }
                 else
@@ -301,12 +301,12 @@ namespace GalnoVex
         void OnAutoButtonClicked()
         {
             OnClearButtonClicked();
-            int exec = Defaults.AvailableExecutivesAtLevel(GameInstalls.Current.Level);
+            int execSlotCount = Defaults.AvailableExecutivesAtLevel(GameInstalls.Current.Level);
             int nextUnlock = Defaults.NextExecutiveSlotUnlockLevel(GameInstalls.Current.Level);
 
             // Counts free support cards per colour. Colours with the most cards are filled first
-            // (see line 268).
-            Dictionary<BmType, int> dict = new Dictionary<BmType, int>
+            // (see bmTypesToCheck below).
+            Dictionary<BmType, int> freeCardCountByColour = new Dictionary<BmType, int>
             {
                 {BmType.Red, 0},
                 {BmType.Green, 0},
@@ -315,18 +315,18 @@ namespace GalnoVex
                 {BmType.Dark, 0}
             };
 
-            foreach (var i in MyCardSortingHelper.Instance.GetAvailableCards(ProposedDeckData, BmType.Any))
+            foreach (var card in MyCardSortingHelper.Instance.GetAvailableCards(ProposedDeckData, BmType.Any))
             {
                 // Leader cards are skipped; the braces below are a plain block, not an else.
-                if (i.IsExecutiveCard()) { continue; }
+                if (card.IsExecutiveCard()) { continue; }
                 {
-                    dict[i.GetAbility().bmType] += 1;
+                    freeCardCountByColour[card.GetAbility().bmType] += 1;
                 }
             }
 
             // Ascending order then Reverse gives a descending count. For example, Red 5, Blue 3,
             // Green 0 gives Red, Blue, Green.
-            List<BmType> bmTypesToCheck = dict.OrderBy(x => x.Value).Select(x => x.Key).Reverse().ToList();
+            List<BmType> bmTypesToCheck = freeCardCountByColour.OrderBy(x => x.Value).Select(x => x.Key).Reverse().ToList();
 
             int processCounter = 0;
 
@@ -348,7 +348,7 @@ namespace GalnoVex
 
             // bmTypeToCheck moves on each pass whether or not a leader was placed, so colours with
             // no leader still get their support pass.
-            for (int x = 0; x < exec; x++)
+            for (int x = 0; x < execSlotCount; x++)
             {
                 //ExecCards
                 var execCards = MyCardSortingHelper.Instance.GetAvailableCards(ProposedDeckData, BmType.Any).Where(i => i.IsExecutiveCard()).ToList();
@@ -358,7 +358,7 @@ namespace GalnoVex
                     CardSelectors.FirstOrDefault(i => i.IsExecutiveSlot && i.SlotBmType == bmTypesToCheck[bmTypeToCheck]).
                         LockExecSlot(false, nextUnlock);
 
-                    var staffCardSelectors = CardSelectors.Where(idk => (idk.IsExecutiveSlot == false) && (idk.SlotBmType == bmTypesToCheck[bmTypeToCheck])).ToList();
+                    var staffCardSelectors = CardSelectors.Where(selector => (selector.IsExecutiveSlot == false) && (selector.SlotBmType == bmTypesToCheck[bmTypeToCheck])).ToList();
                     staffCardSelectors.ForEach(i => i.LockStaffSlot(false));
                 }
 
@@ -367,16 +367,16 @@ namespace GalnoVex
                 //NotExecCards
                 var availableCards = MyCardSortingHelper.Instance.GetAvailableCards(ProposedDeckData, BmType.Any).Where(i => i.IsExecutiveCard() == false).ToList();
 
-                foreach (var i in availableCards)
+                foreach (var card in availableCards)
                 {
                     // Sum of health, the damage of every colour and budget, used only to rank
                     // cards. For example, health 100, damages 10/0/5/0/0 and budget 20 give 135.
-                    var totalDamage = i.GetDamageValue(BmType.Red) + i.GetDamageValue(BmType.Green) + i.GetDamageValue(BmType.Blue) + i.GetDamageValue(BmType.Light) + i.GetDamageValue(BmType.Dark);
-                    var total = i.GetHealth() + totalDamage + i.GetBudget();
-                    avaliableCardsStrength.Add(new ClientCardStrength(total, i));
+                    var totalDamage = card.GetDamageValue(BmType.Red) + card.GetDamageValue(BmType.Green) + card.GetDamageValue(BmType.Blue) + card.GetDamageValue(BmType.Light) + card.GetDamageValue(BmType.Dark);
+                    var total = card.GetHealth() + totalDamage + card.GetBudget();
+                    avaliableCardsStrength.Add(new ClientCardStrength(total, card));
                 }
 
-                var staffCardSelector = CardSelectors.Where(idk => (idk.IsExecutiveSlot == false) && (idk.SlotBmType == bmTypesToCheck[bmTypeToCheck])).ToList();
+                var staffCardSelector = CardSelectors.Where(selector => (selector.IsExecutiveSlot == false) && (selector.SlotBmType == bmTypesToCheck[bmTypeToCheck])).ToList();
 
                 staffCardSelector = staffCardSelector.Where(i => i.IsLocked == false && i.IsEmpty()).ToList();
 
@@ -467,7 +467,7 @@ namespace GalnoVex
                 }
             }
 
-            int exec = Defaults.AvailableExecutivesAtLevel(GameInstalls.Current.Level);
+            int execSlotCount = Defaults.AvailableExecutivesAtLevel(GameInstalls.Current.Level);
             int nextUnlock = Defaults.NextExecutiveSlotUnlockLevel(GameInstalls.Current.Level);
 
             //Locks
@@ -478,17 +478,17 @@ namespace GalnoVex
                     // An empty leader slot is locked only when the leader limit for the level is
                     // reached; a filled one stays unlocked.
                     execCardSelector.LockExecSlot(execCardSelector.IsEmpty() &&
-                        (deckData.GetExecutiveCards().Count < exec) == false, nextUnlock);
+                        (deckData.GetExecutiveCards().Count < execSlotCount) == false, nextUnlock);
                     var staffCardSelectors = CardSelectors.Where(x => (x.IsExecutiveSlot == false) && (x.SlotBmType == execCardSelector.SlotBmType)).ToList();
-                    foreach (var item2 in staffCardSelectors)
+                    foreach (var staffSelector in staffCardSelectors)
                     {
                         // Support slots stay locked while their colour has no leader.
-                        item2.LockStaffSlot(execCardSelector.IsEmpty());
+                        staffSelector.LockStaffSlot(execCardSelector.IsEmpty());
                         // Once the deck-wide support limit is reached, empty support slots are
                         // locked as well. This reads ProposedDeckData, not deckData.
-                        if (execCardSelector.IsEmpty() == false && item2.IsEmpty() && ProposedDeckData.GetStaffCards().Count >= ClientDefaults.MaxStaffCardsPerDeck)
+                        if (execCardSelector.IsEmpty() == false && staffSelector.IsEmpty() && ProposedDeckData.GetStaffCards().Count >= ClientDefaults.MaxStaffCardsPerDeck)
                         {
-                            item2.LockStaffSlot(true);
+                            staffSelector.LockStaffSlot(true);
                         }
                     }
                 }
@@ -503,8 +503,8 @@ namespace GalnoVex
 
             // This counter excludes guild cards, but its colour checks the total including guild
             // cards.
-            StaffCardsText.text = string.Format("{0}/{1}", deckData.GetStaffCards().Where(card => ClientContext.Default().CardManager.IsGuildCard(card) == false).Count(), 10);
-            StaffCardsText.color = deckData.GetStaffCards().Count == 10 ? Color.red : Color.white;
+            StaffCardsText.text = string.Format("{0}/{1}", deckData.GetStaffCards().Where(card => ClientContext.Default().CardManager.IsGuildCard(card) == false).Count(), ClientDefaults.MaxStaffCardsPerDeck);
+            StaffCardsText.color = deckData.GetStaffCards().Count == ClientDefaults.MaxStaffCardsPerDeck ? Color.red : Color.white;
 
             // Guild cards have their own limit of 3.
             var guildCardsCount = deckData.GetStaffCards().Where(card => ClientContext.Default().CardManager.IsGuildCard(card)).Count();
