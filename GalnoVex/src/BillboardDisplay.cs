@@ -55,13 +55,13 @@ namespace GalnoVex
 		private T SpawnEffect<T>(T prefab) where T : BillboardEffect
 		{
 			EnableBillboard();
-			T val = Object.Instantiate(prefab);
-			val.transform.SetParent(prefab.transform.parent);
-			val.transform.localScale = prefab.transform.localScale;
-			val.transform.localPosition = prefab.transform.localPosition;
-			val.gameObject.SetActive(value: true);
-			val.onEffectEnded += OnParticleEffectEnded;
-			return val;
+			T effect = Object.Instantiate(prefab);
+			effect.transform.SetParent(prefab.transform.parent);
+			effect.transform.localScale = prefab.transform.localScale;
+			effect.transform.localPosition = prefab.transform.localPosition;
+			effect.gameObject.SetActive(value: true);
+			effect.onEffectEnded += OnParticleEffectEnded;
+			return effect;
 		}
 
 		public void DoCardPlayedToBoardEffect(Ability ability)
@@ -81,8 +81,8 @@ namespace GalnoVex
 			case GameType.Pvp2:
 			{
 				// Pvp2 uses the first player of the opposing team as the defender.
-				ClientPlayer player2 = ClientContext.Default().ClientGame.GetOpponentTeam().Players[0];
-				billboardCardActivatedEffect.Setup(playerById, player2, ability);
+				ClientPlayer defender = ClientContext.Default().ClientGame.GetOpponentTeam().Players[0];
+				billboardCardActivatedEffect.Setup(playerById, defender, ability);
 				break;
 			}
 			case GameType.PveSingle:

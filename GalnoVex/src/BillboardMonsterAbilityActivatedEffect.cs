@@ -38,22 +38,22 @@ namespace GalnoVex
 			StartCoroutine(ShowAbilityCo(monsterAbility, MonsterCanvasGroup, TextCanvasGroup));
 		}
 
-		private IEnumerator ShowAbilityCo(MonsterAbility monsterAbility, CanvasGroup monsterCanvasGroup, CanvasGroup cardCanvasGroup)
+		private IEnumerator ShowAbilityCo(MonsterAbility monsterAbility, CanvasGroup monsterCanvasGroup, CanvasGroup textCanvasGroup)
 		{
 			// The loop is driven only by the text group, so the monster group follows the same
 			// alpha steps.
-			while (cardCanvasGroup.alpha < 1f)
+			while (textCanvasGroup.alpha < 1f)
 			{
 				monsterCanvasGroup.alpha += Time.fixedDeltaTime * TextFadeSpeed;
-				cardCanvasGroup.alpha += Time.fixedDeltaTime * TextFadeSpeed;
+				textCanvasGroup.alpha += Time.fixedDeltaTime * TextFadeSpeed;
 				yield return new WaitForFixedUpdate();
 			}
-			cardCanvasGroup.alpha = 1f;
+			textCanvasGroup.alpha = 1f;
 			monsterCanvasGroup.alpha = 1f;
 			yield return new WaitForSeconds(TextWaitBeforeFadeDelay);
-			while (cardCanvasGroup.alpha > 0f)
+			while (textCanvasGroup.alpha > 0f)
 			{
-				cardCanvasGroup.alpha -= Time.fixedDeltaTime * TextFadeSpeed;
+				textCanvasGroup.alpha -= Time.fixedDeltaTime * TextFadeSpeed;
 				monsterCanvasGroup.alpha -= Time.fixedDeltaTime * TextFadeSpeed;
 				yield return new WaitForFixedUpdate();
 			}

@@ -75,8 +75,8 @@ namespace GalnoVex
             if (ClientContext.Default().ClientGame.GameType == GameType.Pvp)
             {
                 {
-                    var rowCount = 0;
-                    var colCount = 0;
+                    var column = 0;
+                    var row = 0;
                     var scale = 1.25f;
                     foreach (var boardDisplay in boardDisplays)
                     {
@@ -87,16 +87,16 @@ namespace GalnoVex
                         if ((ClientContext.Default().TurnStateHandler.PvpTurnPhase == PvpTurnPhase.One && boardDisplay.IsPvpPhaseOneBoard)
                             || ClientContext.Default().TurnStateHandler.PvpTurnPhase == PvpTurnPhase.Two && !boardDisplay.IsPvpPhaseOneBoard)
                         {
-                            // rowCount drives x and colCount drives y. Boards sit 1.25 board
+                            // column drives x and row drives y. Boards sit 1.25 board
                             // widths apart, so the fourth active board lands at x = 0, y =
                             // DefaultBoardSize * TileSize * 1.25.
-                            pos = new Vector3(rowCount * MeldaRa.Defaults.DefaultBoardSize * ClientDefaults.TileSize * scale,
-                                colCount * MeldaRa.Defaults.DefaultBoardSize * ClientDefaults.TileSize * scale, 0);
-                            rowCount++;
-                            if (rowCount >= 3)
+                            pos = new Vector3(column * MeldaRa.Defaults.DefaultBoardSize * ClientDefaults.TileSize * scale,
+                                row * MeldaRa.Defaults.DefaultBoardSize * ClientDefaults.TileSize * scale, 0);
+                            column++;
+                            if (column >= 3)
                             {
-                                rowCount = 0;
-                                colCount++;
+                                column = 0;
+                                row++;
                             }
                         }
                         
@@ -154,23 +154,23 @@ namespace GalnoVex
         {
             Boards = boards;
             {
-                var rowCount = 0;
-                var colCount = 0;
+                var column = 0;
+                var row = 0;
                 var scale = 1.25f;
                 for (int i = 0; i < Boards.Count; i++)
                 {
                     // Each board passes OnBoardCreated, so onBoardCreated is raised once per
                     // board.
                     var newBoardDisplay = CreateBoardDisplay(Boards[i], OnBoardCreated);
-                    newBoardDisplay.SetPosition(new Vector3(rowCount * MeldaRa.Defaults.DefaultBoardSize * ClientDefaults.TileSize * scale, colCount * MeldaRa.Defaults.DefaultBoardSize * ClientDefaults.TileSize * scale, 0));
-                    rowCount++;
+                    newBoardDisplay.SetPosition(new Vector3(column * MeldaRa.Defaults.DefaultBoardSize * ClientDefaults.TileSize * scale, row * MeldaRa.Defaults.DefaultBoardSize * ClientDefaults.TileSize * scale, 0));
+                    column++;
                     // Rows wrap after Boards.Count / 2 boards: 4 boards give a 2x2 grid and 5
                     // boards give three rows of 2, 2 and 1. With one board the limit is 0, so
                     // every board starts a new row.
-                    if (rowCount >= Boards.Count / 2)
+                    if (column >= Boards.Count / 2)
                     {
-                        rowCount = 0;
-                        colCount++;
+                        column = 0;
+                        row++;
                     }
                     boardDisplays.Add(newBoardDisplay);
                 }

@@ -31,31 +31,31 @@ namespace GalnoVex
             {
                 ids.Add(servertile.Id);
 
-                var clienttile = clientBoard.GetTileAtLocation(servertile.coords);
-                if (clienttile != null)
+                var tileController = clientBoard.GetTileAtLocation(servertile.coords);
+                if (tileController != null)
                 {
-                    var CT = clienttile.Tile;
+                    var clientTile = tileController.Tile;
 
                     // A client tile whose own coords differ from the lookup coords is skipped
                     // without counting as a mismatch.
-                    if (servertile.coords.Equals(CT.coords))
+                    if (servertile.coords.Equals(clientTile.coords))
                     {
-                        if (servertile.Id == CT.Id)
+                        if (servertile.Id == clientTile.Id)
                         {
-                            if (servertile.bmType == CT.bmType)
+                            if (servertile.bmType == clientTile.bmType)
                             {
                                 // all good
                             }
                             else
                             {
                                 success = false;
-                                Debug.LogErrorFormat("Board out of sync; server tile at {0} is of color {1}; client says it is {2}", servertile.coords, servertile.bmType.ToString(), CT.bmType.ToString());
+                                Debug.LogErrorFormat("Board out of sync; server tile at {0} is of color {1}; client says it is {2}", servertile.coords, servertile.bmType.ToString(), clientTile.bmType.ToString());
                             }
                         }
                         else
                         {
                             success = false;
-                            Debug.LogErrorFormat("Board out of sync; server tile at {0} is of id {1}; client says it is {2}", servertile.coords, servertile.Id, CT.Id);
+                            Debug.LogErrorFormat("Board out of sync; server tile at {0} is of id {1}; client says it is {2}", servertile.coords, servertile.Id, clientTile.Id);
                         }
                     }
                 }

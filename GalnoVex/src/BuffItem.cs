@@ -56,10 +56,10 @@ namespace GalnoVex
 		public void ShowInfo()
 		{
 			// A value of 0 shows just the type name; otherwise the popup reads as "Type: value".
-			string buffValue = string.Format("{0}{1}", thisType.ToString(),
+			string popupMessage = string.Format("{0}{1}", thisType.ToString(),
 				(totalValue == 0 ? string.Empty : ": " + totalValue));
 
-			PopupManager.Instance.CreatePopup(thisType.ToString(), buffValue, null, false,
+			PopupManager.Instance.CreatePopup(thisType.ToString(), popupMessage, null, false,
 				uiForegroundCanvas, null, "OK", true);
 		}
 

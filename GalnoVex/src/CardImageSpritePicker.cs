@@ -151,12 +151,12 @@ namespace GalnoVex
 		{
 			// Exec cards ignore bmType, so an exec card of any type resolves to ExecSmall or
 			// ExecLarge.
-			string empty = string.Empty;
-			empty = (isExec ? "Exec" : bmType.ToString());
-			empty += size.ToString();
+			string fieldName = string.Empty;
+			fieldName = (isExec ? "Exec" : bmType.ToString());
+			fieldName += size.ToString();
 			// A name with no matching field gives a null FieldInfo; GetValue then throws and the
 			// catch returns the default sprite.
-			FieldInfo field = typeof(BackgroundSpriteHolder).GetField(empty, BindingFlags.Instance | BindingFlags.Public);
+			FieldInfo field = typeof(BackgroundSpriteHolder).GetField(fieldName, BindingFlags.Instance | BindingFlags.Public);
 			Sprite sprite;
 			try
 			{
@@ -176,9 +176,9 @@ namespace GalnoVex
 		/// </summary>
 		public Sprite GetGemSprite(BmType bmType, CardImagesSize size)
 		{
-			string empty = string.Empty;
-			empty = "" + bmType + size;
-			FieldInfo field = typeof(GemSpriteHolder).GetField(empty, BindingFlags.Instance | BindingFlags.Public);
+			string fieldName = string.Empty;
+			fieldName = "" + bmType + size;
+			FieldInfo field = typeof(GemSpriteHolder).GetField(fieldName, BindingFlags.Instance | BindingFlags.Public);
 			Sprite sprite;
 			try
 			{
@@ -193,9 +193,9 @@ namespace GalnoVex
 
 		public Sprite GetTypeBGSprite(BmType bmType, CardImagesSize size)
 		{
-			string empty = string.Empty;
-			empty = "" + bmType + size;
-			FieldInfo field = typeof(TypeBGSpriteHolder).GetField(empty, BindingFlags.Instance | BindingFlags.Public);
+			string fieldName = string.Empty;
+			fieldName = "" + bmType + size;
+			FieldInfo field = typeof(TypeBGSpriteHolder).GetField(fieldName, BindingFlags.Instance | BindingFlags.Public);
 			Sprite sprite;
 			try
 			{
@@ -214,25 +214,25 @@ namespace GalnoVex
 		/// </summary>
 		public Sprite GetBuffSprite(CardSubType buffType, CardImagesSize size)
 		{
-			string empty = string.Empty;
-			empty = "" + buffType + size;
-			FieldInfo field = typeof(BuffSpriteHolder).GetField(empty, BindingFlags.Instance | BindingFlags.Public);
+			string fieldName = string.Empty;
+			fieldName = "" + buffType + size;
+			FieldInfo field = typeof(BuffSpriteHolder).GetField(fieldName, BindingFlags.Instance | BindingFlags.Public);
 			return field.GetValue(BuffSprites) as Sprite;
 		}
 
 		public Sprite GetStarSprite(CardImagesSize size)
 		{
-			string empty = string.Empty;
-			empty = "Star" + size;
-			FieldInfo field = typeof(StarSpriteHolder).GetField(empty.ToString(), BindingFlags.Instance | BindingFlags.Public);
+			string fieldName = string.Empty;
+			fieldName = "Star" + size;
+			FieldInfo field = typeof(StarSpriteHolder).GetField(fieldName.ToString(), BindingFlags.Instance | BindingFlags.Public);
 			return field.GetValue(StarSprites) as Sprite;
 		}
 
 		public Sprite GetExecOverlaySprite(CardImagesSize size)
 		{
-			string empty = string.Empty;
-			empty = "Exec" + size;
-			FieldInfo field = typeof(ExecOverlaySpriteHolder).GetField(empty.ToString(), BindingFlags.Instance | BindingFlags.Public);
+			string fieldName = string.Empty;
+			fieldName = "Exec" + size;
+			FieldInfo field = typeof(ExecOverlaySpriteHolder).GetField(fieldName.ToString(), BindingFlags.Instance | BindingFlags.Public);
 			return field.GetValue(ExecOverlaySprites) as Sprite;
 		}
 	}

@@ -293,7 +293,7 @@ namespace GalnoVex
             // before calling the server.
             if (expPotionCount > 0)
             {
-                UnityAction a = () =>
+                UnityAction consumePotion = () =>
                 {
                     // Subscribing inside the confirm action means nothing is listening if the
                     // player cancels. Repeated confirms add duplicate handlers, but each handler
@@ -302,17 +302,17 @@ namespace GalnoVex
                     ClientContext.Default().TradeManager.ConsumeXpPotion();
                 };
 
-                PopupManager.Instance.CreatePopup("ARE YOU SURE?", string.Format("Use XP Potion for 30m Double XP? (You have {0} XP Potions remaining)", expPotionCount), a);
+                PopupManager.Instance.CreatePopup("ARE YOU SURE?", string.Format("Use XP Potion for 30m Double XP? (You have {0} XP Potions remaining)", expPotionCount), consumePotion);
             }
             else if (MeldaRa.PlayerItems.Instance.GetCurrencyItemQuantity(MeldaRa.ItemType.Gems) >= 10)
             {
-                UnityAction a = () =>
+                UnityAction consumePotion = () =>
                 {
                     ClientContext.Default().TradeManager.OnConsumedItem += this.OnConsumedXpPotion;
                     ClientContext.Default().TradeManager.ConsumeXpPotion();
                 };
 
-                PopupManager.Instance.CreatePopup("ARE YOU SURE?", "Use 10 Gems for 30m Double XP?", a);
+                PopupManager.Instance.CreatePopup("ARE YOU SURE?", "Use 10 Gems for 30m Double XP?", consumePotion);
             }
             else
             {

@@ -319,9 +319,9 @@ namespace GalnoVex
 
 			// This throws if the resolved scene is not a key; GetSceneNameFromActiveScene only
 			// returns keys of the map.
-			Button b = bottomTabButtons[GetSceneNameFromActiveScene()];
-			b.image.sprite = tabActiveSprite;
-			b.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f);
+			Button activeTabButton = bottomTabButtons[GetSceneNameFromActiveScene()];
+			activeTabButton.image.sprite = tabActiveSprite;
+			activeTabButton.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f);
 
 			// Quest glow shows only on Home, after the menu tutorials, while the player is below
 			// level 5.

@@ -49,17 +49,17 @@ namespace GalnoVex
 
             // Each slice is rotated clockwise past all slices before it. For example, with red 0.2
             // and green 0.3, blue starts at -(0.5 × 360) = -180 degrees.
-            float x = redPercentage;
-            GreenImage.transform.localEulerAngles = new Vector3(0, 0, -x * 360);
+            float sliceStart = redPercentage;
+            GreenImage.transform.localEulerAngles = new Vector3(0, 0, -sliceStart * 360);
 
-            x += greenPercentage;
-            BlueImage.transform.localEulerAngles = new Vector3(0, 0, -x * 360);
+            sliceStart += greenPercentage;
+            BlueImage.transform.localEulerAngles = new Vector3(0, 0, -sliceStart * 360);
 
-            x += bluePercentage;
-            LightImage.transform.localEulerAngles = new Vector3(0, 0, -x * 360);
+            sliceStart += bluePercentage;
+            LightImage.transform.localEulerAngles = new Vector3(0, 0, -sliceStart * 360);
 
-            x += lightPercentage;
-            DarkImage.transform.localEulerAngles = new Vector3(0, 0, -x * 360);
+            sliceStart += lightPercentage;
+            DarkImage.transform.localEulerAngles = new Vector3(0, 0, -sliceStart * 360);
         }
 
         /// <summary>

@@ -62,8 +62,8 @@ namespace GalnoVex
                 foreach (var tileControl in TileControllers)
                 {
                     var rt = tileControl.transform;
-                    var en = new Vector3(0, EndRotY, 0);
-                    var v = Vector3.Lerp(StartingVector, en, t);
+                    var endAngles = new Vector3(0, EndRotY, 0);
+                    var v = Vector3.Lerp(StartingVector, endAngles, t);
                     var q = Quaternion.identity;
                     q.eulerAngles = (v);
                     rt.rotation = q;

@@ -87,11 +87,11 @@ namespace GalnoVex
 
 			foreach (var inst in friends)
 			{
-				var instStats = Instantiate(itemPrefab);
-				instStats.transform.SetParent(contentTransform);
-				instStats.transform.localScale = Vector3.one;
+				var friendRow = Instantiate(itemPrefab);
+				friendRow.transform.SetParent(contentTransform);
+				friendRow.transform.localScale = Vector3.one;
 
-				instStats.Setup(inst);
+				friendRow.Setup(inst);
 			}
 		}
 	}

@@ -95,12 +95,12 @@ namespace GalnoVex
         {
             Loading(false);
 
-            foreach (var gameinstafallInfo in results)
+            foreach (var searchResult in results)
             {
                 var inst = Instantiate(itemPrefab);
                 inst.transform.SetParent(contentTransform);
                 inst.transform.localScale = Vector3.one;
-                inst.Setup(gameinstafallInfo.Item1, gameinstafallInfo.Item2, gameinstafallInfo.Item3, OnAddFriendResponseError);
+                inst.Setup(searchResult.Item1, searchResult.Item2, searchResult.Item3, OnAddFriendResponseError);
                 activeItems.Add(inst);
             }
 

@@ -26,10 +26,10 @@ namespace GalnoVex
 			{
 				// Renderers are fetched again each step, inactive ones included, so children added
 				// during the fade are also faded.
-				Renderer[] componentsInChildren = transform.GetComponentsInChildren<Renderer>(true);
-				for (int i = 0; i < componentsInChildren.Length; i++)
+				Renderer[] renderers = transform.GetComponentsInChildren<Renderer>(true);
+				for (int i = 0; i < renderers.Length; i++)
 				{
-					Renderer rend = componentsInChildren[i];
+					Renderer rend = renderers[i];
 					if (rend.material.HasProperty("_Color"))
 					{
 						rend.material.color -= new Color(0f, 0f, 0f, Time.fixedDeltaTime * 3f);

@@ -22,14 +22,14 @@ namespace GalnoVex
 
 		public void ShowResult()
 		{
-			Animator component = Object.Instantiate(AnimationPrefab).GetComponent<Animator>();
+			Animator animator = Object.Instantiate(AnimationPrefab).GetComponent<Animator>();
 			// GameObject points at the newly spawned instance, replacing any earlier one.
-			GameObject = component.gameObject;
-			component.Play("Take 001");
+			GameObject = animator.gameObject;
+			animator.Play("Take 001");
 			if (OnRunningAnimSet != null)
 			{
 				// Lets the caller take hold of the running Animator before the sound plays.
-				OnRunningAnimSet(component);
+				OnRunningAnimSet(animator);
 			}
 			AudioManager.Instance.PlayEffect(EffectByRating());
 		}

@@ -15,29 +15,29 @@ public class GachaView
 
 	public static List<GachaView> GachaViews()
 	{
-		List<GachaView> list = new List<GachaView>();
+		List<GachaView> views = new List<GachaView>();
 		SharedSystemPool systemPool = GalnoVex.ClientContext.Default().EntityManager.GetSystemPool(GalnoVex.GameInstalls.Current.Id);
-		List<SharedEntity> list2 = systemPool.GachaSystem.GetEntities().ToList();
-		foreach (KeyValuePair<string, List<SharedEntity>> item in systemPool.GachaSystem.GetGachasByPromoId())
+		List<SharedEntity> allGachas = systemPool.GachaSystem.GetEntities().ToList();
+		foreach (KeyValuePair<string, List<SharedEntity>> promoGachas in systemPool.GachaSystem.GetGachasByPromoId())
 		{
 			GachaView gachaView = new GachaView();
-			foreach (SharedEntity item2 in item.Value)
+			foreach (SharedEntity gacha in promoGachas.Value)
 			{
-				List<SharedEntity> gachaStepsForEntity = systemPool.GachaSystem.GetGachaStepsForEntity(item2.Id);
+				List<SharedEntity> gachaStepsForEntity = systemPool.GachaSystem.GetGachaStepsForEntity(gacha.Id);
 				// A gacha counts as multi when any of its steps has a bonus roll; with several of
 				// a kind under one promo, the last one wins.
 				if (IsMultiPull(gachaStepsForEntity))
 				{
-					gachaView.MultiPull = item2;
+					gachaView.MultiPull = gacha;
 				}
 				else
 				{
-					gachaView.SinglePull = item2;
+					gachaView.SinglePull = gacha;
 				}
 			}
-			list.Add(gachaView);
+			views.Add(gachaView);
 		}
-		return list;
+		return views;
 	}
 
 	private static bool IsMultiPull(List<SharedEntity> steps)
@@ -66,9 +66,9 @@ public class GachaView
 
 	public Period PeriodLeft()
 	{
-		FunTime funTime = new FunTime();
-		FunTime funTime2 = new FunTime(SinglePull.TimePeriod.End);
+		FunTime now = new FunTime();
+		FunTime periodEnd = new FunTime(SinglePull.TimePeriod.End);
 		// Measured in minutes only, for example two hours left gives a period of 120 minutes.
-		return Period.Between(funTime.CurrentDateTime.LocalDateTime, funTime2.CurrentDateTime.LocalDateTime, PeriodUnits.Minutes);
+		return Period.Between(now.CurrentDateTime.LocalDateTime, periodEnd.CurrentDateTime.LocalDateTime, PeriodUnits.Minutes);
 	}
 }

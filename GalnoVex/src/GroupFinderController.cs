@@ -87,7 +87,7 @@ public class GroupFinderController : MonoBehaviour {
             foreach (GroupFinderItemDisplay battleToRemove in battlesToRemove) {
                 Battles.RemoveAll(x => x.GameMeta.GameId == battleToRemove.GameMeta.GameId);
             }
-            GroupFinderItemDisplay gmm = null;
+            GroupFinderItemDisplay newBattle = null;
             for (int i = 0; i < games.Count; i++) {
                 bool exist = Battles.Exists(x => x.GameMeta.GameId == games[i].GameId);
                 if (exist) {
@@ -95,12 +95,12 @@ public class GroupFinderController : MonoBehaviour {
                     Battles.FirstOrDefault(x => x.GameMeta.GameId == games[i].GameId).Setup(games[i]);
                 } else {
                     // new game
-                    gmm = Instantiate(GroupFinderItemPrefab, GroupFinderItemPrefab.transform.parent);
-                    gmm.gameObject.SetActive(true);
-                    gmm.transform.localScale = Vector3.one;
-                    gmm.OnItemSelected += OnBattleSelected;
-                    gmm.Setup(games[i]);
-                    Battles.Add(gmm);
+                    newBattle = Instantiate(GroupFinderItemPrefab, GroupFinderItemPrefab.transform.parent);
+                    newBattle.gameObject.SetActive(true);
+                    newBattle.transform.localScale = Vector3.one;
+                    newBattle.OnItemSelected += OnBattleSelected;
+                    newBattle.Setup(games[i]);
+                    Battles.Add(newBattle);
                 }
             }
         }

@@ -229,15 +229,15 @@ namespace GalnoVex
             // panel's own buttons keep it open.
             if(Input.GetMouseButtonDown(0))
             {
-                var hitFurniture = true;
+                var clickedOutside = true;
                 var uiRaycast = ClientUtils.UiRaycast();
                 foreach (var raycastHit in uiRaycast)
                 {
                     if (raycastHit.gameObject.GetComponent<GuildFurniture>() || raycastHit.gameObject.GetComponent<Button>())
-                        hitFurniture = false;
+                        clickedOutside = false;
                 }
 
-                if(hitFurniture)
+                if(clickedOutside)
                     HideUpgradePanel();
             }
         }

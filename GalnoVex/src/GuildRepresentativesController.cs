@@ -27,16 +27,16 @@ namespace GalnoVex
 
             foreach (var helper in helpers)
             {
-                GameObject gameObject = Instantiate(RepresentativeItemPrefab);
-                gameObject.gameObject.SetActive(true);
+                GameObject entry = Instantiate(RepresentativeItemPrefab);
+                entry.gameObject.SetActive(true);
                 // The parent is set after instantiation, and the scale is reset so the entry does
                 // not inherit a distorted scale from the new parent.
-                gameObject.transform.SetParent(RepresentativeItemPrefab.transform.parent);
-                gameObject.transform.localScale = Vector3.one;
-                gameObject.transform.FindChild("AvatarMask/AvatarImage").GetComponent<Image>().sprite = DynamicUI.Instance.GetCharacterSpriteByPortraitId(helper.PortraitId, ImageVariant.Medium);
-                gameObject.transform.FindChild("NicknameText").GetComponent<Text>().text = helper.Nickname;
+                entry.transform.SetParent(RepresentativeItemPrefab.transform.parent);
+                entry.transform.localScale = Vector3.one;
+                entry.transform.FindChild("AvatarMask/AvatarImage").GetComponent<Image>().sprite = DynamicUI.Instance.GetCharacterSpriteByPortraitId(helper.PortraitId, ImageVariant.Medium);
+                entry.transform.FindChild("NicknameText").GetComponent<Text>().text = helper.Nickname;
 
-                Representatives.Add(gameObject);
+                Representatives.Add(entry);
             }
         }
     }

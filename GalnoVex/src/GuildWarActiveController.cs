@@ -212,7 +212,7 @@ namespace GalnoVex
                 GuildBattles.RemoveAll(x => x.GameId == battleToRemove.GameId);
             }
             
-            GuildWarBattleItem item1 = null;
+            GuildWarBattleItem newBattle = null;
       
             // Update battles.
             for (var i = 0; i < gamesToDisplay.Count; i++)
@@ -224,12 +224,12 @@ namespace GalnoVex
                     continue;
                 }
 
-                item1 = Instantiate(GuildWarBattleItemPrefab);
-                item1.gameObject.SetActive(true);
-                item1.transform.SetParent(GuildWarBattleItemPrefab.transform.parent);
-                item1.transform.localScale = Vector3.one;
-                item1.Setup(gamesToDisplay[i]);
-                GuildBattles.Add(item1);    
+                newBattle = Instantiate(GuildWarBattleItemPrefab);
+                newBattle.gameObject.SetActive(true);
+                newBattle.transform.SetParent(GuildWarBattleItemPrefab.transform.parent);
+                newBattle.transform.localScale = Vector3.one;
+                newBattle.Setup(gamesToDisplay[i]);
+                GuildBattles.Add(newBattle);    
             }
         }
 
@@ -261,7 +261,7 @@ namespace GalnoVex
                 Lobbies.RemoveAll(x => x.GameId == battleToRemove.GameId);
             }
  
-            GuildWarBattleItem item1 = null;
+            GuildWarBattleItem newBattle = null;
             // Update battles.
             for (var i = 0; i < response.Lobbies.Count; i++)
             {
@@ -272,12 +272,12 @@ namespace GalnoVex
                     continue;
                 }
 
-                item1 = Instantiate(GuildWarBattleItemPrefab);
-                item1.gameObject.SetActive(true);
-                item1.transform.SetParent(GuildWarBattleItemPrefab.transform.parent);
-                item1.transform.localScale = Vector3.one;
-                item1.Setup(response.Lobbies[i]);
-                Lobbies.Add(item1);    
+                newBattle = Instantiate(GuildWarBattleItemPrefab);
+                newBattle.gameObject.SetActive(true);
+                newBattle.transform.SetParent(GuildWarBattleItemPrefab.transform.parent);
+                newBattle.transform.localScale = Vector3.one;
+                newBattle.Setup(response.Lobbies[i]);
+                Lobbies.Add(newBattle);    
             }
         }
 

@@ -19,8 +19,8 @@ namespace GalnoVex
 		/// </summary>
 		public void LoadSelectedScene()
 		{
-			Scene tempScene = SceneManager.GetSceneByName(Scene.ToString());
-			if (!LoadIfAlreadyLoaded && tempScene.isLoaded)
+			Scene scene = SceneManager.GetSceneByName(Scene.ToString());
+			if (!LoadIfAlreadyLoaded && scene.isLoaded)
 				return;
 			SceneLoader.Instance.LoadScene(Scene, LoadSceneMode, OnSceneLoadCallback);
 		}

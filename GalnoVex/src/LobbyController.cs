@@ -364,15 +364,15 @@ namespace GalnoVex
                 return false;
             }
 
-            List<string> existingMemberShortIds = new List<string>();
+            List<string> existingMemberIds = new List<string>();
             foreach (GameInstall existingMember in lastSamePartyMembers)
             {
-                existingMemberShortIds.Add(existingMember.Id);
+                existingMemberIds.Add(existingMember.Id);
             }
 
             foreach (GameInstall gameInstall in gameInstalls)
             {
-                if (!existingMemberShortIds.Contains(gameInstall.Id))
+                if (!existingMemberIds.Contains(gameInstall.Id))
                 {
                     return false;
                 }

@@ -52,8 +52,7 @@ namespace GalnoVex
             // time is discarded.
             if (ClientLootQueue.Count > 0)
             {
-                ClientLoot cl = ClientLootQueue.Dequeue();
-                LoadClientLoot(cl);
+                LoadClientLoot(ClientLootQueue.Dequeue());
                 ClientLootQueue.Clear();
             }
         }
@@ -67,9 +66,9 @@ namespace GalnoVex
                 LootSummaryText.GetComponent<Text>().text = string.Empty;
             }
 
-            foreach (ClientLootContainer clc in ClientLoot.Containers)
+            foreach (ClientLootContainer container in ClientLoot.Containers)
             {
-                ClientLootContainers.Enqueue(clc);
+                ClientLootContainers.Enqueue(container);
             }
 
             // Every container is drained immediately, and each one shows its first item in the
@@ -77,9 +76,9 @@ namespace GalnoVex
             int c = 0;
             while(ClientLootContainers.Count > 0)
             {
-                ClientLootContainer tempClc = ClientLootContainers.Dequeue();
+                ClientLootContainer container = ClientLootContainers.Dequeue();
                 // Each container must hold at least one item.
-                CurrentItem = tempClc.Items[0];
+                CurrentItem = container.Items[0];
 
                 AddImmediateDisplayOfReward(c);
                 c++;

@@ -51,8 +51,8 @@ namespace GalnoVex
             Items.ForEach(item => Destroy(item.gameObject));
             Items.Clear();
 
-            var playerData = ClientContext.Default().PlayerDataManager;
-            var rewards = playerData.GetDailyTaskQuests().Concat(playerData.GetNonDailyTaskQuests())
+            var playerDataManager = ClientContext.Default().PlayerDataManager;
+            var rewards = playerDataManager.GetDailyTaskQuests().Concat(playerDataManager.GetNonDailyTaskQuests())
                 .Where(q => new QuestDisplay(q).RewardAvailabile()).Select(q => new UnclaimedItem(q));
             foreach (UnclaimedItem unclaimedItem in unclaimedItems.Concat(rewards))
             {

@@ -34,11 +34,11 @@ public class MenuTutorialController : MonoBehaviour
 		string viewedMenuTutorialKey = ViewedMenuTutorialKey;
 		// The viewed key doubles as the prefab name, so Prefabs/Tutorials/ViewedMenuTutorials must
 		// exist.
-		GameObject gameObject = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Tutorials/" + viewedMenuTutorialKey), base.transform);
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.SetAsLastSibling();
-		gameObject.GetComponent<MenuTutorialPopupDisplay>().SetKey(viewedMenuTutorialKey);
+		GameObject tutorial = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Tutorials/" + viewedMenuTutorialKey), base.transform);
+		tutorial.transform.localScale = Vector3.one;
+		tutorial.transform.localPosition = Vector3.zero;
+		tutorial.transform.SetAsLastSibling();
+		tutorial.GetComponent<MenuTutorialPopupDisplay>().SetKey(viewedMenuTutorialKey);
 	}
 
 	/// <summary>
@@ -94,8 +94,8 @@ public class MenuTutorialController : MonoBehaviour
 	public static bool HasViewed(string keyName)
 	{
 		// Must match the key format built in ShowTutorial, or viewed tutorials would look unseen.
-		string arg = $"MenuTutorials:{keyName}";
-		return PlayerPrefs.HasKey(arg);
+		string prefsKey = $"MenuTutorials:{keyName}";
+		return PlayerPrefs.HasKey(prefsKey);
 	}
 
 	private void Awake()
@@ -116,18 +116,18 @@ public class MenuTutorialController : MonoBehaviour
 
 	private void ShowTutorial(string keyName, bool distinctKey)
 	{
-		string arg = $"MenuTutorials:{keyName}";
+		string prefsKey = $"MenuTutorials:{keyName}";
 		// Only the key's presence matters, not its value; distinctKey shows the tutorial again
 		// even after it was seen.
-		if (!PlayerPrefs.HasKey(arg) || distinctKey)
+		if (!PlayerPrefs.HasKey(prefsKey) || distinctKey)
 		{
-			GameObject gameObject = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Tutorials/" + keyName), base.transform);
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.SetAsLastSibling();
+			GameObject tutorial = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Tutorials/" + keyName), base.transform);
+			tutorial.transform.localScale = Vector3.one;
+			tutorial.transform.localPosition = Vector3.zero;
+			tutorial.transform.SetAsLastSibling();
 			// Only the dialogue receives the key, so whatever it does with it decides when the
 			// tutorial counts as viewed.
-			gameObject.GetComponentInChildren<MenuTutorialDialogue>().SetKey(arg);
+			tutorial.GetComponentInChildren<MenuTutorialDialogue>().SetKey(prefsKey);
 		}
 	}
 }

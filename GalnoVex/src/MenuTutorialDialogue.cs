@@ -141,23 +141,23 @@ public class MenuTutorialDialogue : MonoBehaviour
 
 			if(ShouldFindGuildList && FindGuildListItems[DialogueIndex])
 			{
-				var buttons = GameObject.FindGameObjectsWithTag("GuildListItem");
+				var guildListItems = GameObject.FindGameObjectsWithTag("GuildListItem");
 				
-				foreach(var button in buttons)
+				foreach(var guildListItem in guildListItems)
 				{
 					// Each guild list item needs a child named "JoinButton", and clicking any one
 					// of them advances the step.
-					Button b = button.transform.FindChild("JoinButton").GetComponent<Button>();
-					b.interactable = true;
-					b.onClick.AddListener(OnTargetButtonClicked);
+					Button joinButton = guildListItem.transform.FindChild("JoinButton").GetComponent<Button>();
+					joinButton.interactable = true;
+					joinButton.onClick.AddListener(OnTargetButtonClicked);
 				}
 			}
 			else
 			{
-				Button startButton = GameObject.Find(TargetButtonName[DialogueIndex]).GetComponent<Button>();
-				startButton.interactable = true;
+				Button targetButton = GameObject.Find(TargetButtonName[DialogueIndex]).GetComponent<Button>();
+				targetButton.interactable = true;
 				if(!UseChangingBlackFades) WholeScreenBlackFade.raycastTarget = false; //only when --it--still uses whole black
-				startButton.onClick.AddListener(OnTargetButtonClicked);
+				targetButton.onClick.AddListener(OnTargetButtonClicked);
 			}
 		}
 		else if(StartButtonStates.Count > 0)

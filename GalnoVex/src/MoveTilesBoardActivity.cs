@@ -89,10 +89,10 @@ namespace GalnoVex
         /// </summary>
         public override void BeginActivity()
         {
-            var current = GameController.Instance.GetCurrentActiveBoardId() == TheBoardDisplay.BoardId;
-            if (current)
+            var isActiveBoard = GameController.Instance.GetCurrentActiveBoardId() == TheBoardDisplay.BoardId;
+            if (isActiveBoard)
                 GameController.Instance.WaitForBoardActivityQueue(TheBoardDisplay.TheBoardActivityQueue);
-            TheBoardDisplay.MoveTiles(Moves, OnActivityEnded, !current);
+            TheBoardDisplay.MoveTiles(Moves, OnActivityEnded, !isActiveBoard);
 
         }
 

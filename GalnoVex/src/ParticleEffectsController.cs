@@ -377,8 +377,7 @@ namespace GalnoVex
             // Example: fixedTime 10.0 with the default delay of 0.1 fires on the first fixed step
             // after 10.1.
             float timeToFire = Time.fixedTime + TimeToActivateDamageTextEffectDelay;
-            DamageTextEffect dte = new DamageTextEffect(position, parent, damageAmount, direction, timeToFire);
-            DamageTextEffects.Add(dte);
+            DamageTextEffects.Add(new DamageTextEffect(position, parent, damageAmount, direction, timeToFire));
         }
 
         public void PlayHealTextEffect(Vector3 position, float healAmount, Vector2 direction)
@@ -487,11 +486,11 @@ namespace GalnoVex
         /// </summary>
         private EffectObjectPool GetEffectPoolFromIndex(List<IndexEffectObjectPool> pools, int index)
         {
-            foreach (IndexEffectObjectPool iep in pools)
+            foreach (IndexEffectObjectPool indexedPool in pools)
             {
-                if (iep.index == index)
+                if (indexedPool.index == index)
                 {
-                    return iep.pool;
+                    return indexedPool.pool;
                 }
             }
             throw new UnityException("Couldn't find pool with index: " + index);
@@ -502,11 +501,11 @@ namespace GalnoVex
         /// </summary>
         private EffectObjectPool GetEffectPoolFromBmType(List<BmTypeEffectObjectPool> pools, BmType bmType)
         {
-            foreach (BmTypeEffectObjectPool bmTepo in pools)
+            foreach (BmTypeEffectObjectPool bmTypePool in pools)
             {
-                if (bmTepo.bmType == bmType)
+                if (bmTypePool.bmType == bmType)
                 {
-                    return bmTepo.pool;
+                    return bmTypePool.pool;
                 }
             }
             throw new UnityException("Couldn't find pool with bmType: " + bmType);
@@ -550,11 +549,11 @@ namespace GalnoVex
                 playerTookDamageEffectPools,
             };
             // Every entry in each indexed list is created and registered, including duplicates.
-            foreach (List<IndexEffectObjectPool> epArray in indexedEffectPools)
+            foreach (List<IndexEffectObjectPool> pools in indexedEffectPools)
             {
-                foreach (IndexEffectObjectPool ep in epArray)
+                foreach (IndexEffectObjectPool indexedPool in pools)
                 {
-                    AllEffectObjectPools.Add(ep.pool.CreateObjectPool(this.transform));
+                    AllEffectObjectPools.Add(indexedPool.pool.CreateObjectPool(this.transform));
                 }
             }
         }

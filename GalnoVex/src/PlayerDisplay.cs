@@ -103,17 +103,17 @@ namespace GalnoVex
         /// </summary>
         private void OnPlayerStateChange(int playerId, PlayerGameState playerGameState, string shortId)
         {
-            ClientPlayer mainPlayer = ClientContext.Default().ClientGame.GetPlayerById(playerId);
+            ClientPlayer player = ClientContext.Default().ClientGame.GetPlayerById(playerId);
             if (GameEntityId == playerId)
             {
                 AiImage.gameObject.SetActive(playerGameState != PlayerGameState.Join);
-                AvatarImage.sprite = CatalogImages.GetCardImage(mainPlayer.ConnectedPlayerPortrait());
-                NicknameText.text = mainPlayer.ConnectedPlayerNickname.TruncateToDefaultLength().ToUpper();
+                AvatarImage.sprite = CatalogImages.GetCardImage(player.ConnectedPlayerPortrait());
+                NicknameText.text = player.ConnectedPlayerNickname.TruncateToDefaultLength().ToUpper();
 
                 // The join alert is raised only for players other than the main player.
                 if (!(ClientContext.Default().ClientGame.IsMainPlayer(playerId)))
                 {
-                    AllyJoinAlertController.Instance.PlayerGameStateChanged(this, mainPlayer.Id, mainPlayer.ConnectedPlayerNickname, mainPlayer.ConnectedPlayerPortrait(), playerGameState);
+                    AllyJoinAlertController.Instance.PlayerGameStateChanged(this, player.Id, player.ConnectedPlayerNickname, player.ConnectedPlayerPortrait(), playerGameState);
                 }
             }
         }

@@ -123,7 +123,7 @@ namespace GalnoVex {
         void ShowChapters(QuestNode questNode) {
             ZonesLoadingGo.SetActive(false);
             Chapters.Clear();
-            int lastAvailableChapterNumber = -1;
+            int lastAvailableChapterIndex = -1;
             var children = questNode.GetChildren();
             QuestNode node = null;
             for (int i = 0; i<children.Count; i++) {
@@ -138,8 +138,8 @@ namespace GalnoVex {
                 // Chapter numbers are one-based: node index 0 is shown as chapter 1.
                 ChapterInfo chapterInfo = new ChapterInfo(node, node.Index + 1, node.Name, QuestTree.IsAvailable(node));
                 Chapters.Add(chapterInfo);
-                if (node.Index > lastAvailableChapterNumber && QuestTree.IsAvailable(node)) {
-                    lastAvailableChapterNumber = node.Index;
+                if (node.Index > lastAvailableChapterIndex && QuestTree.IsAvailable(node)) {
+                    lastAvailableChapterIndex = node.Index;
                     CurrentSelectedChapter = chapterInfo;
                 }
             }

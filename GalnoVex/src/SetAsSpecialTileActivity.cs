@@ -26,10 +26,10 @@ namespace GalnoVex
         /// </summary>
         public override void BeginActivity()
         {
-            var current = GameController.Instance.GetCurrentActiveBoardId() == BoardDisplay.BoardId;
-            if (current)
+            var isActiveBoard = GameController.Instance.GetCurrentActiveBoardId() == BoardDisplay.BoardId;
+            if (isActiveBoard)
                 GameController.Instance.WaitForBoardActivityQueue(BoardDisplay.TheBoardActivityQueue);
-            BoardDisplay.UpdateCardTiles(TileUpdates, OnActivityEnded, !current);
+            BoardDisplay.UpdateCardTiles(TileUpdates, OnActivityEnded, !isActiveBoard);
         }
 
         protected override void OnActivityEnded()

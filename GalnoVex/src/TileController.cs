@@ -82,13 +82,13 @@ namespace GalnoVex
 
 		IEnumerator ShakeCo()
 		{
-			float InvalidPulseTurn = 2.5f;
+			float ShakeTurn = 2.5f;
 			for (int i = 0; i < 12; i++)
 			{
 				// Over twelve fixed steps the net rotation is zero: six steps of +2.5 degrees (i =
 				// 0-2 and 9-11) and six of -2.5 degrees. The tile sways one way, then the other,
 				// and ends where it started.
-				transform.Rotate(0, 0, ((i < 3 || i >= 9) ? InvalidPulseTurn : -InvalidPulseTurn));
+				transform.Rotate(0, 0, ((i < 3 || i >= 9) ? ShakeTurn : -ShakeTurn));
 				yield return new WaitForFixedUpdate();
 			}
 			IsShaking = false;
@@ -145,9 +145,9 @@ namespace GalnoVex
 
 		public bool IsVisibleOnScreen(Camera camera)
 		{
-			Vector3 WorldObject_ScreenPosition = new Vector3();
+			Vector3 WorldPosition = new Vector3();
 			Vector3 ScreenPosition = new Vector3();
-			WorldObject_ScreenPosition = ThisRectTransform.position;
+			WorldPosition = ThisRectTransform.position;
 			//Always uses center of screen for Y Axis source
 			Rect TileVisibility = camera.pixelRect;
 			// Only the middle 68% of the camera's height counts as visible. For a 1000 px view,
@@ -157,7 +157,7 @@ namespace GalnoVex
 			TileVisibility.height = TileVisibility.height * BoardCut;
 			TileVisibility.position = TileVisibility.position + Vector2.up * RangeAdjust;
 
-			ScreenPosition = camera.WorldToScreenPoint(WorldObject_ScreenPosition);
+			ScreenPosition = camera.WorldToScreenPoint(WorldPosition);
 			if (TileVisibility.Contains(ScreenPosition))
 			{
 				return true;

@@ -179,25 +179,25 @@ namespace GalnoVex
             return null;
         }
 
-        void MoveTileInDirection(TutorialTile fromTile, Vector2 direction, bool isSwap = false)
+        void MoveTileInDirection(TutorialTile tile, Vector2 direction, bool isSwap = false)
         {
-            StartCoroutine(MoveTileInDirectionCo(fromTile, direction, isSwap));
+            StartCoroutine(MoveTileInDirectionCo(tile, direction, isSwap));
         }
 
-        IEnumerator MoveTileInDirectionCo(TutorialTile fromTile, Vector2 direction, bool isSwap)
+        IEnumerator MoveTileInDirectionCo(TutorialTile tile, Vector2 direction, bool isSwap)
         {
-            Vector3 targetPosition = fromTile.transform.localPosition + (Vector3)direction * GridSlotOffset.x;
+            Vector3 targetPosition = tile.transform.localPosition + (Vector3)direction * GridSlotOffset.x;
             // Ends only on an exact match; MoveTowards reaches the target exactly, moving
             // TileSwapSpeed units each fixed step.
-            while(fromTile.transform.localPosition != targetPosition)
+            while(tile.transform.localPosition != targetPosition)
             {
-                fromTile.transform.localPosition = Vector3.MoveTowards(fromTile.transform.localPosition, targetPosition, TileSwapSpeed);
+                tile.transform.localPosition = Vector3.MoveTowards(tile.transform.localPosition, targetPosition, TileSwapSpeed);
                 yield return new WaitForFixedUpdate();
             }
 
             if(isSwap)
             {
-                if(fromTile.IsSuccessfulMove)
+                if(tile.IsSuccessfulMove)
                 {
                     SuccessfulMove();
                 }
