@@ -78,16 +78,15 @@
             // Only the exact type is accepted. A derived instance throws instead of being written
             // with just the base fields.
             if (obj.GetType() != typeof(global::MeldaRa.ChatHistoryRequest)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.ChatHistoryRequest), obj.GetType());
-            var tmp = obj;
             // An enum whose underlying value is zero is not written at all. On read the property
             // then keeps whatever the constructor gave it. If that starting value is not zero, a
             // round trip changes it.
-            if (tmp.ChatHistoryRequestType != default(global::MeldaRa.ChatHistoryRequestType))
+            if (obj.ChatHistoryRequestType != default(global::MeldaRa.ChatHistoryRequestType))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 // Wire numbers are fixed by these cases, not taken from the enum's underlying
                 // values. A member added to the enum without a case here throws on write.
-                switch (tmp.ChatHistoryRequestType)
+                switch (obj.ChatHistoryRequestType)
                 {
                     case global::MeldaRa.ChatHistoryRequestType.ChatHistoryRequestTypeUnknown:
                         {
@@ -104,13 +103,13 @@
                     case global::MeldaRa.ChatHistoryRequestType.GetChatHistory: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
                     default:
                         {
-                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.ChatHistoryRequestType);
+                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj.ChatHistoryRequestType);
                             break;
                         }
 
                 }
             }
-            int fieldValue = tmp.FetchCount;
+            int fieldValue = obj.FetchCount;
             // Zero is omitted. Values go out as varints after a one-byte header, (2 << 3) | 0 =
             // 16. For example, 300 takes two bytes, while any negative value takes ten.
             if ((fieldValue != default(int)))
@@ -120,18 +119,18 @@
             }
             // Null is omitted, but an empty string is still written as a zero-length field and
             // reads back as empty, not null.
-            if (tmp.Topic != null)
+            if (obj.Topic != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
-                global::ProtoBuf.ProtoWriter.WriteString(tmp.Topic, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(obj.Topic, dest);
             }
-            if (tmp.ChatMessage != null)
+            if (obj.ChatMessage != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.String, dest);
                 // EndSubItem fills in the length prefix once the nested message is written. Every
                 // StartSubItem needs its matching EndSubItem, whatever the nested write does.
-                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(tmp.ChatMessage, dest);
-                Write(tmp.ChatMessage, dest);
+                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(obj.ChatMessage, dest);
+                Write(obj.ChatMessage, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
             }
         }
@@ -224,13 +223,12 @@
         private static void Write(global::MeldaRa.EntityRequest obj, global::ProtoBuf.ProtoWriter dest)
         {
             if (obj.GetType() != typeof(global::MeldaRa.EntityRequest)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.EntityRequest), obj.GetType());
-            var tmp = obj;
             // The wire numbers here must match those in the EntityResponse writer and in both
             // readers, because the two messages share one enum.
-            if (tmp.EntityRequestType != default(global::MeldaRa.EntityRequestType))
+            if (obj.EntityRequestType != default(global::MeldaRa.EntityRequestType))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-                switch (tmp.EntityRequestType)
+                switch (obj.EntityRequestType)
                 {
                     case global::MeldaRa.EntityRequestType.EntityRequestTypeUnknown:
                         {
@@ -258,28 +256,28 @@
                     case global::MeldaRa.EntityRequestType.EntityEvent: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
                     default:
                         {
-                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.EntityRequestType);
+                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj.EntityRequestType);
                             break;
                         }
 
                 }
             }
-            int fieldValue = tmp.EntityId;
+            int fieldValue = obj.EntityId;
             if ((fieldValue != default(int)))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(fieldValue, dest);
             }
-            if (tmp.OwnerId != null)
+            if (obj.OwnerId != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
-                global::ProtoBuf.ProtoWriter.WriteString(tmp.OwnerId, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(obj.OwnerId, dest);
             }
-            if (tmp.EntityAction != null)
+            if (obj.EntityAction != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.String, dest);
-                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(tmp.EntityAction, dest);
-                Write(tmp.EntityAction, dest);
+                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(obj.EntityAction, dest);
+                Write(obj.EntityAction, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
             }
         }
@@ -371,14 +369,13 @@
         private static void Write(global::MeldaRa.EntityResponse obj, global::ProtoBuf.ProtoWriter dest)
         {
             if (obj.GetType() != typeof(global::MeldaRa.EntityResponse)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.EntityResponse), obj.GetType());
-            var tmp = obj;
-            if (tmp.EntityRequestType != default(global::MeldaRa.EntityRequestType))
+            if (obj.EntityRequestType != default(global::MeldaRa.EntityRequestType))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 // EntityResponse reuses the EntityRequestType numbering from EntityRequest. Keep
                 // all four switches in step, or a reply written here will not read back on the
                 // other side.
-                switch (tmp.EntityRequestType)
+                switch (obj.EntityRequestType)
                 {
                     case global::MeldaRa.EntityRequestType.EntityRequestTypeUnknown:
                         {
@@ -406,7 +403,7 @@
                     case global::MeldaRa.EntityRequestType.EntityEvent: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
                     default:
                         {
-                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.EntityRequestType);
+                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj.EntityRequestType);
                             break;
                         }
 
@@ -414,30 +411,30 @@
             }
             // The nested pool and entity are written only when present. A null here leaves field 2
             // absent, so the reader keeps its constructor value.
-            if (tmp.SharedEntityPool != null)
+            if (obj.SharedEntityPool != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
-                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(tmp.SharedEntityPool, dest);
-                Write(tmp.SharedEntityPool, dest);
+                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(obj.SharedEntityPool, dest);
+                Write(obj.SharedEntityPool, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
             }
-            if (tmp.SharedEntity != null)
+            if (obj.SharedEntity != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
-                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(tmp.SharedEntity, dest);
-                Write(tmp.SharedEntity, dest);
+                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(obj.SharedEntity, dest);
+                Write(obj.SharedEntity, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
             }
-            if (tmp.OwnerId != null)
+            if (obj.OwnerId != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.String, dest);
-                global::ProtoBuf.ProtoWriter.WriteString(tmp.OwnerId, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(obj.OwnerId, dest);
             }
-            if (tmp.EntityAction != null)
+            if (obj.EntityAction != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.String, dest);
-                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(tmp.EntityAction, dest);
-                Write(tmp.EntityAction, dest);
+                var tok = global::ProtoBuf.ProtoWriter.StartSubItem(obj.EntityAction, dest);
+                Write(obj.EntityAction, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
             }
         }
@@ -604,46 +601,45 @@
         private static void Write(global::MeldaRa.GameInstall obj, global::ProtoBuf.ProtoWriter dest)
         {
             if (obj.GetType() != typeof(global::MeldaRa.GameInstall)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MeldaRa.GameInstall), obj.GetType());
-            var tmp = obj;
-            if (tmp.Id != null)
+            if (obj.Id != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
-                global::ProtoBuf.ProtoWriter.WriteString(tmp.Id, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(obj.Id, dest);
             }
-            if (tmp.Nickname != null)
+            if (obj.Nickname != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
-                global::ProtoBuf.ProtoWriter.WriteString(tmp.Nickname, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(obj.Nickname, dest);
             }
-            if (tmp.PortraitId != null)
+            if (obj.PortraitId != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
-                global::ProtoBuf.ProtoWriter.WriteString(tmp.PortraitId, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(obj.PortraitId, dest);
             }
             // Level goes as a varint under header (6 << 3) | 0 = 48. For example, 150 encodes as
             // the two bytes 0x96 0x01.
-            int fieldValue = tmp.Level;
+            int fieldValue = obj.Level;
             if ((fieldValue != default(int)))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(fieldValue, dest);
             }
-            if (tmp.ShortId != null)
+            if (obj.ShortId != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.String, dest);
-                global::ProtoBuf.ProtoWriter.WriteString(tmp.ShortId, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(obj.ShortId, dest);
             }
-            if (tmp.GuildId != null)
+            if (obj.GuildId != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.String, dest);
-                global::ProtoBuf.ProtoWriter.WriteString(tmp.GuildId, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(obj.GuildId, dest);
             }
             // Wire numbers: 0 GuildRankUnknown, 1 Leader, 2 Officer, 3 Member, then the other
             // ranks. Any other value throws on write.
-            if (tmp.GuildRank != default(global::MeldaRa.GuildRank))
+            if (obj.GuildRank != default(global::MeldaRa.GuildRank))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
-                switch (tmp.GuildRank)
+                switch (obj.GuildRank)
                 {
                     case global::MeldaRa.GuildRank.GuildRankUnknown:
                         {
@@ -674,23 +670,23 @@
                     case global::MeldaRa.GuildRank.ViceCommander: global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
                     default:
                         {
-                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.GuildRank);
+                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj.GuildRank);
                             break;
                         }
 
                 }
             }
-            if (tmp.LoggedInAt != null)
+            if (obj.LoggedInAt != null)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.String, dest);
-                global::ProtoBuf.ProtoWriter.WriteString(tmp.LoggedInAt, dest);
+                global::ProtoBuf.ProtoWriter.WriteString(obj.LoggedInAt, dest);
             }
             // Only two states are mapped, under header (12 << 3) | 0 = 96. Any other OnlineStatus
             // value throws here.
-            if (tmp.OnlineStatus != default(global::MeldaRa.OnlineStatus))
+            if (obj.OnlineStatus != default(global::MeldaRa.OnlineStatus))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, dest);
-                switch (tmp.OnlineStatus)
+                switch (obj.OnlineStatus)
                 {
                     case global::MeldaRa.OnlineStatus.OnlineStatusUnknown:
                         {
@@ -705,7 +701,7 @@
                     case global::MeldaRa.OnlineStatus.Offline: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
                     default:
                         {
-                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp.OnlineStatus);
+                            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj.OnlineStatus);
                             break;
                         }
 
@@ -713,7 +709,7 @@
             }
             // False is omitted. True goes as header (13 << 3) | 0 = 104 followed by the single
             // byte 1.
-            bool fieldValue2 = tmp.IsCurrent;
+            bool fieldValue2 = obj.IsCurrent;
             if ((fieldValue2 != default(bool)))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, dest);
@@ -722,7 +718,7 @@
             // Experience is a fixed 8-byte double, so a nonzero value always costs 9 bytes with
             // its header, (14 << 3) | 1 = 113. NaN compares unequal to zero and is written.
             // Negative zero compares equal to zero and is dropped.
-            double fieldValue0 = tmp.Experience;
+            double fieldValue0 = obj.Experience;
             if ((fieldValue0 != default(double)))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Fixed64, dest);
@@ -730,7 +726,7 @@
             }
             // Varint under header (15 << 3) | 0 = 120. Ids up to 127 take one byte, while a
             // negative id takes ten.
-            long fieldValue1 = tmp.CurrentGameId;
+            long fieldValue1 = obj.CurrentGameId;
             if ((fieldValue1 != default(long)))
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, dest);
