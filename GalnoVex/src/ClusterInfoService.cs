@@ -130,6 +130,7 @@ namespace GalnoVex
                     ClusterInfo clusterInfo = (ClusterInfo)JsonUtility.FromJson(www.text, typeof(ClusterInfo));
                     Debug.Log("Found cluster info " + clusterInfo.ProfileId + " " + clusterInfo.Nodes.Count);
 
+                    CurrentHost = null;
                     SetNodeInfo(clusterInfo);
 
                     //If empty then it must not have found the player node
