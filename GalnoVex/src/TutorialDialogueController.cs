@@ -28,7 +28,7 @@ namespace GalnoVex
             // shows its own floating number.
             if (dialogue.DamageNumbers.Length > 0)
             {
-                TutorialEnemyController.Instance.RemoveHealth(-dialogue.DamageNumbers[0].DamageAmount);
+                TutorialEnemyController.Instance.RemoveHealth(dialogue.DamageNumbers[0].DamageAmount);
             }
 
             foreach (TutorialDamageNumberDisplay display in dialogue.DamageNumbers)

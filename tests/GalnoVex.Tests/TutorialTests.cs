@@ -196,9 +196,10 @@ namespace GalnoVex.Tests
 
             var dialogues = Wire(Inactive("Dialogues").AddComponent<TutorialDialogueController>());
             dialogues.CanAdvance = true;
-            // A step's section, the moves it shows left, and the damage number of its move as shown
-            // ("-40": the enemy loses 40); the last step's executive card has none.
-            var steps = new[] { (TutorialSection.BattleMatch3, 3, -40), (TutorialSection.BattleCharmSpawn, 2, -60), (TutorialSection.BattlePlayExecutive, 1, 0) };
+            // A step's section, the moves it shows left, and the damage number of its move, shown as
+            // the plain number the enemy loses, as the player's damage is; the last step's executive
+            // card has none.
+            var steps = new[] { (TutorialSection.BattleMatch3, 3, 40), (TutorialSection.BattleCharmSpawn, 2, 60), (TutorialSection.BattlePlayExecutive, 1, 0) };
             foreach (var (section, movesLeft, damage) in steps)
             {
                 var step = Wire(Child<TutorialDialogue>(dialogues.GetComponentsInChildren<Transform>(true).Single(t => t.name == "DialoguesTransform"), section.ToString()));
