@@ -156,13 +156,13 @@ namespace MeldaRa
 				case QuestCategory.Chapter:
 					return IsChapterComplete(node.Id);
 				case QuestCategory.Battle:
-					// A battle or story node with no matching player quest makes quest null, so
-					// reading IsCompleted throws.
+					// A battle or story node with no matching player quest is not complete, as
+					// IsAvailable finds it not available.
 					var quest = PlayerQuests.FirstOrDefault(q => q.Id == node.Id);
-					return quest.IsCompleted;
+					return quest != null && quest.IsCompleted;
 				case QuestCategory.Story:
 					var storyQuest = PlayerQuests.FirstOrDefault(q => q.Id == node.Id);
-					return storyQuest.IsCompleted;
+					return storyQuest != null && storyQuest.IsCompleted;
 				case QuestCategory.Zone:
 					return IsZoneComplete(node.Id);
 				default: return false;

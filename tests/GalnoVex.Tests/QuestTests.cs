@@ -109,6 +109,11 @@ namespace GalnoVex.Tests
             Assert.True(tree.IsAvailable(chapter2));
             Assert.False(tree.IsBookComplete("B1"));
             Assert.False(tree.IsZoneComplete("B1C1Z99"));
+
+            // A battle the player holds no quest for yet is neither available nor complete.
+            tree.PlayerQuests = quests.Quests.Take(2).ToList();
+            var unlisted = tree.QuestNodes.GetNode("B1-C2-Z1-1");
+            Assert.False(tree.IsAvailable(unlisted) || tree.IsComplete(unlisted));
         }
 
         [Fact]
